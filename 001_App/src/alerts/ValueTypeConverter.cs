@@ -1,0 +1,29 @@
+using core;
+using controls.settings;
+using utils.resources;
+
+namespace App.Converters
+{
+	internal class ValueTypeConverter:VariantTypeConverter
+	{
+		public override string[] Keys
+		{
+			get
+			{
+				return new string[]{	StringTable.FirstActionKey(),
+										StringTable.SecondActionKey()};
+			}
+        }
+
+        public override object[] Values
+        {
+            get
+            {
+                return new object[]{	10008,
+									10011};
+
+            }
+        }
+
+	}
+}

@@ -1,0 +1,42 @@
+using System;
+
+using utils.settings;
+using controls.settings;
+
+namespace App.Charting
+{
+	[ClassConverter("pps", typeof(PricePoint))]
+	[Settings("pps", typeof(PricePoint))]
+	class PricePoint : ICloneable
+	{
+		internal static PricePoint Empty = new PricePoint(DateTime.MinValue, int.MinValue);
+
+		public PricePoint() { }
+
+		public PricePoint(DateTime dateTime, double price)
+		{
+			this.dateTime = dateTime;
+			this.price = price;
+		}
+
+		public override bool Equals(object obj)
+		{
+			PricePoint other = obj as PricePoint;
+			return other != null && dateTime == other.dateTime && price == other.price;
+		}
+
+		public override string ToString()
+		{
+			return price.ToString() + StringDecryptor.DecryptString377() + dateTime.ToString(StringDecryptor.DecryptString378()) + StringDecryptor.DecryptString351();
+		}
+
+		public object Clone()
+		{
+			PricePoint cloned = new PricePoint(dateTime, price);
+			return cloned;
+		}
+
+		private DateTime dateTime;
+		private double price;
+	}
+}

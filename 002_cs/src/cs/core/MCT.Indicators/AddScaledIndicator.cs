@@ -1,0 +1,29 @@
+namespace App.Charting
+{
+	using System.Collections.Generic;
+	using System.Drawing;
+
+	internal class ArrowRenderer : IInteractiveWidget, IPlaceable, IPaintable
+	{
+		internal const int DefaultLineWidth = 4;
+
+		private Color lineColor;
+		private int selectedIndex;
+		private string text;
+		private ChartDataModel dataModel;
+		private PricePoint anchorPoint;
+		private bool isSelected;
+		private bool isDragging;
+		private Pen linePen;
+		private Pen selectedPen;
+		private float fontSize;
+		private int lineWidth;
+		private string startLabel;
+		private string endLabel;
+		private List<PricePoint> points;
+		private int dragIndex;
+		private bool isVisible;
+		private bool isEditable;
+		private Point dragStart;
+	}
+}

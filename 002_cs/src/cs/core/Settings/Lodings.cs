@@ -1,0 +1,23 @@
+namespace App.Charting
+{
+	using System;
+	using System.Drawing;
+	using controls.settings;
+	using utils.settings;
+
+	[ClassConverter("gryse", typeof(VisualSettings))]
+	[TabPage("CHART_SETTINGS_VISUAL", "CHART_SETTINGS_VISUAL")]
+	[Settings("gryse", typeof(VisualSettings))]
+	internal class VisualSettings : ICloneable
+	{
+		public object Clone()
+		{
+			return (VisualSettings)MemberwiseClone();
+		}
+
+		private int gridStep;
+		private bool siteEdit = true;
+		private bool siteSave = true;
+		private Color backgroundColor = ChartDefaults.GridColor;
+	}
+}

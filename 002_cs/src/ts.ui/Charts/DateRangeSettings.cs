@@ -1,0 +1,15 @@
+namespace App.Charting
+{
+    using controls.settings;
+    using guicore.settings;
+    using System;
+    using utils.settings;
+    [ClassConverterAttribute("ftg", typeof(DateRangeSettings)), SettingsAttribute("ftg", typeof(DateRangeSettings))]
+    internal class DateRangeSettings : SettingsBase
+    {
+        private System.DateTime startTime = System.DateTime.MinValue;
+        private double startPrice;
+        private System.DateTime endTime = System.DateTime.MinValue;
+        private double endPrice;
+    }
+}

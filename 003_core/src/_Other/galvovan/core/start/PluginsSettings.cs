@@ -1,0 +1,6 @@
+namespace App.Collections
+{
+    class Placeholder
+    {
+    }
+}

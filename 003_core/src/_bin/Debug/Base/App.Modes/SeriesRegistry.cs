@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace App.Modes {
+    internal class SeriesRegistry {
+        private TokenText d_Module;
+
+        private Dictionary<string, ItemHolder> d_Operators = new Dictionary<string, ItemHolder>();
+
+        private SeriesRegistry() {
+        }
+    }
+}

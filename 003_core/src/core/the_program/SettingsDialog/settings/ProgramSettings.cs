@@ -1,0 +1,15 @@
+using System;
+
+namespace App.Settings
+{		
+    internal class ProgramConfig
+    {
+        internal const string ConfigFileName = "program.ini";
+        private string _settingsPath;
+
+        internal ProgramConfig()
+        {
+            _settingsPath = String.Empty;
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using App.Registry;
+using interfaces;
+namespace core {
+    //Summary description for Core.
+    public class Core {
+        #region Private implementation variables
+        static object ady;
+        #endregion
+        #region Public methods
+        public static IDataCacheAccessControl ControlPoint {
+            get {
+                return (IDataCacheAccessControl)ady;
+            }
+        }
+        public static void Init() {
+            ReservedHelper.Initialize();
+        }
+        public static void LoadCore() {
+            ReservedHelper.LoadCore();
+        }
+        public static void LoadPlugins() {
+            ReservedHelper.LoadPlugins();
+        }
+        public static void CompleteInit(object controlPoint, object workSpace) {
+            ady = controlPoint;
+            ReservedHelper.Initialize(controlPoint, workSpace);
+        }
+        public static void Dispose() {
+            ReservedHelper.Shutdown();
+            ady = null;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,16 @@
+namespace Plugins
+{
+	/// <summary>
+	/// Summary description for ProviderHolder.
+	/// </summary>
+	internal class ProviderHolder
+	{
+		private PluginHost host;
+		private object provider;
+
+		internal ProviderHolder(PluginHost host)
+		{
+			this.host = host;
+		}
+	}
+}

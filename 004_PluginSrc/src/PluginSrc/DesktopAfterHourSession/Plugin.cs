@@ -1,0 +1,327 @@
+using System;
+using Engine;
+
+namespace plugin
+{
+	public class Plugin : core.interfaces.IPlugin, IDisposable
+	{
+
+		#region Nested type: Accessors
+
+		internal class Accessors
+		{
+			#region Methods
+
+			internal static object CoreForLocales(object owner)
+			{
+				return ((Plugin) owner).engine;
+			}
+
+			internal static string[] ReadLocales(object engine)
+			{
+				return ((PluginEngine) engine).au;
+			}
+
+			internal static object CoreForAvailableStrings(object owner)
+			{
+				return ((Plugin) owner).engine;
+			}
+
+			internal static string[] ReadAvailableStrings(object engine, string locale)
+			{
+				return ((PluginEngine) engine).y(locale);
+			}
+
+			internal static object CoreForString(object owner)
+			{
+				return ((Plugin) owner).engine;
+			}
+
+			internal static string ReadString(object engine, string stringId, string locale)
+			{
+				return ((PluginEngine) engine).y(stringId, locale);
+			}
+
+			internal static object CoreForResources(object owner)
+			{
+				return ((Plugin) owner).engine;
+			}
+
+			internal static string[] ReadResources(object engine)
+			{
+				return ((PluginEngine) engine).av;
+			}
+
+			internal static object CoreForResource(object owner)
+			{
+				return ((Plugin) owner).engine;
+			}
+
+			internal static object ReadResource(object engine, string stringId)
+			{
+				return ((PluginEngine) engine).bi(stringId);
+			}
+
+			internal static object CoreForAvailableEnabled(object owner)
+			{
+				return ((Plugin) owner).engine;
+			}
+
+			internal static string[] ReadAvailableEnabled(object engine)
+			{
+				return ((PluginEngine) engine).aw;
+			}
+
+			internal static object CoreForEnabled(object owner)
+			{
+				return ((Plugin) owner).engine;
+			}
+
+			internal static utils.resources.BoolState ReadEnabled(object engine, string stringId)
+			{
+				return ((PluginEngine) engine).bj(stringId);
+			}
+
+			internal static object CoreForActions(object owner)
+			{
+				return ((Plugin) owner).engine;
+			}
+
+			internal static string[] ReadActions(object engine)
+			{
+				return ((PluginEngine) engine).bd;
+			}
+
+			internal static object CoreForAction(object owner)
+			{
+				return ((Plugin) owner).engine;
+			}
+
+			internal static object RunAction(object engine, string actionId, object args)
+			{
+				return ((PluginEngine) engine).y(actionId, (System.EventArgs) args);
+			}
+
+			internal static object CoreForPriority(object owner)
+			{
+				return ((Plugin) owner).engine;
+			}
+
+			internal static int ReadPriority(object engine)
+			{
+				return ((PluginEngine) engine).ax;
+			}
+
+			internal static object CoreForDescription(object owner)
+			{
+				return ((Plugin) owner).engine;
+			}
+
+			internal static string ReadDescription(object engine)
+			{
+				return ((PluginEngine) engine).ay;
+			}
+
+			internal static object CoreForWorkSpace(object owner)
+			{
+				return ((Plugin) owner).engine;
+			}
+
+			internal static object ReadWorkSpace(object engine)
+			{
+				return ((PluginEngine) engine).az;
+			}
+
+			internal static object CoreForSettings(object owner)
+			{
+				return ((Plugin) owner).engine;
+			}
+
+			internal static object ReadSettings(object engine)
+			{
+				return ((PluginEngine) engine).ba;
+			}
+
+			internal static object CoreForControlPoint(object owner)
+			{
+				return ((Plugin) owner).engine;
+			}
+
+			internal static object ReadControlPoint(object engine)
+			{
+				return ((PluginEngine) engine).bb;
+			}
+
+			internal static object CoreForInit(object owner)
+			{
+				return ((Plugin) owner).engine;
+			}
+
+			internal static bool RunInit(object engine, object controlPoint, object workSpace)
+			{
+				return ((PluginEngine) engine).y((interfaces.IDataCacheAccessControl) controlPoint, (interfaces.IWorkSpace) workSpace);
+			}
+
+			internal static object CoreForSettingTypes(object owner)
+			{
+				return ((Plugin) owner).engine;
+			}
+
+			internal static Type[] ReadSettingTypes(object engine)
+			{
+				return ((PluginEngine) engine).bc;
+			}
+
+			internal static object CoreForDispose(object owner)
+			{
+				return ((Plugin) owner).engine;
+			}
+
+			internal static void RunDispose(object engine)
+			{
+				((PluginEngine) engine).bh();
+			}
+
+			internal static string[] GetLocales(object owner)
+			{
+				return ReadLocales(CoreForLocales(owner));
+			}
+
+			internal static string[] GetAvailableStrings(object owner, string locale)
+			{
+				return ReadAvailableStrings(CoreForAvailableStrings(owner), locale);
+			}
+
+			internal static string GetString(object owner, string stringId, string locale, object[] args)
+			{
+				return ReadString(CoreForString(owner), stringId, locale);
+			}
+
+			internal static string[] GetAvailableResources(object owner)
+			{
+				return ReadResources(CoreForResources(owner));
+			}
+
+			internal static object GetResource(object owner, string stringId)
+			{
+				return ReadResource(CoreForResource(owner), stringId);
+			}
+
+			internal static string[] GetAvailableEnabled(object owner)
+			{
+				return ReadAvailableEnabled(CoreForAvailableEnabled(owner));
+			}
+
+			internal static utils.resources.BoolState GetEnabled(object owner, string stringId)
+			{
+				return ReadEnabled(CoreForEnabled(owner), stringId);
+			}
+
+			internal static string[] GetAvailableActions(object owner)
+			{
+				return ReadActions(CoreForActions(owner));
+			}
+
+			internal static object DoAction(object owner, object sender, string actionId, object args)
+			{
+				return RunAction(CoreForAction(owner), actionId, args);
+			}
+
+			internal static int GetPriority(object owner)
+			{
+				return ReadPriority(CoreForPriority(owner));
+			}
+
+			internal static string GetPluginDescription(object owner)
+			{
+				return ReadDescription(CoreForDescription(owner));
+			}
+
+			internal static object GetWorkSpace(object owner)
+			{
+				return ReadWorkSpace(CoreForWorkSpace(owner));
+			}
+
+			internal static object GetSettings(object owner)
+			{
+				return ReadSettings(CoreForSettings(owner));
+			}
+
+			internal static object GetControlPoint(object owner)
+			{
+				return ReadControlPoint(CoreForControlPoint(owner));
+			}
+
+			internal static bool Init(object owner, object controlPoint, object workSpace)
+			{
+				return RunInit(CoreForInit(owner), controlPoint, workSpace);
+			}
+
+			internal static Type[] GetSettingTypes(object owner)
+			{
+				return ReadSettingTypes(CoreForSettingTypes(owner));
+			}
+
+			internal static void Dispose(object owner)
+			{
+				RunDispose(CoreForDispose(owner));
+			}
+			#endregion
+		}
+
+		#endregion
+
+		public string[] GetAvailableStrings(string locale)
+		{
+			return Accessors.GetAvailableStrings((object) this, locale);
+		}
+
+		public string GetString(string stringId, string locale, params object[] args)
+		{
+			return Accessors.GetString((object) this, stringId, locale, args);
+		}
+
+		public object GetResource(string stringId)
+		{
+			return Accessors.GetResource((object) this, stringId);
+		}
+
+		public utils.resources.BoolState GetEnabled(string stringId)
+		{
+			return Accessors.GetEnabled((object) this, stringId);
+		}
+
+		public utils.resources.ActionResult DoAction(object sender, string actionId, System.EventArgs args)
+		{
+
+			return (utils.resources.ActionResult) Accessors.DoAction((object) this, sender, actionId, (object) args);
+
+		}
+
+		public Plugin() { engine = new PluginEngine((object) this); }
+		public string[] Locales { get { return Accessors.GetLocales((object) this); } }
+		public string[] AvailableActions { get { return Accessors.GetAvailableActions((object) this); } }
+		public string PluginDescription { get { return Accessors.GetPluginDescription((object) this); } }
+		public core.SessionSettings Settings { get { return (core.SessionSettings) Accessors.GetSettings((object) this); } }
+		public Type[] SettingTypes { get { return Accessors.GetSettingTypes((object) this); } }
+		public string[] AvailableResources { get { return Accessors.GetAvailableResources((object) this); } }
+
+		public int Priority { get { return Accessors.GetPriority((object) this); } }
+
+		public interfaces.IWorkSpace WorkSpace { get { return (interfaces.IWorkSpace) Accessors.GetWorkSpace((object) this); } }
+
+		public interfaces.IDataCacheAccessControl ControlPoint { get { return (interfaces.IDataCacheAccessControl) Accessors.GetControlPoint((object) this); } }
+
+		public string[] AvailableEnabled { get { return Accessors.GetAvailableEnabled((object) this); } }
+
+		public bool Init(interfaces.IDataCacheAccessControl controlPoint, interfaces.IWorkSpace workSpace)
+		{
+
+			return Accessors.Init((object) this, (object) controlPoint, (object) workSpace);
+		}
+
+		public void Dispose() { Accessors.Dispose((object) this); }
+
+		private PluginEngine engine;
+	}
+}

@@ -1,0 +1,78 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Data;
+using System.Windows.Forms;
+
+using core;
+using guicore;
+using guicore.controls.panels;
+using guicore.controls.element;
+using guicore.hotkeys;
+using interfaces;
+using guicore.interfaces;
+using utils;
+using utils.resources;
+
+namespace App.Forms
+{
+  partial class AboutDialog : Form
+  {
+    private SessionSettings settings = null;
+    private IContainer components = null;
+    private GroupBox gbLocale;
+    private Button btOk;
+    private RichTextBox rtbCopyright;
+    private Button btLocale;
+    private Button btCancel;
+    private Label label1;
+
+    internal AboutDialog ()
+    {
+      InitializeComponent ();
+      settings = BaseApplication.App.Settings;
+      if (settings != null)
+        btLocale.Visible = true;
+      else
+        btLocale.Visible = false;
+      string locale = settings != null ? settings.Locale : null;
+      if (string.IsNullOrEmpty (locale))
+        locale = StringTable.LoadText297 ();
+      string annTitle = ResourceConverter.GetString (StringTable.LoadText314());
+      if (!string.IsNullOrEmpty (annTitle)) 
+      {
+        label1.Text = annTitle;
+        label1.Visible = true;
+      }else
+        label1.Visible = false;
+      Text = ResourceConverter.GetString (StringTable.LoadText315());
+      Icon = (Icon)ResourceConverter.GetResource (StringTable.LoadText316());
+      btLocale.Text = ResourceConverter.GetString (StringTable.LoadText158());
+      btOk.Text = ResourceConverter.GetString (StringTable.LoadText317());
+      btCancel.Text = ResourceConverter.GetString (StringTable.LoadText318());
+      string str_0 = ResourceConverter.GetString (StringTable.LoadText319());
+      if (string.IsNullOrEmpty (str_0)) 
+         str_0 = "";
+
+      string str = ResourceConverter.GetString (StringTable.LoadText134 ()) + StringTable.LoadText110 ();
+      str += ResourceConverter.GetString (StringTable.LoadText140 ()) + StringTable.LoadText224 ();
+      str += ResourceConverter.GetString (StringTable.LoadText135 ()) + StringTable.LoadText110 ();
+      str += ResourceConverter.GetString (StringTable.LoadText141 ()) + StringTable.LoadText224 ();
+      str += ResourceConverter.GetString (StringTable.LoadText136 ()) + StringTable.LoadText110 ();
+      str += ResourceConverter.GetString (StringTable.LoadText142 ()) + StringTable.LoadText224 ();
+      
+      rtbCopyright.Text = str + str_0;
+    }
+    
+    protected override void Dispose( bool disposing )
+    {
+      if( disposing )
+      {
+        if (components != null) 
+        {
+          components.Dispose();
+        }
+      }
+      base.Dispose( disposing );
+    }
+  }
+}

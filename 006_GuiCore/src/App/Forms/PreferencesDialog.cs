@@ -1,0 +1,87 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+using controls.element;
+
+using interfaces;
+
+using utils.resources;
+
+namespace App.Forms
+{
+    /// <summary>
+    /// Preferences window
+    /// </summary>
+    internal partial class PreferencesDialog : StyledForm, ILocalizable
+    {
+        private IWorkSpace _workSpace;
+        private core.SessionSettings _sessionSettings;
+        private IContainer components;
+        private Label label1;
+        private Label label2;
+        private PFNumeric numericValue;
+        private ComboBox comboBoxValues;
+        private MyButton buttonOk;
+        private MyButton buttonCancel;
+        private bool _initializing = true;
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        internal PreferencesDialog(core.SessionSettings sessionSettings, IWorkSpace owner)
+        {
+            _sessionSettings = sessionSettings;
+            _workSpace = owner;
+            if (_workSpace != null)
+            {
+                _workSpace.AddForm(this);
+            }
+            this.InitializeComponent();
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.comboBoxValues.Items.Add(StringTable.DecodeText1194Len12());
+            this.comboBoxValues.Items.Add(StringTable.DecodeText1002Len10());
+            this.comboBoxValues.Items.Add(StringTable.DecodeText954Len10());
+            this.comboBoxValues.Items.Add(StringTable.DecodeText876Len12());
+            this.comboBoxValues.Items.Add(StringTable.DecodeText34876Len10());
+            this.Localize(_sessionSettings.Locale);
+        }
+
+        protected override void OnClosed(EventArgs e)
+        {
+            if (_workSpace != null)
+            {
+                _workSpace.RemoveForm(this);
+            }
+            base.OnClosed(e);
+        }
+
+        #region ILocalizable Members
+
+        public void Localize(string locale)
+        {
+            this.Text = ResourceConverter.GetString(StringTable.DecodeText33194Len42());
+            this.label1.Text = ResourceConverter.GetString(StringTable.DecodeText32722Len42());
+            this.label2.Text = ResourceConverter.GetString(StringTable.DecodeText32312Len42());
+            this.buttonOk.Text = ResourceConverter.GetString(StringTable.LoadText139());
+            this.buttonCancel.Text = ResourceConverter.GetString(StringTable.LoadText159());
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                if (components != null)
+                {
+                    components.Dispose();
+                }
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

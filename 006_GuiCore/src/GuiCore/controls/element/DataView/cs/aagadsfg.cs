@@ -1,0 +1,10 @@
+using System.Windows.Forms;
+using controls.element;
+
+namespace App.Layout
+{
+    class ExtendedScrollBar : ScrollBarEx
+    {
+        bool flag;
+    }
+}

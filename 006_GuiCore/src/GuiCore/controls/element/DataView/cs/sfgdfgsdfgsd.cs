@@ -1,0 +1,53 @@
+using System;
+using interfaces;
+
+namespace App.Actions
+{
+    class ModuleWrapper : PanelBase
+    {
+        object state;
+        internal ModuleWrapper(PluginBase control)
+            : base(control)
+        {
+        }
+    }
+    class ResourceModule : PluginBase
+    {
+        private ResourceHost rm;
+
+        internal ResourceModule()
+        {
+            rm = new ResourceHost(this);
+        }
+
+        public override bool Init(interfaces.IDataCacheAccessControl controlPoint, interfaces.IWorkSpace workSpace)
+        {
+            bool res = base.Init(controlPoint, workSpace);
+            rm.Load();
+            return res;
+        }
+
+        public override string[] AvailableResources
+        {
+            get
+            {
+                return (string[])rm.ResourceNames;
+            }
+        }
+        public override object GetResource(string stringId)
+        {
+            return rm.Resolve(stringId);
+        }
+        public override string[] AvailableActions
+        {
+            get
+            {
+                return (string[])rm.ActionNames;
+            }
+        }
+        public override utils.resources.ActionResult DoAction(object sender, string actionId, EventArgs args)
+        {
+            return (utils.resources.ActionResult)rm.Resolve(actionId, args);
+        }
+    }
+}

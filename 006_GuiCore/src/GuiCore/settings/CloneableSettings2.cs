@@ -1,0 +1,26 @@
+using System;
+using utils.settings;
+
+namespace App.Layout
+{
+    [ClassConverter("cs", typeof(CloneableSettings2))]
+    class CloneableSettings2 : ICloneable
+    {
+        private ICloneable first;
+        private ICloneable second;
+
+        public CloneableSettings2()
+        {
+        }
+
+        public object Clone()
+        {
+            CloneableSettings2 copy = new CloneableSettings2();
+            if (first != null)
+                copy.first = (ICloneable)first.Clone();
+            if (second != null)
+                copy.second = (ICloneable)second.Clone();
+            return copy;
+        }
+    }
+}

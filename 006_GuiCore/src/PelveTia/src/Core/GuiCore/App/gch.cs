@@ -1,0 +1,14 @@
+using System;
+using interfaces;
+
+namespace Briberex.ProTrader3
+{
+	internal class Watermarks : Attribute
+	{
+		internal readonly string Warning;
+		internal Watermarks(string warning)
+		{
+			this.Warning = warning;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+using guicore.hotkeys;
+
+namespace Dialogs
+{
+	internal interface IHotKeyProvider
+	{
+		HotKey HotKeys
+		{
+			get;
+		}
+	}
+}

@@ -1,0 +1,20 @@
+namespace App.Layout
+{
+	internal enum Phase
+	{
+		Primary,
+		Secondary,
+		Tertiary
+	}
+	internal delegate void CommandHandler(StatusKind actCommand);
+	internal enum Tier
+	{
+		Alpha,
+		Beta,
+		Gamma
+	}
+	internal interface ITickable
+	{
+		void Tick();
+	}
+}

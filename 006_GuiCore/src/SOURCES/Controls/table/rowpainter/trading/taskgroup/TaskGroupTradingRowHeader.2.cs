@@ -1,0 +1,11 @@
+namespace App.Actions
+{
+    internal class PluginBinding : PanelBase
+    {
+        private object state;
+
+        internal PluginBinding(PluginBase task) : base(task)
+        {
+        }
+    }
+}

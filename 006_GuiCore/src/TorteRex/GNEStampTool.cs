@@ -1,0 +1,9 @@
+namespace Containers {
+    
+    internal partial class ContainerGroup {
+        internal partial class EmbeddedImages {
+            public EmbeddedImages() {
+            }
+        }
+	}
+}

@@ -1,0 +1,10 @@
+namespace guicore.interfaces
+{
+	public class UICommandSeparator : UICommandBase
+	{
+		public UICommandSeparator(int sortId)
+			: base(sortId)
+		{
+		}
+	}
+}

@@ -1,0 +1,267 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Drawing;
+using Crownwood.DotNetMagic.Common;
+using Crownwood.DotNetMagic.Controls;
+
+using utils.settings;
+using interfaces;
+using core.connection;
+using core;
+using App.Forms;
+
+namespace App.Layout
+{
+	/// <summary>
+	/// Single status bar
+	/// </summary>
+	internal partial class MainStatusBar : StatusBarControl, ILocalizable, ISettable
+	{
+		/// <summary>	
+		/// Set of dynamic panels which support updating after packets updates
+		/// </summary>
+		List<ITickable> tickablePanels = new List<ITickable>();
+
+		/// <summary>
+		/// Value of VisualStyle property of the status bar control.
+		/// </summary>
+		public override VisualStyle Style
+		{
+			get
+			{
+				return base.Style;
+			}
+			set
+			{
+				if (this.mainConnectionPanel != null)
+				{
+					//Changing the style resets the ForeColor of the first panel,
+					//so its custom color is kept across the change
+					System.Drawing.Color color = this.mainConnectionPanel.ForeColor;
+					base.Style = value;
+					this.mainConnectionPanel.ForeColor = color;
+				}
+				else
+				{
+					base.Style = value;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Interface used for requests to central wrapper
+		/// </summary>
+		private IDataCacheAccessControl dataCache;
+		/// <summary>
+		/// Workspace of the main application
+		/// </summary>
+		private IWorkSpace workSpace;
+		/// <summary>
+		/// List of connections
+		/// </summary>
+		private ConnectionList connections;
+		/// <summary>
+		/// Timer for updating pane.
+		/// </summary>
+		private System.Windows.Forms.Timer updateTimer;
+		private ConnectionStatusPanel3 mainConnectionPanel;
+		private NewsTickerPanel newsTickerPanel;
+		private CacheStatusPanel cachePanel;
+		/// <summary>
+		/// Panel with summary info.
+		/// </summary>
+		private guicore.controls.element.SummaryInfoStatusPanel summaryPanel;
+		private ServerTimeStatusPanel serverTimePanel;
+		private ConnectionStatusPanel2 connectionPanel;
+		/// <summary>
+		/// Panel for "empty"
+		/// </summary>
+		private StatusPanel spacerPanel;
+		/// <summary>
+		/// Context menu for status bar control
+		/// </summary>
+		private controls.element.MultyClickContextMenuStrip contextMenu;
+		/// <summary>
+		/// separator in the context menu
+		/// </summary>
+		private ToolStripSeparator menuSeparator;
+		/// <summary>
+		/// item of the context menu
+		/// </summary>
+		private ToolStripMenuItem menuItem;
+
+		/// <summary>
+		/// Constructor
+		/// </summary>
+		/// <param name="connectionList">List of connections</param>
+		/// <param name="controlPoint">CentralPoint which is used of requests</param>
+		/// <param name="workSpace">Entry point of the main application for the windows</param>
+		public MainStatusBar(
+			ConnectionList connectionList, 
+			MultiDataCache controlPoint, 
+			IWorkSpace workSpace)
+		{
+			this.workSpace = workSpace;
+
+			dataCache = controlPoint;
+
+			connections = connectionList;
+
+			SizingGrip = true;
+			spacerPanel = new StatusPanel();
+			spacerPanel.AutoSizing = StatusBarPanelAutoSize.Spring;
+			spacerPanel.Text = "";
+			spacerPanel.Visible = false;
+			mainConnectionPanel = new ConnectionStatusPanel3(controlPoint);
+			mainConnectionPanel.AutoSizing = StatusBarPanelAutoSize.Contents;
+			mainConnectionPanel.Alignment = StringAlignment.Near;
+			mainConnectionPanel.Text = "";
+			mainConnectionPanel.Width = 200;
+			mainConnectionPanel.AutoSizeMode = AutoSizeMode.GrowOnly;
+			mainConnectionPanel.Font = new Font(StringTable.LoadText057(), 12, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
+			newsTickerPanel = new NewsTickerPanel(controlPoint);
+			newsTickerPanel.AutoSizing = StatusBarPanelAutoSize.Spring;
+			newsTickerPanel.Alignment = StringAlignment.Near;
+			newsTickerPanel.Font = new Font(StringTable.LoadText211(), 11, GraphicsUnit.Pixel);
+			cachePanel = new CacheStatusPanel(controlPoint);
+			cachePanel.AutoSizing = StatusBarPanelAutoSize.Spring;
+			cachePanel.Alignment = StringAlignment.Near;
+			summaryPanel = new guicore.controls.element.SummaryInfoStatusPanel(controlPoint);
+			summaryPanel.AutoSizing = StatusBarPanelAutoSize.Contents;
+			summaryPanel.Alignment = StringAlignment.Near;
+			summaryPanel.Font = new Font(StringTable.LoadText211(), 11, GraphicsUnit.Pixel);
+			serverTimePanel = new ServerTimeStatusPanel(controlPoint);
+			serverTimePanel.Alignment = StringAlignment.Center;
+			serverTimePanel.AutoSizing = StatusBarPanelAutoSize.Contents;
+			serverTimePanel.RequestedWidth = 100;
+			serverTimePanel.Visible = false;
+			serverTimePanel.Font = new Font(StringTable.LoadText211(), 11, GraphicsUnit.Pixel);
+			connectionPanel = new ConnectionStatusPanel2(connections);
+			connectionPanel.Alignment = StringAlignment.Center;
+			connectionPanel.AutoSizing = StatusBarPanelAutoSize.None;
+			connectionPanel.RequestedWidth = 100;
+			connectionPanel.Font = new Font(StringTable.LoadText211(), 11, GraphicsUnit.Pixel);
+			StatusPanels.AddRange(new StatusPanel[] {this.mainConnectionPanel, this.spacerPanel, this.newsTickerPanel, this.cachePanel, this.summaryPanel, connectionPanel, serverTimePanel});
+
+			bnm();
+
+			tickablePanels.Add(mainConnectionPanel);
+			tickablePanels.Add(summaryPanel);
+			tickablePanels.Add(serverTimePanel);
+			tickablePanels.Add(connectionPanel);
+			tickablePanels.Add(cachePanel);
+			tickablePanels.Add(newsTickerPanel);
+
+			bnh();
+		}
+
+		/// <summary>
+		/// Handler for disposing
+		/// </summary>
+		/// <param name="disposing"></param>
+		protected override void Dispose(bool disposing)
+		{
+			bnj();
+			base.Dispose(disposing);
+		}
+
+		/// <summary>
+		/// Handler for localization
+		/// </summary>
+		/// <param name="locale">Language</param>
+		public void Localize(string locale)
+		{
+			foreach (StatusPanel panel in StatusPanels)
+			{
+				ILocalizable localizable = panel as ILocalizable;
+				if (localizable != null)
+				{
+					localizable.Localize(locale);
+				}
+			}
+			bnq(contextMenu.Items, locale);
+		}
+
+		/// <summary>
+		/// Indicates whether it is possible to perform load operation of specified settings by class' inherirs 
+		/// </summary>
+		/// <param name="settings">Specified settings</param>
+		/// <returns><see langword="true"/> - if it is possible to perform load operation of specified settings; 
+		/// otherwise - <see langword="false"/></returns>
+		public virtual bool CheckSettings(ICloneable settings)
+		{
+			if (settings is ViewFlagSettings)
+				return true;
+			else
+				return false;
+		}
+		/// <summary>
+		/// Manages of storing and loading of the settings set of class' insatnce
+		/// </summary>
+		public ICloneable Settings
+		{
+			get
+			{
+				ViewFlagSettings res = new ViewFlagSettings();
+				res.ahb(mainConnectionPanel.Visible);
+				res.ahd(newsTickerPanel.Visible);
+				res.aha(cachePanel.Visible);
+				res.ahc(summaryPanel.Visible);
+				res.ahe(connectionPanel.Visible);
+				res.ahf(serverTimePanel.Visible);
+				return res;
+			}
+			set
+			{
+				ViewFlagSettings val = value as ViewFlagSettings;
+				if (val != null)
+				{
+					mainConnectionPanel.Visible = val.aha();
+					newsTickerPanel.Visible = val.ahc();
+					cachePanel.Visible = val.ahe();
+					summaryPanel.Visible = val.ahf();
+					connectionPanel.Visible = val.ahg();
+					serverTimePanel.Visible = val.ahh();
+				}
+			}
+		}
+	}
+
+	[ClassConverter("tgdv", typeof(CompositeSettings))]
+	internal class CompositeSettings : ICloneable
+	{
+		private System.ICloneable bns;
+		private System.ICloneable bnt;
+		private LayoutColumnSettings[] bnu;
+		private string bnv;
+		private System.ICloneable bnw;
+
+		public CompositeSettings()
+		{ 
+		}
+
+		public object Clone()
+		{
+			CompositeSettings result = new CompositeSettings();
+			result.bns = this.bns != null ? (ICloneable)this.bns.Clone() : null;
+			result.bnt = this.bnt != null ? (ICloneable)this.bnt.Clone() : null;
+			result.bnw = this.bnw != null ? (ICloneable)this.bnw.Clone() : null;
+			if (this.bnu != null)
+			{
+				List<LayoutColumnSettings> tmpLst = new List<LayoutColumnSettings>();
+				for (int i = 0; i < this.bnu.Length; i++)
+				{
+					tmpLst.Add((LayoutColumnSettings)this.bnu[i].Clone());
+				}
+				result.bnu = tmpLst.ToArray();
+			}
+			else
+			{
+				result.bnu = null;
+			}
+			result.bnv = this.bnv;
+			return result;
+		}
+	}
+}

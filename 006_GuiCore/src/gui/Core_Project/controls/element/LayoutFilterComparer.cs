@@ -1,0 +1,109 @@
+using System;
+using utils.settings;
+using App.Layout;
+
+namespace guicore.controls.element
+{
+	/// <summary>
+	/// Фильтр для колонки
+	/// </summary>
+	public class LayoutFilterComparer : ISettable
+	{
+		/// <summary>
+		/// Код оператора отбора
+		/// </summary>
+		private int operation;
+		/// <summary>
+		/// Колонка
+		/// </summary>
+		private LayoutColumn column;
+		private LayoutFilterCollection criteria;
+
+		#region ISettable Members
+
+		public virtual bool CheckSettings(ICloneable settings)
+		{
+			if ((settings as ColumnFilterSettings) != null)
+				return true;
+			return false;
+		}
+
+		/// <summary>
+		/// Настройки таблицы
+		/// </summary>
+		public ICloneable Settings
+		{
+			get
+			{
+				ColumnFilterSettings v = new ColumnFilterSettings();
+				v.agn(Column.TableItemIndex);
+				v.agp(Operation);
+				v.agr(What);
+				v.agr(Enabled);
+				return v;
+			}
+		}
+
+		#endregion
+
+		/// <summary>
+		/// Признак активности фильтра
+		/// </summary>
+		private bool enabled = true;
+		/// <summary>
+		/// Строковое представление
+		/// </summary>
+		private string what = "";
+
+		public bool Enabled
+		{
+			get { return enabled; }
+			set { enabled = value; }
+		}
+
+		public int Operation
+		{
+			get { return operation; }
+			set { operation = value; }
+		}
+
+		public string What
+		{
+			get { return what; }
+			set { what = value; }
+		}
+
+		public LayoutColumn Column
+		{
+			get { return column; }
+			set { column = value; }
+		}
+
+		internal LayoutFilterCollection Criteria
+		{
+			get { return criteria; }
+			set { criteria = value; }
+		}
+
+		/// <summary>
+		/// Конструктор
+		/// </summary>
+		/// <param name="column">Колонка</param>
+		/// <param name="operCode">Код условия сравнения</param>
+		/// <param name="what">Строковое представление</param>
+		public LayoutFilterComparer(LayoutColumn column, int operCode, string what)
+		{
+			Column = column;
+			Operation = operCode;
+			What = what;
+		}
+
+		/// <summary>
+		/// Конструктор
+		/// </summary>
+		public LayoutFilterComparer()
+		{
+		}
+
+	}
+}

@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using interfaces;
+using core.components;
+using core.utils;
+
+namespace Indicators
+{
+  internal partial class DualSeriesIndicator : AbstractIndicator
+  {
+
+    private int firstPeriod = 14;
+    private int firstOffset;
+    private int secondPeriod = 9;
+    private int secondOffset;
+    private IDoubleArray smoothedSeries;
+    private IDoubleArray valueSeries;
+
+    public override Boolean CheckSettings(ICloneable settings)
+    {
+      return settings is OscillatorSettings4;
+    }
+
+    public override ICloneable Settings
+    {
+      get
+      {
+        var settings = new OscillatorSettings4();
+        settings.setDataProviderName((SeriesObject)SourceSeries[0].Clone());
+        settings.setSignature(Signature);
+        settings.zx(firstPeriod);
+        settings.zy(firstOffset);
+        settings.aaa(secondPeriod);
+        settings.zw(secondOffset);
+        return settings;
+      }
+      set
+      {
+        var settings = value as OscillatorSettings4;
+        if (settings != null)
+        {
+          lock (this)
+          {
+            SetDataProvider(0, (SeriesObject)settings.getDataProviderName());
+            Signature = settings.getSignature();
+            firstPeriod = settings.zw();
+            firstOffset = settings.zx();
+            secondPeriod = settings.zz();
+            secondOffset = settings.aaa();
+          }
+          Recalculate();
+        }
+      }
+    }
+
+    public override String ToString()
+    {
+      return TextStore.ј() + firstPeriod + GetSignature();
+    }
+
+    public override String Description
+    {
+      get { return TextStore.ї(); }
+    }
+
+    public override String Name
+    {
+      get { return TextStore.і(); }
+    }
+
+    public override Boolean PlaceInNewWindow
+    {
+      get { return true; }
+    }
+
+    public override Color GetSeriesColor(Int32 indexSeries)
+    {
+      if (indexSeries <= 1)
+        return base.GetSeriesColor(indexSeries);
+
+      return Color.DimGray;
+    }
+
+    public override Int32 GetSeriesStyle(Int32 indexSeries)
+    {
+      if (indexSeries == 0)
+        return 6;
+      if (indexSeries == 1)
+        return 0;
+
+      return 1;
+    }
+
+    internal DualSeriesIndicator(IDataCacheAccessControl control)
+      : base(2, control)
+    {
+      aiy(14);
+      smoothedSeries = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
+      smoothedSeries.LastValue = 0;
+      AddSeries(smoothedSeries);
+    }
+
+    public override void OnNextBar(IDataCacheAccessProvider sender)
+    {
+      valueSeries.Add(Double.NaN);
+      base.OnNextBar(sender);
+      smoothedSeries.LastValue = 0;
+    }
+
+    public override void OnNewSeriesData(IDataCacheAccessProvider sender, Int64 timePoint)
+    {
+      lock (this)
+      {
+        var provider = (IDataCacheAccessProvider)CheckDataProvider(sender, TextStore.ReadText2814x30());
+        var lastIndex = sender.SeriesLength - 1;
+        valueSeries.LastValue = aiz(provider, lastIndex);
+        if (lastIndex >= firstPeriod)
+        {
+          double average = SeriesMath.ov(this, 0, lastIndex - 1);
+          double value = SeriesMath.ov(valueSeries, valueSeries.Count - 1, firstPeriod, firstOffset, average);
+          SetData(lastIndex, 0, value);
+          average = SeriesMath.ov(this, 1, lastIndex - 1);
+          value = SeriesMath.ov(this, 0, lastIndex, secondPeriod, secondOffset, average);
+          SetData(lastIndex, 1, value);
+        }
+        else
+        {
+          SetData(lastIndex, 0, Double.NaN);
+          SetData(lastIndex, 1, Double.NaN);
+        }
+      }
+      base.OnNewSeriesData(sender, timePoint);
+    }
+
+    public override void OnLoadingAccomplished(IDataCacheAccessProvider sender)
+    {
+      lock (this)
+      {
+        var provider = (IDataCacheAccessProvider)CheckDataProvider(sender, TextStore.ReadText2542x42());
+        var count = sender.SeriesLength;
+        var openTimes = new List<Int64>(count);
+        var closeTimes = new List<Int64>(count);
+        var values = new List<Double>(count);
+        var firstResult = new List<Double>(count);
+        var secondResult = new List<Double>(count);
+        var window = (IDoubleArray)Helper.CreateArray(typeof(Double), firstPeriod, false);
+        for (int index = 0; index < count; index++)
+        {
+          openTimes.Add(sender.GetBarOpenTime(index));
+          closeTimes.Add(sender.GetBarCloseTime(index));
+          var value = aiz(provider, index);
+          values.Add(value);
+          window.Add(value);
+        }
+        SeriesMath.ov(values, 0, values.Count, firstPeriod, firstOffset, firstResult, null, null);
+        SeriesMath.ov(firstResult, 0, values.Count, secondPeriod, secondOffset, secondResult, null, null);
+        var series = new List<List<Double>>();
+        series.Add(firstResult);
+        series.Add(secondResult);
+        SetSeries(series, openTimes, closeTimes);
+        valueSeries = window;
+        smoothedSeries.LastValue = 0;
+      }
+      base.OnLoadingAccomplished(sender);
+    }
+  }
+}

@@ -1,0 +1,6 @@
+namespace Indicators {
+    internal enum WatermarkKind {
+        Hidden = 0,
+        Visible = 1,
+    }
+}

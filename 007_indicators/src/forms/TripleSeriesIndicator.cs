@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using interfaces;
+using interfaces.settings;
+using core.components;
+using utils;
+
+namespace Indicators
+{
+	internal partial class TripleSeriesIndicator : ExtendedAbstractIndicator
+	{
+		internal int Shift1;
+		internal int Period1 = 13;
+
+		internal int Shift2;
+		internal int Period2 = 8;
+
+		internal int Shift3;
+		internal int Period3 = 5;
+
+		public override bool CheckSettings(ICloneable settings)
+		{
+			return settings is NineValueSettings;
+		}
+
+		public override ICloneable Settings
+		{
+			get
+			{
+				NineValueSettings m = new NineValueSettings();
+				m.setDataProviderName((SeriesObject) SourceSeries[0].Clone());
+				m.setSignature(Signature);
+				m.vz(Shift1);
+				m.vy(Period1);
+				m.wa(GetShift(0));
+
+				m.wd(Shift2);
+				m.wb(Period2);
+				m.wc(GetShift(1));
+
+				m.wf(Shift3);
+				m.we(Period3);
+				m.wg(GetShift(2));
+				return m;
+			}
+			set
+			{
+				var settings = value as NineValueSettings;
+				if (settings != null)
+				{
+					lock (this)
+					{
+						SetDataProvider(0, (SeriesObject) settings.getDataProviderName());
+						Signature = settings.getSignature();
+						Shift1 = settings.vy();
+						Period1 = settings.vx();
+						SetShift(0, settings.vz());
+
+						Shift2 = settings.wc();
+						Period2 = settings.wa();
+						SetShift(1, settings.wb());
+
+						Shift3 = settings.we();
+						Period3 = settings.wd();
+						SetShift(2, settings.wf());
+					}
+					Recalculate();
+				}
+			}
+		}
+		
+		public override string ToString()
+		{
+			return TextStore.Д() + Period1 + TextStore.ReadText4448x2() + Period2 + TextStore.ReadText4448x2() + Period3 + GetSignature();
+		}
+
+		public override string Description
+		{
+			get { return TextStore.Г(); }
+		}
+
+		public override string GetSeriesDescr(int indexSeries)
+		{
+			if (indexSeries == 0)
+			{
+				return TextStore.В();
+			}
+			if (indexSeries == 2)
+			{
+				return TextStore.А();
+			}
+			return indexSeries == 1 ? TextStore.Б() : "";
+		}
+
+		public override string GetSeriesName(int indexSeries)
+		{
+			if (indexSeries == 0)
+			{
+				return TextStore.В();
+			}
+			if (indexSeries == 2)
+			{
+				return TextStore.А();
+			}
+			return indexSeries == 1 ? TextStore.Б() : "";
+		}
+
+		public override string GetSeriesShortName(int indexSeries)
+		{
+			if (indexSeries == 0)
+			{
+				return TextStore.Џ();
+			}
+			if (indexSeries == 2)
+			{
+				return TextStore.А();
+			}
+			return indexSeries == 1 ? TextStore.Б() : "";
+		}
+
+		public override int GetSeriesStyle(int indexSeries)
+		{
+			if (indexSeries == 0)
+			{
+				return 0;
+			}
+			if (indexSeries == 2)
+			{
+				return 0;
+			}
+			if (indexSeries == 1)
+			{
+				return 0;
+			}
+			throw new ArgumentException(TextStore.Ќ() + indexSeries + TextStore.Ў());
+		}
+
+		public override string Name
+		{
+			get { return TextStore.Ћ(); }
+		}
+
+		public override Color GetSeriesColor(int indexSeries)
+		{
+			if (indexSeries == 0)
+			{
+				return Color.Blue;
+			}
+			if (indexSeries == 2)
+			{
+				return Color.Green;
+			}
+			return indexSeries == 1 ? Color.Red : base.GetSeriesColor(indexSeries);
+		}
+
+		internal TripleSeriesIndicator(IDataCacheAccessControl control) : base(3, control)
+		{
+		}
+
+		public override void OnNewSeriesData(IDataCacheAccessProvider sender, long timePoint)
+		{
+			lock (this)
+			{
+				CheckDataProvider(sender, TextStore.ReadText2814x30());
+
+				int num = SeriesLength - 1;
+				SeriesObject seriesObject = SourceSeries[0];
+				int num2 = num - 1 + GetShift(0);
+				double value = SeriesMath.ov(this, 0, num2);
+				double data = SeriesMath.ov(seriesObject, num, Period1, Shift1, value);
+				SetData(num, 0, data);
+
+				int num3 = num - 1 + GetShift(1);
+				double value2 = SeriesMath.ov(this, 1, num3);
+				double data2 = SeriesMath.ov(seriesObject, num, Period2, Shift2, value2);
+				SetData(num, 1, data2);
+
+				int num4 = num - 1 + GetShift(2);
+				double value3 = SeriesMath.ov(this, 2, num4);
+				double data3 = SeriesMath.ov(seriesObject, num, Period3, Shift3, value3);
+				SetData(num, 2, data3);
+			}
+			base.OnNewSeriesData(sender, timePoint);
+		}
+
+		public override void OnLoadingAccomplished(IDataCacheAccessProvider sender)
+		{
+			lock (this)
+			{
+				IDataCacheAccessProvider dataCacheAccessProvider = (IDataCacheAccessProvider) CheckDataProvider(sender, TextStore.ReadText2542x42());
+
+				int seriesLength = ((IDataCacheAccessProvider) sender).SeriesLength;
+
+				List<long> date = new List<long>(seriesLength);
+				List<long> list = new List<long>(seriesLength);
+				List<double> list2 = new List<double>(seriesLength);
+
+				var recalcArgs = new RecalcArgs(dataCacheAccessProvider);
+				recalcArgs.SeriesIndex = SourceSeries[0].getSeriesIndex();
+				SeparateThread.QueueUserWorkItem(hm, recalcArgs);
+
+				var recalcArgs2 = new RecalcArgs(dataCacheAccessProvider);
+				recalcArgs2.SeriesIndex = SourceSeries[0].getSeriesIndex();
+				SeparateThread.QueueUserWorkItem(hn, recalcArgs2);
+
+				int providerLength = dataCacheAccessProvider.SeriesLength;
+				SeriesMath.ov(dataCacheAccessProvider, SourceSeries[0].getSeriesIndex(), 0, providerLength, Period3, Shift3, list2, date,
+				      list);
+				recalcArgs.Complete.WaitOne();
+				recalcArgs2.Complete.WaitOne();
+
+				var doubles = new List<List<double>> {recalcArgs.Bufer, recalcArgs2.Bufer, list2};
+
+				SetSeries(doubles, date, list);
+			}
+			base.OnLoadingAccomplished(sender);
+		}
+	}
+}

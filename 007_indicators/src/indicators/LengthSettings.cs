@@ -1,0 +1,24 @@
+namespace Indicators {
+    using controls;
+    using controls.settings;
+    using interfaces;
+    using interfaces.settings;
+    using utils.settings;
+
+    [ClassConverter("dravevan015", typeof(LengthSettings))]
+    [TabPage("dravevan001", "dravevan001")]
+    [Settings("dravevan015", typeof(LengthSettings))]
+    internal class LengthSettings : SingleSettings {
+        public override object Clone() {
+            LengthSettings k = new LengthSettings();
+
+            k.DataProvider = (DataProvider == null) ? null : (SeriesObject)DataProvider.Clone();
+            k.Signature = Signature;
+            k.length = length;
+
+            return k;
+        }
+
+        private int length = 5;
+    }
+}

@@ -1,0 +1,6 @@
+namespace Indicators
+{
+    class SeriesMath
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using guicore.controls.element;
+
+namespace ReportEvents
+{
+    internal delegate void ReportNameHandler(LayoutTable sender, string reportName);
+}

@@ -1,0 +1,4 @@
+namespace ReportEvents
+{
+    internal delegate void RowClickHandler(object sender, ReportTableItem row, int clickedCol);
+}

@@ -1,0 +1,32 @@
+namespace Trading
+{
+	using System;
+	using System.Collections.Generic;
+
+	using core.interfaces;
+
+	using utils.resources;
+
+	partial class PluginHost
+	{
+		private object mObject1;
+		private object mObject2;
+		private object mObject3;
+		private object mObject4;
+		private object mObject5;
+		private IPlugin mPlugin;
+		private ColumnSettingsMap mColumnSettings;
+		private ObjectWrapper mWrapper;
+		private ViewSettings mViewSettings;
+		private Dictionary<String, ActionHandlerBase> mActionHandlers;
+		private object mObject6;
+		private Dictionary<String, BoolState> mMenuStates = new Dictionary<String, BoolState>();
+
+		internal PluginHost(object plugin)
+		{
+			mPlugin = (IPlugin)plugin;
+			Initialize(plugin);
+			Start();
+		}
+	}
+}

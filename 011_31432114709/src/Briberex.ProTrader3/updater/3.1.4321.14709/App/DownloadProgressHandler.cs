@@ -1,0 +1,4 @@
+namespace App
+{
+	internal delegate void DownloadProgressHandler(int bytesLoaded, int bytesToLoad);
+}

@@ -1,0 +1,365 @@
+using utils;
+using System;
+using System.Text;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace utils.dde
+{
+	public partial class DDEClient : IDisposable
+	{
+		private delegate void ItemAction(ItemDescriptor item);
+		private delegate void ItemListAction(ItemDescriptor[] itemList);
+		private delegate void TopicAction(TopicDescriptor topic);
+		private delegate void TopicListAction(TopicDescriptor[] topicList);
+		private delegate void PokeItemAction(TopicDescriptor topic, string itemId, byte[] data, uint format);
+		private delegate void PokeItemsAction(TopicDescriptor topic, Dictionary<string, byte[]> data, uint format);
+		private delegate void VoidAction();
+
+		private AdviseDelegate dataHandler;
+		private Dictionary<string, TopicDescriptor> topics = new Dictionary<string, TopicDescriptor>();
+		private Hashtable topicsByConversation = new Hashtable();
+		private i.DdeCallback callback;
+		private uint instanceId;
+		private MessageLoop messageLoop;
+		private DynamicInvoker invoker;
+		private string MakeKey(string a, string b)
+		{
+			return a + Checksums.StringTable.ReadKeySeparator() + b;
+		}
+		public TopicDescriptor Add(string service, string topic)
+		{
+			string text;
+			lock (this)
+			{
+				text = MakeKey(service, topic);
+				if (topics.ContainsKey(text))
+				{
+					return topics[text];
+				}
+				TopicDescriptor topicDescriptor = new TopicDescriptor(this, service, topic);
+				topics.Add(text, topicDescriptor);
+				return topicDescriptor;
+			}
+		}
+		public TopicDescriptor[] Topics
+		{
+			get
+			{
+				lock (this)
+				{
+					TopicDescriptor[] result = null;
+					if (topics.Count > 0)
+					{
+						result = new TopicDescriptor[topics.Count];
+						topics.Values.CopyTo(result, 0);
+					}
+					return result;
+				}
+			}
+		}
+		public int Count
+		{
+			get
+			{
+				lock (this)
+				{
+					return topics.Count;
+				}
+			}
+		}
+		public TopicDescriptor this[string service, string topic]
+		{
+			get
+			{
+				string key = MakeKey(service, topic);
+				if (topics.ContainsKey(key))
+				{
+					return topics[key];
+				}
+				return null;
+			}
+		}
+		protected virtual void OnData(AdviseEventArgs e)
+		{
+			if (dataHandler != null)
+			{
+				dataHandler(this, e);
+			}
+		}
+		public event AdviseDelegate Data
+		{
+			add
+			{
+				dataHandler = (AdviseDelegate)Delegate.Combine(dataHandler, value);
+			}
+			remove
+			{
+				if (dataHandler != null)
+				{
+					dataHandler = (AdviseDelegate)Delegate.Remove(dataHandler, value);
+				}
+			}
+		}
+		private IntPtr OnDdeCallback(uint a, uint b, IntPtr e, IntPtr f, IntPtr h, IntPtr m, uint n, uint o)
+		{
+			switch (a)
+			{
+			case 16400u:
+			{
+				StringBuilder stringBuilder = new StringBuilder(256);
+				i.DdeNative.DdeQueryString(instanceId, h, stringBuilder, (uint)stringBuilder.Capacity, 1004);
+				n = i.DdeNative.DdeGetData(m, null, 0u, 0u);
+				byte[] array = new byte[n];
+				n = i.DdeNative.DdeGetData(m, array, (uint)array.Length, 0u);
+				TopicDescriptor topicDescriptor = (TopicDescriptor)topicsByConversation[e];
+				ItemDescriptor itemDescriptor = (topicDescriptor != null) ? topicDescriptor[stringBuilder.ToString()] : null;
+				if (itemDescriptor != null && itemDescriptor.SetDataIfChanged(array))
+				{
+					OnData(new AdviseEventArgs(itemDescriptor, topicDescriptor));
+				}
+				return new IntPtr(32768L);
+			}
+			default:
+				return IntPtr.Zero;
+			}
+		}
+		private void DoPokeItems(TopicDescriptor a, Dictionary<string, byte[]> b, uint e)
+		{
+			foreach (string current in b.Keys)
+			{
+				DoPokeItem(a, current, b[current], e);
+			}
+		}
+		private void DoOpenItems(ItemDescriptor[] a)
+		{
+			ItemDescriptor[] array = a;
+			for (int i = 0; i < array.Length; i++)
+			{
+				ItemDescriptor a2 = array[i];
+				DoOpenItem(a2);
+			}
+		}
+		private void DoCloseItems(ItemDescriptor[] a)
+		{
+			ItemDescriptor[] array = a;
+			for (int i = 0; i < array.Length; i++)
+			{
+				ItemDescriptor a2 = array[i];
+				DoCloseItem(a2);
+			}
+		}
+		private void DoOpenTopic(TopicDescriptor a)
+		{
+			string s = a.Service;
+			string s2 = a.Topic;
+			IntPtr intPtr = i.DdeNative.DdeCreateStringHandle(instanceId, s, 1004);
+			IntPtr intPtr2 = i.DdeNative.DdeCreateStringHandle(instanceId, s2, 1004);
+			try
+			{
+				IntPtr intPtr3 = i.DdeNative.DdeConnect(instanceId, intPtr, intPtr2, IntPtr.Zero);
+				a.ConversationHandle = intPtr3;
+				if (intPtr3 != IntPtr.Zero)
+				{
+					topicsByConversation[intPtr3] = a;
+					ItemDescriptor[] items = a.Items;
+					if (items != null)
+					{
+						DoOpenItems(items);
+					}
+				}
+			}
+			finally
+			{
+				i.DdeNative.DdeFreeStringHandle(instanceId, intPtr);
+				i.DdeNative.DdeFreeStringHandle(instanceId, intPtr2);
+			}
+		}
+		private void DoOpenTopics(TopicDescriptor[] a)
+		{
+			TopicDescriptor[] array = a;
+			for (int i = 0; i < array.Length; i++)
+			{
+				TopicDescriptor a2 = array[i];
+				DoOpenTopic(a2);
+			}
+		}
+		private void DoCloseTopics(TopicDescriptor[] a)
+		{
+			TopicDescriptor[] array = a;
+			for (int i = 0; i < array.Length; i++)
+			{
+				TopicDescriptor a2 = array[i];
+				DoCloseTopic(a2);
+			}
+		}
+		public byte[] RequestData(TopicDescriptor topic, string itemId, uint format)
+		{
+			return DoRequestData(topic, itemId, format);
+		}
+		public void PokeData(TopicDescriptor topic, Dictionary<string, byte[]> data, uint format)
+		{
+			PokeItemsAction method = new PokeItemsAction(DoPokeItems);
+			object[] args = new object[]
+			{
+				topic,
+				data,
+				format
+			};
+			InvokeOnLoop(method, args);
+		}
+		public void PokeData(TopicDescriptor topic, string itemId, byte[] data, uint format)
+		{
+			PokeItemAction method = new PokeItemAction(DoPokeItem);
+			object[] args = new object[]
+			{
+				topic,
+				itemId,
+				data,
+				format
+			};
+			InvokeOnLoop(method, args);
+		}
+		public void OpenItem(ItemDescriptor item)
+		{
+			ItemAction method = new ItemAction(DoOpenItem);
+			object[] args = new object[]
+			{
+				item
+			};
+			InvokeOnLoop(method, args);
+		}
+		public void OpenItemList(ItemDescriptor[] itemList)
+		{
+			if (itemList != null)
+			{
+				ItemListAction method = new ItemListAction(DoOpenItems);
+				object[] args = new object[]
+				{
+					itemList
+				};
+				InvokeOnLoop(method, args);
+			}
+		}
+		public void OpenTopic(TopicDescriptor topicDescr)
+		{
+			TopicAction method = new TopicAction(DoOpenTopic);
+			object[] args = new object[]
+			{
+				topicDescr
+			};
+			InvokeOnLoop(method, args);
+		}
+		public void OpenTopicList(TopicDescriptor[] topicDescrList)
+		{
+			if (topicDescrList != null)
+			{
+				TopicListAction method = new TopicListAction(DoOpenTopics);
+				object[] args = new object[]
+				{
+					topicDescrList
+				};
+				InvokeOnLoop(method, args);
+			}
+		}
+		public void CloseItemList(ItemDescriptor[] itemList)
+		{
+			if (itemList != null)
+			{
+				ItemListAction method = new ItemListAction(DoCloseItems);
+				object[] args = new object[]
+				{
+					itemList
+				};
+				InvokeOnLoop(method, args);
+			}
+		}
+		public void CloseItem(ItemDescriptor item)
+		{
+			ItemAction method = new ItemAction(DoCloseItem);
+			object[] args = new object[]
+			{
+				item
+			};
+			InvokeOnLoop(method, args);
+		}
+		public void CloseTopic(TopicDescriptor topicDesc)
+		{
+			TopicAction method = new TopicAction(DoCloseTopic);
+			object[] args = new object[]
+			{
+				topicDesc
+			};
+			InvokeOnLoop(method, args);
+		}
+		public void CloseTopicList(TopicDescriptor[] topiceDesrList)
+		{
+			if (topiceDesrList != null)
+			{
+				TopicListAction method = new TopicListAction(DoCloseTopics);
+				object[] args = new object[]
+				{
+					topiceDesrList
+				};
+				InvokeOnLoop(method, args);
+			}
+		}
+		public bool Connected
+		{
+			get
+			{
+				return instanceId != 0u;
+			}
+		}
+		private void Initialize()
+		{
+			callback = new i.DdeCallback(OnDdeCallback);
+			i.DdeNative.DdeInitialize(ref instanceId, callback, 0u, 0u);
+		}
+		private void Shutdown()
+		{
+			TopicDescriptor[] topics = Topics;
+			if (topics != null)
+			{
+				DoCloseTopics(topics);
+			}
+			i.DdeNative.DdeUninitialize(instanceId);
+			instanceId = 0u;
+			if (invoker != null)
+			{
+				invoker.Dispose();
+			}
+			else
+			{
+				messageLoop.Dispose();
+			}
+		}
+		private void InvokeOnLoop(Delegate a, object[] b)
+		{
+			if (invoker != null)
+			{
+				invoker.Invoke(a, b);
+			}
+			else
+			{
+				messageLoop.Invoke(a, b);
+			}
+		}
+		public DDEClient(string name)
+		{
+			if (System.Windows.Forms.Application.MessageLoop)
+			{
+				invoker = new DynamicInvoker(1, -1, false);
+			}
+			else
+			{
+				messageLoop = new MessageLoop(name);
+			}
+			InvokeOnLoop(new VoidAction(Initialize), null);
+		}
+		public virtual void Dispose()
+		{
+			InvokeOnLoop(new VoidAction(Shutdown), null);
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using core;
+using core.data;
+using core.messages;
+using utils;
+
+namespace App.Encryption
+{
+    internal partial class SymbolRequest : InstrumentRequest
+    {
+        #region public interface
+
+        internal SymbolRequest(string symbol, int providerId, int subjId, Instrument instrument, SubscriptionManager manager)
+            : base(symbol, providerId, subjId, instrument, manager)
+        {
+        }
+
+        #endregion
+
+        #region  private fields
+
+        private List<string> symbols;
+        private string overBuffer = "";
+
+        #endregion
+    }
+}

@@ -1,0 +1,15 @@
+using System.Text;
+
+namespace App.Encryption
+{
+    internal class EncodingHolder
+    {
+        private UTF8Encoding encoding = new UTF8Encoding();
+
+        protected EncodingHolder()
+        {
+        }
+
+        private static EncodingHolder instance = new EncodingHolder();
+    }
+}

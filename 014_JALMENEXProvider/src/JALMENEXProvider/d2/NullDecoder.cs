@@ -1,0 +1,13 @@
+namespace App.Encryption
+{
+    internal partial class NullDecoder : MessageDecoder
+    {
+        #region public interface
+
+        internal NullDecoder(DecoderContext parentObject)
+            : base(parentObject)
+        {
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,13 @@
+namespace App.Encryption
+{
+    internal partial class ReportTextDecoder : TextDecoder
+    {
+        #region public interface
+
+        internal ReportTextDecoder(DecoderContext parentObject)
+            : base(parentObject)
+        {
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+namespace App.Encryption
+{
+    internal class SharedEncodingHolder : EncodingHolder
+    {
+        public SharedEncodingHolder()
+        {
+        }
+
+        private static SharedEncodingHolder instance = new SharedEncodingHolder();
+    }
+}

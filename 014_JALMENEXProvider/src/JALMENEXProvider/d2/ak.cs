@@ -1,0 +1,20 @@
+using core.messages;
+
+namespace App.Encryption
+{
+    internal class ExecutionReport : OrderExecuteMessage
+    {
+        #region public interface
+
+        internal ExecutionReport(int providerId)
+            : base(providerId)
+        {
+        }
+        #endregion
+
+        #region private
+        internal string ExecutionText = "";
+
+        #endregion
+    }
+}

@@ -1,0 +1,319 @@
+using core.connection;
+using core.data;
+using core.interfaces;
+using core.messages;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using utils;
+using utils.net;
+
+namespace App.Encryption
+{
+    internal partial class TradingSession :
+        utils.BufferedProcessor, ISingleStream, IDisposable, IStringTransform
+    {
+        private const int CURRENT_DATA_REQUEST_MSEC = 300;
+
+        #region private
+
+        private string sessionName;
+        private interfaces.IDataCacheAccessControl dataCacheControl;
+        private ConnectionSettings rdpConnectObject;
+        private FrameReader rdpServerInterface;
+        private int reconnectCount;
+        private Thread workerThread;
+        private bool dataReceived;
+        private DateTime lastReceiveTime;
+        private ConnectionSettings pendingSettings;
+        private PingMessage pingMessage;
+        private ManualResetEvent stopEvent;
+        private SubscriptionManager accessDataCache;
+        private DecoderContext decoderContext;
+        private bool stopping;
+        private int requestCounter;
+        private NewMessageDelegate messageReceived;
+        private NewMessageDelegate messageArrived;
+        private MessageSndRcvDelegate messageExchanged;
+        private object syncObject;
+        private Hashtable pendingRequests;
+        private Hashtable pendingOrders;
+        private bool loggedOn;
+
+        #endregion
+
+        #region public interface
+
+        #region IDisposable
+
+        public override void Dispose()
+        {
+            lock (rdpServerInterface)
+            {
+                rdpConnectObject = null;
+                accessDataCache.Dispose();
+                if (rdpServerInterface != null) rdpServerInterface.Dispose();
+            }
+            base.Dispose();
+        }
+
+        #endregion
+
+        public bool IsConnected
+        {
+            get
+            {
+                lock (rdpServerInterface)
+                {
+                    return rdpConnectObject != null;
+                }
+            }
+        }
+
+        public int Reconnects
+        {
+            get { return reconnectCount; }
+        }
+
+        protected override void OnProcess(object message)
+        {
+            byte[] buffer = (byte[])message;
+            dataReceived = true;
+            Message[] messages = decoderContext.DecodeMessage(buffer);
+            if (messages != null)
+            {
+                for (int index = 0; index < messages.Length; index++)
+                {
+                    Message current = messages[index];
+                    if (current.Code == 10)
+                    {
+                        HandleHeartbeat();
+                    }
+                    else if (current.Code == 1)
+                    {
+                        HandleLogon(current);
+                    }
+                    else if (current.Code == 255)
+                    {
+                        if (rdpConnectObject == null) Connect();
+                    }
+                    else if (current.Code == 301)
+                    {
+                        current = SendRequest(current);
+                        if (current != null) SendMessage(current);
+                    }
+                    else if (current.Code == 15)
+                    {
+                        SendMessage(new PingMessage(this, StringResources.DecodeLogoutText()));
+                        SendMessage(new PingMessage(this, StringResources.DecodeText003()));
+                        Disconnect();
+                    }
+                    else if (current.Code == 254)
+                    {
+                        HandleReset();
+                    }
+                    else
+                    {
+                        SendMessage(current);
+                    }
+                }
+                return;
+            }
+            Console.WriteLine(StringResources.DecodeUnknownFormat(), buffer[0]);
+        }
+
+        public void Subscribe(object sender, List<SubscribeArgs> args)
+        {
+            if (rdpConnectObject != null) SendRequest(sender, args, ResourceNames.ResourceText05);
+        }
+
+        public void Unsubscribe(object sender, List<SubscribeArgs> args)
+        {
+            if (rdpConnectObject != null) SendRequest(sender, args, ResourceNames.ResourceText06);
+        }
+
+        public void AskForInstrument(object sender, InstrumentArgs args)
+        {
+        }
+
+        public interfaces.ResponseEventArgs SetAction(object sender, interfaces.ParamEventArgs args)
+        {
+            interfaces.ResponseEventArgs response = null;
+            ConnectionSettings settings = rdpConnectObject;
+            if (settings != null)
+            {
+                if (args is ChangePasswordArg)
+                    response = SendRequest(settings, (ChangePasswordArg)args);
+                else if (args is GetNewsContentArgs)
+                    response = SendRequest(settings, (GetNewsContentArgs)args);
+                else if (args is SendTextMessageArgs)
+                    response = SendRequest(settings, (SendTextMessageArgs)args);
+                else if (args is GetEventsArgs)
+                    response = SendRequest(settings, (GetEventsArgs)args);
+                else
+                    response = new interfaces.ResponseEventArgs(2, StringResources.DecodeUnsupportedText());
+            }
+            else
+            {
+                response = new interfaces.ResponseEventArgs(4, StringResources.DecodeNotConnectedText());
+            }
+            return response;
+        }
+
+        public DateTime ServerTime
+        {
+            get
+            {
+                ConnectionSettings settings = rdpConnectObject;
+                if (settings != null) return settings.ToServerTime(DateTime.UtcNow);
+                return DateTime.MinValue;
+            }
+        }
+
+        public string ProviderName
+        {
+            get { return StringResources.DecodeText070(); }
+        }
+
+        public event NewMessageDelegate MessageReceived
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add { messageReceived += value; }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove { messageReceived -= value; }
+        }
+
+        public event NewMessageDelegate MessageArrived
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add { messageArrived += value; }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove { messageArrived -= value; }
+        }
+
+        public event MessageSndRcvDelegate MessageExchanged
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add { messageExchanged += value; }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove { messageExchanged -= value; }
+        }
+
+        public interfaces.ResponseEventArgs PlaceOrder(object sender, interfaces.ParamEventArgs args)
+        {
+            ConnectionSettings settings = rdpConnectObject;
+            SubscriptionManager manager = accessDataCache;
+            if (settings != null && manager != null) return ExecutePlaceOrder(settings, manager, args);
+            return new interfaces.ResponseEventArgs(5, "");
+        }
+
+        public interfaces.ResponseEventArgs CancelOrder(object sender, interfaces.ParamEventArgs args)
+        {
+            ConnectionSettings settings = rdpConnectObject;
+            SubscriptionManager manager = accessDataCache;
+            if (settings != null && manager != null)
+            {
+                if (args is CancelOrderByAccountArgs || args is CancelOrderByInstrumentArgs)
+                    return SendRequest(settings, manager, (CancelOrderArgs)args);
+                if (args is CancelOrderArgs)
+                {
+                    CancelOrderArgs cancelArgs = (CancelOrderArgs)args;
+                    if (cancelArgs.OrderList != null && cancelArgs.OrderList.Count == 1 && cancelArgs.OrderList[0] is Position)
+                        return SendRequest(settings, cancelArgs);
+                    return SendRequest(settings, manager, cancelArgs.OrderList);
+                }
+                return new interfaces.ResponseEventArgs(2, StringResources.DecodeText005());
+            }
+            return new interfaces.ResponseEventArgs(5, "");
+        }
+
+        public interfaces.ResponseEventArgs ReplaceOrder(object sender, interfaces.ParamEventArgs args)
+        {
+            ConnectionSettings settings = rdpConnectObject;
+            SubscriptionManager manager = accessDataCache;
+            if (settings != null && manager != null)
+            {
+                ModifyOrderArgs modifyArgs = args as ModifyOrderArgs;
+                if (modifyArgs != null)
+                {
+                    if (modifyArgs.Order is Position) return SendMessage(settings, args);
+                    return ExecuteReplaceOrder(settings, manager, args);
+                }
+                return new interfaces.ResponseEventArgs(2, StringResources.DecodeText005());
+            }
+            return new interfaces.ResponseEventArgs(5, "");
+        }
+
+        public interfaces.ResponseEventArgs ClosePosition(object sender, interfaces.ParamEventArgs args)
+        {
+            SubscriptionManager manager = accessDataCache;
+            ConnectionSettings settings = rdpConnectObject;
+            if (settings != null && manager != null)
+            {
+                if (args is ClosePositionByAccountArgs || args is ClosePositionByInstrumentArgs)
+                    return SendRequest(settings, manager, (ClosePositionListArgs)args);
+                if (args is ClosePositionListArgs)
+                {
+                    ClosePositionListArgs listArgs = (ClosePositionListArgs)args;
+                    if (listArgs.Mutual) return SendMessage(settings, manager, listArgs.PositionList);
+                    return SendRequest(settings, manager, listArgs.PositionList);
+                }
+                if (args is ClosePositionArgs)
+                    return SendRequest(settings, manager, (ClosePositionArgs)args);
+                return new interfaces.ResponseEventArgs(2, StringResources.DecodeText005());
+            }
+            return new interfaces.ResponseEventArgs(5, "");
+        }
+
+        #endregion
+
+        #region nested types
+
+        private class NewsRequest : GetNewsArgs
+        {
+            private List<NewsMessage> news = new List<NewsMessage>();
+
+            internal NewsRequest(DateTime from, DateTime to)
+                : base(GetNewsOptions.ByPeriod, "", from, to, null, null)
+            {
+            }
+        }
+
+        private class HistoryRequestState
+        {
+            private GetHistoryArgs historyArgs;
+            private ConnectionSettings settings;
+
+            internal HistoryRequestState(GetHistoryArgs historyArgs, ConnectionSettings settings)
+            {
+                this.historyArgs = historyArgs;
+                this.settings = settings;
+            }
+        }
+
+        private class ClosePositionRequest : ClosePositionArgs
+        {
+            private interfaces.ResponseEventArgs response;
+            private ConnectionSettings settings;
+            private SubscriptionManager manager;
+
+            internal ClosePositionRequest(Position position, double amount, ConnectionSettings settings, SubscriptionManager manager)
+                : base(position, amount, position.BuySell == 10000 ? position.Instrument.Bid : position.Instrument.Ask, DateTime.MinValue, null)
+            {
+                this.settings = settings;
+                this.manager = manager;
+            }
+
+            internal ClosePositionRequest(Position position, double amount, double price, DateTime time, ConnectionSettings settings, SubscriptionManager manager)
+                : base(position, amount, price, time, null)
+            {
+                this.settings = settings;
+                this.manager = manager;
+            }
+        }
+
+        #endregion
+    }
+}

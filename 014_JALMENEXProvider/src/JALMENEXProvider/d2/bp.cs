@@ -1,0 +1,35 @@
+using System;
+using core.messages;
+using System.Collections.Generic;
+using core.connection;
+using utils;
+
+namespace App.Encryption
+{
+    internal partial class SubscriptionManager : System.IDisposable,
+        IStringTransform
+    {
+        #region public interface
+        internal SubscriptionManager(TradingSession rdpConnectObject)
+        {
+            connection= rdpConnectObject;
+            connection.MessageArrived += DecodeMessage;
+        }
+
+        public void Dispose()
+        {
+            DecodeMessage("",
+                new PingMessage(connection, StringResources.DecodeText003()));
+            if (connection != null) connection.MessageArrived -= DecodeMessage;
+        }
+        #endregion
+
+        #region private
+
+        private TradingSession connection;
+        private List<InstrumentRequest> requests = new List<InstrumentRequest>();
+
+        #endregion 
+
+    }
+}

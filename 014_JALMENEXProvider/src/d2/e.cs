@@ -1,0 +1,17 @@
+using core.messages;
+using utils;
+
+
+namespace App.Encryption
+{
+    internal partial class CodeDecoder : MessageDecoder
+    {
+        #region public interface
+        internal CodeDecoder(int code, DecoderContext father) : base(father)
+        {
+            this.code = code;
+        }
+        #endregion
+        private int code;
+    }
+}
