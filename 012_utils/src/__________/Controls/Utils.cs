@@ -987,6 +987,10 @@ namespace utils {
 			}
 		}
 
+		public static double Ratio( double number, double ratio ) {
+			return Ratio( number, ratio, false );
+		}
+
 		public static decimal Round( decimal a, int b ) {
 			decimal round, relative;
 			decimal p = 1.0m;

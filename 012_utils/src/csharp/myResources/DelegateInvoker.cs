@@ -11,6 +11,11 @@ namespace Invocation
 		}
 
 		
+		internal void Invoke()
+		{
+			method.DynamicInvoke(args);
+		}
+
 		public override string ToString()
 		{
 			return method.Method.Name;

@@ -3,7 +3,6 @@ using System.Text;
 using System.Threading;
 using System.Net;
 using System.Net.Sockets;
-using utils.zlib;
 using utils.net.servers;
 
 namespace utils.net{
@@ -314,7 +313,7 @@ namespace utils.net{
 		/// </summary>
 		/// <returns></returns>
 		protected virtual ISocket GetSocket(){
-			return null;
+			return new TcpSocket();
 		}
 		public virtual bool Connect( string address, int port, byte[] data ){
 			SetState( ConnectState.Connecting );

@@ -6,7 +6,6 @@ using System.Xml;
 using System.Drawing;
 using utils;
 using utils.net;
-using utils.zlib;
 
 namespace utils.settings
 {

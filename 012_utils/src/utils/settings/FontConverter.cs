@@ -11,9 +11,9 @@ namespace utils.settings
     {
         public override object BinDeserialize(byte[] byteBuffer, ref int offset)
         {
-            int valid;
-            int beginIndex;
-            int delta = ParseHeader(byteBuffer, offset, out beginIndex, out valid);
+            int valid = 0;
+            int beginIndex = 0;
+            int delta = ParseHeader(byteBuffer, offset, ref beginIndex, ref valid);
             if (valid > 0)
             {
                 offset = offset + delta;

@@ -1,7 +1,6 @@
 using System;
 
 using utils.net;
-using utils.qcp;
 using utils;
 
 namespace utils.dde.client

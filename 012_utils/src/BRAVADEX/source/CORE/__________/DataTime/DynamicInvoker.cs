@@ -137,6 +137,41 @@ namespace utils
 			_timer.Tick+= new EventHandler(doEventTick);
 		}
 		/// <summary>
+		/// Timer ticks divider named by level.
+		/// </summary>
+		public enum Levels
+		{
+			Project = 1
+		}
+		/// <summary>
+		/// Timer ticks divider named by the reaction to errors.
+		/// </summary>
+		public enum ExceptionHandlingAction
+		{
+			Notify = 1
+		}
+		/// <summary>
+		/// Maximum methods queue length named by state; Undefined is -1, no length restriction.
+		/// </summary>
+		public enum UiObjectState
+		{
+			Undefined = -1
+		}
+		/// <summary>
+		/// Opens dynamic invoker - timer creates with 100 ms period.
+		/// </summary>
+		public DynamicInvoker(Levels invokeTimeDivider, int maxQueueLength, bool ignorePrevious)
+			: this((int)invokeTimeDivider, maxQueueLength, ignorePrevious)
+		{
+		}
+		/// <summary>
+		/// Opens dynamic invoker - timer creates with 100 ms period.
+		/// </summary>
+		public DynamicInvoker(ExceptionHandlingAction invokeTimeDivider, UiObjectState maxQueueLength, bool ignorePrevious)
+			: this((int)invokeTimeDivider, (int)maxQueueLength, ignorePrevious)
+		{
+		}
+		/// <summary>
 		/// Opens dynamic invoker - timer creates with timerIntervalMs period.
 		/// </summary>
 		public DynamicInvoker(int invokeTimeDivider, int maxQueueLength, bool ignorePrevious, int timerIntervalMs)

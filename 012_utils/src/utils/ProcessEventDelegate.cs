@@ -1,0 +1,4 @@
+namespace utils
+{
+    public delegate void ProcessEventDelegate(object message);
+}
