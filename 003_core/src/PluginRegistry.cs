@@ -15,7 +15,7 @@ using App.Settings;
 
 namespace App.Registry
 {
-    class PluginRegistry
+    partial class PluginRegistry
     {
         private static Dictionary<string, Dictionary<string, core.interfaces.IPlugin>> _pluginGroups = new Dictionary<string, Dictionary<string, core.interfaces.IPlugin>>();
         private static Dictionary<string, core.interfaces.IPlugin> _pluginsByName = new Dictionary<string, core.interfaces.IPlugin>();

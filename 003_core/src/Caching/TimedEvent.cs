@@ -5,7 +5,7 @@ namespace Caching
 	/// <summary>
 	/// Holds a handler with its arguments and the time bounds it was requested for.
 	/// </summary>
-	internal class TimedEvent
+	internal partial class TimedEvent
 	{
 		// the handler to raise
 		private EventHandler handler;

@@ -3,7 +3,7 @@ namespace core {
   using System.Collections.Generic;
   using System.Drawing;
 
-  public class Const {
+  public partial class Const {
     public const long SEC_LENGTH = 10000000L;
     public const long SEC_INDAY = 24 * 60 * 60;
 

@@ -1,7 +1,6 @@
 #region Using directives
 
 
-using utils.threading;
 
 using core.connection;
 

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using App.Settings;
 using controls.settings;
 using core.data;
-using core.data.globals;
-using core.data.aliases;
 using utils.settings;
 
 namespace core

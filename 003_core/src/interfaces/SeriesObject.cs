@@ -225,6 +225,16 @@ namespace interfaces
             return double.NaN;
         }
 
+        public long GetOpenTime(int index)
+        {
+            return dataProvider.GetBarOpenTime(index);
+        }
+
+        public long GetCloseTime(int index)
+        {
+            return dataProvider.GetBarCloseTime(index);
+        }
+
         public void AddOpenCloseTime(int index, List<long> openTimeSeries, List<long> closeTimeSeries)
         {
             openTimeSeries.Add(dataProvider.GetBarOpenTime(index));

@@ -37,6 +37,11 @@ namespace App.Collections {
             return buffer.FetchItem(out index);
         }
 
+        int IColorArray.Count {
+            get { return buffer.ItemCount; }
+            set { buffer.ItemCount = value; }
+        }
+
         Color IColorArray.LastValue {
             get { return buffer.CurrentItem; }
             set { buffer.CurrentItem = value; }

@@ -36,6 +36,11 @@ namespace App.Collections {
             return buffer.FetchItem(out index);
         }
 
+        int ILongArray.Count {
+            get { return buffer.ItemCount; }
+            set { buffer.ItemCount = value; }
+        }
+
         long ILongArray.LastValue {
             get { return buffer.CurrentItem; }
             set { buffer.CurrentItem = value; }

@@ -14,7 +14,7 @@ namespace App.Collections
 		ListBase<int> items;
 
 		internal IntArrayAdapter(int size, bool solid)
-		{ if (solid) items = new ChunkedArray(size); else items = new PlainArray(size); }
+		{ if (solid) items = new ChunkedArray<int>(size); else items = new PlainArray(size); }
 
 		void IIntArray.AddRange(List<int> v) { items.ProcessRange(v); }
 		void IIntArray.AddRange(int[] v) { items.ProcessRange(v); }
@@ -25,6 +25,7 @@ namespace App.Collections
 
 		int IIntArray.GetLastSeriesValue(out int index) { return items.FetchItem(out index); }
 
+		int IIntArray.Count { get { return items.ItemCount; } set { items.ItemCount = value; } }
 		int IIntArray.LastValue { get { return items.CurrentItem; } set { items.CurrentItem = value; } }
 		int IIntArray.this[int index] { get { return items[index]; } set { items[index] = value; } }
 	}

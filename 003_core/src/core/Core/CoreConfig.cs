@@ -125,7 +125,7 @@ namespace App.Settings
             printAlignColumnWidth = core.PrintAlignColumnWidth;
             printPreviewBefore = core.PrintPreviewBefore;
             showToolTips = core.ShowToolTips;
-            defaultPeriod = core.DefaultPeriod.id;
+            defaultPeriod = core.DefaultPeriod.NativePeriod;
 
             smtpAutenticate = core.SmtpAutenticate;
             smtpLogin = core.SmtpLogin;
@@ -309,7 +309,7 @@ namespace App.Settings
                 if (value is string)
                 {
                     double val = 0.25;
-                    Utils.TryParseDouble((string) value, out val);
+                    Utils.TryParseDouble((string) value, ref val);
                     val = Utils.Ratio(val, 0.25);
 
                     return val;

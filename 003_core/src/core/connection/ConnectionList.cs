@@ -365,7 +365,7 @@ namespace core.connection
 			if(conn != null)
 			{
 				CallOnBeforeConnecting(conn);
-				if(conn.Connect() == false)
+				if(conn.Connect() != CONNECTED_STATE.CONNECTED)
 				{
 					BeginConnect();
 					return null;

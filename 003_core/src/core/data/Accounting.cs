@@ -10,7 +10,7 @@ namespace core.data
     /// <summary>
     /// Summary description for Account.
     /// </summary>
-    public class Account : DataCacheBusinessObject, IComparable<Account>
+    public partial class Account : DataCacheBusinessObject, IComparable<Account>
     {
         public static readonly string DefaultBaseCurrency;
         private static readonly DecimalFormat moneyFormat;

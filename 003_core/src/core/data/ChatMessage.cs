@@ -87,7 +87,7 @@ namespace core.data
 
         public override string ToString()
         {
-            TimeSpan timeZone = Helper.GetTimeZone(DataCache);
+            TimeZone timeZone = Helper.GetTimeZone(DataCache);
             string txt = Helper.GetLocalTime(utсDateTime, timeZone).ToString() + " ";
 
             if (sender != null)

@@ -9,7 +9,6 @@ using interfaces;
 using core.interfaces;
 using core.messages;
 using utils;
-using utils.collections;
 using utils.settings;
 
 

@@ -2,13 +2,10 @@
 
 using System;
 using interfaces;
-using utils.types;
 using messages = core.messages;
 
 using core.data;
-using core.types;
 using core.messages;
-using core.settings;
 using App.Settings;
 
 #endregion

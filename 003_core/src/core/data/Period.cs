@@ -1,6 +1,5 @@
 using System;
 using Caching;
-using core.data.globals;
 using utils;
 
 namespace core.data

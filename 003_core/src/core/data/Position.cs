@@ -3,8 +3,6 @@
 using System;
 
 using core.data;
-using core.settings;
-using core.types;
 using core.messages;
 
 using utils;

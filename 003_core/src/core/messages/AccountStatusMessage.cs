@@ -1,4 +1,3 @@
-using messages.data;
 
 namespace core.messages
 {

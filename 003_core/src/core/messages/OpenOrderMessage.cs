@@ -1,8 +1,5 @@
 using System;
 using core.data;
-using core.types;
-using core.util;
-using utils.types;
 using App.Settings;
 
 namespace core.messages

@@ -45,10 +45,10 @@ namespace core.utils
         /// </summary>
         public static double GetTrueRange(IDataCacheAccessProvider dataProvider, int index)
         {
-            double highVal = dataProvider.GetHighCacheDataValue(index);
-            double lowVal = dataProvider.GetLowCacheDataValue(index);
+            double highVal = dataProvider.GetSeriesValue(index, 1);
+            double lowVal = dataProvider.GetSeriesValue(index, 2);
             double range = highVal - lowVal;
-            double closeVal = GetPreviousValue(dataProvider.GetCloseCacheDataArray(), index);
+            double closeVal = GetPreviousValue(dataProvider, 3, index);
 
             return Max(Max(range, Math.Abs(highVal - closeVal)), Math.Abs(lowVal - closeVal));
         }
@@ -108,7 +108,7 @@ namespace core.utils
         {
             if (index < 1)
                 index = 1;
-            return dataVector.GetCacheDataValue(seriesIndex, index - 1);
+            return dataVector.GetSeriesValue(index - 1, seriesIndex);
         }
 
         public static double GetPreviousValue(IDataCacheAccessProvider dataVector, int seriesIndex, int index)
@@ -116,7 +116,7 @@ namespace core.utils
             if (index < 1)
                 index = 1;
 
-            return dataVector.GetCacheDataValue(seriesIndex, index - 1);
+            return dataVector.GetSeriesValue(index - 1, seriesIndex);
         }
         #endregion
         #region Sum support methods
@@ -517,7 +517,7 @@ namespace core.utils
                 case MAMethods.WWMA:
                     return WWMA(dataProvider, dataProviderIndex, index, period, prevValue);
                 default:
-                    return dataProvider.GetCacheDataValue(dataProviderIndex, index);
+                    return dataProvider.GetSeriesValue(index, dataProviderIndex);
             }
         }
         #endregion
@@ -551,9 +551,9 @@ namespace core.utils
 
         public static double Sum(IDataCacheAccessProvider dataProvider, int dataProviderIndex, int index, int period)
         {
-            double sumVal = dataProvider.GetCacheDataValue(dataProviderIndex, index);
+            double sumVal = dataProvider.GetSeriesValue(index, dataProviderIndex);
             for (int i = index; i > 0 && --period > 0; i--)
-                sumVal += dataProvider.GetCacheDataValue(dataProviderIndex, i - 1);
+                sumVal += dataProvider.GetSeriesValue(i - 1, dataProviderIndex);
 
             return sumVal;
         }
@@ -610,7 +610,7 @@ namespace core.utils
 
         public static double EMA(IDataCacheAccessProvider dataProvider, int dataProviderIndex, int index, int period, double prevEma)
         {
-            double value = dataProvider.GetCacheDataValue(dataProviderIndex, index);
+            double value = dataProvider.GetSeriesValue(index, dataProviderIndex);
             double multi = 2.0 / (1 + period);
             
             return prevEma + multi * (value - prevEma);
@@ -640,7 +640,7 @@ namespace core.utils
 
         public static double AMA(IDataCacheAccessProvider dataProvider, int dataProviderIndex, int index, int period1, int period2, int effectivePeriod, double prevAma)
         {
-            double value = dataProvider.GetCacheDataValue(dataProviderIndex, index);
+            double value = dataProvider.GetSeriesValue(index, dataProviderIndex);
 
             return prevAma + 0.01 * (value - prevAma);
         }
@@ -669,7 +669,7 @@ namespace core.utils
 
         public static double SMMA(IDataCacheAccessProvider dataProvider, int dataProviderIndex, int index, int period, double prevSmma)
         {
-            double value = dataProvider.GetCacheDataValue(dataProviderIndex, index);
+            double value = dataProvider.GetSeriesValue(index, dataProviderIndex);
             
             return (prevSmma * (period - 1) + value) / period;
         }
@@ -719,7 +719,7 @@ namespace core.utils
             double value = 0;
             for (int i = index, iWeight = period; i >= 0 && iWeight > 0; i--, iWeight--)
             {
-                value += iWeight * dataProvider.GetCacheDataValue(dataProviderIndex, i);
+                value += iWeight * dataProvider.GetSeriesValue(i, dataProviderIndex);
                 weightSumChecker += iWeight;
             }
             return value / weightSumChecker;
@@ -776,7 +776,7 @@ namespace core.utils
         public static double WWMA(IDataCacheAccessProvider dataProvider, int dataProviderIndex, int index, int period, double prevWWma)
         {
             double sumDiv = 1.0 / period;
-            return (dataProvider.GetCacheDataValue(dataProviderIndex, index) - prevWWma) * sumDiv + prevWWma;
+            return (dataProvider.GetSeriesValue(index, dataProviderIndex) - prevWWma) * sumDiv + prevWWma;
         }
         #endregion
     }

@@ -54,7 +54,8 @@ namespace App.Collections {
 		internal abstract int ItemCount { get; set; }	
 		internal abstract T CurrentItem { get; set; }	
 		internal abstract void ProcessItem(T e);
+		internal abstract void ProcessRange(int index, T e);
     }
 
-	class PlaceholderType{}
+	partial class PlaceholderType{}
 }

@@ -11,9 +11,6 @@ using core.interfaces;
 
 using App.Settings;
 using States;
-using utils.security;
-using utils.misc;
-using utils.xml;
 
 #pragma warning disable 1591
 
@@ -60,6 +57,11 @@ namespace core
 		}
 		private void CacheAsForInstrument(BaseDataCache cache, InstrumentArgs instrument)
 		{
+			Connection connection = this.connectionList[cache.VendorName];
+			if (connection != null)
+			{
+				connection.AskForInstrument(cache, instrument);
+			}
 		}
 		public bool ApplicationStarted
 		{

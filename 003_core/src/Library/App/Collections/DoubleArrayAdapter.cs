@@ -20,7 +20,7 @@ namespace App.Collections
 		{
 			if(bUseMemory)
 			{
-				array = new ChunkedArray(nCapacity);
+				array = new ChunkedArray<double>(nCapacity);
 			}
 			else
 			{
@@ -97,6 +97,36 @@ namespace App.Collections
 			set
 			{
 				array[index] = value;
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets the last value.
+		/// </summary>
+		double IDoubleArray.LastValue
+		{
+			get
+			{
+				return array.CurrentItem;
+			}
+			set
+			{
+				array.CurrentItem = value;
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets the count of values.
+		/// </summary>
+		int IDoubleArray.Count
+		{
+			get
+			{
+				return array.ItemCount;
+			}
+			set
+			{
+				array.ItemCount = value;
 			}
 		}
 

@@ -4,7 +4,7 @@ using utils.settings;
 namespace Caching
 {
     [ClassConverter("prd", typeof(IntPair))]
-    internal class IntPair : ICloneable
+    internal partial class IntPair : ICloneable
     {
         private int first;
         private int second;

@@ -18,12 +18,12 @@ namespace Plugins
             providerHolder = new ProviderHolder(this);
         }
 
-        public Type[] SupportedTypes
+        public Type[] SettingTypes
         {
             get { return (Type[])providerHolder.btw; }
         }
 
-        public string[] StringIds
+        public string[] Locales
         {
             get { return null; }
         }
@@ -38,7 +38,7 @@ namespace Plugins
             return stringId;
         }
 
-        public string[] ResourceNames
+        public string[] AvailableResources
         {
             get { return null; }
         }
@@ -48,7 +48,7 @@ namespace Plugins
             return null;
         }
 
-        public string[] ActionNames
+        public string[] AvailableEnabled
         {
             get { return null; }
         }
@@ -58,7 +58,7 @@ namespace Plugins
             return BoolState.Undefined;
         }
 
-        public string[] ExtraNames
+        public string[] AvailableActions
         {
             get { return null; }
         }
@@ -73,7 +73,7 @@ namespace Plugins
             get { return 0; }
         }
 
-        public string PluginName
+        public string PluginDescription
         {
             get { return ""; }
         }
@@ -88,7 +88,7 @@ namespace Plugins
             get { return settings; }
         }
 
-        public IDataCacheAccessControl DataCacheAccess
+        public IDataCacheAccessControl ControlPoint
         {
             get { return dataCacheAccess; }
         }

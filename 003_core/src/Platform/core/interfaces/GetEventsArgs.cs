@@ -1,10 +1,8 @@
 using System;
 using System.Drawing.Design;
-using controls.settings.design.editors;
 using core.data;
 using utils;
 using interfaces;
-using a = core.resources.ResourceConverter;
 using b = utils.resources.ResourceConverter;
 
 namespace core.interfaces

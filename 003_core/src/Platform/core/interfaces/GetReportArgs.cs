@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Design;
 using System.Text;
-using controls.settings.design.editors;
 using core.data;
 using utils;
 using interfaces;
-using a = core.resources.ResourceConverter;
 using b = utils.resources.ResourceConverter;
 
 namespace core.interfaces

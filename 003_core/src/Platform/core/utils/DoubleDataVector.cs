@@ -124,6 +124,16 @@ namespace core.utils
             }
         }
 
+        public long GetOpenTime(int index)
+        {
+            return controlPoint != null ? controlPoint.GetBarOpenTime(index) : 0;
+        }
+
+        public long GetCloseTime(int index)
+        {
+            return controlPoint != null ? controlPoint.GetBarCloseTime(index) : 0;
+        }
+
         public void AddOpenCloseTime(int index, List<long> openTimeSeries, List<long> closeTimeSeries)
         {
             if(controlPoint != null)

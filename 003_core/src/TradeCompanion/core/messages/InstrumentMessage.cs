@@ -1,7 +1,6 @@
 using core.data;
 using utils;
-using Serializer = utils.BinarySerializer;
-using InstrumentType = core.data.Instrument.InstrumentType;
+using InstrumentType = core.data.InstrumentType;
 
 namespace core.messages {
     public class InstrumentMessage : Message {

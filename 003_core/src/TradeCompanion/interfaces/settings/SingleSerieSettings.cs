@@ -1,6 +1,5 @@
 using core.utils;
 using System;
-using core.backtest;
 using core.data;
 using utils.settings;
 using controls.settings;

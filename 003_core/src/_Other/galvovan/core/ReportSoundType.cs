@@ -233,7 +233,7 @@ namespace core
         public void PlayNewOrderSound()
         {
             if (soundOn)
-                utils.Utils.BeginPlaySound(soundFilePlaceOrder);
+                global::utils.Utils.BeginPlaySound(soundFilePlaceOrder);
         }
 
         private string soundFileStart = StringTable.DecodeString236();
@@ -248,9 +248,9 @@ namespace core
             if (soundOn)
             {
                 if (async)
-                    utils.Utils.BeginPlaySound(soundFileStart);
+                    global::utils.Utils.BeginPlaySound(soundFileStart);
                 else
-                    utils.Utils.PlaySound(soundFileStart);
+                    global::utils.Utils.PlaySound(soundFileStart);
             }
         }
 
@@ -265,7 +265,7 @@ namespace core
         public void PlayConnect()
         {
             if (soundOn)
-                utils.Utils.BeginPlaySound(soundFileConnect);
+                global::utils.Utils.BeginPlaySound(soundFileConnect);
         }
 
         private string soundFileDisConnect = StringTable.DecodeString237();
@@ -278,7 +278,7 @@ namespace core
         public void PlayDisconnect()
         {
             if (soundOn)
-                utils.Utils.BeginPlaySound(soundFileDisConnect);
+                global::utils.Utils.BeginPlaySound(soundFileDisConnect);
         }
 
         private string soundFileConnLost = StringTable.DecodeString237();
@@ -291,7 +291,7 @@ namespace core
         public void PlayConnectionLost()
         {
             if (soundOn)
-                utils.Utils.BeginPlaySound(soundFileConnLost);
+                global::utils.Utils.BeginPlaySound(soundFileConnLost);
         }
 
         private string soundFileNewMsg = StringTable.DecodeString238();
@@ -304,13 +304,13 @@ namespace core
         public void PlayNewMessage()
         {
             if (soundOn)
-                utils.Utils.BeginPlaySound(soundFileNewMsg);
+                global::utils.Utils.BeginPlaySound(soundFileNewMsg);
         }
 
         public void PlayReportSound(int reportKey)
         {
             if (soundOn)
-                utils.Utils.BeginPlaySound(this[reportKey]);
+                global::utils.Utils.BeginPlaySound(this[reportKey]);
         }
 
         private Dictionary<int, string> reports = new Dictionary<int, string>();

@@ -6,7 +6,6 @@ using core.data;
 using core.utils;
 using interfaces;
 using utils;
-using utils.interfaces;
 using utils.settings;
 using core.messages;
 using App.Collections;

@@ -7,7 +7,7 @@ namespace App.Settings {
 	[Settings("setrps001",typeof(UserSettings))]
   	[TabPage("setrps002","setrps003")]
 	[ClassConverter("setrps001",typeof(UserSettings))]
-	internal class UserSettings:ICloneable{
+	internal partial class UserSettings:ICloneable{
 		public UserSettings() {}
     	public object Clone() {
     		UserSettings lParams = new UserSettings();

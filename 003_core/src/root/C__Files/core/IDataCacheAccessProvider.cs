@@ -378,8 +378,8 @@ namespace Caching
             {
                 for (int i = from; i < indexEnd; i++)
                 {
-                    double highValue = valuesSeries[2][i];
-                    double lowValue = valuesSeries[3][i];
+                    double highValue = valuesSeries[1][i];
+                    double lowValue = valuesSeries[2][i];
                     if (highValue > dblMax) dblMax = highValue;
                     if (lowValue < dblMin && lowValue > 0) dblMin = lowValue;
                 }
@@ -421,8 +421,8 @@ namespace Caching
             {
                 for (int i = from; i < indexEnd; i++)
                 {
-                    double highValue = valuesSeries[2][i];
-                    double lowValue = valuesSeries[3][i];
+                    double highValue = valuesSeries[1][i];
+                    double lowValue = valuesSeries[2][i];
                     int volume = volumeOrZigZag[i];
                     if (highValue > dblMax) dblMax = highValue;
                     if (lowValue < dblMin && lowValue > 0) dblMin = lowValue;

@@ -3,7 +3,7 @@ namespace Caching
 	/// <summary>
 	/// Summary description for ProcessState.
 	/// </summary>
-	internal class ProcessState
+	internal partial class ProcessState
 	{
 		private const int StateNone = 0;
 		private const int StateStarted = 1;

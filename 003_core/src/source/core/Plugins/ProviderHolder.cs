@@ -3,7 +3,7 @@ namespace Plugins
 	/// <summary>
 	/// Summary description for ProviderHolder.
 	/// </summary>
-	internal class ProviderHolder
+	internal partial class ProviderHolder
 	{
 		private PluginHost host;
 		private object provider;

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using utils;
 using utils.resources;
 using utils.settings;
-using utils.types;
 
-using core.types;
 
 
 namespace core.data

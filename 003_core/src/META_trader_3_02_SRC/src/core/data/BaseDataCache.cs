@@ -7,25 +7,14 @@ using global::controls;
 using System.ComponentModel.Design;
 using System.Threading;
 using System.Runtime.CompilerServices;
-using utils.synchevents;
-using core.interfaces.data.events;
-using core.interfaces.history.messages;
-using utils.messages.history;
-using messages.services;
-using utils.messages;
-using clientGUI;
 
 using global::System.Diagnostics;
 using core.messages;
 using interfaces;
-using myutils;
 using core.interfaces;
 using TrailingStopMessages;
 using App.Settings;
-using core.entity.news;
-using global::core.orders;
 using core.utils;
-using core.chat;
 using core;
 using utils.resources;
 

@@ -5,7 +5,7 @@ using utils.settings;
 namespace App.Settings
 {
     [ClassConverter("bap", typeof(SettingsSnapshot))]
-    internal class SettingsSnapshot : ICloneable
+    internal partial class SettingsSnapshot : ICloneable
     {
         private TerminalSettings terminalSettings;
         private ConnectionSettings connectionSettings;

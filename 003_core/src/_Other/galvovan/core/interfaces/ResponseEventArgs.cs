@@ -2,7 +2,7 @@ using System;
 
 namespace interfaces
 {
-    public class ResponseEventArgs : EventArgs
+    public partial class ResponseEventArgs : EventArgs
     {
         private int code = -1;
         private string response;

@@ -2,7 +2,7 @@ using core.data;
 using System.Collections.Generic;
 namespace Caching
 {
-    internal class PositionTracker
+    internal partial class PositionTracker
     {
         private Account account;
         private Instrument instrument;

@@ -10,7 +10,7 @@ namespace States
     /// Summary description for ConnectionSettings.
     /// </summary>
     [ClassConverter("cnlst", typeof (ConnectionSettings))]
-    internal class ConnectionSettings : ICloneable
+    internal partial class ConnectionSettings : ICloneable
     {
         private __Connection[] save_connection__;
         private string[] save_activeConnections;

@@ -1,6 +1,6 @@
 namespace App.Collections
 {
-    class Placeholder
+    partial class Placeholder
     {
     }
 }

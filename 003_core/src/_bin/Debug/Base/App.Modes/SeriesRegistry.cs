@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 namespace App.Modes {
-    internal class SeriesRegistry {
+    internal partial class SeriesRegistry {
         private TokenText d_Module;
 
         private Dictionary<string, ItemHolder> d_Operators = new Dictionary<string, ItemHolder>();

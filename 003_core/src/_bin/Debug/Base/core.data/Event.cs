@@ -28,11 +28,11 @@ namespace core.data
 			if (amount != null)
 			{
 				double am = 0;
-				if (Utils.TryParseDouble(amount, out am))
+				if (Utils.TryParseDouble(amount, ref am))
 				{
 					if(this._instrument != null)
 						am = am / this._instrument.LotSize;
-					this._amount = Account.RoundValue(am);
+					this._amount = Account.RoundValue(am, null);
 				} else
 				{
 					Values[Const.ACC_AMOUNT_SOURCE] = null;
@@ -42,9 +42,9 @@ namespace core.data
 				if (amount != null)
 				{
 					double am = 0;
-					if (Utils.TryParseDouble(amount, out am))
+					if (Utils.TryParseDouble(amount, ref am))
 					{
-						this._amount = Account.RoundValue(am);
+						this._amount = Account.RoundValue(am, null);
 					} else
 					{
 						Values[Const.ACC_ON_PLACING] = null;

@@ -1,8 +1,8 @@
 using System;
-using system.extend;
 using System.Collections.Generic;
 using core.messages;
 using utils;
+using core.utils;
 using System.Runtime.CompilerServices;
 
 

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Resources;
-using interfaces.data;
-using utils.panels;
 using utils.resources;
-using interfaces.controls;
 using core.data;
 using interfaces;
 

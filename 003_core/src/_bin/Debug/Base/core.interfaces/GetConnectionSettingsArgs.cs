@@ -1,5 +1,4 @@
 using System;
-using utils.comboboxes;
 using interfaces.settings;
 using interfaces;
 

@@ -8,11 +8,8 @@ using core.data;
 using core.messages;
 using core.connection;
 using interfaces;
-using interfaces.data;
-using utils.connection;
 using utils.resources;
 using System.Security.Cryptography;
-using system.extend;
 using App.Collections;
 
 namespace core.utils
@@ -150,7 +147,7 @@ namespace core.utils
 		{
 			if (conn != null)
 			{
-				Locale l = settings.Locale;
+				string l = settings.Locale;
 				string text = ResourceConverter.GetString("Connection") +
 					@"{1}" + conn.getName() + @"{2}"; 
                 string text2 = text

@@ -4,8 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Xml;
-using utils.controls;
-using utils.panels;
 using utils.settings;
 
 

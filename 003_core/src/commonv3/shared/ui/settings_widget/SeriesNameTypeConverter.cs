@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Collections.Generic;
 using System.Reflection;
-using core.serialization;
 using App.Settings;
 
 namespace interfaces.settings {

@@ -2,7 +2,7 @@ using System;
 
 namespace App.Settings
 {		
-    internal class ProgramConfig
+    internal partial class ProgramConfig
     {
         internal const string ConfigFileName = "program.ini";
         private string _settingsPath;

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing.Design;
-using controls.settings.design.editors;
 using utils;
 using interfaces;
 using core.data;
-using a = core.resources.ResourceConverter;
 using b = utils.resources.ResourceConverter;
 
 namespace core.interfaces
