@@ -21,5 +21,26 @@ namespace App.Encryption
         }
 
         internal static readonly Message[] NoMessages = new Message[0];
+
+        internal DecoderContext Parent
+        {
+            get { return parentObject; }
+        }
+
+        // the text after the code byte, as records of fields
+        internal static string[][] Records(byte[] messageBuffer)
+        {
+            return FormatCache.Split(Text(messageBuffer));
+        }
+
+        internal static string Text(byte[] messageBuffer)
+        {
+            return EncodingHolder.Encoding.GetString(messageBuffer, 1, messageBuffer.Length - 1);
+        }
+
+        internal static string Field(string[] fields, int index)
+        {
+            return index < fields.Length ? fields[index] : "";
+        }
     }
 }

@@ -10,5 +10,12 @@ namespace App.Encryption
         #endregion
 
         internal LengthDecoder(DecoderContext parent) : base(parent) { }
+
+        // the first record when it has the expected number of fields, else null
+        internal string[] Fields(byte[] messageBuffer)
+        {
+            string[] fields = Records(messageBuffer)[0];
+            return fields.Length >= ExpectedLength ? fields : null;
+        }
     }
 }

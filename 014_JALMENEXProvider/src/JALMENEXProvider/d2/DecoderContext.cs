@@ -32,6 +32,7 @@ namespace App.Encryption
             decoders[3] = new DecoderRegistry(this);
             decoders[20] = new FixedLengthDecoder(this);
             decoders[19] = new ExtendedDecoder(this);
+            decoders[44] = new StatusDecoder(this);
         }
     }
 }

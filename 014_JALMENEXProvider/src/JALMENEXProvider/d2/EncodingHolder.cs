@@ -11,5 +11,10 @@ namespace App.Encryption
         }
 
         private static EncodingHolder instance = new EncodingHolder();
+
+        internal static UTF8Encoding Encoding
+        {
+            get { return instance.encoding; }
+        }
     }
 }

@@ -14,7 +14,7 @@ namespace App.Encryption
         internal const int CodeCode3 = 3;
         internal const int CodeCode37 = 37;
         public const int CodeCode32 = 32;
-        internal const int CodeCode37B = 37;
+        internal const int CodeCode37B = 33;
         internal const int CodeCode36 = 36;
         internal const int CodeCode16 = 16;
         internal const int CodeCode311 = 311;

@@ -8,6 +8,11 @@ namespace App.Encryption
 
         internal abstract Message[] DecodeText(string text);
 
+        internal override Message[] Decode(byte[] messageBuffer)
+        {
+            return DecodeText(Text(messageBuffer));
+        }
+
         #endregion
 
         internal TextDecoder(DecoderContext parentObject)

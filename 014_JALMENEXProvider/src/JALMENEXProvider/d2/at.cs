@@ -291,6 +291,71 @@ namespace App.Encryption
                 this.historyArgs = historyArgs;
                 this.settings = settings;
             }
+
+            private TradingSession session;
+
+            // history: symbol, period (s), end (empty: now), seconds before the end, number of bars (0: all within those seconds)
+            internal void Start(TradingSession session)
+            {
+                this.session = session;
+                Instrument instrument = historyArgs.Instrument;
+                LoadRequest request = new LoadRequest(instrument.Name, historyArgs.Period.ToString(System.Globalization.CultureInfo.InvariantCulture),
+                    historyArgs.Count, OnFailed, OnLoaded, historyArgs.LoadProgressInfo);
+                object end = historyArgs.StartTime == DateTime.MaxValue ? null : (object)historyArgs.StartTime;
+                if (settings == null || !session.Load(request, ResourceNames.ResourceText07, instrument.Name, historyArgs.Period, end,
+                    historyArgs.TimePeriodToLoad.TotalSeconds, historyArgs.Count))
+                    OnFailed(StringResources.DecodeNotConnectedText());
+            }
+
+            private void OnFailed(string text)
+            {
+                Finish();
+            }
+
+            // a record per bar: open time, close time, volume, then bid and ask (ticks) or open, high, low, close
+            private void OnLoaded(object history)
+            {
+                List<string[]> records = (List<string[]>)history;
+                bool ticks = historyArgs.Period == 0;
+                List<long> open = new List<long>(records.Count);
+                List<long> close = new List<long>(records.Count);
+                List<int> volume = new List<int>(records.Count);
+                List<List<double>> data = new List<List<double>>();
+                for (int i = ticks ? 3 : 7; i > 0; i--) data.Add(new List<double>(records.Count));
+                foreach (string[] r in records)
+                {
+                    if (r.Length < (ticks ? 5 : 7)) continue;
+                    open.Add(FormatCache.ToTime(r[0]).Ticks);
+                    close.Add(FormatCache.ToTime(r[1]).Ticks);
+                    volume.Add(FormatCache.ToInt(r[2]));
+                    if (ticks)
+                    {
+                        double bid = FormatCache.ToDouble(r[3]), ask = FormatCache.ToDouble(r[4]);
+                        data[0].Add(bid);
+                        data[1].Add(ask);
+                        data[2].Add((bid + ask) / 2);
+                    }
+                    else
+                    {
+                        for (int k = 0; k < 4; k++) data[k].Add(FormatCache.ToDouble(r[3 + k]));
+                        data[4].Add(0);
+                        data[5].Add(0);
+                        data[6].Add(data[3][data[3].Count - 1]);
+                    }
+                }
+                historyArgs.OpenTimeLine = open;
+                historyArgs.CloseTimeLine = close;
+                historyArgs.VolumeLine = volume;
+                historyArgs.DataArray = data;
+                historyArgs.LastTickCount = volume.Count > 0 ? volume[volume.Count - 1] : 0;
+                Finish();
+            }
+
+            private void Finish()
+            {
+                if (historyArgs.CallBack != null) historyArgs.CallBack(session, historyArgs);
+                historyArgs.Complete.Set();
+            }
         }
 
         private class ClosePositionRequest : ClosePositionArgs
@@ -311,6 +376,15 @@ namespace App.Encryption
             {
                 this.settings = settings;
                 this.manager = manager;
+            }
+
+            // closes the amount at the current quote: position id, amount
+            internal interfaces.ResponseEventArgs Execute()
+            {
+                BasicRequest request = Subject(manager, ResourceNames.ResourceText11, Position);
+                request.Set(Amount, double.NaN, double.NaN);
+                response = request.Execute();
+                return response;
             }
         }
 

@@ -33,6 +33,70 @@ namespace App.Encryption
 
         internal abstract interfaces.ResponseEventArgs Execute();
 
+        // the request word of the protocol
+        internal string Command
+        {
+            get { return command; }
+            set { command = value; }
+        }
+
+        internal string Symbol
+        {
+            get { return symbol; }
+        }
+
+        // the order or position the request is about; -1: none
+        internal int SubjectId
+        {
+            get { return subjId; }
+        }
+
+        internal void Set(double amount, double limitPrice, double stopPrice)
+        {
+            this.amount = amount;
+            this.limitPrice = limitPrice;
+            this.stopPrice = stopPrice;
+        }
+
+        #endregion
+
+        #region interface for inheritors
+
+        protected double Amount
+        {
+            get { return amount; }
+        }
+
+        protected double LimitPrice
+        {
+            get { return limitPrice; }
+        }
+
+        protected double StopPrice
+        {
+            get { return stopPrice; }
+        }
+
+        // the operation (Const.VALUE_BUY/VALUE_SELL; VALUE_NO_OPERATION if none)
+        protected int Operation
+        {
+            get { return providerId; }
+        }
+
+        // sends the request word and the fields through the manager; keeps the server's answer
+        protected interfaces.ResponseEventArgs Send(params object[] fields)
+        {
+            statusText = StringResources.DecodeText011();
+            interfaces.ResponseEventArgs response = manager.Send(this, command, timeout, fields);
+            isDone = true;
+            resultCode = response.Code;
+            statusText = response.Response;
+            errorText = response.Code == 0 ? "" : response.Response;
+            int id;
+            if (response.OrderId != null && int.TryParse(response.OrderId, out id)) orderId = id;
+            return response;
+        }
+
         #endregion
 
         #region private
@@ -57,6 +121,7 @@ namespace App.Encryption
         private string errorText = "";
         private double stopPrice = double.NaN;
         private List<Message> messages = new List<Message>();
+        private string command = "";
 
         #endregion
     }
