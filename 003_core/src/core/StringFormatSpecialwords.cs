@@ -9,5 +9,13 @@ namespace App.Modes
         public ItemHolder()
         {
         }
+
+        /// <summary>
+        /// The productions of one rule, in the order the grammar gives them (the first that matches wins).
+        /// </summary>
+        internal List<TokenText> Alternatives
+        {
+            get { return AliasList; }
+        }
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace core.compilers
 {
     /// <summary>
@@ -5,6 +7,11 @@ namespace core.compilers
     /// </summary>
     public interface ITokenizer
     {
+        /// <summary>
+        /// Returns every token of the text in order, whitespace and comments included;
+        /// a character that starts no token gives a token of TokenType.Unknown.
+        /// </summary>
+        List<Token> Tokenize(string text);
     }
 
     /// <summary>
@@ -12,5 +19,9 @@ namespace core.compilers
     /// </summary>
     public interface IContextProcessor
     {
+        /// <summary>
+        /// Returns the descriptor of a name the script uses but does not declare, or null if it is unknown.
+        /// </summary>
+        Descriptor Resolve(string name);
     }
 }

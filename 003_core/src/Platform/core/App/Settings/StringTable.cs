@@ -336,11 +336,11 @@ namespace App.Settings
 		}
 		internal static string DecodeString149()
 		{
-			return "Real";
+			return "Identifier";
 		}
 		internal static string DecodeString150()
 		{
-			return "Demo";
+			return "Literal";
 		}
 		internal static string DecodeString151()
 		{
