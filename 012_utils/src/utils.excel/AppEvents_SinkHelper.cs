@@ -36,7 +36,7 @@ namespace utils.excel
 		{
 			try
 			{
-				IConnectionPointContainer container = (IConnectionPointContainer)Marshal.GetActiveObject(EXCEL_LAUNCH_STRING);
+				IConnectionPointContainer container = (IConnectionPointContainer)ExcelHost.GetActiveObject(EXCEL_LAUNCH_STRING);
 				Guid iid = typeof(AppEvents).GUID;
 				container.FindConnectionPoint(ref iid, out connectionPoint);
 				connectionPoint.Advise(this, out cookie);

@@ -196,7 +196,7 @@ namespace utils.excel
 		{
 			try
 			{
-				this.type = Type.GetTypeFromProgID(EXCEL_LAUNCH_STRING);
+				this.type = ExcelHost.GetTypeFromProgID(EXCEL_LAUNCH_STRING);
 				this.app  = Activator.CreateInstance(type);
 			}
 			catch
@@ -210,7 +210,7 @@ namespace utils.excel
 		{
 			try
 			{
-				this.app  = Marshal.GetActiveObject(EXCEL_LAUNCH_STRING);
+				this.app  = ExcelHost.GetActiveObject(EXCEL_LAUNCH_STRING);
 			}
 			catch
 			{
@@ -833,7 +833,7 @@ namespace utils.excel
 			string[] res = null;
 			try
 			{
-				object app           = Marshal.GetActiveObject(EXCEL_LAUNCH_STRING);
+				object app           = ExcelHost.GetActiveObject(EXCEL_LAUNCH_STRING);
 				object xlw           = app.GetType().InvokeMember(StringTable.WORKBOOKS(), BindingFlags.GetProperty, null, app, null);
 				int nom              = (int)xlw.GetType().InvokeMember(StringTable.COUNT(), System.Reflection.BindingFlags.GetProperty, null, xlw, null);
 				res                  = new string[nom];
