@@ -28,14 +28,14 @@ namespace Indicators {
 
         public override bool CheckSettings(ICloneable settings)
         {
-            return settings is at;
+            return settings is BarRangeSettings;
         }
 
         public override ICloneable Settings
         {
             get
             {
-                at settings = new at();
+                BarRangeSettings settings = new BarRangeSettings();
                 settings.setDataProviderName((SeriesObject)SourceSeries[0].Clone());
                 settings.setSignature(Signature);
                 settings.pv(fast_period_);
@@ -46,7 +46,7 @@ namespace Indicators {
             }
             set
             {
-                at settings = value as at;
+                BarRangeSettings settings = value as BarRangeSettings;
                 if (settings != null)
                 {
                     lock (this)

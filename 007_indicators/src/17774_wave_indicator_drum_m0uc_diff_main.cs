@@ -28,5 +28,13 @@ namespace Indicators
             clone.moving_average_period_ = this.moving_average_period_;
             return clone;
         }
+
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int ve() { return moving_average_period_; }
+
+        [XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void vf(int value) { moving_average_period_ = value; }
     }
 }

@@ -24,5 +24,15 @@ namespace Indicators {
             clone.value_ = this.value_;
             return clone;
         }
+
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        public int Period
+        {
+            [XmlValueCoverter("ind.period", typeof(int), 1)]
+            get { return value_; }
+            [XmlValueCoverter("ind.period", typeof(int), 2)]
+            set { value_ = value; }
+        }
     }
 }

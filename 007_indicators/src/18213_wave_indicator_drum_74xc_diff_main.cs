@@ -43,5 +43,77 @@ namespace Indicators
             clone.Signature = this.Signature;
             return clone;
         }
+
+        [LocalizedDisplayName(10, "ind.jawMethod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.jawMethod", typeof(int), 1)]
+        public int vy() { return plot_fill_drum_; }
+
+        [XmlValueCoverter("ind.jawMethod", typeof(int), 2)]
+        public void vz(int value) { plot_fill_drum_ = value; }
+
+        [LocalizedDisplayName(11, "ind.jawPeriod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.jawPeriod", typeof(int), 1)]
+        public int vx() { return show_5; }
+
+        [XmlValueCoverter("ind.jawPeriod", typeof(int), 2)]
+        public void vy(int value) { show_5 = value; }
+
+        [LocalizedDisplayName(12, "ind.jawShift")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.jawShift", typeof(int), 1)]
+        public int vz() { return show_3; }
+
+        [XmlValueCoverter("ind.jawShift", typeof(int), 2)]
+        public void wa(int value) { show_3 = value; }
+
+        [LocalizedDisplayName(13, "ind.teethMethod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.teethMethod", typeof(int), 1)]
+        public int wc() { return sma_period_; }
+
+        [XmlValueCoverter("ind.teethMethod", typeof(int), 2)]
+        public void wd(int value) { sma_period_ = value; }
+
+        [LocalizedDisplayName(14, "ind.teethPeriod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.teethPeriod", typeof(int), 1)]
+        public int wa() { return fourth_value_; }
+
+        [XmlValueCoverter("ind.teethPeriod", typeof(int), 2)]
+        public void wb(int value) { fourth_value_ = value; }
+
+        [LocalizedDisplayName(15, "ind.teethShift")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.teethShift", typeof(int), 1)]
+        public int wb() { return fifth_value_; }
+
+        [XmlValueCoverter("ind.teethShift", typeof(int), 2)]
+        public void wc(int value) { fifth_value_ = value; }
+
+        [LocalizedDisplayName(16, "ind.lipsMethod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.lipsMethod", typeof(int), 1)]
+        public int we() { return sixth_value_; }
+
+        [XmlValueCoverter("ind.lipsMethod", typeof(int), 2)]
+        public void wf(int value) { sixth_value_ = value; }
+
+        [LocalizedDisplayName(17, "ind.lipsPeriod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.lipsPeriod", typeof(int), 1)]
+        public int wd() { return seventh_value_; }
+
+        [XmlValueCoverter("ind.lipsPeriod", typeof(int), 2)]
+        public void we(int value) { seventh_value_ = value; }
+
+        [LocalizedDisplayName(18, "ind.lipsShift")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.lipsShift", typeof(int), 1)]
+        public int wf() { return ninth_value_; }
+
+        [XmlValueCoverter("ind.lipsShift", typeof(int), 2)]
+        public void wg(int value) { ninth_value_ = value; }
     }
 }

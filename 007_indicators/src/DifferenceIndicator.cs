@@ -212,6 +212,30 @@ namespace Indicators
             clone.slowPeriod = ((DifferenceSettings)this).slowPeriod;
             return clone;
         }
+
+        [controls.settings.LocalizedDisplayName(10, "ind.period")]
+        [controls.settings.LocalizedCategory(2, "lta001")]
+        [utils.settings.XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int ro() { return fastPeriod; }
+
+        [utils.settings.XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void rp(int value) { fastPeriod = value; }
+
+        [controls.settings.LocalizedDisplayName(11, "ind.upperLevel")]
+        [controls.settings.LocalizedCategory(2, "lta001")]
+        [utils.settings.XmlValueCoverter("ind.upperLevel", typeof(int), 1)]
+        public int rp() { return middlePeriod; }
+
+        [utils.settings.XmlValueCoverter("ind.upperLevel", typeof(int), 2)]
+        public void rq(int value) { middlePeriod = value; }
+
+        [controls.settings.LocalizedDisplayName(12, "ind.lowerLevel")]
+        [controls.settings.LocalizedCategory(2, "lta001")]
+        [utils.settings.XmlValueCoverter("ind.lowerLevel", typeof(int), 1)]
+        public int rq() { return slowPeriod; }
+
+        [utils.settings.XmlValueCoverter("ind.lowerLevel", typeof(int), 2)]
+        public void rr(int value) { slowPeriod = value; }
     }
     /************************************************************************/
 }

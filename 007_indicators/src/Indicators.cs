@@ -1,3 +1,5 @@
+using SeriesStyleIndex = Indicators.SeriesStyle;
+using SeriesWidthIndex = Indicators.SeriesStyle;
 using System;
 using System.Collections.Generic;
 using core.components;
@@ -5,9 +7,6 @@ using core.data;
 using interfaces;
 using interfaces.settings;
 using utils;
-using utils.tlib;
-using utils.transformation;
-using utils.transformation.bootstrap;
 
 namespace Indicators {
     internal partial class AdaptiveSmoothingIndicator : AbstractIndicator {
@@ -62,7 +61,7 @@ namespace Indicators {
 
             }
 
-            DataRangeChanged(sender, timePoint);
+            base.OnNewSeriesData(sender, timePoint);
         }
 
         public override void OnNextBar(IDataCacheAccessProvider sender) {
@@ -103,7 +102,7 @@ namespace Indicators {
 
                 SetData(curBar, xprev);
             }
-            DataRangeChanged(sender);
+            base.OnNextBar(sender);
         }
 
         public override void OnLoadingAccomplished(IDataCacheAccessProvider sender) {
@@ -171,7 +170,7 @@ namespace Indicators {
                 SetSeries(series, tog, tog2);
             }
 
-            DataRangeChanged(sender);
+            base.OnLoadingAccomplished(sender);
         }
 
         public override string ToString() {
@@ -179,7 +178,7 @@ namespace Indicators {
         }
 
         public override bool CheckSettings(ICloneable settings) {
-            return settings is ExtendedColorSettings;
+            return settings is ThresholdSettings4;
         }
 
         public override ICloneable Settings {

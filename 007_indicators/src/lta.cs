@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using interfaces.settings;
 using utils.settings;
 using controls.settings;
-using interfaces.window;
 
 namespace Indicators
 {
@@ -15,6 +14,7 @@ namespace Indicators
     {
         int fastEMA;
         int slowEMA = 1;
+        int periodsCountToSkip { get { return fastEMA; } set { fastEMA = value; } }
 
         IDoubleArray EMA1;
         IDoubleArray EMA2;
@@ -191,5 +191,13 @@ namespace Indicators
             dc.token = this.token;
             return dc;
         }
+
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int GetRetroInterval() { return token; }
+
+        [XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void SetRetroInterval(int value) { token = value; }
     }
 }

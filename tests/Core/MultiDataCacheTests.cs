@@ -118,8 +118,8 @@ namespace ProTrader.Tests.Core
 			Assert.Equal(3, minutes.SeriesLength);
 			Assert.Equal(t.Ticks, minutes.GetBarOpenTime(0));
 			Assert.Equal(1.2500, minutes.GetSeriesValue(0, 0), 4);
-			Assert.Equal(1.2510, minutes.GetSeriesValue(0, 1), 4);
-			Assert.Equal(1.2490, minutes.GetSeriesValue(0, 2), 4);
+			Assert.Equal(1.2490, minutes.GetSeriesValue(0, 1), 4);
+			Assert.Equal(1.2510, minutes.GetSeriesValue(0, 2), 4);
 			Assert.Equal(1.2490, minutes.GetSeriesValue(0, 3), 4);
 			Assert.Equal(t.AddMinutes(1).Ticks, minutes.GetBarOpenTime(1));
 			Assert.Equal(1.2505, minutes.GetSeriesValue(1, 0), 4);
@@ -127,15 +127,15 @@ namespace ProTrader.Tests.Core
 			IDataCacheAccessProvider hours = instrument.GetLevel1Item(3600, 3600);
 			Assert.Equal(2, hours.SeriesLength);
 			Assert.Equal(t.Ticks, hours.GetBarOpenTime(0));
-			Assert.Equal(1.2510, hours.GetSeriesValue(0, 1), 4);
-			Assert.Equal(1.2490, hours.GetSeriesValue(0, 2), 4);
-			Assert.Equal(1.2505, hours.GetSeriesValue(0, 3), 4);
+			Assert.Equal(1.2505, hours.GetSeriesValue(0, 1), 4);
+			Assert.Equal(1.2510, hours.GetSeriesValue(0, 2), 4);
+			Assert.Equal(1.2490, hours.GetSeriesValue(0, 3), 4);
 			Assert.Equal(1.2520, hours.GetSeriesValue(1, 0), 4);
 
 			IDataCacheAccessProvider fiveMinutes = instrument.GetLevel1Item(300, 60);
 			Assert.Equal(2, fiveMinutes.SeriesLength);
-			Assert.Equal(1.2510, fiveMinutes.GetSeriesValue(0, 1), 4);
-			Assert.Equal(1.2505, fiveMinutes.GetSeriesValue(0, 3), 4);
+			Assert.Equal(1.2505, fiveMinutes.GetSeriesValue(0, 1), 4);
+			Assert.Equal(1.2510, fiveMinutes.GetSeriesValue(0, 2), 4);
 			app.DisposeMultiApp(false, null);
 		}
 

@@ -148,7 +148,7 @@ namespace ProTrader.Tests.Provider
 				for (int i = 0; i < history.OpenTimeLine.Count; i++)
 				{
 					Assert.Equal(TimeSpan.FromHours(1).Ticks, history.CloseTimeLine[i] - history.OpenTimeLine[i]);
-					Assert.True(history.DataArray[1][i] >= history.DataArray[2][i]);
+					Assert.True(history.DataArray[2][i] >= history.DataArray[3][i]);
 				}
 			}
 		}

@@ -9,7 +9,14 @@ namespace interfaces
 	{
 		NotSet,
 		MainMenu,
-		Layout
+		Layout,
+		File,
+		View,
+		Tools,
+		Window,
+		Help,
+		Extras,
+		Settings
 	}
 
 	/// <summary>
@@ -18,7 +25,15 @@ namespace interfaces
 	public enum ToolbarGroup
 	{
 		NotSet,
-		MainToolbar
+		MainToolbar,
+		View,
+		Trade,
+		Chart,
+		Tools,
+		Navigation,
+		Drawing,
+		Script,
+		Status
 	}
 
 	/// <summary>

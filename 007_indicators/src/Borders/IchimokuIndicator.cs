@@ -253,6 +253,47 @@ namespace Indicators
         private int _line = 0;
         private int _fastPeriod, _slowPeriod;
 		 private int _period = 10, _fastMa = 30;
+
+		[LocalizedDisplayName(10, "ind.fastPeriod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.fastPeriod", typeof(int), 1)]
+		public int alk() { return _period; }
+
+		[XmlValueCoverter("ind.fastPeriod", typeof(int), 2)]
+		public void alk(int value) { _period = value; }
+
+		[LocalizedDisplayName(11, "ind.fastMethod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.fastMethod", typeof(int), 1)]
+		public int all() { return _fastPeriod; }
+
+		[XmlValueCoverter("ind.fastMethod", typeof(int), 2)]
+		public void all(int value) { _fastPeriod = value; }
+
+		[LocalizedDisplayName(12, "ind.slowPeriod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.slowPeriod", typeof(int), 1)]
+		public int alm() { return _fastMa; }
+
+		[XmlValueCoverter("ind.slowPeriod", typeof(int), 2)]
+		public void alm(int value) { _fastMa = value; }
+
+		[LocalizedDisplayName(13, "ind.slowMethod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.slowMethod", typeof(int), 1)]
+		public int aln() { return _slowPeriod; }
+
+		[XmlValueCoverter("ind.slowMethod", typeof(int), 2)]
+		public void aln(int value) { _slowPeriod = value; }
+
+		[LocalizedDisplayName(14, "ind.mode")]
+		[LocalizedCategory(2, "lta001")]
+		[TypeConverterWrapper(typeof(OptionConverter))]
+		[XmlValueCoverter("ind.mode", typeof(int), 1)]
+		public int ali() { return _line; }
+
+		[XmlValueCoverter("ind.mode", typeof(int), 2)]
+		public void alj(int value) { _line = value; }
 	}
 
     /// <summary>
@@ -278,5 +319,37 @@ namespace Indicators
 
         private int _medi = 50;
         private int _senkou1 = 70, _senkou2 = 25, _chink = 30;
+
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int als() { return _senkou2; }
+
+        [XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void alt(int value) { _senkou2 = value; }
+
+        [LocalizedDisplayName(11, "ind.upperLevel")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.upperLevel", typeof(int), 1)]
+        public int alu() { return _senkou1; }
+
+        [XmlValueCoverter("ind.upperLevel", typeof(int), 2)]
+        public void alv(int value) { _senkou1 = value; }
+
+        [LocalizedDisplayName(12, "ind.middleLevel")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.middleLevel", typeof(int), 1)]
+        public int alw() { return _medi; }
+
+        [XmlValueCoverter("ind.middleLevel", typeof(int), 2)]
+        public void alx(int value) { _medi = value; }
+
+        [LocalizedDisplayName(13, "ind.lowerLevel")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.lowerLevel", typeof(int), 1)]
+        public int aly() { return _chink; }
+
+        [XmlValueCoverter("ind.lowerLevel", typeof(int), 2)]
+        public void alz(int value) { _chink = value; }
     }
 }

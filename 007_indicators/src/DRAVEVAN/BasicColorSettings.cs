@@ -25,5 +25,21 @@ namespace Indicators
             next.secondPeriod = this.secondPeriod; 
             return next;
         }
+
+        [controls.settings.LocalizedDisplayName(10, "ind.period")]
+        [controls.settings.LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int ShortPeriod() { return firstPeriod; }
+
+        [XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void ShortPeriod(int value) { firstPeriod = value; }
+
+        [controls.settings.LocalizedDisplayName(11, "ind.maMethod")]
+        [controls.settings.LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.maMethod", typeof(int), 1)]
+        public int LongPeriod() { return secondPeriod; }
+
+        [XmlValueCoverter("ind.maMethod", typeof(int), 2)]
+        public void LongPeriod(int value) { secondPeriod = value; }
     }
 }

@@ -15,6 +15,8 @@ namespace Indicators
 		private int longPeriod = 25;
 		private int shortPeriod = 9;
 		private int barShift = 1;
+		private int arl;
+		private int arm;
 
 		internal OscillatorIndicator(IDataCacheAccessControl accessControl)
 			: base(2, accessControl)

@@ -116,5 +116,21 @@ namespace Indicators
 			copy.levelCount = levelCount;
 			return copy;
 		}
+
+		[LocalizedDisplayName(10, "ind.period")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.period", typeof(int), 1)]
+		public int GetShift() { return levelCount; }
+
+		[XmlValueCoverter("ind.period", typeof(int), 2)]
+		public void SetShift(int value) { levelCount = value; }
+
+		[LocalizedDisplayName(11, "ind.maMethod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.maMethod", typeof(int), 1)]
+		public int GetStep() { return levelOffset; }
+
+		[XmlValueCoverter("ind.maMethod", typeof(int), 2)]
+		public void SetStep(int value) { levelOffset = value; }
 	}
 }

@@ -29,5 +29,25 @@ namespace Indicators
 
             return result;
         }
+
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        public int Level4
+        {
+            [XmlValueCoverter("ind.period", typeof(int), 1)]
+            get { return _period; }
+            [XmlValueCoverter("ind.period", typeof(int), 2)]
+            set { _period = value; }
+        }
+
+        [LocalizedDisplayName(11, "ind.maMethod")]
+        [LocalizedCategory(2, "lta001")]
+        public int Level1
+        {
+            [XmlValueCoverter("ind.maMethod", typeof(int), 1)]
+            get { return compressRatio; }
+            [XmlValueCoverter("ind.maMethod", typeof(int), 2)]
+            set { compressRatio = value; }
+        }
     }
 }

@@ -5,7 +5,6 @@ using core.components;
 using interfaces;
 using interfaces.settings;
 using utils;
-using utils.collections;
 
 namespace Indicators
 {
@@ -118,7 +117,7 @@ namespace Indicators
                     outCloseTime.Add(sourceClose.GetBarCloseTime(i));
 
                     //Copy values
-                    if (i < fastATRwilder.SeriesLength) outBuffer.Add(Double.NaN);
+                    if (i < fastATRwilder.aua) outBuffer.Add(Double.NaN);
                     else
                     {
                         double res1 = fastATRwilder.GetSeriesValue(i, 0);

@@ -29,5 +29,21 @@ namespace Indicators
 
             return result;
         }
+
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int aar() { return _period; }
+
+        [XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void aar(int value) { _period = value; }
+
+        [LocalizedDisplayName(11, "ind.maMethod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.maMethod", typeof(int), 1)]
+        public int aas() { return compressRatio; }
+
+        [XmlValueCoverter("ind.maMethod", typeof(int), 2)]
+        public void aas(int value) { compressRatio = value; }
     }
 }

@@ -17,7 +17,7 @@ namespace Indicators
 
         internal DoubleExponentialIndicator(IDataCacheAccessControl e) : base(1, e)
         {
-            base.arc = 0x32;
+            this.startBar = 0x32;
         }
 
         public override bool CheckSettings(ICloneable settings)
@@ -27,7 +27,7 @@ namespace Indicators
 
         public override string ToString()
         {
-            return (TextStore.ξ() + base.arc + base.GetSignature());
+            return (TextStore.ξ() + this.startBar + base.GetSignature());
         }
 
         public override string Description
@@ -54,7 +54,7 @@ namespace Indicators
                 settings.setDataProviderName((SeriesObject)base.SourceSeries[0].Clone());
                 settings.setSignature(base.Signature);
                 settings.aew(this.shift);
-                settings.aev(base.arc);
+                settings.aev(this.startBar);
                 return settings;
             }
             set
@@ -67,7 +67,7 @@ namespace Indicators
                         base.SetDataProvider(0, settings.getDataProviderName());
                         base.Signature = settings.getSignature();
                         this.shift = settings.aew();
-                        base.arc = settings.aev();
+                        this.startBar = settings.aev();
                     }
                     base.Recalculate();
                 }

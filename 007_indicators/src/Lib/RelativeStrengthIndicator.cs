@@ -190,9 +190,9 @@ namespace Indicators
                 ThreeValueSettings settings = new ThreeValueSettings();
                 settings.setDataProviderName((SeriesObject)base.SourceSeries[0].Clone());
                 settings.setSignature(base.Signature);
-                settings.vk(base.ard);
-                settings.vm(base.are);
-                settings.vn(base.arf);
+                settings.vk(this.period);
+                settings.vm(this.upperLevel);
+                settings.vn(this.lowerLevel);
                 return settings;
             }
             set
@@ -204,9 +204,9 @@ namespace Indicators
                     {
                         base.SetDataProvider(0, settings.getDataProviderName());
                         base.Signature = settings.getSignature();
-                        base.ard = settings.vj();
-                        base.are = settings.vl();
-                        base.arf = settings.vk();
+                        this.period = settings.vj();
+                        this.upperLevel = settings.vl();
+                        this.lowerLevel = settings.vk();
                     }
                     base.Recalculate();
                 }

@@ -157,13 +157,13 @@ namespace Indicators
                     if (provider.DataType == DataType.Ticks)
                     {
                         x = provider.GetSeriesValue(end, 1);
-                        provider.GetMinMax(ref low, ref high, end - aqu + 1, aqu);
+                        provider.GetMinMax(out low, out high, end - aqu + 1, aqu);
                     }
                     else
                     {
                         int begin = (int)provider.DataType;
                         x = provider.GetSeriesValue(end, begin);
-                        Helper.GetMinMax(provider, begin, ref low, ref high, end - aqu + 1, aqu);
+                        Helper.GetMinMax(provider, begin, out low, out high, end - aqu + 1, aqu);
                     }
                     double range = high - low;
                     if (range > 0)
@@ -200,13 +200,13 @@ namespace Indicators
                         if (provider.DataType == DataType.Ticks)
                         {
                             x = provider.GetSeriesValue(i, 1);
-                            provider.GetMinMax(ref low, ref high, i - aqu + 1, aqu);
+                            provider.GetMinMax(out low, out high, i - aqu + 1, aqu);
                         }
                         else
                         {
                             x = provider.GetSeriesValue(i, (int)provider.DataType);
                             int begin = (int)provider.DataType;
-                            Helper.GetMinMax(provider, begin, ref low, ref high, i - aqu + 1, aqu);
+                            Helper.GetMinMax(provider, begin, out low, out high, i - aqu + 1, aqu);
                         }
                         double range = high - low;
                         if (range > 0)

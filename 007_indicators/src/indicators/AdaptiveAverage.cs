@@ -48,6 +48,11 @@ namespace Indicators {
             base.SetDataProvider(index, newSeries);
         }
 
+        public override void OnNextBar(IDataCacheAccessProvider sender) {
+            call.OnNextBar(sender);
+            base.OnNextBar(sender);
+        }
+
         public override string ToString() {
             return TextStore.ReadText1348x10() + period + GetSignature();
         }

@@ -296,6 +296,12 @@ namespace Indicators {
         {
             private IDoubleArray workingArray;
 
+            internal IDoubleArray aqo
+            {
+                get { return this.workingArray; }
+                set { this.workingArray = value; }
+            }
+
             internal RecalcRequest() : base((interfaces.IDataCacheAccessProvider) null)
             {
             }

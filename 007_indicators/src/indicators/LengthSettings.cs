@@ -20,5 +20,13 @@ namespace Indicators {
         }
 
         private int length = 5;
+
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int getV1() { return length; }
+
+        [XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void setV1(int value) { length = value; }
     }
 }

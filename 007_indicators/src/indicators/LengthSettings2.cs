@@ -30,5 +30,21 @@ namespace Indicators{
 			ret.Signature = this.Signature;
 			return ret;
 		}
+
+		[LocalizedDisplayName(10, "ind.period")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.period", typeof(int), 1)]
+		public int afe() { return TIMEWParam; }
+
+		[XmlValueCoverter("ind.period", typeof(int), 2)]
+		public void afe(int value) { TIMEWParam = value; }
+
+		[LocalizedDisplayName(11, "ind.maMethod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.maMethod", typeof(int), 1)]
+		public int aff() { return MALIParam; }
+
+		[XmlValueCoverter("ind.maMethod", typeof(int), 2)]
+		public void aff(int value) { MALIParam = value; }
 	}
 }

@@ -35,5 +35,31 @@ namespace Indicators
 		private int slow_period = 26;
 		
 		private int fast_period = 9;
+
+		[LocalizedDisplayName(10, "ind.fastPeriod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.fastPeriod", typeof(int), 1)]
+		public int GetFastPeriod() { return period; }
+
+		[XmlValueCoverter("ind.fastPeriod", typeof(int), 2)]
+		public void SetFastPeriod(int value) { period = value; }
+
+		[LocalizedDisplayName(11, "ind.slowPeriod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.slowPeriod", typeof(int), 1)]
+		public int GetSlowPeriod() { return slow_period; }
+
+		[XmlValueCoverter("ind.slowPeriod", typeof(int), 2)]
+		public void SetSlowPeriod(int value) { slow_period = value; }
+
+		[LocalizedDisplayName(12, "ind.signalPeriod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.signalPeriod", typeof(int), 1)]
+		public int GetSignalPeriod() { return fast_period; }
+
+		[XmlValueCoverter("ind.signalPeriod", typeof(int), 2)]
+		public void SetSignalPeriod(int value) { fast_period = value; }
+
+		public void SetEnabled(bool value) { isFormedChart = value; }
 	}
 }

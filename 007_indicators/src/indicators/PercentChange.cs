@@ -6,6 +6,9 @@ namespace Indicators {
 		private int period = 10;
 		private int shift = 1;
 		private int smoothingPeriod = 10;
+		private int aqz { get { return period; } set { period = value; } }
+		private int ara { get { return shift; } set { shift = value; } }
+		private int arb { get { return smoothingPeriod; } set { smoothingPeriod = value; } }
 
 		internal PercentChange(interfaces.IDataCacheAccessControl objDataCacheAccessControl)
 			: base(1, objDataCacheAccessControl) {

@@ -32,5 +32,21 @@ namespace Indicators{
 			ret.Signature = this.Signature;
 			return ret;
 		}
+
+		[LocalizedDisplayName(10, "ind.period")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.period", typeof(int), 1)]
+		public int aev() { return MALIParam; }
+
+		[XmlValueCoverter("ind.period", typeof(int), 2)]
+		public void aev(int value) { MALIParam = value; }
+
+		[LocalizedDisplayName(11, "ind.maMethod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.maMethod", typeof(int), 1)]
+		public int aew() { return TIMEWParam; }
+
+		[XmlValueCoverter("ind.maMethod", typeof(int), 2)]
+		public void aew(int value) { TIMEWParam = value; }
 	}
 }

@@ -29,5 +29,29 @@ namespace Indicators
 		#endregion
 		
 		private int speed = 2, slowestSMA = 10, fastestSMA = 10;
+
+		[LocalizedDisplayName(10, "ind.fastPeriod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.fastPeriod", typeof(int), 1)]
+		public int ti() { return speed; }
+
+		[XmlValueCoverter("ind.fastPeriod", typeof(int), 2)]
+		public void tj(int value) { speed = value; }
+
+		[LocalizedDisplayName(11, "ind.slowPeriod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.slowPeriod", typeof(int), 1)]
+		public int tj() { return slowestSMA; }
+
+		[XmlValueCoverter("ind.slowPeriod", typeof(int), 2)]
+		public void tk(int value) { slowestSMA = value; }
+
+		[LocalizedDisplayName(12, "ind.effPeriod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.effPeriod", typeof(int), 1)]
+		public int tk() { return fastestSMA; }
+
+		[XmlValueCoverter("ind.effPeriod", typeof(int), 2)]
+		public void tl(int value) { fastestSMA = value; }
 	}
 }

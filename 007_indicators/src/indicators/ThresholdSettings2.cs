@@ -32,5 +32,21 @@ namespace Indicators{
 			ret.Signature = this.Signature;
 			return ret;
 		}
+
+		[LocalizedDisplayName(10, "ind.fastLimit")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.fastLimit", typeof(double), 1)]
+		public double AmaAuKey() { return MALIParam; }
+
+		[XmlValueCoverter("ind.fastLimit", typeof(double), 2)]
+		public void AmaAuKey(double value) { MALIParam = value; }
+
+		[LocalizedDisplayName(11, "ind.slowLimit")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.slowLimit", typeof(double), 1)]
+		public double AmaKey() { return TIMEWParam; }
+
+		[XmlValueCoverter("ind.slowLimit", typeof(double), 2)]
+		public void AmaKey(double value) { TIMEWParam = value; }
 	}
 }

@@ -10,6 +10,7 @@ namespace Indicators
 	{
 		private int windowLength = 50;
 		private int methodIndex;
+		internal int aua { get { return windowLength; } set { windowLength = value; } }
 
 		public override bool CheckSettings(ICloneable settings) {
 			return settings is LengthSettings2;

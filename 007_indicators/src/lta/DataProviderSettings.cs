@@ -1,9 +1,7 @@
 using interfaces;
 using interfaces.settings;
-using masters;
 
 using controls.settings;
-using interfaces.data;
 
 namespace Indicators
 {
@@ -56,5 +54,37 @@ namespace Indicators
             r.Signature = this.Signature;
             return r;
         }
+
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        [utils.settings.XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int aic() { return extraIndex; }
+
+        [utils.settings.XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void aic(int value) { extraIndex = value; }
+
+        [LocalizedDisplayName(11, "ind.stopPercent")]
+        [LocalizedCategory(2, "lta001")]
+        [utils.settings.XmlValueCoverter("ind.stopPercent", typeof(double), 1)]
+        public double aid() { return threshold; }
+
+        [utils.settings.XmlValueCoverter("ind.stopPercent", typeof(double), 2)]
+        public void aid(double value) { threshold = value; }
+
+        [LocalizedDisplayName(12, "ind.highSeries")]
+        [LocalizedCategory(2, "lta001")]
+        [utils.settings.XmlValueCoverter("ind.highSeries", typeof(int), 1)]
+        public int ahz() { return firstSeriesIndex; }
+
+        [utils.settings.XmlValueCoverter("ind.highSeries", typeof(int), 2)]
+        public void aia(int value) { firstSeriesIndex = value; }
+
+        [LocalizedDisplayName(13, "ind.lowSeries")]
+        [LocalizedCategory(2, "lta001")]
+        [utils.settings.XmlValueCoverter("ind.lowSeries", typeof(int), 1)]
+        public int aia() { return secondSeriesIndex; }
+
+        [utils.settings.XmlValueCoverter("ind.lowSeries", typeof(int), 2)]
+        public void aib(int value) { secondSeriesIndex = value; }
     }
 }

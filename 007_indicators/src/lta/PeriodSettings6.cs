@@ -3,7 +3,6 @@ using interfaces.settings;
 using System.Windows.Forms;
 
 using controls.settings;
-using masters;
 
 namespace Indicators
 {
@@ -28,5 +27,21 @@ namespace Indicators
             r.offset = this.offset;
             return r;
         }
+
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        [utils.settings.XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int GetPeriod() { return period; }
+
+        [utils.settings.XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void SetPeriod(int value) { period = value; }
+
+        [LocalizedDisplayName(11, "ind.maMethod")]
+        [LocalizedCategory(2, "lta001")]
+        [utils.settings.XmlValueCoverter("ind.maMethod", typeof(int), 1)]
+        public int GetSkipPercent() { return offset; }
+
+        [utils.settings.XmlValueCoverter("ind.maMethod", typeof(int), 2)]
+        public void SetSkipPercent(int value) { offset = value; }
     }
 }

@@ -1,3 +1,4 @@
+using IndicatorStyle = Indicators.SeriesStyle;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -6,7 +7,6 @@ using core;
 using core.components;
 using core.utils;
 using interfaces;
-using masters;
 
 namespace Indicators
 {
@@ -41,11 +41,11 @@ namespace Indicators
 
         internal PriceRangeIndicator(IDataCacheAccessControl cache) : base(2, cache)
         {
-            lowerLevelSeries = Helper.CreateArray(typeof(double), 300000, true);
+            lowerLevelSeries = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
             lowerLevelSeries.LastValue = lowerLevel;
             AddSeries(lowerLevelSeries);
 
-            upperLevelSeries = Helper.CreateArray(typeof(double), 300000, true);
+            upperLevelSeries = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
             upperLevelSeries.LastValue = upperLevel;
             AddSeries(upperLevelSeries);
         }

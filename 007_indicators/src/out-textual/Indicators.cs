@@ -29,6 +29,26 @@ namespace Indicators
             graphicalObject.shift = shift;
             return graphicalObject;
         }
+
+        [LocalizedDisplayName(10, "ind.sourceMode")]
+        [LocalizedCategory(2, "lta001")]
+        public int LevelType
+        {
+            [XmlValueCoverter("ind.sourceMode", typeof(int), 1)]
+            get { return step; }
+            [XmlValueCoverter("ind.sourceMode", typeof(int), 2)]
+            set { step = value; }
+        }
+
+        [LocalizedDisplayName(11, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        public int LevelCount
+        {
+            [XmlValueCoverter("ind.period", typeof(int), 1)]
+            get { return shift; }
+            [XmlValueCoverter("ind.period", typeof(int), 2)]
+            set { shift = value; }
+        }
     }
 
     partial class MovingAverageIndicator : AbstractIndicator
@@ -89,7 +109,7 @@ namespace Indicators
         {
             get
             {
-                return TextStore.ReadDescription();
+                return TextStore.ReadText5464x48();
             }
         }
 

@@ -28,6 +28,14 @@ namespace Indicators
             NIL.Signature = Signature;
             return NIL;
         }
+
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int GetPeriod() { return length; }
+
+        [XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void SetPeriod(int value) { length = value; }
     }
 
     [TabPage("lta001", "lta001")]
@@ -52,6 +60,30 @@ namespace Indicators
         private int compare_threshold = 5;
 
         public DualSeriesSettings() { }
+
+        [LocalizedDisplayName(10, "ind.firstShift")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.firstShift", typeof(int), 1)]
+        public int FirstShift() { return step; }
+
+        [XmlValueCoverter("ind.firstShift", typeof(int), 2)]
+        public void FirstShift(int value) { step = value; }
+
+        [LocalizedDisplayName(11, "ind.secondShift")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.secondShift", typeof(int), 1)]
+        public int SecondShift() { return length; }
+
+        [XmlValueCoverter("ind.secondShift", typeof(int), 2)]
+        public void SecondShift(int value) { length = value; }
+
+        [LocalizedDisplayName(12, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int Period() { return compare_threshold; }
+
+        [XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void SetPeriod(int value) { compare_threshold = value; }
     }
 
     [ClassConverter("lta056", typeof(BarRangeSettings))]
@@ -77,6 +109,38 @@ namespace Indicators
             NIL.Signature = Signature;
             return NIL;
         }
+
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int pu() { return step; }
+
+        [XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void pv(int value) { step = value; }
+
+        [LocalizedDisplayName(11, "ind.maMethod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.maMethod", typeof(int), 1)]
+        public int pv() { return length; }
+
+        [XmlValueCoverter("ind.maMethod", typeof(int), 2)]
+        public void pw(int value) { length = value; }
+
+        [LocalizedDisplayName(12, "ind.signalPeriod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.signalPeriod", typeof(int), 1)]
+        public int pw() { return first_bar; }
+
+        [XmlValueCoverter("ind.signalPeriod", typeof(int), 2)]
+        public void px(int value) { first_bar = value; }
+
+        [LocalizedDisplayName(13, "ind.signalMethod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.signalMethod", typeof(int), 1)]
+        public int px() { return last_bar; }
+
+        [XmlValueCoverter("ind.signalMethod", typeof(int), 2)]
+        public void py(int value) { last_bar = value; }
     }
 
     [ClassConverter("lta059", typeof(OscillatorSettings))]
@@ -100,5 +164,29 @@ namespace Indicators
             NIL.Signature = Signature;
             return NIL;
         }
+
+        [LocalizedDisplayName(10, "ind.sumPeriod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.sumPeriod", typeof(int), 1)]
+        public int qc() { return length; }
+
+        [XmlValueCoverter("ind.sumPeriod", typeof(int), 2)]
+        public void qc(int value) { length = value; }
+
+        [LocalizedDisplayName(11, "ind.emaPeriod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.emaPeriod", typeof(int), 1)]
+        public int qd() { return step; }
+
+        [XmlValueCoverter("ind.emaPeriod", typeof(int), 2)]
+        public void qe(int value) { step = value; }
+
+        [LocalizedDisplayName(12, "ind.maMethod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.maMethod", typeof(int), 1)]
+        public int qe() { return shift; }
+
+        [XmlValueCoverter("ind.maMethod", typeof(int), 2)]
+        public void qf(int value) { shift = value; }
     }
 }

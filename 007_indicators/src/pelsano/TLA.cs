@@ -12,7 +12,6 @@ using controls;
 using controls.settings;
 using core.utils;
 using utils.settings;
-using core.serializer;
 
 namespace Indicators
 {
@@ -35,6 +34,13 @@ namespace Indicators
             return obj;
         }
 
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int zq() { return normalizePeriod; }
+
+        [XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void zr(int value) { normalizePeriod = value; }
     }
 }
 
@@ -65,6 +71,37 @@ namespace Indicators
             return obj;
         }
 
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int zw() { return normalizePeriod; }
+
+        [XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void zx(int value) { normalizePeriod = value; }
+
+        [LocalizedDisplayName(11, "ind.maMethod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.maMethod", typeof(int), 1)]
+        public int zx() { return selectedAppliedPrice; }
+
+        [XmlValueCoverter("ind.maMethod", typeof(int), 2)]
+        public void zy(int value) { selectedAppliedPrice = value; }
+
+        [LocalizedDisplayName(12, "ind.signalPeriod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.signalPeriod", typeof(int), 1)]
+        public int zz() { return smallPause; }
+
+        [XmlValueCoverter("ind.signalPeriod", typeof(int), 2)]
+        public void aaa(int value) { smallPause = value; }
+
+        [LocalizedDisplayName(13, "ind.signalMethod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.signalMethod", typeof(int), 1)]
+        public int aaa() { return bigPause; }
+
+        [XmlValueCoverter("ind.signalMethod", typeof(int), 2)]
+        public void zw(int value) { bigPause = value; }
     }
 }
 
@@ -93,6 +130,30 @@ namespace Indicators
             obj.Signature = this.Signature;
             return obj;
         }
+
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int aae() { return longLength; }
+
+        [XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void aae(int value) { longLength = value; }
+
+        [LocalizedDisplayName(11, "ind.maMethod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.maMethod", typeof(int), 1)]
+        public int aaf() { return millisecondsPast; }
+
+        [XmlValueCoverter("ind.maMethod", typeof(int), 2)]
+        public void aaf(int value) { millisecondsPast = value; }
+
+        [LocalizedDisplayName(12, "ind.rocPeriod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.rocPeriod", typeof(int), 1)]
+        public int aag() { return possSelectedObject; }
+
+        [XmlValueCoverter("ind.rocPeriod", typeof(int), 2)]
+        public void aah(int value) { possSelectedObject = value; }
     }
 }
 

@@ -4,7 +4,7 @@ namespace Indicators
 	class   PeriodIndicator   :   core.components.AbstractIndicator
 	{
 		public   override   bool   CheckSettings   (   System  .  ICloneable   settings   )
-		{return   settings   is   LevelSettings3;}
+		{return   settings   is   PeriodSettings3;}
 		public   override  System  .  ICloneable   Settings
 		{
 			get
@@ -299,6 +299,46 @@ namespace Indicators
 			res.DataProvider =   DataProvider   !=null   ?   (   SeriesObject   )DataProvider  .  Clone(   )   :null   ;
 			res  .Signature=  Signature   ;
 			return   res   ;
+		}
+
+		[LocalizedDisplayName(10, "ind.fastPeriod")]
+		[LocalizedCategory(2, "lta001")]
+		public int A
+		{
+			[XmlValueCoverter("ind.fastPeriod", typeof(int), 1)]
+			get { return week; }
+			[XmlValueCoverter("ind.fastPeriod", typeof(int), 2)]
+			set { week = value; }
+		}
+
+		[LocalizedDisplayName(11, "ind.fastMethod")]
+		[LocalizedCategory(2, "lta001")]
+		public int B
+		{
+			[XmlValueCoverter("ind.fastMethod", typeof(int), 1)]
+			get { return day; }
+			[XmlValueCoverter("ind.fastMethod", typeof(int), 2)]
+			set { day = value; }
+		}
+
+		[LocalizedDisplayName(12, "ind.slowPeriod")]
+		[LocalizedCategory(2, "lta001")]
+		public int C
+		{
+			[XmlValueCoverter("ind.slowPeriod", typeof(int), 1)]
+			get { return hour; }
+			[XmlValueCoverter("ind.slowPeriod", typeof(int), 2)]
+			set { hour = value; }
+		}
+
+		[LocalizedDisplayName(13, "ind.slowMethod")]
+		[LocalizedCategory(2, "lta001")]
+		public int D
+		{
+			[XmlValueCoverter("ind.slowMethod", typeof(int), 1)]
+			get { return minute; }
+			[XmlValueCoverter("ind.slowMethod", typeof(int), 2)]
+			set { minute = value; }
 		}
 	}
 }

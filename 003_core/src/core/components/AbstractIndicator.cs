@@ -504,8 +504,11 @@ namespace core.components
         protected virtual void SetSeries(List<List<T>> list,
          List<long> openTimeLine, List<long> closeTimeLine)
         {
-            maxData.Clear();
-            minData.Clear();
+            if (data.Count > 1)
+            {
+                maxData.Clear();
+                minData.Clear();
+            }
             foreach (IDoubleArray doubleArray in data)
                 doubleArray.Clear();
 
@@ -521,8 +524,11 @@ namespace core.components
                     max = PlaceholderType.GetMax(max, value);
                     data[j].Add(value);
                 }
-                maxData.Add(max);
-                minData.Add(min);
+                if (data.Count > 1)
+                {
+                    maxData.Add(max);
+                    minData.Add(min);
+                }
             }
 
             foreach (IDoubleArray doubleArray in data)

@@ -730,28 +730,28 @@ namespace core.utils
         {
             int periodSMA1 = period;
             int periodSMA2 = period + 1;
-            return SMA(dataVector, index, periodSMA1) + SMA(dataVector, index, periodSMA2);
+            return (SMA(dataVector, index, periodSMA1) + SMA(dataVector, index, periodSMA2)) / 2;
         }
 
         public static double TMA(List<double> dataList, int index, int period)
         {
             int periodSMA1 = period;
             int periodSMA2 = period + 1;
-            return SMA(dataList, index, periodSMA1) + SMA(dataList, index, periodSMA2);
+            return (SMA(dataList, index, periodSMA1) + SMA(dataList, index, periodSMA2)) / 2;
         }
 
         public static double TMA(IDoubleArray dataArray, int index, int period)
         {
             int periodSMA1 = period;
             int periodSMA2 = period + 1;
-            return SMA(dataArray, index, periodSMA1) + SMA(dataArray, index, periodSMA2);
+            return (SMA(dataArray, index, periodSMA1) + SMA(dataArray, index, periodSMA2)) / 2;
         }
 
         public static double TMA(IDataCacheAccessProvider dataProvider, int dataProviderIndex, int index, int period)
         {
             int periodSMA1 = period;
             int periodSMA2 = period + 1;
-            return SMA(dataProvider, dataProviderIndex, index, periodSMA1) + SMA(dataProvider, dataProviderIndex, index, periodSMA2);
+            return (SMA(dataProvider, dataProviderIndex, index, periodSMA1) + SMA(dataProvider, dataProviderIndex, index, periodSMA2)) / 2;
         }
         #endregion
         #region WWMA core methods

@@ -60,7 +60,70 @@ namespace App.Collections {
         }
     }
 
-    internal class SimpleArray : ListArray<double> { internal SimpleArray(int capacity) : base(capacity) { } }
+    //***************************************************************
+    //* Description: 	Runtime list of the last "capacity" values: the oldest goes when it is full
+    //***************************************************************
+    internal class SimpleArray : ListArray<double>
+    {
+        internal SimpleArray(int capacity) : base(capacity) { }
+
+        internal override void ProcessItem(double e)
+        {
+            items.Add(e);
+            if (PageSize > 0 && items.Count > PageSize)
+                items.RemoveAt(0);
+        }
+    }
+
+    //***************************************************************
+    //* Description: 	Runtime list of one value (a level line): every index gives the value
+    //***************************************************************
+    internal class ValueList : ListBase<double>
+    {
+        private double value = double.NaN;
+        private int count;
+
+        internal override double FetchItem(out int eid)
+        {
+            eid = count - 1;
+            return value;
+        }
+
+        internal override void Flush()
+        {
+            count = 0;
+        }
+
+        internal override double this[int index]
+        {
+            get { return value; }
+            set { this.value = value; }
+        }
+
+        internal override int ItemCount
+        {
+            get { return count; }
+            set { count = value; }
+        }
+
+        internal override double CurrentItem
+        {
+            get { return value; }
+            set { this.value = value; }
+        }
+
+        internal override void ProcessItem(double e)
+        {
+            value = e;
+            count++;
+        }
+
+        internal override void ProcessRange(int index, double e)
+        {
+            value = e;
+            count++;
+        }
+    }
     internal class PlainArray : ListArray<int> { internal PlainArray(int capacity) : base(capacity) { } }
     internal class FixedLongBuffer : ListArray<long> { internal FixedLongBuffer(int capacity) : base(capacity) { } }
     internal class FixedColorBuffer : ListArray<Color> { internal FixedColorBuffer(int capacity) : base(capacity) { } }

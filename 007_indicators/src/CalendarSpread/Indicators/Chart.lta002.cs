@@ -59,24 +59,24 @@ namespace Indicators
         }
 
         public override bool CheckSettings(ICloneable settings) =>
-            (settings is CorrelationSettings);
+            (settings is DualSeriesSettings);
 
         public override ICloneable Settings
         {
             get
             {
-                CorrelationSettings local1 = new CorrelationSettings();
+                DualSeriesSettings local1 = new DualSeriesSettings();
                 local1.setDataProviderName(this.SourceSeries[0].Clone() as SeriesObject);
                 local1.setDataProviderNameSecond(this.SourceSeries[1].Clone() as SeriesObject);
                 local1.setSignature(this.Signature);
-                local1.SecondShift(this.firstShift);
+                local1.FirstShift(this.firstShift);
                 local1.SecondShift(this.secondShift);
                 local1.SetPeriod(this.period);
                 return local1;
             }
             set
             {
-                CorrelationSettings local1 = value as CorrelationSettings;
+                DualSeriesSettings local1 = value as DualSeriesSettings;
                 if (local1 != null)
                 {
                     lock (this)

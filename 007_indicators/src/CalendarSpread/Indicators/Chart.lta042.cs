@@ -1,6 +1,7 @@
 namespace Indicators
 {
     using controls.settings;
+    using interfaces;
     using interfaces.settings;
     using utils.settings;
 
@@ -17,6 +18,16 @@ namespace Indicators
                 Signature = base.Signature
             };
             return local1;
+        }
+
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        public int param1
+        {
+            [XmlValueCoverter("ind.period", typeof(int), 1)]
+            get { return parameter; }
+            [XmlValueCoverter("ind.period", typeof(int), 2)]
+            set { parameter = value; }
         }
     }
 }

@@ -3,10 +3,11 @@ using interfaces;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using utils = core.utils;
 
 namespace Indicators
 {
+	using utils = core.utils;
+
 	internal partial class AdaptiveSmoother2 : AbstractIndicator
 	{
 		utils.IDoubleArray AhiRawValues;
@@ -34,7 +35,7 @@ namespace Indicators
 		/// </summary>
 		public override string Description
 		{
-			get { return TextStore.ReadDescriptionText(); }
+			get { return TextStore.є(); }
 		}
 
 		/// <summary>
@@ -43,7 +44,7 @@ namespace Indicators
 		/// </summary>
 		public override string Name
 		{
-			get { return TextStore.ReadNameText(); }
+			get { return TextStore.ѓ(); }
 		}
 
 		///<summary>

@@ -35,5 +35,21 @@ namespace Indicators
 
 			return lSMASettings;
 		}
+
+		[LocalizedDisplayName(10, "ind.diPeriod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.diPeriod", typeof(int), 1)]
+		public int getDI() { return BarsSlicedFSR1; }
+
+		[XmlValueCoverter("ind.diPeriod", typeof(int), 2)]
+		public void setDI(int value) { BarsSlicedFSR1 = value; }
+
+		[LocalizedDisplayName(11, "ind.adxPeriod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.adxPeriod", typeof(int), 1)]
+		public int getADX() { return BarsSlicedFSR2; }
+
+		[XmlValueCoverter("ind.adxPeriod", typeof(int), 2)]
+		public void setADX(int value) { BarsSlicedFSR2 = value; }
 	}
 }

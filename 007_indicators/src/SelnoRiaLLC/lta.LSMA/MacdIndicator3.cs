@@ -115,7 +115,7 @@ namespace Indicators
 		{
 			get
 			{
-				return TextStore.ReadDescriptionText ();
+				return TextStore.Ф ();
 			}
 		}
 
@@ -205,7 +205,7 @@ namespace Indicators
 		{
 			get
 			{
-				return TextStore.ReadNameText ();
+				return TextStore.У ();
 			}
 		}
 

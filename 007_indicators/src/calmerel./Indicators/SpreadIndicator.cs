@@ -7,7 +7,6 @@ using interfaces.settings;
 using System.Drawing;
 using System.Threading;
 using utils;
-using core.diagnostics;
 
 namespace Indicators{ 
 internal partial class SpreadIndicator :AbstractIndicator {

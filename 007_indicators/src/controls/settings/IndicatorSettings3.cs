@@ -46,5 +46,22 @@ namespace Indicators
 				}
 			}
 		}
+
+		[LocalizedDisplayName(10, "ind.mode")]
+		[LocalizedCategory(2, "lta001")]
+		[TypeConverterWrapper(typeof(ModeConverter))]
+		[XmlValueCoverter("ind.mode", typeof(int), 1)]
+		public int hr() { return shift; }
+
+		[XmlValueCoverter("ind.mode", typeof(int), 2)]
+		public void hr(int value) { shift = value; }
+
+		[LocalizedDisplayName(11, "ind.period")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.period", typeof(int), 1)]
+		public int hq() { return period; }
+
+		[XmlValueCoverter("ind.period", typeof(int), 2)]
+		public void hq(int value) { period = value; }
 	}
 }

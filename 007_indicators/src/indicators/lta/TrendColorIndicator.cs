@@ -1,8 +1,6 @@
-using core.common;
 using core.components;
 using core.utils;
 using interfaces;
-using interfaces.indicators;
 using interfaces.settings;
 using System;
 using System.Collections.Generic;

@@ -25,5 +25,37 @@ namespace Indicators{
 		int needCount;
 		private double needVarCountLess;
 		private double needVarCount;
+
+		[LocalizedDisplayName(10, "ind.period")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.period", typeof(int), 1)]
+		public int WindowSize() { return needCountLess; }
+
+		[XmlValueCoverter("ind.period", typeof(int), 2)]
+		public void WindowSize(int value) { needCountLess = value; }
+
+		[LocalizedDisplayName(11, "ind.maMethod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.maMethod", typeof(int), 1)]
+		public int Shift() { return needCount; }
+
+		[XmlValueCoverter("ind.maMethod", typeof(int), 2)]
+		public void Shift(int value) { needCount = value; }
+
+		[LocalizedDisplayName(12, "ind.upperFactor")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.upperFactor", typeof(double), 1)]
+		public double FactorA() { return needVarCountLess; }
+
+		[XmlValueCoverter("ind.upperFactor", typeof(double), 2)]
+		public void Shift(double value) { needVarCountLess = value; }
+
+		[LocalizedDisplayName(13, "ind.lowerFactor")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.lowerFactor", typeof(double), 1)]
+		public double FactorB() { return needVarCount; }
+
+		[XmlValueCoverter("ind.lowerFactor", typeof(double), 2)]
+		public void FactorB(double value) { needVarCount = value; }
 	}
 }

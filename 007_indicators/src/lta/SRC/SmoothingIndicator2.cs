@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using interfaces;
 
 using utils;
-using utils.obj;
-using utils.values;
 using Settings=Indicators.SmoothingSettings2;
 using core;
 using core.components;
@@ -70,7 +68,7 @@ namespace Indicators{
 				if(counter >= needVarCount && counter >= needCountLess && counter >= needCount) {
 					counter--;
 					int first = counter - 1;
-					double previous =  SeriesMath.ov( sender, 0, ref first );
+					double previous =  SeriesMath.ov( this, 0, ref first );
 					if(  double.IsNaN( previous ) ) {
 						SetData( counter,  SeriesMath.ow( SourceSeries[0], counter, needCount )  );
 					}

@@ -4,7 +4,6 @@ using controls;
 using core.data;
 using core.components;
 using interfaces;
-using interfaces.data;
 using interfaces.settings;
 using utils;
 using core;

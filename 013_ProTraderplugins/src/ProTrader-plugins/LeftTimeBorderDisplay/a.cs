@@ -98,5 +98,13 @@ namespace Indicators
             int digits = roundDigits;
             return r(first, second, digits);
         }
+
+        /// <summary>
+        /// Difference of the two values rounded to <c>digits</c> decimals (0 to 15).
+        /// </summary>
+        private static double r(double first, double second, int digits)
+        {
+            return Math.Round(first - second, Math.Max(0, Math.Min(15, digits)));
+        }
     }
 }

@@ -134,5 +134,18 @@ namespace Indicators
 
             base.OnLoadingAccomplished(sender);
         }
+
+        /// <summary>
+        /// Gap of the provider's source to the provider at the bar's time: source value minus provider value.
+        /// </summary>
+        private double ag(IDataCacheAccessProvider dataProvider, IDataCacheAccessProvider source, int index)
+        {
+            if (source == null)
+                return double.NaN;
+            double value = dataProvider.GetSeriesValue(index, SourceSeries[0].getSeriesIndex());
+            int sourceSeriesIndex = dataProvider.SourceSeries[0].getSeriesIndex();
+            double sourceValue = source.GetSeriesValue(new DateTime(dataProvider.GetBarOpenTime(index)), sourceSeriesIndex);
+            return sourceValue - value;
+        }
     }
 }

@@ -122,5 +122,14 @@ namespace Indicators
 
             base.OnLoadingAccomplished(sender);
         }
+
+        /// <summary>
+        /// Close (main value) of the provider's bar.
+        /// </summary>
+        private static double af(IDataCacheAccessProvider provider, int index)
+        {
+            int seriesIndex = (provider.DataType == DataType.NONE) ? 1 : (int)provider.DataType;
+            return provider.GetSeriesValue(index, seriesIndex);
+        }
     }
 }

@@ -34,5 +34,29 @@ namespace Indicators
         public DifferenceSettings()
         {
         }
+
+        [LocalizedDisplayName(10, "diff.digits")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("diff.digits", typeof(int), 1)]
+        public int ak() { return toRightDigit_; }
+
+        [XmlValueCoverter("diff.digits", typeof(int), 2)]
+        public void al(int value) { toRightDigit_ = value; }
+
+        [LocalizedDisplayName(11, "diff.firstOffset")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("diff.firstOffset", typeof(int), 1)]
+        public int am() { return fromLeftDigit_; }
+
+        [XmlValueCoverter("diff.firstOffset", typeof(int), 2)]
+        public void ak(int value) { fromLeftDigit_ = value; }
+
+        [LocalizedDisplayName(12, "diff.secondOffset")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("diff.secondOffset", typeof(int), 1)]
+        public int an() { return fromRightDigit_; }
+
+        [XmlValueCoverter("diff.secondOffset", typeof(int), 2)]
+        public void am(int value) { fromRightDigit_ = value; }
     }
 }

@@ -337,10 +337,14 @@ namespace App.Encryption
                     }
                     else
                     {
-                        for (int k = 0; k < 4; k++) data[k].Add(FormatCache.ToDouble(r[3 + k]));
+                        // the server sends open, high, low, close; the core keeps open, close, high, low
+                        data[0].Add(FormatCache.ToDouble(r[3]));
+                        data[1].Add(FormatCache.ToDouble(r[6]));
+                        data[2].Add(FormatCache.ToDouble(r[4]));
+                        data[3].Add(FormatCache.ToDouble(r[5]));
                         data[4].Add(0);
                         data[5].Add(0);
-                        data[6].Add(data[3][data[3].Count - 1]);
+                        data[6].Add(data[1][data[1].Count - 1]);
                     }
                 }
                 historyArgs.OpenTimeLine = open;

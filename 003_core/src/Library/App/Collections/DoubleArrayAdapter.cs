@@ -20,7 +20,7 @@ namespace App.Collections
 		{
 			if(bUseMemory)
 			{
-				array = new ChunkedArray<double>(nCapacity);
+				array = new ValueList();
 			}
 			else
 			{

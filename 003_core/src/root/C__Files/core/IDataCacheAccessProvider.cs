@@ -159,9 +159,9 @@ namespace Caching
                 this.shortSeriesNames = new string[]
                 {
                     Resources.SeriesName_Open,
+                    Resources.SeriesName_Close,
                     Resources.SeriesName_High,
                     Resources.SeriesName_Low,
-                    Resources.SeriesName_Close,
                     Resources.SeriesName_TurningPoint,
                     Resources.SeriesName_Turn,
                     Resources.SeriesName_CurrentPrice
@@ -169,9 +169,9 @@ namespace Caching
                 this.seriesNames = new string[]
                 {
                     Resources.SeriesName_Open_lb,
+                    Resources.SeriesName_Close_lb,
                     Resources.SeriesName_High_lb,
                     Resources.SeriesName_Low_lb,
-                    Resources.SeriesName_Close_lb,
                     Resources.SeriesName_TurningPoint_lb,
                     Resources.SeriesName_Turn_lb,
                     Resources.SeriesName_CurrentPrice_lb
@@ -378,8 +378,8 @@ namespace Caching
             {
                 for (int i = from; i < indexEnd; i++)
                 {
-                    double highValue = valuesSeries[1][i];
-                    double lowValue = valuesSeries[2][i];
+                    double highValue = valuesSeries[2][i];
+                    double lowValue = valuesSeries[3][i];
                     if (highValue > dblMax) dblMax = highValue;
                     if (lowValue < dblMin && lowValue > 0) dblMin = lowValue;
                 }
@@ -421,8 +421,8 @@ namespace Caching
             {
                 for (int i = from; i < indexEnd; i++)
                 {
-                    double highValue = valuesSeries[1][i];
-                    double lowValue = valuesSeries[2][i];
+                    double highValue = valuesSeries[2][i];
+                    double lowValue = valuesSeries[3][i];
                     int volume = volumeOrZigZag[i];
                     if (highValue > dblMax) dblMax = highValue;
                     if (lowValue < dblMin && lowValue > 0) dblMin = lowValue;

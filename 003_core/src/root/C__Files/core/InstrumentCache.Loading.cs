@@ -203,9 +203,9 @@ namespace Caching
                     int last = openTimeLine.Count - 1;
                     if (last >= 0 && openTimeLine[last] == open)
                     {
-                        if (bid > valuesSeries[1][last]) valuesSeries[1][last] = bid;
-                        if (bid < valuesSeries[2][last]) valuesSeries[2][last] = bid;
-                        valuesSeries[3][last] = bid;
+                        if (bid > valuesSeries[2][last]) valuesSeries[2][last] = bid;
+                        if (bid < valuesSeries[3][last]) valuesSeries[3][last] = bid;
+                        valuesSeries[1][last] = bid;
                         valuesSeries[6][last] = bid;
                         volumeOrZigZag[last] = volumeOrZigZag[last] + 1;
                     }

@@ -24,7 +24,7 @@ namespace Indicators
 
 		public override bool CheckSettings(ICloneable settings)
 		{
-			return settings is BandSettings2;
+			return settings is EnvelopeSettings;
 		}
 
 		public override ICloneable Settings

@@ -38,6 +38,18 @@ namespace Indicators
 			set { lowerPercent = value; }
 			get { return lowerPercent; }
 		}
+		
+		public override object Clone()
+		{
+			EnvelopeSettings copy = new EnvelopeSettings();
+			copy.DataProvider = DataProvider != null ? (interfaces.SeriesObject)DataProvider.Clone() : null;
+			copy.Signature = Signature;
+			copy.period = period;
+			copy.shift = shift;
+			copy.upperPercent = upperPercent;
+			copy.lowerPercent = lowerPercent;
+			return copy;
+		}
 	}
 
 }

@@ -1,5 +1,5 @@
 namespace Indicators {
-    internal class IndicatorHost {
+    internal partial class IndicatorHost {
         private interfaces.IWorkSpace workSpace;
         private core.SessionSettings sessionSettings;
         private interfaces.IDataCacheAccessControl accessControl;

@@ -17,9 +17,17 @@ namespace Indicators {
         public override object Clone() {
             ShiftSeriesSettings settings = new ShiftSeriesSettings();
             settings.shift = this.shift;
-            ((interfaces.settings.SingleSettings)settings).DataProvider = ((interfaces.settings.SingleSettings)this).DataProvider == null ? null : (interfaces.SeriesObject)((interfaces.settings.SingleSettings)this).DataProvider.Clone();
-            ((interfaces.settings.SingleSettings)settings).Signature = ((interfaces.settings.SingleSettings)this).Signature;
+            settings.DataProvider = this.DataProvider == null ? null : (interfaces.SeriesObject)this.DataProvider.Clone();
+            settings.Signature = this.Signature;
             return settings;
         }
+
+        [controls.settings.LocalizedDisplayName(10, "ind.period")]
+        [controls.settings.LocalizedCategory(2, "lta001")]
+        [utils.settings.XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int RetroInterval() { return shift; }
+
+        [utils.settings.XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void RetroInterval(int value) { shift = value; }
     }
 }

@@ -2,13 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Resources;
 using interfaces;
-using core.indicators.ma;
-using core.indicators.indicators;
-using core.indicators.pricechannels;
 using core.components;
 using core.utils;
-using core.graph;
-using core.corestudy;
 
 
 namespace Indicators

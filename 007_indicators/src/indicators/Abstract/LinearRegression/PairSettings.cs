@@ -3,7 +3,6 @@ using interfaces;
 using interfaces.settings;
 using controls.settings;
 using utils.settings;
-using utils.ts;
 
 namespace Indicators
 {
@@ -23,5 +22,14 @@ namespace Indicators
             return (System.ICloneable)settings;
         }
 
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int yv() { return period1; }
+
+        [XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void yw(int value) { period1 = value; }
+
+        public void yu(int value) { period2 = value; }
     }
 }

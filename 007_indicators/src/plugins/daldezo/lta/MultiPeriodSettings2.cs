@@ -1,9 +1,7 @@
 using utils.settings;
 using interfaces.settings;
 using interfaces;
-using interfaces.plugins.system;
 using controls.settings;
-using controls.settings.editors;
 using core.utils;
 using core.components;
 using Indicators;
@@ -37,5 +35,53 @@ namespace Indicators {
 
 			return temp;
 		}
+
+		[LocalizedDisplayName(10, "ind.kPeriod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.kPeriod", typeof(int), 1)]
+		public int getPeriod1() { return firstPeriod; }
+
+		[XmlValueCoverter("ind.kPeriod", typeof(int), 2)]
+		public void setPeriod1(int value) { firstPeriod = value; }
+
+		[LocalizedDisplayName(11, "ind.slowing")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.slowing", typeof(int), 1)]
+		public int getPeriod2() { return secondPeriod; }
+
+		[XmlValueCoverter("ind.slowing", typeof(int), 2)]
+		public void setPeriod2(int value) { secondPeriod = value; }
+
+		[LocalizedDisplayName(12, "ind.dPeriod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.dPeriod", typeof(int), 1)]
+		public int getPeriod3() { return thirdPeriod; }
+
+		[XmlValueCoverter("ind.dPeriod", typeof(int), 2)]
+		public void setPeriod3(int value) { thirdPeriod = value; }
+
+		[LocalizedDisplayName(13, "ind.dMethod")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.dMethod", typeof(int), 1)]
+		public int getPeriod4() { return fourthPeriod; }
+
+		[XmlValueCoverter("ind.dMethod", typeof(int), 2)]
+		public void setPeriod4(int value) { fourthPeriod = value; }
+
+		[LocalizedDisplayName(14, "ind.upperLevel")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.upperLevel", typeof(int), 1)]
+		public int getPeriod5() { return fifthPeriod; }
+
+		[XmlValueCoverter("ind.upperLevel", typeof(int), 2)]
+		public void setPeriod5(int value) { fifthPeriod = value; }
+
+		[LocalizedDisplayName(15, "ind.lowerLevel")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.lowerLevel", typeof(int), 1)]
+		public int getPeriod6() { return sixthPeriod; }
+
+		[XmlValueCoverter("ind.lowerLevel", typeof(int), 2)]
+		public void setPeriod6(int value) { sixthPeriod = value; }
 	}
 }

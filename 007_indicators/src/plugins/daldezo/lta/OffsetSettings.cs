@@ -1,9 +1,7 @@
 using utils.settings;
 using interfaces.settings;
 using interfaces;
-using interfaces.plugins.system;
 using controls.settings;
-using controls.settings.editors;
 using core.utils;
 using core.components;
 using Indicators;
@@ -27,6 +25,22 @@ namespace Indicators {
             temp.Signature		    = this.Signature;
             return temp;
         }
+
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int GetOffset() { return secondOffset; }
+
+        [XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void SetOffset(int value) { secondOffset = value; }
+
+        [LocalizedDisplayName(11, "ind.lag")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.lag", typeof(int), 1)]
+        public int GetSpan() { return firstOffset; }
+
+        [XmlValueCoverter("ind.lag", typeof(int), 2)]
+        public void SetSpan(int value) { firstOffset = value; }
     }
 
 

@@ -2,7 +2,6 @@ using utils.settings;
 using interfaces.settings;
 using interfaces;
 using controls.settings;
-using controls.settings.editors;
 using Indicators;
 
 

@@ -1,9 +1,7 @@
 using utils.settings;
 using interfaces.settings;
 using interfaces;
-using interfaces.plugins.system;
 using controls.settings;
-using controls.settings.editors;
 using core.utils;
 using core.components;
 using Indicators;
@@ -30,5 +28,21 @@ namespace Indicators {
 
 			return temp;
 		}
+
+		[LocalizedDisplayName(10, "ind.step")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.step", typeof(double), 1)]
+		public double gc() { return secondFactor; }
+
+		[XmlValueCoverter("ind.step", typeof(double), 2)]
+		public void gc(double value) { secondFactor = value; }
+
+		[LocalizedDisplayName(11, "ind.maximum")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.maximum", typeof(double), 1)]
+		public double gd() { return firstFactor; }
+
+		[XmlValueCoverter("ind.maximum", typeof(double), 2)]
+		public void gd(double value) { firstFactor = value; }
 	}
 }

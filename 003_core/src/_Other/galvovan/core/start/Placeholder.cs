@@ -109,9 +109,9 @@ namespace App.Collections
             while (newDataList.Count < 7)
                 newDataList.Add(new List<double>());
             newDataList[0].Add(open);
-            newDataList[1].Add(high);
-            newDataList[2].Add(low);
-            newDataList[3].Add(close);
+            newDataList[1].Add(close);
+            newDataList[2].Add(high);
+            newDataList[3].Add(low);
             newDataList[4].Add(0);
             newDataList[5].Add(0);
             newDataList[6].Add(close);
@@ -120,9 +120,9 @@ namespace App.Collections
         private static void SetLastBar(List<List<double>> newDataList, double high, double low, double close)
         {
             int last = newDataList[0].Count - 1;
-            if (high > newDataList[1][last]) newDataList[1][last] = high;
-            if (low < newDataList[2][last]) newDataList[2][last] = low;
-            newDataList[3][last] = close;
+            if (high > newDataList[2][last]) newDataList[2][last] = high;
+            if (low < newDataList[3][last]) newDataList[3][last] = low;
+            newDataList[1][last] = close;
             newDataList[6][last] = close;
         }
 
@@ -156,7 +156,7 @@ namespace App.Collections
             }
         }
 
-        /// <summary>Bars of the given period made of shorter bars (open, high, low, close series).</summary>
+        /// <summary>Bars of the given period made of shorter bars (open, close, high, low series).</summary>
         internal static void CreateBarIntervalHistory(TimeZone timeZone, int period,
             List<List<double>> dataList, List<int> volumeList, List<long> openTimeLine,
             List<List<double>> newDataList, List<int> newVolumeList, List<long> newOpenTimeLine, List<long> newCloseTimeLine)
@@ -167,14 +167,14 @@ namespace App.Collections
                 int volume = volumeList != null && i < volumeList.Count ? volumeList[i] : 0;
                 if (newOpenTimeLine.Count == 0 || newOpenTimeLine[newOpenTimeLine.Count - 1] != open)
                 {
-                    AddBar(newDataList, dataList[0][i], dataList[1][i], dataList[2][i], dataList[3][i]);
+                    AddBar(newDataList, dataList[0][i], dataList[2][i], dataList[3][i], dataList[1][i]);
                     newVolumeList.Add(volume);
                     newOpenTimeLine.Add(open);
                     newCloseTimeLine.Add(GetCloseFutureTime(open, timeZone, period, 0));
                 }
                 else
                 {
-                    SetLastBar(newDataList, dataList[1][i], dataList[2][i], dataList[3][i]);
+                    SetLastBar(newDataList, dataList[2][i], dataList[3][i], dataList[1][i]);
                     newVolumeList[newVolumeList.Count - 1] += volume;
                 }
             }
@@ -232,7 +232,7 @@ namespace App.Collections
                 dataList.Add(zero);
             }
             if (dataList.Count < 7)
-                dataList.Add(new List<double>(dataList[3]));
+                dataList.Add(new List<double>(dataList[1]));
         }
     }
 }

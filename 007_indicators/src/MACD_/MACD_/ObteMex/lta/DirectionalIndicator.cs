@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using core.indicators;
 using core.components;
 using interfaces;
 using interfaces.settings;
-using components.colorizer;
 using System.ComponentModel;
 using core.utils;
-using controls.UnmanagedCollection;
 
 namespace Indicators
 {

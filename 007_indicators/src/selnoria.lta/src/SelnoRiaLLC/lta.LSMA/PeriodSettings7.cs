@@ -31,5 +31,13 @@ namespace Indicators
 			lSMASettings.BarsSlicedFSR1 = this.BarsSlicedFSR1;
 			return lSMASettings;
 		}
+
+		[LocalizedDisplayName(10, "ind.period")]
+		[LocalizedCategory(2, "lta001")]
+		[XmlValueCoverter("ind.period", typeof(int), 1)]
+		public int ake() { return BarsSlicedFSR1; }
+
+		[XmlValueCoverter("ind.period", typeof(int), 2)]
+		public void akf(int value) { BarsSlicedFSR1 = value; }
 	}
 }

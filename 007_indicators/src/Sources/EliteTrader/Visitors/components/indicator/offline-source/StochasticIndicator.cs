@@ -165,13 +165,13 @@ namespace Indicators {
           if (provider.DataType == DataType.LAST_ONLY)
           {
             // Data provider supplies Last only
-            provider.GetMinMax(ref low, ref high, endIdx - slowK + 1, slowK);
+            provider.GetMinMax(out low, out high, endIdx - slowK + 1, slowK);
             close = provider.GetSeriesValue(endIdx, 1);
           }
           else
           {
             int ColumnLows = (int)provider.DataType;
-            Helper.GetMinMax(provider, ColumnLows, ref low, ref high, endIdx - slowK + 1, slowK);
+            Helper.GetMinMax(provider, ColumnLows, out low, out high, endIdx - slowK + 1, slowK);
             close = provider.GetSeriesValue(endIdx, ColumnLows);
           }
           numeratorValues.LastValue = close - low;
@@ -225,12 +225,12 @@ namespace Indicators {
           if (i >= slowK - 1){
             double low = 0d, high = 0d, close;            
             if (provider.DataType == DataType.LAST_ONLY){
-              provider.GetMinMax(ref low, ref high, i - slowK + 1, slowK);
+              provider.GetMinMax(out low, out high, i - slowK + 1, slowK);
               close = provider.GetSeriesValue(i, 1);
             }
             else{
               int ColumnLows = (int)provider.DataType;
-              Helper.GetMinMax(provider, ColumnLows, ref low, ref high, i - slowK + 1, slowK);              
+              Helper.GetMinMax(provider, ColumnLows, out low, out high, i - slowK + 1, slowK);              
               close = provider.GetSeriesValue(i, ColumnLows);
             }
             dataList.Add(close - low);

@@ -24,5 +24,35 @@ namespace Indicators
 
             return res;
         }
+
+        [LocalizedDisplayName(10, "ind.tenkanPeriod")]
+        [LocalizedCategory(2, "lta001")]
+        public int Period
+        {
+            [XmlValueCoverter("ind.tenkanPeriod", typeof(int), 1)]
+            get { return mLevelType; }
+            [XmlValueCoverter("ind.tenkanPeriod", typeof(int), 2)]
+            set { mLevelType = value; }
+        }
+
+        [LocalizedDisplayName(11, "ind.kijunPeriod")]
+        [LocalizedCategory(2, "lta001")]
+        public int FastMa
+        {
+            [XmlValueCoverter("ind.kijunPeriod", typeof(int), 1)]
+            get { return mLevelCount; }
+            [XmlValueCoverter("ind.kijunPeriod", typeof(int), 2)]
+            set { mLevelCount = value; }
+        }
+
+        [LocalizedDisplayName(12, "ind.senkouPeriod")]
+        [LocalizedCategory(2, "lta001")]
+        public int SlowMa
+        {
+            [XmlValueCoverter("ind.senkouPeriod", typeof(int), 1)]
+            get { return mMinDistance; }
+            [XmlValueCoverter("ind.senkouPeriod", typeof(int), 2)]
+            set { mMinDistance = value; }
+        }
     }
 }

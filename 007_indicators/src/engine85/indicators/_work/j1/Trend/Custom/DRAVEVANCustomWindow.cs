@@ -1,7 +1,6 @@
 using core;
 using core.utils;
 using core.components;
-using utils.generators;
 using interfaces;
 
 namespace Indicators
@@ -12,13 +11,13 @@ namespace Indicators
 
         public override bool CheckSettings(System.ICloneable settings)
         {
-            return settings is DRAVEVANCustomIndicatorSettings;
+            return settings is StepShiftSettings;
         }
         public override System.ICloneable Settings
         {
             get
             {
-                DRAVEVANCustomIndicatorSettings res = new DRAVEVANCustomIndicatorSettings();
+                StepShiftSettings res = new StepShiftSettings();
                 res.setDataProviderName((SeriesObject)SourceSeries[0].Clone());
                 res.setSignature(this.Signature);
                 res.LevelType = m_LevelType;
@@ -27,7 +26,7 @@ namespace Indicators
             }
             set
             {
-                DRAVEVANCustomIndicatorSettings s = value as DRAVEVANCustomIndicatorSettings;
+                StepShiftSettings s = value as StepShiftSettings;
                 if (s != null)
                 {
                     lock (this)
@@ -48,11 +47,11 @@ namespace Indicators
 
         public override string Description
         {
-            get { return TextStore.ReadDescriptionText(); }
+            get { return TextStore.ε(); }
         }
         public override string Name
         {
-            get { return TextStore.ReadNameText(); }
+            get { return TextStore.δ(); }
         }
 
         public override bool PlaceInNewWindow

@@ -28,6 +28,22 @@ namespace Indicators
 
             return settings;
         }
+
+        [LocalizedDisplayName(10, "ind.period")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.period", typeof(int), 1)]
+        public int Period() { return interpolationDataFlag; }
+
+        [XmlValueCoverter("ind.period", typeof(int), 2)]
+        public void Period(int value) { interpolationDataFlag = value; }
+
+        [LocalizedDisplayName(11, "ind.cmoPeriod")]
+        [LocalizedCategory(2, "lta001")]
+        [XmlValueCoverter("ind.cmoPeriod", typeof(int), 1)]
+        public int Span() { return m_DataType; }
+
+        [XmlValueCoverter("ind.cmoPeriod", typeof(int), 2)]
+        public void Span(int value) { m_DataType = value; }
     }
 
 }
