@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using System.Drawing;
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Controls;
 using core;
-using core.configuration;
 using guicore.controls.panels;
 using interfaces;
 
@@ -14,7 +14,7 @@ namespace Configuration
   /// <summary>
   /// Окно (обертка панели)
   /// </summary>
-  class DockingWorkspace : IDisposable, utils.settings.ISettable, ILocalizable
+  partial class DockingWorkspace : IDisposable, utils.settings.ISettable, ILocalizable
   {
     internal static readonly string ConfigKey = "Layout.xml";
     internal static readonly string LayoutKey = "default";
@@ -85,8 +85,8 @@ namespace Configuration
 
     public ICloneable Settings
     {
-      get;
-      set;
+      get { return CreateSettings(); }
+      set { LoadSettings(value as SettingNode); }
     }
 
     ///<summary>Переопределение ToString</summary>

@@ -5,7 +5,6 @@ using guicore.controls;
 using guicore.controls.element;
 using interfaces;
 
-using utils.typeConverter;
 using utils.resources;
 
 using App.Forms;

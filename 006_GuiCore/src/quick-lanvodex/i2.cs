@@ -1,14 +1,13 @@
 using System;
 
 using interfaces;
-using data;
 
 namespace App.Actions
 {
 	/// <summary>
 	/// Плагин постоянных данных
 	/// </summary>
-	internal class SettingTypesStore : PanelBase
+	internal partial class SettingTypesStore : PanelBase
 	{
 		/// <summary>
 		/// Кэш значений.
@@ -141,7 +140,7 @@ namespace App.Actions
 		/// <returns>Строка</returns>
 		public override string GetString(string stringId, string locale, params object[] args)
 		{
-			return (string)settings.wp(stringId, locale);
+			return (string)settings.wp(stringId, locale, args);
 		}
 	}
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 
-using data;
 using guicore.controls.element;
 using interfaces;
 using utils;

@@ -336,7 +336,7 @@ namespace plugin
         }
         public string GetString(string stringId, string locale, params object[] args)
         {
-            return (string)_host.GetString(stringId, locale);
+            return (string)_host.GetString(stringId, locale, args);
         }
         public string[] AvailableResources
         {

@@ -75,6 +75,32 @@ namespace Trading
             }
         }
         #endregion
+        #region Properties
+        [System.ComponentModel.TypeConverter(typeof(BoolValueConverter))]
+        public bool Profit
+        {
+            get { return _fillInformer; }
+            set { _fillInformer = value; }
+        }
+        [System.ComponentModel.TypeConverter(typeof(BoolValueConverter))]
+        public bool Pips
+        {
+            get { return _fillJournal; }
+            set { _fillJournal = value; }
+        }
+        [System.ComponentModel.TypeConverter(typeof(BoolValueConverter))]
+        public bool Position
+        {
+            get { return _openProtection; }
+            set { _openProtection = value; }
+        }
+        [System.ComponentModel.TypeConverter(typeof(BoolValueConverter))]
+        public bool AllowDrop
+        {
+            get { return _closeProtection; }
+            set { _closeProtection = value; }
+        }
+        #endregion
     }
     #endregion
 
@@ -268,6 +294,34 @@ namespace Trading
             }
             return clone;
         }
+
+        public ICloneable Settings
+        {
+            get { return _customSettings; }
+            set { _customSettings = value; }
+        }
+        public InstrumentOrderSettings[] NewIList
+        {
+            get { return _orderSettings; }
+            set { _orderSettings = value; }
+        }
+        public string[] InstrumentColl
+        {
+            get { return _symbols; }
+            set { _symbols = value; }
+        }
+        [ObjectConverter("fx001", 1)]
+        private ICloneable getCustomSettings() { return _customSettings; }
+        [ObjectConverter("fx001", 2)]
+        private void setCustomSettings(ICloneable value) { _customSettings = value; }
+        [ArrayConverter("fx002", typeof(string), 1)]
+        private string[] getSymbols() { return _symbols; }
+        [ArrayConverter("fx002", typeof(string), 2)]
+        private void setSymbols(string[] value) { _symbols = value; }
+        [ArrayConverter("fx003", typeof(InstrumentOrderSettings), 1)]
+        private InstrumentOrderSettings[] getOrderSettings() { return _orderSettings; }
+        [ArrayConverter("fx003", typeof(InstrumentOrderSettings), 2)]
+        private void setOrderSettings(InstrumentOrderSettings[] value) { _orderSettings = value; }
     }
     #endregion
 

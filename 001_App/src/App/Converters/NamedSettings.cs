@@ -3,6 +3,8 @@ using controls.settings;
 using interfaces;
 using utils.settings;
 using utils.resources;
+using utils;
+using core.data;
 
 namespace App.Converters
 {
@@ -30,6 +32,27 @@ namespace App.Converters
 		public override string ToString()
 		{
 			return ResourceConverter.GetString(StringTable.TextAt294Len10(), new object[0]);
+		}
+
+		[LocalizedDisplayName(1, "aaps_1")]
+		[TypeConverterWrapper(typeof(ProviderStateConverter))]
+		[XmlValueCoverter("aaps_1", typeof(string), 1)]
+		public string getSoundFile()
+		{
+			return statusString;
+		}
+		[XmlValueCoverter("aaps_1", typeof(string), 2)]
+		public void setSoundFile(string value)
+		{
+			statusString = value;
+		}
+
+		internal override void Execute(IWorkSpace workSpace, IDataCacheAccessControl controlPoint, Instrument instrument, string message)
+		{
+			if (!string.IsNullOrEmpty(statusString))
+			{
+				Utils.PlaySound(statusString);
+			}
 		}
 
 	}

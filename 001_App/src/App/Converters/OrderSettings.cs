@@ -3,6 +3,9 @@ using controls.settings;
 using interfaces;
 using utils.settings;
 using utils.resources;
+using System.Collections.Generic;
+using core.data;
+using core.interfaces;
 
 namespace App.Converters
 {
@@ -29,6 +32,40 @@ namespace App.Converters
 		public override string ToString()
 		{
 			return ResourceConverter.GetString(StringTable.TextAt1452Len10(), new object[0]);
+		}
+
+		[LocalizedDisplayName(1, "aacp_1")]
+		[TypeConverterWrapper(typeof(ProviderNameConverter))]
+		[XmlValueCoverter("aacp_1", typeof(string), 1)]
+		public string getAccount()
+		{
+			return statusString;
+		}
+		[XmlValueCoverter("aacp_1", typeof(string), 2)]
+		public void setAccount(string value)
+		{
+			statusString = value;
+		}
+
+		/// <summary>
+		/// Closes the open positions of the alert's instrument (only those of the account, if one is set).
+		/// </summary>
+		internal override void Execute(IWorkSpace workSpace, IDataCacheAccessControl controlPoint, Instrument instrument, string message)
+		{
+			List<Position> positions = new List<Position>();
+			foreach (Position position in instrument.PositionList)
+			{
+				if (string.IsNullOrEmpty(statusString) || (position.Account != null && position.Account.AcctNumber == statusString))
+				{
+					positions.Add(position);
+				}
+			}
+			if (positions.Count > 0)
+			{
+				ClosePositionListArgs args = new ClosePositionListArgs(positions, false, null);
+				args.QuiteMode = true;
+				CheckResponse(controlPoint.ClosePosition(instrument.DataCache.VendorName, this, args));
+			}
 		}
 	}
 }

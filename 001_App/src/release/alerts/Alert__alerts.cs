@@ -6,6 +6,7 @@ namespace App.Converters{
 	using core;
 	using core.components;
 	using core.data;
+	using core.interfaces;
 	using core.utils;
 	using interfaces;
 	using interfaces.settings;
@@ -78,11 +79,11 @@ namespace App.Converters{
 				s.setDataProviderName((SeriesObject)SourceSeries[0].Clone());
 				s.setDataProviderNameSecond((SeriesObject)SourceSeries[1].Clone());
 				s.setSignature(Signature);
-				s.bg(periodsLookBack);
+				s.hj(periodsLookBack);
 				s.bh(skipPeriods);
 				s.bi(compareMode);
 				s.bg(percent);
-				s.setEnumValues(enumValues);
+				s.SetActions(enumValues);
 				return s;
 			}
 			set{
@@ -95,7 +96,7 @@ namespace App.Converters{
 					skipPeriods = s.bh();
 					compareMode = s.bi();
 					percent = s.bg();
-					enumValues = s.ReadSourceSubSettings();
+					enumValues = s.GetActions();
 					Recalculate();
 				}
 			}
@@ -119,7 +120,7 @@ namespace App.Converters{
         {
             lock (this)
             {
-                if (runOnce && equals(sender, StringTable.Κ()))
+                if (runOnce && CheckDataProvider(sender, StringTable.Κ()) == sender)
                 {
                     runOnce = false;
                     SeparateThread.QueueUserWorkItem(new WaitCallback(methodDelegate), enumValues);
@@ -212,7 +213,7 @@ namespace App.Converters{
 
 		public override object Clone(){
 			IndicatorSettings s = new IndicatorSettings();
-			s.gh = gh;
+			s.ActionOwner = ActionOwner;
 			s.timeFrame = timeFrame;
 			s.ask = ask;
 			s.account = account;
@@ -225,6 +226,92 @@ namespace App.Converters{
 
 		public override string ToString(){
 			return ResourceConverter.GetString(StringTable.Ρ(), new object[0]);
+		}
+
+		[LocalizedDisplayName(1, "aapmo_1")]
+		[TypeConverterWrapper(typeof(VariantKeyConverter))]
+		[XmlValueCoverter("aapmo_1", typeof(int), 1)]
+		public int getSide(){
+			return duration;
+		}
+		[XmlValueCoverter("aapmo_1", typeof(int), 2)]
+		public void setSide(int value){
+			duration = value;
+		}
+
+		[LocalizedDisplayName(2, "aapmo_2")]
+		[XmlValueCoverter("aapmo_2", typeof(double), 1)]
+		public double getAmount(){
+			return ask;
+		}
+		[XmlValueCoverter("aapmo_2", typeof(double), 2)]
+		public void setAmount(double value){
+			ask = value;
+		}
+
+		[LocalizedDisplayName(3, "aapmo_3")]
+		[TypeConverterWrapper(typeof(ProviderListConverter))]
+		[XmlValueCoverter("aapmo_3", typeof(string), 1)]
+		public string getInstrument(){
+			return timeFrame;
+		}
+		[XmlValueCoverter("aapmo_3", typeof(string), 2)]
+		public void setInstrument(string value){
+			timeFrame = value;
+		}
+
+		[LocalizedDisplayName(4, "aapmo_4")]
+		[TypeConverterWrapper(typeof(ProviderNameConverter))]
+		[XmlValueCoverter("aapmo_4", typeof(string), 1)]
+		public string getAccount(){
+			return account;
+		}
+		[XmlValueCoverter("aapmo_4", typeof(string), 2)]
+		public void setAccount(string value){
+			account = value;
+		}
+
+		[LocalizedDisplayName(5, "aapmo_5")]
+		[TypeConverterWrapper(typeof(PriceOffsetConverter))]
+		[XmlValueCoverter("aapmo_5", typeof(double), 1)]
+		public double getStopLoss(){
+			return bid;
+		}
+		[XmlValueCoverter("aapmo_5", typeof(double), 2)]
+		public void setStopLoss(double value){
+			bid = value;
+		}
+
+		[LocalizedDisplayName(6, "aapmo_6")]
+		[TypeConverterWrapper(typeof(PriceOffsetConverter))]
+		[XmlValueCoverter("aapmo_6", typeof(double), 1)]
+		public double getTakeProfit(){
+			return last;
+		}
+		[XmlValueCoverter("aapmo_6", typeof(double), 2)]
+		public void setTakeProfit(double value){
+			last = value;
+		}
+
+		[LocalizedDisplayName(7, "aapmo_7")]
+		[XmlValueCoverter("aapmo_7", typeof(bool), 1)]
+		public bool getTrailingStop(){
+			return bidAvailable;
+		}
+		[XmlValueCoverter("aapmo_7", typeof(bool), 2)]
+		public void setTrailingStop(bool value){
+			bidAvailable = value;
+		}
+
+		/// <summary>
+		/// Places the market order (on the alert's instrument unless another is set) at the current quote.
+		/// </summary>
+		internal override void Execute(IWorkSpace workSpace, IDataCacheAccessControl controlPoint, Instrument instrument, string message){
+			Instrument instr = GetOrderInstrument(controlPoint, instrument, timeFrame);
+			MarketOrderArgs args = new MarketOrderArgs(instr, duration, duration == Const.VALUE_BUY ? instr.Ask : instr.Bid, ask, bid, last, GetOrderAccount(instr, account), null);
+			args.TrailingStop = bidAvailable;
+			args.QuiteMode = true;
+			CheckResponse(controlPoint.PlaceOrder(instr.DataCache.VendorName, this, args));
 		}
 	}
 }

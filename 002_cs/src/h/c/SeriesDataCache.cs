@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace App.Charting
 {
-    internal class SeriesDataCache : interfaces.IDataCacheAccessProvider, utils.settings.ISettable
+    internal partial class SeriesDataCache : interfaces.IDataCacheAccessProvider, utils.settings.ISettable
     {
 
         public static int InstanceCount;
@@ -42,22 +42,22 @@ namespace App.Charting
 
         public string GetSeriesShortName(int indexSeries)
         {
-            throw new Exception("The method or operation is not implemented.");
+            return SeriesName(indexSeries, true);
         }
 
         public string GetSeriesName(int indexSeries)
         {
-            throw new Exception("The method or operation is not implemented.");
+            return SeriesName(indexSeries, false);
         }
 
         public string GetSeriesDescr(int indexSeries)
         {
-            throw new Exception("The method or operation is not implemented.");
+            return SeriesName(indexSeries, false);
         }
 
         public string Title
         {
-            get { throw new Exception("The method or operation is not implemented."); }
+            get { return _name; }
         }
 
         public string Name
@@ -67,43 +67,44 @@ namespace App.Charting
 
         public double GetSeriesValue(System.DateTime dateTime, int indexSeries)
         {
-            return 0d;
+            int index = GetIndexOfDateTime(ref dateTime, true);
+            return index >= 0 ? GetSeriesValue(index, indexSeries) : double.NaN;
         }
 
         public void OnLoadingStart(IDataCacheAccessProvider sender)
         {
-            throw new Exception("The method or operation is not implemented.");
+            if (LoadingStarted != null) LoadingStarted(sender, EventArgs.Empty);
         }
 
         public void OnNewSeriesData(IDataCacheAccessProvider sender, long timePoint)
         {
-            throw new Exception("The method or operation is not implemented.");
+            if (SeriesDataChanged != null) SeriesDataChanged(sender, EventArgs.Empty);
         }
 
         public void OnLoadingAccomplished(IDataCacheAccessProvider sender)
         {
-            throw new Exception("The method or operation is not implemented.");
+            if (LoadingAccomplished != null) LoadingAccomplished(sender, EventArgs.Empty);
         }
 
         public IDataCacheAccessControl DataCacheControl
         {
-            get { throw new Exception("The method or operation is not implemented."); }
-            set { throw new Exception("The method or operation is not implemented."); }
+            get { return _control; }
+            set { _control = value; }
         }
 
         public long GetBarOpenTime(int index)
         {
-            throw new Exception("The method or operation is not implemented.");
+            return _times[index].Ticks;
         }
 
         public long GetBarCloseTime(int index)
         {
-            throw new Exception("The method or operation is not implemented.");
+            return index + 1 < _times.Count ? _times[index + 1].Ticks : (_times[index] + BarSpan).Ticks;
         }
 
         public void OnNextBar(IDataCacheAccessProvider sender)
         {
-            throw new Exception("The method or operation is not implemented.");
+            if (NextBarReceived != null) NextBarReceived(sender, EventArgs.Empty);
         }
 
         public int Period
@@ -113,7 +114,7 @@ namespace App.Charting
 
         public System.Collections.Generic.List<IDataCacheAccessProvider> ChildProviders
         {
-            get { throw new Exception("The method or operation is not implemented."); }
+            get { return _children; }
         }
 
 
@@ -126,22 +127,22 @@ namespace App.Charting
         {
             get
             {
-                throw new Exception("The method or operation is not implemented.");
+                return _settings;
             }
             set
             {
-                throw new Exception("The method or operation is not implemented.");
+                _settings = value;
             }
         }
 
         public bool CheckSettings(System.ICloneable settings)
         {
-            throw new Exception("The method or operation is not implemented.");
+            return settings == null || settings == _settings;
         }
 
         SeriesObject[] IDataCacheAccessProvider.SourceSeries
         {
-            get { throw new Exception("The method or operation is not implemented."); }
+            get { return new SeriesObject[0]; }
         }
 
 
@@ -276,34 +277,49 @@ namespace App.Charting
 
         public int GetIndexOfDateTime(ref DateTime dateTime, bool alignLeft)
         {
-            throw new Exception("The method or operation is not implemented.");
+            int index = _times.BinarySearch(dateTime);
+            if (index < 0)
+            {
+                index = ~index;
+                if (alignLeft)
+                    index--;
+            }
+            if (index < 0 || index >= _times.Count)
+            {
+                dateTime = DateTime.MinValue;
+                return -1;
+            }
+            dateTime = _times[index];
+            return index;
         }
 
         public DateTime ToUserTime(DateTime dt)
         {
-            throw new Exception("The method or operation is not implemented.");
+            return dt;
         }
 
         public DateTime ToCoreTime(DateTime dt)
         {
-            throw new Exception("The method or operation is not implemented.");
+            return dt;
         }
 
         public event EventHandler SeriesDataChanged;
 
         public core.data.Instrument Instrument
         {
-            get { throw new Exception("The method or operation is not implemented."); }
+            get { return _instrument; }
         }
 
         public double GetLastSeriesValue(int indexSeries, out int indexDateTime)
         {
-            throw new Exception("The method or operation is not implemented.");
+            indexDateTime = _buffer.Count - 1;
+            return indexDateTime >= 0 ? _buffer[indexDateTime][indexSeries] : double.NaN;
         }
 
         public void Recalculate()
         {
-            throw new Exception("The method or operation is not implemented.");
+            Load();
+            OnLoadingAccomplished(this);
         }
 
         public int GetSeriesStyle(int indexSeries)
@@ -313,49 +329,49 @@ namespace App.Charting
 
         public System.Drawing.Color GetSeriesColor(int indexSeries)
         {
-            throw new Exception("The method or operation is not implemented.");
+            return System.Drawing.Color.Transparent;
         }
 
         public int GetSeriesWidth(int indexSeries)
         {
-            throw new Exception("The method or operation is not implemented.");
+            return 1;
         }
 
         public string GetSeriesHintTip(System.DateTime dateTime, int indexSeries)
         {
-            throw new Exception("The method or operation is not implemented.");
+            return GetSeriesName(indexSeries) + ": " + FormatValue(GetSeriesValue(dateTime, indexSeries));
         }
 
         public bool IsVisible
         {
-            get { throw new Exception("The method or operation is not implemented."); }
+            get { return true; }
         }
 
         public System.Drawing.Color GetSeriesNodeColor(int indexDateTime, int indexSeries)
         {
-            throw new Exception("The method or operation is not implemented.");
+            return System.Drawing.Color.Transparent;
         }
 
         public bool IsReadOnly
         {
-            get { throw new Exception("The method or operation is not implemented."); }
+            get { return true; }
         }
 
         public object Tag
         {
             get
             {
-                throw new Exception("The method or operation is not implemented.");
+                return _tag;
             }
             set
             {
-                throw new Exception("The method or operation is not implemented.");
+                _tag = value;
             }
         }
 
         public void LoadData(System.DateTime startTime, System.TimeSpan loadTimePeriod, bool forceDownload, EventHandler loadingAccomplished)
         {
-            throw new Exception("The method or operation is not implemented.");
+            LoadFile(forceDownload, loadingAccomplished);
         }
 
         public void CopyTo(List<double> doubleList, int seriesIndex, List<int> volumeList, List<long> openTimeLine, List<long> closeTimeLine, System.DateTime startTime, int barsCount, bool reversed)
@@ -390,63 +406,65 @@ namespace App.Charting
 
         public int FirstIndex
         {
-            get { throw new Exception("The method or operation is not implemented."); }
+            get { return 0; }
         }
 
         public int LastIndex
         {
-            get { throw new Exception("The method or operation is not implemented."); }
+            get { return _buffer.Count - 1; }
         }
 
         public int VisibleBarsCount
         {
-            get { throw new Exception("The method or operation is not implemented."); }
+            get { return _buffer.Count; }
         }
 
         public int GetOffset(int seriesIndex)
         {
-            throw new Exception("The method or operation is not implemented.");
+            int offset;
+            return _offsets.TryGetValue(seriesIndex, out offset) ? offset : 0;
         }
 
         public void SetOffset(int seriesIndex, int value)
         {
-            throw new Exception("The method or operation is not implemented.");
+            _offsets[seriesIndex] = value;
         }
 
         public double GetMultiplier(int seriesIndex)
         {
-            throw new Exception("The method or operation is not implemented.");
+            double multiplier;
+            return _multipliers.TryGetValue(seriesIndex, out multiplier) ? multiplier : 1d;
         }
 
         public void SetMultiplier(int seriesIndex, double value)
         {
-            throw new Exception("The method or operation is not implemented.");
+            _multipliers[seriesIndex] = value;
         }
 
         public void LoadData(System.DateTime startTime, int count, bool forceDownload, EventHandler loadingAccomplished)
         {
-            throw new Exception("The method or operation is not implemented.");
+            LoadFile(forceDownload, loadingAccomplished);
         }
 
         public System.TimeZone TimeZone
         {
-            get { throw new Exception("The method or operation is not implemented."); }
+            get { return TimeZone.CurrentTimeZone; }
         }
 
         public DataType SeriesDataType
         {
-            get { throw new Exception("The method or operation is not implemented."); }
+            get { return _ticks ? DataType.Tic : DataType.OHLC; }
         }
 
         public bool IsSorted
         {
             get
             {
-                throw new Exception("The method or operation is not implemented.");
+                return true;
             }
             set
             {
-                throw new Exception("The method or operation is not implemented.");
+                if (value) SortByTime();
             }
         }
 

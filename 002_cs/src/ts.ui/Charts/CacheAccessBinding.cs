@@ -58,5 +58,68 @@ namespace App.Charting
             }
             refreshInterval = 333;
         }
+        private System.EventHandler handler;
+        private volatile bool changed;
+        private System.DateTime lastRefresh = System.DateTime.MinValue;
+        internal IDataCacheAccessProvider Provider
+        {
+            get { return accessProvider; }
+        }
+        internal ChartHost Host
+        {
+            get { return chartHost; }
+        }
+        internal Direction Direction
+        {
+            get { return direction; }
+        }
+        /// <summary>The provider has its data.</summary>
+        internal bool IsReady
+        {
+            get { return accessProvider.DataReady; }
+        }
+        /// <summary>Follows the provider: new ticks (TICK) or new bars only (BAR) mark the binding changed.</summary>
+        internal void Attach(System.EventHandler onChanged)
+        {
+            handler = onChanged;
+            if (direction == Direction.TICK)
+            {
+                accessProvider.NewSeriesData += new System.EventHandler(OnProviderChanged);
+            }
+            accessProvider.NextBar += new System.EventHandler(OnProviderChanged);
+        }
+        internal void Detach()
+        {
+            if (direction == Direction.TICK)
+            {
+                accessProvider.NewSeriesData -= new System.EventHandler(OnProviderChanged);
+            }
+            accessProvider.NextBar -= new System.EventHandler(OnProviderChanged);
+            handler = null;
+        }
+        private void OnProviderChanged(object sender, System.EventArgs e)
+        {
+            changed = true;
+            System.EventHandler onChanged = handler;
+            if (onChanged != null)
+            {
+                onChanged(this, e);
+            }
+        }
+        /// <summary>The provider changed since the last call, and the refresh interval has passed: the chart is to be redrawn.</summary>
+        internal bool TakeChanged()
+        {
+            if (!changed || (System.DateTime.Now - lastRefresh).TotalMilliseconds < refreshInterval)
+            {
+                return false;
+            }
+            changed = false;
+            lastRefresh = System.DateTime.Now;
+            return true;
+        }
+        internal void MarkChanged()
+        {
+            changed = true;
+        }
     }
 }

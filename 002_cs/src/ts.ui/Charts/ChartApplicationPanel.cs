@@ -4,8 +4,6 @@ namespace Panels
     using Crownwood.DotNetMagic.Common;
     using guicore.controls;
     using guicore.controls.panels;
-    using guicore.features;
-    using guicore.tools;
     using interfaces;
     using System;
     using System.Drawing;
@@ -30,7 +28,7 @@ namespace Panels
         internal ChartApplicationPanel(IDataCacheAccessControl controlPoint, bool newPanelCreated) : base(controlPoint, newPanelCreated)
         {
             InitializeComponent();
-            SetVisibleTitleButtons |= VisibleTitleButtons.pinButton;
+            SetVisibleTitleButtons |= guicore.controls.element.TitleButtons.Link;
             System.Windows.Forms.ToolStripMenuItem propertiesItem = new System.Windows.Forms.ToolStripMenuItem();
             propertiesItem.Tag = StringDecryptor.DecryptString050();
             propertiesItem.Click += new System.EventHandler(OnPropertiesMenuClick);

@@ -1,7 +1,6 @@
 namespace App.Charting
 {
     using controls.settings;
-    using guicore.settings;
     using System;
     using utils.settings;
     [ClassConverterAttribute("ftg", typeof(DateRangeSettings)), SettingsAttribute("ftg", typeof(DateRangeSettings))]

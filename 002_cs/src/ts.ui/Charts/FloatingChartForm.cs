@@ -3,11 +3,8 @@ namespace App.Charting
     using controls.element;
     using controls.settings;
     using core.data;
-    using core.settings;
     using Crownwood.DotNetMagic.Controls;
     using guicore;
-    using guicore.settings;
-    using guicore.tools;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -1,7 +1,6 @@
 namespace App.Charting
 {
     using controls.settings;
-    using guicore.settings;
     using System;
     using System.Drawing;
     using utils.settings;
@@ -14,5 +13,115 @@ namespace App.Charting
         private string text = string.Empty;
         private int borderWidth = 1;
         private int textAlignment;
+
+        [LocalizedDisplayName(7, "TextText")]
+        [LocalizedCategory(1, "ToolCategory")]
+        [XmlValueCoverter("TextText", typeof(string), XmlValueCoverterAttribute.GET_METHOD)]
+        public string GetTextText()
+        {
+            return text;
+        }
+
+        [XmlValueCoverter("TextText", typeof(string), XmlValueCoverterAttribute.SET_METHOD)]
+        public void SetTextText(string value)
+        {
+            text = value != null ? value : string.Empty;
+        }
+
+        [LocalizedDisplayName(8, "TextFont")]
+        [LocalizedCategory(1, "ToolCategory")]
+        [FontConverter("TextFont", XmlValueCoverterAttribute.GET_METHOD)]
+        public Font GetTextFont()
+        {
+            return font;
+        }
+
+        [FontConverter("TextFont", XmlValueCoverterAttribute.SET_METHOD)]
+        public void SetTextFont(Font value)
+        {
+            font = value;
+        }
+
+        [LocalizedDisplayName(9, "TextBorder")]
+        [LocalizedCategory(1, "ToolCategory")]
+        [XmlValueCoverter("TextBorder", typeof(int), XmlValueCoverterAttribute.GET_METHOD)]
+        public int GetTextBorder()
+        {
+            return borderWidth;
+        }
+
+        [XmlValueCoverter("TextBorder", typeof(int), XmlValueCoverterAttribute.SET_METHOD)]
+        public void SetTextBorder(int value)
+        {
+            borderWidth = value;
+        }
+
+        [HiddenProperty]
+        [XmlValueCoverter("TextAlign", typeof(int), XmlValueCoverterAttribute.GET_METHOD)]
+        public int GetTextAlign()
+        {
+            return textAlignment;
+        }
+
+        [XmlValueCoverter("TextAlign", typeof(int), XmlValueCoverterAttribute.SET_METHOD)]
+        public void SetTextAlign(int value)
+        {
+            textAlignment = value;
+        }
+
+        [HiddenProperty]
+        [XmlValueCoverter("txat", typeof(long), XmlValueCoverterAttribute.GET_METHOD)]
+        public long GetAnchorTicks()
+        {
+            return anchorTime.Ticks;
+        }
+
+        [XmlValueCoverter("txat", typeof(long), XmlValueCoverterAttribute.SET_METHOD)]
+        public void SetAnchorTicks(long value)
+        {
+            anchorTime = new System.DateTime(value);
+        }
+
+        [HiddenProperty]
+        [XmlValueCoverter("txap", typeof(double), XmlValueCoverterAttribute.GET_METHOD)]
+        public double GetAnchorPrice()
+        {
+            return anchorPrice;
+        }
+
+        [XmlValueCoverter("txap", typeof(double), XmlValueCoverterAttribute.SET_METHOD)]
+        public void SetAnchorPrice(double value)
+        {
+            anchorPrice = value;
+        }
+
+        internal PricePoint Anchor
+        {
+            get { return new PricePoint(anchorTime, anchorPrice); }
+            set { anchorTime = value.DateTime; anchorPrice = value.Price; }
+        }
+
+        internal string Text
+        {
+            get { return text; }
+            set { text = value != null ? value : string.Empty; }
+        }
+
+        internal System.Drawing.Font Font
+        {
+            get { return font; }
+            set { font = value; }
+        }
+
+        internal int BorderWidth
+        {
+            get { return borderWidth; }
+        }
+
+        internal Alignment TextAlignment
+        {
+            get { return (Alignment)textAlignment; }
+            set { textAlignment = (int)value; }
+        }
     }
 }

@@ -17,21 +17,21 @@ namespace App.Charting
             this.value = value;
             this.group = group;
         }
-        public interfaces.IDataCacheAccessControl ControlAccess
+        public interfaces.IDataCacheAccessControl ControlPoint
         {
             get
             {
                 return null;
             }
         }
-        public guicore.controls.element.ITableItemDescriptor Descriptor
+        public guicore.controls.element.ITableItemDescriptor TableItemDescriptor
         {
             get
             {
                 return null;
             }
         }
-        public core.SessionSettings Settings
+        public core.SessionSettings SessionSettings
         {
             get
             {
@@ -59,7 +59,7 @@ namespace App.Charting
                 return null;
             }
         }
-        public object Context
+        public object DataObject
         {
             get
             {
@@ -109,7 +109,7 @@ namespace App.Charting
         public void UpdateItem(bool fullUpdate)
         {
         }
-        public bool IsEnabled
+        public bool Visible
         {
             get
             {
@@ -123,7 +123,7 @@ namespace App.Charting
         {
             return guicore.controls.element.ViewFormatOptions.noHighlight;
         }
-        public object UserData
+        public object Tag
         {
             get
             {

@@ -23,5 +23,26 @@ namespace App.Charting
         internal const long ScaleFive = 980492307692L;
         internal const long ScaleSix = 5470820512820L;
         internal const long ScaleSeven = 1008557750L;
+        /// <summary>Name of a period as the program writes it ("1 min", "1 hour"...).</summary>
+        internal static string GetDisplayName(int period, int basePeriod)
+        {
+            return new core.data.Period(period, basePeriod).ToString();
+        }
+        /// <summary>
+        /// The base cache a period is built from (as the program's period menu pairs them): ticks for tick and
+        /// second periods, minutes up to an hour, hours above (and for the month, -1).
+        /// </summary>
+        internal static int GetBasePeriod(int period)
+        {
+            if (period == Undefined)
+            {
+                return OneHour;
+            }
+            if (period < OneMinute)
+            {
+                return Immediate;
+            }
+            return period < OneHour ? OneMinute : OneHour;
+        }
     }
 }

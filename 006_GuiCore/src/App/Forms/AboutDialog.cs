@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Data;
@@ -73,6 +74,31 @@ namespace App.Forms
         }
       }
       base.Dispose( disposing );
+    }
+
+    /// <summary>
+    /// Offers the languages of the plug-ins and keeps the chosen one in the session settings
+    /// </summary>
+    private void btLocale_Click(object sender, EventArgs e)
+    {
+      ContextMenuStrip localeMenu = new ContextMenuStrip();
+      string[] locales = ResourceConverter.GetLocales();
+      if (locales != null)
+      {
+        foreach (string locale in locales)
+        {
+          ToolStripMenuItem item = new ToolStripMenuItem(locale);
+          item.Checked = locale == settings.Locale;
+          item.Click += new EventHandler(localeItem_Click);
+          localeMenu.Items.Add(item);
+        }
+      }
+      localeMenu.Show(btLocale, new Point(0, btLocale.Height));
+    }
+
+    private void localeItem_Click(object sender, EventArgs e)
+    {
+      settings.Locale = ((ToolStripItem)sender).Text;
     }
   }
 }

@@ -83,5 +83,85 @@ namespace App.Forms
             }
             base.Dispose(disposing);
         }
+
+        #region Period
+
+        /// <summary>
+        /// Shows a period: ticks are a negative period of base 0, seconds a period of base 0,
+        /// minutes of base 60, hours and weeks of base 3600 (in seconds)
+        /// </summary>
+        internal void SetPeriods(int period, int basePeriod)
+        {
+            _initializing = true;
+            int value;
+            int unit;
+            if (basePeriod == 0)
+            {
+                unit = period < 0 ? 2 : 3;
+                value = Math.Abs(period);
+            }
+            else if (basePeriod == 60)
+            {
+                unit = 0;
+                value = period / 60;
+            }
+            else if (period > 0 && period % 604800 == 0)
+            {
+                unit = 4;
+                value = period / 604800;
+            }
+            else
+            {
+                unit = 1;
+                value = period / 3600;
+            }
+            this.numericValue.Value = Math.Max(this.numericValue.Minimum, Math.Min(this.numericValue.Maximum, value));
+            this.comboBoxValues.SelectedIndex = unit;
+            _initializing = false;
+        }
+
+        /// <summary>
+        /// The chosen period
+        /// </summary>
+        internal int NewPeriod
+        {
+            get
+            {
+                int value = (int)this.numericValue.Value;
+                switch (this.comboBoxValues.SelectedIndex)
+                {
+                    case 0:
+                        return value * 60;
+                    case 1:
+                        return value * 3600;
+                    case 2:
+                        return -value;
+                    case 4:
+                        return value * 604800;
+                }
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// The base period of the chosen period
+        /// </summary>
+        internal int NewBasePeriod
+        {
+            get
+            {
+                switch (this.comboBoxValues.SelectedIndex)
+                {
+                    case 0:
+                        return 60;
+                    case 1:
+                    case 4:
+                        return 3600;
+                }
+                return 0;
+            }
+        }
+
+        #endregion
     }
 }

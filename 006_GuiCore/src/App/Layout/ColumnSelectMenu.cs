@@ -2,12 +2,9 @@ using System;
 using System.Windows.Forms;
 using utils;
 using core.data;
-using core.filter;
 using guicore.controls;
 using guicore.controls.element;
 using controls.element;
-using layout1;
-using guicore.cache;
 
 namespace App.Layout
 {

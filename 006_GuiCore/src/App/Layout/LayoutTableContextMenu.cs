@@ -2,12 +2,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using utils;
 using core.data;
-using core.filter;
 using guicore.controls;
 using guicore.controls.element;
 using controls.element;
-using layout1;
-using guicore.cache;
 
 namespace App.Layout
 {
@@ -21,6 +18,22 @@ namespace App.Layout
     internal LayoutTableContextMenu(LayoutTable table)
     {
       FTable = table;
+    }
+
+    /// <summary>
+    /// Table of the menu
+    /// </summary>
+    internal LayoutTable Table
+    {
+      get { return FTable; }
+    }
+
+    /// <summary>
+    /// Column the menu was opened for
+    /// </summary>
+    internal LayoutColumn Column
+    {
+      get { return Tag as LayoutColumn; }
     }
 
     #region MultyClickContextMenuStrip members

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using guicore.controls;
 using guicore.controls.panels;
-using layout1;
 
 namespace App.Layout
 {
@@ -35,6 +34,44 @@ namespace App.Layout
     public PanelSettings()
     {
       
+    }
+
+    /// <summary>
+    /// Colors of the cells
+    /// </summary>
+    public ICloneable Colors
+    {
+      [utils.settings.ObjectConverter("lps1", 1)]
+      get { return FTopArgs; }
+      [utils.settings.ObjectConverter("lps1", 2)]
+      set { FTopArgs = value; }
+    }
+
+    /// <summary>
+    /// Visual settings of the cells
+    /// </summary>
+    public ICloneable Visual
+    {
+      [utils.settings.ObjectConverter("lps2", 1)]
+      get { return FBottomArgs; }
+      [utils.settings.ObjectConverter("lps2", 2)]
+      set { FBottomArgs = value; }
+    }
+
+    public int CellSizeWidth
+    {
+      [utils.settings.XmlValueCoverter("lps3", typeof(int), 1)]
+      get { return FTopPanelExpanded; }
+      [utils.settings.XmlValueCoverter("lps3", typeof(int), 2)]
+      set { FTopPanelExpanded = value; }
+    }
+
+    public int CellSizeHeight
+    {
+      [utils.settings.XmlValueCoverter("lps4", typeof(int), 1)]
+      get { return FBottomPanelExpanded; }
+      [utils.settings.XmlValueCoverter("lps4", typeof(int), 2)]
+      set { FBottomPanelExpanded = value; }
     }
 
     #region ICloneable Members

@@ -3,11 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using guicore.controls;
-using Utils;
 using guicore.controls.panels;
 using guicore.controls.element;
-using guicore.dialogs;
-using guicore.configurationsets;
 namespace guicore.controls.panels
 {
     /// <summary>

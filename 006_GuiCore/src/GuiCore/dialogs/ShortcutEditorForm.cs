@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using guicore.controls;
 using guicore.controls.element;
 using guicore.hotkeys;
+using controls.element;
 using utils.resources;
 using interfaces;
 namespace Dialogs

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -87,6 +88,11 @@ namespace App.Forms
                 components.Dispose();
 
             base.Dispose(disposing);
+        }
+
+        private void linkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            Process.Start(linkLabel.Text);
         }
     }
 }

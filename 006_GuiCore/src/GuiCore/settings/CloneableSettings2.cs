@@ -13,6 +13,22 @@ namespace App.Layout
         {
         }
 
+        public ICloneable Visual
+        {
+            [ObjectConverter("cs1", 1)]
+            get { return first; }
+            [ObjectConverter("cs1", 2)]
+            set { first = value; }
+        }
+
+        public ICloneable Colors
+        {
+            [ObjectConverter("cs2", 1)]
+            get { return second; }
+            [ObjectConverter("cs2", 2)]
+            set { second = value; }
+        }
+
         public object Clone()
         {
             CloneableSettings2 copy = new CloneableSettings2();

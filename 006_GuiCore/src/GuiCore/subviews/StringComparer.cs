@@ -1,4 +1,5 @@
 using System;
+using guicore.controls.element;
 
 namespace guicore.dataview
 {
@@ -29,21 +30,21 @@ namespace guicore.dataview
 
 			switch (compareRule)
 			{
-				case ConditionRule.Equal:
+				case CompareRules.EQUAL:
 					return valueAsString == strValue;
-				case ConditionRule.More:
+				case CompareRules.MORE:
 					return (String.Compare(valueAsString, strValue) > 0 ? true : false);
-				case ConditionRule.Less:
+				case CompareRules.LESS:
 					return (String.Compare(valueAsString, strValue) < 0 ? true : false);
-				case ConditionRule.NotEqual:
+				case CompareRules.NOTEQUAL:
 					return valueAsString != strValue;
-				case ConditionRule.MoreOrEqual:
+				case CompareRules.MORE_EQUAL:
 					return (String.Compare(valueAsString, strValue) >= 0 ? true : false);
-				case ConditionRule.LessOrEqual:
+				case CompareRules.LESS_EQUAL:
 					return (String.Compare(valueAsString, strValue) <= 0 ? true : false);
-				case ConditionRule.Substring:
+				case CompareRules.PRESENT:
 					return ((valueAsString != null) && (strValue != null) && (valueAsString.IndexOf(strValue) != -1)); ;
-				case ConditionRule.NotSubstring:
+				case CompareRules.NOTPRESENT:
 					return (((valueAsString != null) && (strValue != null) && (valueAsString.IndexOf(strValue) == -1)));
 			}
 			return false;

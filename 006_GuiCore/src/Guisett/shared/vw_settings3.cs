@@ -23,6 +23,75 @@ namespace App.Layout
 
 		#endregion
 
+		#region Serialization helpers
+
+		[utils.settings.XmlValueCoverter("mv1", typeof(bool), 1)]
+		public bool aha()
+		{
+			return this.pressed;
+		}
+		[utils.settings.XmlValueCoverter("mv1", typeof(bool), 2)]
+		public void aha(bool value)
+		{
+			this.pressed = value;
+		}
+
+		[utils.settings.XmlValueCoverter("mv2", typeof(bool), 1)]
+		public bool ahc()
+		{
+			return this.price;
+		}
+		[utils.settings.XmlValueCoverter("mv2", typeof(bool), 2)]
+		public void ahc(bool value)
+		{
+			this.price = value;
+		}
+
+		[utils.settings.XmlValueCoverter("mv3", typeof(bool), 1)]
+		public bool ahe()
+		{
+			return this.lookback;
+		}
+		[utils.settings.XmlValueCoverter("mv3", typeof(bool), 2)]
+		public void ahe(bool value)
+		{
+			this.lookback = value;
+		}
+
+		[utils.settings.XmlValueCoverter("mv4", typeof(bool), 1)]
+		public bool ahf()
+		{
+			return this.profit;
+		}
+		[utils.settings.XmlValueCoverter("mv4", typeof(bool), 2)]
+		public void ahf(bool value)
+		{
+			this.profit = value;
+		}
+
+		[utils.settings.XmlValueCoverter("mv5", typeof(bool), 1)]
+		public bool ahg()
+		{
+			return this.cost;
+		}
+		[utils.settings.XmlValueCoverter("mv5", typeof(bool), 2)]
+		public void ahg(bool value)
+		{
+			this.cost = value;
+		}
+
+		[utils.settings.XmlValueCoverter("mv6", typeof(bool), 1)]
+		public bool ahh()
+		{
+			return this.point;
+		}
+		[utils.settings.XmlValueCoverter("mv6", typeof(bool), 2)]
+		public void ahh(bool value)
+		{
+			this.point = value;
+		}
+
+		#endregion
 		#region ICloneable
 
 		public object Clone()

@@ -15,7 +15,6 @@ using guicore.controls;
 using guicore.controls.element;
 using guicore.dataview;
 using guicore.interfaces;
-using guicore.plugin;
 using interfaces;
 using utils;
 using utils.resources;

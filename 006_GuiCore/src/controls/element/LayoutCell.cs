@@ -144,6 +144,14 @@ namespace guicore.controls.element
             gr.FillRectangle(FTable.SelectionBrush, rect);
         }
 
+        /// <summary>
+        /// Drawing the grid line around the cell
+        /// </summary>
+        protected override void OnPaintBorder(Graphics gr, Rectangle rect)
+        {
+            gr.DrawRectangle(FTable.GridPen, rect.X, rect.Y, rect.Width - 1, rect.Height - 1);
+        }
+
         internal override TextLayoutCell CellMetrics
         {
             get

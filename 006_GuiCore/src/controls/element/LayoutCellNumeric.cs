@@ -1,6 +1,5 @@
 using System.Drawing;
 using guicore.dataview;
-using guicore.dataview.table;
 using App.Layout;
 
 namespace guicore.controls.element

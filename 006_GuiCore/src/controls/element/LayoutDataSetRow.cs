@@ -3,7 +3,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using interfaces;
-using utils.parsers.table_.runTime;
 using System.Collections;
 
 using guicore.controls.element;
@@ -183,6 +182,123 @@ namespace App.Layout
             }
             return base.GetGroupValue(groupKey);
         }
+
+        #region Totals
+
+        /// <summary>
+        /// Adds the row to the rows of the total
+        /// </summary>
+        internal virtual void RefreshCellValue(LayoutRow row, bool recalc)
+        {
+            if (!FRows.Contains(row))
+            {
+                FRows.Add(row);
+            }
+            if (recalc)
+            {
+                RecalcTotal();
+            }
+        }
+
+        /// <summary>
+        /// Adds the row as the first one of the rows of the total
+        /// </summary>
+        internal virtual void FillCellValue(LayoutRow row, bool recalc)
+        {
+            if (!FRows.Contains(row))
+            {
+                FRows.Insert(0, row);
+            }
+            if (recalc)
+            {
+                RecalcTotal();
+            }
+        }
+
+        /// <summary>
+        /// Takes the row out of the rows of the total
+        /// </summary>
+        internal virtual void RemoveCellValue(LayoutRow row, bool recalc)
+        {
+            FRows.Remove(row);
+            if (recalc)
+            {
+                RecalcTotal();
+            }
+        }
+
+        /// <summary>
+        /// Forgets the rows after the table was cleared
+        /// </summary>
+        internal void SetClearFlag(bool clear)
+        {
+            if (clear)
+            {
+                FRows.Clear();
+                RecalcTotal();
+            }
+        }
+
+        internal int RowCount
+        {
+            get { return FRows.Count; }
+        }
+
+        /// <summary>
+        /// Sums (or averages, counts, takes the largest of) the shown rows' values of each total column
+        /// </summary>
+        internal virtual void RecalcTotal()
+        {
+            foreach (KeyValuePair<int, LayoutCell> pair in FTotalCells)
+            {
+                LayoutColumn column = FColumns.GetColumnByItemIndex(pair.Key);
+                double value = 0;
+                int count = 0;
+                foreach (LayoutRow row in FRows)
+                {
+                    if (row.TableItem == null || !row.Visible)
+                    {
+                        continue;
+                    }
+                    object cellValue = row.TableItem.GetValue(pair.Key);
+                    if (cellValue == null)
+                    {
+                        continue;
+                    }
+                    count++;
+                    if (column.TotalType == ColumnTotalType.MaxValue)
+                    {
+                        value = column.Comparer.Max(cellValue, count == 1 ? double.MinValue : value);
+                    }
+                    else
+                    {
+                        value = column.Comparer.Add(cellValue, value);
+                    }
+                }
+                if (column.TotalType == ColumnTotalType.Average && count > 0)
+                {
+                    value /= count;
+                }
+                else if (column.TotalType == ColumnTotalType.Number)
+                {
+                    value = count;
+                }
+                FTotalValues[pair.Key] = value;
+                FTotalCounts[pair.Key] = count;
+                pair.Value.UpdateCell(null);
+            }
+        }
+
+        /// <summary>
+        /// The total of the column of the item index
+        /// </summary>
+        internal double __n084fed08b978af4d7d196a74(int itemIndex)
+        {
+            double value;
+            return FTotalValues.TryGetValue(itemIndex, out value) ? value : 0;
+        }
+
+        #endregion
     }
 
     /// <summary>
@@ -272,6 +388,64 @@ namespace App.Layout
         public override string GetGroupValue(string groupKey)
         {
             return FGroupValue;
+        }
+
+        /// <summary>
+        /// The rows of the group are shown
+        /// </summary>
+        internal bool Expanded
+        {
+            get { return FExpanded; }
+            set
+            {
+                FExpanded = value;
+                if (FTable != null)
+                {
+                    FTable.setGroupExpanded(FGroupValue, value);
+                }
+            }
+        }
+
+        internal int ItemCount
+        {
+            get { return FInnerRow.RowCount; }
+        }
+
+        internal override void RefreshCellValue(LayoutRow row, bool recalc)
+        {
+            row.GroupRow = this;
+            row.IsGrouped = true;
+            FInnerRow.RefreshCellValue(row, recalc);
+        }
+
+        internal override void FillCellValue(LayoutRow row, bool recalc)
+        {
+            row.GroupRow = this;
+            row.IsGrouped = true;
+            FInnerRow.FillCellValue(row, recalc);
+        }
+
+        internal override void RemoveCellValue(LayoutRow row, bool recalc)
+        {
+            row.GroupRow = null;
+            row.IsGrouped = false;
+            FInnerRow.RemoveCellValue(row, recalc);
+        }
+
+        internal override void RecalcTotal()
+        {
+            FInnerRow.RecalcTotal();
+        }
+
+        /// <summary>
+        /// The header: the sign of the state, the group and the number of its rows
+        /// </summary>
+        protected override void OnPaint(System.Drawing.Graphics gr, System.Drawing.Rectangle rect, int rowIndex, bool paintBackground)
+        {
+            gr.FillRectangle(FTable.HeaderBackBrush, rect);
+            string text = (FExpanded ? "- " : "+ ") + FGroupValue + " (" + FInnerRow.RowCount + ")";
+            TextFormats.DrawText(gr, rect, text, System.Drawing.ContentAlignment.MiddleLeft, FTable.HeaderFont, FTable.HeaderForeBrush, FTable.CellPaddingSize);
+            gr.DrawLine(FTable.GridPen, rect.Left, rect.Bottom - 1, rect.Right, rect.Bottom - 1);
         }
     }
 }

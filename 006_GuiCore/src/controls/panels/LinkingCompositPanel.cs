@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using core;
-using core.configuration;
 using core.data;
 using guicore.controls.panels;
 using guicore.controls;

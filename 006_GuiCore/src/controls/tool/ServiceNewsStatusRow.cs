@@ -163,7 +163,7 @@ namespace App.Layout
 	/// <summary>
 	/// Класс, описывающий новость, показываемую в строке состояния
 	/// </summary>
-	internal class NewsItem
+	internal partial class NewsItem
 	{
 		/// <summary>
 		/// Объект новости

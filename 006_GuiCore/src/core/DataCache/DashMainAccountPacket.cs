@@ -12,7 +12,7 @@ namespace guicore.controls.element
             this.controlPoint = controlPoint;
             this.controlPoint.OnLoadEvent += new EventHandler(dataCache_OnLoadEvent);
             this.controlPoint.OnRemoveDataCacheEvent +=
-                    new core.DataCacheListDelegate(controlPoint_OnRemoveDataCacheEvent);
+                    new core.data.DataCacheListDelegate(controlPoint_OnRemoveDataCacheEvent);
             core.data.BaseDataCache[] activeCaches = this.controlPoint.ActiveCaches;
             if (activeCaches != null && activeCaches.Length > 0)
                 dataCache_OnLoadEvent(activeCaches[0], EventArgs.Empty);
@@ -22,7 +22,7 @@ namespace guicore.controls.element
         {
             this.controlPoint.OnLoadEvent -= new EventHandler(dataCache_OnLoadEvent);
             this.controlPoint.OnRemoveDataCacheEvent -=
-                    new core.DataCacheListDelegate(controlPoint_OnRemoveDataCacheEvent);
+                    new core.data.DataCacheListDelegate(controlPoint_OnRemoveDataCacheEvent);
             base.Dispose(disposing);
         }
 

@@ -14,7 +14,7 @@ namespace App.Actions
 	/// <summary>
 	/// Набор действий панелей с их значками
 	/// </summary>
-	internal class ControlActionMap : PanelBase
+	internal partial class ControlActionMap : PanelBase
 	{
 		private Object FTradeUniform;
 		private Object FCourseOptim;
@@ -38,7 +38,7 @@ namespace App.Actions
 	/// <summary>
 	/// Набор действий элементов управления
 	/// </summary>
-	internal class ControlActionSet : PanelBase
+	internal partial class ControlActionSet : PanelBase
 	{
 		private Object FFirstAction;
 		private Object FSecondAction;

@@ -1,10 +1,11 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using System.Text;
 using System.Threading;
+using System.Net.Sockets;
 
 using core;
-using core.commands;
 using core.connection;
 using core.utils;
 
@@ -18,7 +19,6 @@ using ResourceConverter=utils.resources.ResourceConverter;
 using Crownwood.DotNetMagic.Common;
 
 using controls.element;
-using ColorEvent = controls.element.basic_grid.ColorEvent;
 
 namespace App.Forms
 {
@@ -112,7 +112,7 @@ namespace App.Forms
 						for (int i = 0; i < connectList.ActiveConnection.Count; i++)
 						{
 							Connection conn = connectList.ActiveConnection[i];
-							string s = Helper.GetConnectionHint(conn.Settings, settings);
+							string s = Helper.GetConnectionHint(conn.Settings as __Connection, settings);
 							tip += s;
 							if (s != null && i < connectList.ActiveConnection.Count - 1)
 								tip += StringTable.LoadText224();
@@ -227,6 +227,132 @@ namespace App.Forms
 			ok.Text = ResourceConverter.GetString(StringTable.DecodeText27732Len24());
 			cancel.Text = ResourceConverter.GetString(StringTable.DecodeText19268Len22());
 			link1.Text = ResourceConverter.GetString(StringTable.DecodeText18846Len22());
+			Init(connectList);
+		}
+
+		#endregion
+
+		#region Connections
+
+		/// <summary>
+		/// Shows the active connections and the saved login
+		/// </summary>
+		private void Init(ConnectionList list)
+		{
+			StringBuilder names = new StringBuilder();
+			foreach (Connection conn in list.ActiveConnection)
+			{
+				if (names.Length > 0)
+					names.Append(", ");
+				names.Append(conn.Name);
+			}
+			txtBlockedName.Text = names.ToString();
+			loginTextBox.Text = list.Login;
+			passwordTextBox.Text = list.SaveLoginPassword ? list.Password : "";
+		}
+
+		private void SetGridCellsToolTip(string text)
+		{
+			if (string.IsNullOrEmpty(text))
+				tooltipGridCells.Hide(this);
+			else
+				tooltipGridCells.Show(text, this, txtBlockedName.Left, txtBlockedName.Bottom);
+		}
+
+		private void SetBlockedToolTip(string text)
+		{
+			if (string.IsNullOrEmpty(text))
+				tooltipBlocked.Hide(this);
+			else
+				tooltipBlocked.Show(text, this, labelSpid.Left, labelSpid.Bottom);
+		}
+
+		private void SetTestResult(string text)
+		{
+			MessageBox.Show(this, text, btnTest.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		private void ApplyLogin()
+		{
+			connectList.Login = loginTextBox.Text;
+			connectList.Password = passwordTextBox.Text;
+		}
+
+		/// <summary>
+		/// Measures how long the servers of the active connections take to accept a connection
+		/// </summary>
+		private void PingConnections()
+		{
+			StringBuilder result = new StringBuilder();
+			foreach (Connection conn in connectList.ActiveConnection.ToArray())
+			{
+				result.Append(conn.Name);
+				result.Append(StringTable.LoadText114());
+				string address = conn.OrdersServerURL;
+				int colon = address != null ? address.LastIndexOf(':') : -1;
+				int port;
+				if (colon <= 0 || !int.TryParse(address.Substring(colon + 1), out port))
+				{
+					result.Append(address);
+				}
+				else
+				{
+					try
+					{
+						DateTime start = DateTime.Now;
+						using (TcpClient client = new TcpClient())
+						{
+							client.Connect(address.Substring(0, colon), port);
+						}
+						result.Append((int)(DateTime.Now - start).TotalMilliseconds);
+						result.Append(StringTable.DecodeText20980Len4());
+					}
+					catch (SocketException ex)
+					{
+						result.Append(ex.Message);
+					}
+				}
+				result.Append(StringTable.LoadText224());
+			}
+			invoker.Invoke(new TooltipTextSetter(SetTestResult), new object[] { result.ToString() });
+		}
+
+		#endregion
+
+		#region Event handlers
+
+		private void ok_Click(object sender, EventArgs e)
+		{
+			ApplyLogin();
+			DialogResult = DialogResult.OK;
+			connectList.BeginConnect();
+			Close();
+		}
+
+		private void apply_Click(object sender, EventArgs e)
+		{
+			ApplyLogin();
+		}
+
+		private void btnTest_Click(object sender, EventArgs e)
+		{
+			if (pingThread != null && pingThread.IsAlive)
+				return;
+			pingThread = new Thread(new ThreadStart(PingConnections));
+			pingThread.IsBackground = true;
+			pingThread.Start();
+		}
+
+		private void link_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+		{
+			ResourceConverter.DoAction(this, StringTable.LoadText082(), new guicore.interfaces.GetHelpArgs(this, ResourceConverter.GetString(StringTable.LoadText088())));
+		}
+
+		private void link1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+		{
+			ConnectionSettingsForm form = new ConnectionSettingsForm(settings, workSpace);
+			form.Connections = connectList;
+			form.ShowDialog(this);
 			Init(connectList);
 		}
 

@@ -4,20 +4,16 @@ using System.Windows.Forms;
 using Crownwood.DotNetMagic.Forms;
 using System.ComponentModel;
 using Crownwood.DotNetMagic.Controls;
-using Crownwood.DotNetMagic.Menus;
 
 using core;
-using core.misc;
 using guicore.controls.element;
 using controls.element;
 using controls.settings;
-using utils.io;
 using utils.resources;
 using utils.settings;
 
 using App.Layout;
 
-using log = utils.Log;
 namespace App.Forms
 {
 internal partial class ColumnChooserForm : controls.element.StyledForm

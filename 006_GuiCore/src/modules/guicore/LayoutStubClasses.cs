@@ -7,12 +7,10 @@ using System.Collections.Generic;
 using core;
 using controls.element;
 using utils.settings;
-using utils.io;
 using utils.resources;
 
 using App.Layout;
 
-using log = utils.Log;
 namespace guicore.controls.element
 {
 public class LayoutColumnClickArgs : MouseEventArgs
@@ -631,6 +629,7 @@ public class LayoutColumnClickArgs : MouseEventArgs
 
 		public ICloneable Settings
 		{
+			get { return CreateSettings(); }
 			set
 			{
 				LayoutColumnSettings settings = value as LayoutColumnSettings;

@@ -118,7 +118,7 @@ namespace App.Layout
             {
                 toolTip.RemoveAll();
 
-                string tooltip = Helper.GetConnectionHint(connection.Settings, sessionSettings);
+                string tooltip = Helper.GetConnectionHint(connection.Settings as __Connection, sessionSettings);
                 string title = (String)ResourceConverter.GetString(App.Forms.StringTable.LoadText416()) + App.Forms.StringTable.LoadText114() + connection.Name;
                 if (tooltip != null)
                 {
@@ -168,9 +168,9 @@ namespace App.Layout
                 }
                 else
                 {
-                    Image = (Image)(ResourceConverter.GetResource(App.Forms.StringTable.DecodeText28364Len42()));
+                    Image = (Image)(ResourceConverter.GetResource(CONNECTED_STATE.CONNECTING));
                 }
-                if (connection.Connected == App.Forms.StringTable.DecodeText30132Len40())
+                if (connection.Connected == CONNECTED_STATE.CONNECTED)
                 {
                     // rt может быть отрицательным числом, если sync-сервер вернул неожиданные данные. Нельзя отображать такие числа
                     int rt = Math.Abs(connection.ResponceTime);

@@ -15,6 +15,50 @@ namespace App.Layout
         private ColumnFilterSettings[] columnFilters;
 
         public ConnectionOptions() { }
+
+        [XmlValueCoverter("fi1", typeof(bool), 1)]
+        public bool GetStatus()
+        {
+            return isEnabled;
+        }
+        [XmlValueCoverter("fi1", typeof(bool), 2)]
+        public void SetStatus(bool value)
+        {
+            isEnabled = value;
+        }
+
+        [XmlValueCoverter("fi2", typeof(bool), 1)]
+        public bool GetVisible()
+        {
+            return isVisible;
+        }
+        [XmlValueCoverter("fi2", typeof(bool), 2)]
+        public void SetVisible(bool value)
+        {
+            isVisible = value;
+        }
+
+        [XmlValueCoverter("fi3", typeof(int), 1)]
+        public int GetRule()
+        {
+            return selectedIndex;
+        }
+        [XmlValueCoverter("fi3", typeof(int), 2)]
+        public void SetRule(int value)
+        {
+            selectedIndex = value;
+        }
+
+        [ArrayConverter("fi4", typeof(ColumnFilterSettings), 1)]
+        public ColumnFilterSettings[] GetFilters()
+        {
+            return columnFilters;
+        }
+        [ArrayConverter("fi4", typeof(ColumnFilterSettings), 2)]
+        public void SetFilters(ColumnFilterSettings[] value)
+        {
+            columnFilters = value;
+        }
         public object Clone()
         {
             ConnectionOptions options = new ConnectionOptions();

@@ -10,7 +10,6 @@ using core.data;
 using core.interfaces;
 using guicore;
 using guicore.controls;
-using guicore.controls.datatable;
 using guicore.controls.element;
 using guicore.controls.panels;
 using guicore.dataview;
@@ -215,6 +214,61 @@ namespace ReportEvents
 		}
 
 		private ReportTableDescriptor descriptor;
+
+		#region ITableItem
+
+		public ITableItemDescriptor TableItemDescriptor
+		{
+			get { return Descriptor; }
+		}
+
+		public SessionSettings SessionSettings
+		{
+			get { return Settings; }
+		}
+
+		public object DataObject
+		{
+			get { return RawValues; }
+		}
+
+		public object Tag
+		{
+			get { return UserData; }
+			set { UserData = value; }
+		}
+
+		public bool Visible
+		{
+			get { return visible; }
+			set { visible = value; }
+		}
+
+		private bool visible = true;
+
+		/// <summary>
+		/// A report row does not change: an update marks all its cells for repainting.
+		/// </summary>
+		public void UpdateItem(bool fullUpdate)
+		{
+			lock (syncRoot)
+			{
+				for (int i = 0; i < updated.Length; i++)
+				{
+					updated[i] = true;
+				}
+			}
+		}
+
+		#endregion
+
+		/// <summary>
+		/// The link of a cell (null when the cell is not a link).
+		/// </summary>
+		internal ReportLink GetLink(int index)
+		{
+			return links[index];
+		}
 	}
 
 	internal partial class ReportInfoPanel : ExpandablePanel, ILocalizable
@@ -559,6 +613,11 @@ namespace ReportEvents
 			table.Dock = DockStyle.Fill;
 			table.OnCreateItemRequestEvent += new EventHandler<LayoutCreateItemArgs>(Table_OnCreateItemRequest);
 			panel.Controls.Add(table);
+			table.OnCellClickEvent += new EventHandler<LayoutCellEventArgs>(Table_OnCellClick);
+			for (int i = 0; i < report.Data.Count; i++)
+			{
+				table.AddItem(new ReportTableItem(descriptor, controlPoint, report.Data[i], report.FormattedData[i]));
+			}
 		}
 
 		private Label emptyLabel;
@@ -606,13 +665,10 @@ namespace ReportEvents
 			AutoScroll = true;
 			closeToolStripButton.Image = (Image) ResourceConverter.GetResource("cancel.png");
 			closeToolStripButton.Tag = "cancel.png";
-			closeToolStripButton.Click += new EventHandler(CloseToolStripButton_Click);
 			printToolStripButton.Image = (Image) ResourceConverter.GetResource("print.png");
 			printToolStripButton.Tag = "print.png";
-			printToolStripButton.Click += new EventHandler(PrintToolStripButton_Click);
 			saveToolStripButton.Image = (Image) ResourceConverter.GetResource("disk.png");
 			saveToolStripButton.Tag = "disk.png";
-			saveToolStripButton.Click += new EventHandler(SaveToolStripButton_Click);
 			FixedDialog = false;
 			titleToolStrip.SetVisibleButtons &= ~62;
 			timer = new System.Windows.Forms.Timer();

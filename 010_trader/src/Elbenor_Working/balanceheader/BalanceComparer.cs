@@ -3,7 +3,6 @@ using System.Globalization;
 
 using guicore.controls.element;
 using guicore.dataview;
-using guicore.utils;
 
 using core.data;
 using core.utils;

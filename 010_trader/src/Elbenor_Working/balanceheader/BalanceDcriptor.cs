@@ -2,7 +2,6 @@ using System.Drawing;
 
 using guicore.controls.element;
 using guicore.dataview;
-using guicore.utils;
 
 using interfaces;
 

@@ -45,5 +45,26 @@ namespace Trading
             return dup;
         }
     
+
+        [XmlValueCoverter("qp001", typeof(int), 1)]
+        public int aag() { return layoutMode; }
+        [XmlValueCoverter("qp001", typeof(int), 2)]
+        public void aah(int value) { layoutMode = value; }
+        [XmlValueCoverter("qp002", typeof(int), 1)]
+        public int aai() { return hideRow; }
+        [XmlValueCoverter("qp002", typeof(int), 2)]
+        public void aaj(int value) { hideRow = value; }
+        [XmlValueCoverter("qp003", typeof(int), 1)]
+        public int aah() { return maxRowsInCell; }
+        [XmlValueCoverter("qp003", typeof(int), 2)]
+        public void aak(int value) { maxRowsInCell = value; }
+        [ObjectConverter("qp004", 1)]
+        public ICloneable aal() { return colors; }
+        [ObjectConverter("qp004", 2)]
+        public void aal(ICloneable value) { colors = value; }
+        [ObjectConverter("qp005", 1)]
+        public ICloneable aam() { return fonts; }
+        [ObjectConverter("qp005", 2)]
+        public void aam(ICloneable value) { fonts = value; }
     }
 }

@@ -4,11 +4,8 @@ using System.Globalization;
 
 using guicore.controls.element;
 using guicore.controls;
-using guicore.display;
 using guicore.dataview;
 
-using core.types;
-using utils.dataflow;
 
 namespace Trading
 {
@@ -21,21 +18,21 @@ namespace Trading
 
 		internal PositionTableDescriptor()
 		{
-			base.Columns.Add(new ColumnParams(StringTable.GetText391(), fixedOption: false, isVisible: true, canBeVisible: true, allowDragDrop: false, autoSize: false, 65, 20, 200, canBeGrouped: false, noWrap: false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new AccountComparer()));
-			base.Columns.Add(new ColumnParams(StringTable.GetText392(), fixedOption: false, isVisible: true, canBeVisible: true, allowDragDrop: false, autoSize: false, 65, 20, 200, canBeGrouped: true, noWrap: false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new IntegerTextComparer()));
-			base.Columns.Add(new ColumnParams(StringTable.GetText393(), fixedOption: false, isVisible: true, canBeVisible: true, allowDragDrop: true, autoSize: false, 65, 20, 200, canBeGrouped: true, noWrap: false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new InstrumentComparer()));
-			base.Columns.Add(new ColumnParams(StringTable.GetText394(), fixedOption: false, isVisible: true, canBeVisible: true, allowDragDrop: true, autoSize: false, 65, 20, 200, canBeGrouped: true, noWrap: false, ColumnTotalType.Optional, StringTable.GetText036(), ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new DoubleComparer()));
-			base.Columns.Add(new ColumnParams(StringTable.GetText395(), fixedOption: false, isVisible: true, canBeVisible: true, allowDragDrop: true, autoSize: false, 65, 20, 200, canBeGrouped: true, noWrap: false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new DoubleComparer()));
-			base.Columns.Add(new ColumnParams(StringTable.GetText396(), fixedOption: false, isVisible: true, canBeVisible: true, allowDragDrop: true, autoSize: false, 65, 20, 200, canBeGrouped: true, noWrap: false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new IntComparer()));
-			base.Columns.Add(new ColumnParams(StringTable.GetText397(), fixedOption: false, isVisible: true, canBeVisible: true, allowDragDrop: true, autoSize: false, 65, 20, 200, canBeGrouped: true, noWrap: false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new IntComparer()));
-			base.Columns.Add(new ColumnParams(StringTable.GetText398(), fixedOption: false, isVisible: true, canBeVisible: true, allowDragDrop: true, autoSize: false, 65, 20, 200, canBeGrouped: true, noWrap: false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new DateTimeComparer()));
-			base.Columns.Add(new ColumnParams(StringTable.GetText399(), fixedOption: false, isVisible: true, canBeVisible: true, allowDragDrop: true, autoSize: false, 65, 20, 200, canBeGrouped: true, noWrap: false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new DateTimeComparer()));
-			base.Columns.Add(new ColumnParams(StringTable.GetText400(), fixedOption: true, isVisible: true, canBeVisible: true, allowDragDrop: true, autoSize: false, 65, 20, 200, canBeGrouped: true, noWrap: false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new DoubleComparer()));
-			base.Columns.Add(new ColumnParams(StringTable.GetText167(), fixedOption: true, isVisible: true, canBeVisible: true, allowDragDrop: true, autoSize: false, 65, 20, 200, canBeGrouped: true, noWrap: false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new DoubleComparer()));
-			base.Columns.Add(new ColumnParams(StringTable.GetText168(), fixedOption: true, isVisible: true, canBeVisible: true, allowDragDrop: true, autoSize: false, 65, 20, 200, canBeGrouped: true, noWrap: false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new DoubleComparer()));
-			base.Columns.Add(new ColumnParams(StringTable.GetText401(), fixedOption: false, isVisible: true, canBeVisible: true, allowDragDrop: true, autoSize: false, 65, 20, 200, canBeGrouped: false, noWrap: false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new IntComparer()));
-			base.Columns.Add(new ColumnParams(StringTable.GetText402(), fixedOption: true, isVisible: true, canBeVisible: true, allowDragDrop: true, autoSize: false, 65, 20, 200, canBeGrouped: false, noWrap: false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new guicore.dataview.StringComparer()));
-			base.Columns.Add(new ColumnParams(StringTable.GetText052(), fixedOption: false, isVisible: false, canBeVisible: false, allowDragDrop: false, autoSize: true, 70, 70, 70, canBeGrouped: true, noWrap: false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, null));
+			base.Columns.Add(new ColumnParams(StringTable.GetText391(), false, true, true, false, false, 65, 20, 200, false, false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new AccountComparer()));
+			base.Columns.Add(new ColumnParams(StringTable.GetText392(), false, true, true, false, false, 65, 20, 200, true, false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new IntegerTextComparer()));
+			base.Columns.Add(new ColumnParams(StringTable.GetText393(), false, true, true, true, false, 65, 20, 200, true, false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new InstrumentComparer()));
+			base.Columns.Add(new ColumnParams(StringTable.GetText394(), false, true, true, true, false, 65, 20, 200, true, false, ColumnTotalType.Optional, StringTable.GetText036(), ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new DoubleComparer()));
+			base.Columns.Add(new ColumnParams(StringTable.GetText395(), false, true, true, true, false, 65, 20, 200, true, false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new DoubleComparer()));
+			base.Columns.Add(new ColumnParams(StringTable.GetText396(), false, true, true, true, false, 65, 20, 200, true, false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new IntComparer()));
+			base.Columns.Add(new ColumnParams(StringTable.GetText397(), false, true, true, true, false, 65, 20, 200, true, false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new IntComparer()));
+			base.Columns.Add(new ColumnParams(StringTable.GetText398(), false, true, true, true, false, 65, 20, 200, true, false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new DateTimeComparer()));
+			base.Columns.Add(new ColumnParams(StringTable.GetText399(), false, true, true, true, false, 65, 20, 200, true, false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new DateTimeComparer()));
+			base.Columns.Add(new ColumnParams(StringTable.GetText400(), true, true, true, true, false, 65, 20, 200, true, false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new DoubleComparer()));
+			base.Columns.Add(new ColumnParams(StringTable.GetText167(), true, true, true, true, false, 65, 20, 200, true, false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new DoubleComparer()));
+			base.Columns.Add(new ColumnParams(StringTable.GetText168(), true, true, true, true, false, 65, 20, 200, true, false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new DoubleComparer()));
+			base.Columns.Add(new ColumnParams(StringTable.GetText401(), false, true, true, true, false, 65, 20, 200, false, false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new IntComparer()));
+			base.Columns.Add(new ColumnParams(StringTable.GetText402(), true, true, true, true, false, 65, 20, 200, false, false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, new guicore.dataview.StringComparer()));
+			base.Columns.Add(new ColumnParams(StringTable.GetText052(), false, false, false, false, true, 70, 70, 70, true, false, ColumnTotalType.None, null, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, ContentAlignment.MiddleCenter, null));
 			Reindex();
 		}
 	}

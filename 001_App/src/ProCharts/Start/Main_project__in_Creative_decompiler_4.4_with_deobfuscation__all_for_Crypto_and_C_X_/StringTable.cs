@@ -3,7 +3,7 @@ using System.Text;
 
 namespace App.Converters
 {
-	internal sealed class StringTable
+	internal sealed partial class StringTable
 	{
 		internal static string TextAt1244Len48()
 		{
@@ -347,7 +347,7 @@ namespace App.Converters
 
 		static StringTable()
 		{
-			EncodedTable = DecryptTable(new byte[]
+			EncryptedTable = (new byte[]
 			{
 				225, 65, 40, 64, 189, 29, 118, 167, 203, 128, 35, 91, 87, 207, 212, 221, 
 				3, 111, 137, 13, 148, 5, 76, 128, 141, 4, 181, 142, 74, 221, 95, 30, 
@@ -455,6 +455,7 @@ namespace App.Converters
 				195, 216, 103, 199, 208, 20, 13, 82, 42, 12, 225, 223, 225, 141, 83, 242
 			});
 			TextEncoding = Encoding.Unicode;
+			EncodedTable = BuildTable();
 		}
 
 		internal static byte[] DecryptTable(byte[] A_0)

@@ -29,5 +29,20 @@ namespace App.Charting
         private int borderStyle;
         private int opacity = 100;
         private bool visible = true;
+
+        internal Color Color
+        {
+            get { return lineColor; }
+        }
+
+        internal Color BorderColor
+        {
+            get { return borderColor; }
+        }
+
+        internal Color AreaColor
+        {
+            get { return areaColor; }
+        }
     }
 }

@@ -35,6 +35,20 @@ namespace App.Charting
 			}
 		}
 		
+		/// <summary>Shift+Enter or Ctrl+Enter: the text is done.</summary>
+		internal event EventHandler EnterPressed
+		{
+			add { enterPressed += value; }
+			remove { enterPressed -= value; }
+		}
+
+		/// <summary>Escape: the edit is cancelled.</summary>
+		internal event EventHandler EscapePressed
+		{
+			add { escapePressed += value; }
+			remove { escapePressed -= value; }
+		}
+
 		Font font = null;
 		EventHandler enterPressed;
 		EventHandler escapePressed;

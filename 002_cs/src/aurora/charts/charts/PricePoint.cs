@@ -36,6 +36,47 @@ namespace App.Charting
 			return cloned;
 		}
 
+		internal DateTime DateTime
+		{
+			get { return dateTime; }
+			set { dateTime = value; }
+		}
+
+		internal double Price
+		{
+			get { return price; }
+			set { price = value; }
+		}
+
+		internal bool IsEmpty
+		{
+			get { return dateTime == DateTime.MinValue; }
+		}
+
+		[XmlValueCoverter("ppt", typeof(long), XmlValueCoverterAttribute.GET_METHOD)]
+		public long GetTimeTicks()
+		{
+			return dateTime.Ticks;
+		}
+
+		[XmlValueCoverter("ppt", typeof(long), XmlValueCoverterAttribute.SET_METHOD)]
+		public void SetTimeTicks(long ticks)
+		{
+			dateTime = new DateTime(ticks);
+		}
+
+		[XmlValueCoverter("ppp", typeof(double), XmlValueCoverterAttribute.GET_METHOD)]
+		public double GetPrice()
+		{
+			return price;
+		}
+
+		[XmlValueCoverter("ppp", typeof(double), XmlValueCoverterAttribute.SET_METHOD)]
+		public void SetPrice(double value)
+		{
+			price = value;
+		}
+
 		private DateTime dateTime;
 		private double price;
 	}

@@ -182,7 +182,7 @@ namespace App.Charting
 		
 		public long GetBarOpenTime(int index)
 		{
-			long openTime = dataProvider.GetBarOpenTime(index - indexStartingFrom);
+			long openTime = dataProvider.GetBarOpenTime(index + indexStartingFrom);
 			DateTime dateTime = new DateTime(openTime);
 			DateTime userTime;
 			if (dateTime == DateTime.MinValue)
@@ -194,7 +194,7 @@ namespace App.Charting
 		
 		public long GetBarCloseTime(int index)
 		{
-			long closeTime = dataProvider.GetBarCloseTime(index - indexStartingFrom);
+			long closeTime = dataProvider.GetBarCloseTime(index + indexStartingFrom);
 			DateTime dateTime = new DateTime(closeTime);
 			DateTime userTime;
 			if (dateTime == DateTime.MinValue)

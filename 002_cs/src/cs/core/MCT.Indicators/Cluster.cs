@@ -1,5 +1,6 @@
 namespace App.Charting
 {
+	using System;
 	using System.Collections.Generic;
 	using System.Drawing;
 
@@ -27,5 +28,194 @@ namespace App.Charting
 		private bool isVisible;
 		private bool isEditable;
 		private Point dragStart;
+		private HighlightSettings settings;
+		private bool creating;
+		private int clicks;
+
+		internal OverlayRenderer()
+		{
+			settings = new HighlightSettings();
+			settings.SetLineColor(Color.DodgerBlue);
+			settings.SetName(utils.resources.ResourceConverter.GetString(StringDecryptor.DecryptString011()));
+			text = settings.GetName();
+			isVisible = true;
+			isEditable = true;
+			selectedIndex = -1;
+			dragIndex = -1;
+			fontSize = 7f;
+			points = new List<PricePoint>(2);
+		}
+
+		public string Caption
+		{
+			get { return settings.GetName(); }
+		}
+
+		public ChartDataModel DataModel
+		{
+			get { return dataModel; }
+			set { dataModel = value; }
+		}
+
+		public bool Visible
+		{
+			get { return isVisible && settings.GetVisible(); }
+			set { isVisible = value; }
+		}
+
+		public bool Selected
+		{
+			get { return isSelected; }
+			set { isSelected = value; }
+		}
+
+		public bool IsCreating
+		{
+			get { return creating; }
+		}
+
+		public System.ICloneable Settings
+		{
+			get { return settings; }
+			set
+			{
+				HighlightSettings shape = value as HighlightSettings;
+				if (shape != null)
+				{
+					settings = shape;
+					linePen = null;
+				}
+			}
+		}
+
+		/// <summary>Starts a drawing by the user: a drag, or two clicks, set its two corners.</summary>
+		internal void BeginCreation()
+		{
+			creating = true;
+			clicks = 0;
+		}
+
+		private void UpdatePens()
+		{
+			if (linePen != null)
+			{
+				linePen.Dispose();
+				selectedPen.Dispose();
+			}
+			lineColor = settings.GetLineColor();
+			lineWidth = settings.GetLineWidth();
+			linePen = settings.CreatePen();
+			selectedPen = new Pen(Color.FromArgb(90, lineColor), lineWidth + 4);
+			if (fillBrush != null)
+				fillBrush.Dispose();
+			fillColor = settings.FillColor;
+			fillBrush = new SolidBrush(fillColor);
+		}
+
+		private PricePoint GetPoint(int index)
+		{
+			return index == 0 ? settings.Begin : settings.End;
+		}
+
+		private void SetPoint(int index, PricePoint point)
+		{
+			if (index == 0)
+				settings.Begin = point;
+			else
+				settings.End = point;
+		}
+
+		public bool HitTest(Point point)
+		{
+			if (dataModel == null || settings.Begin.IsEmpty)
+				return false;
+			PointF a = dataModel.ToPoint(settings.Begin);
+			PointF b = dataModel.ToPoint(settings.End);
+			RectangleF r = RectangleF.FromLTRB(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Max(a.X, b.X), Math.Max(a.Y, b.Y));
+			r.Inflate(DefaultLineWidth, DefaultLineWidth);
+			return r.Contains(point);
+		}
+
+		public bool OnMouseDown(System.Windows.Forms.MouseEventArgs e)
+		{
+			PricePoint point = dataModel.ToPricePoint(e.Location);
+			if (creating)
+			{
+				clicks++;
+				if (clicks == 1)
+				{
+					SetPoint(0, point);
+					SetPoint(1, point);
+					dragStart = e.Location;
+				}
+				else
+				{
+					SetPoint(1, point);
+					creating = false;
+				}
+				return true;
+			}
+			if (!isEditable)
+				return false;
+			dragIndex = dataModel.IsNear(GetPoint(0), e.Location) ? 0 : (dataModel.IsNear(GetPoint(1), e.Location) ? 1 : -1);
+			anchorPoint = point;
+			dragStart = e.Location;
+			isDragging = true;
+			return true;
+		}
+
+		public void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
+		{
+			if (creating)
+			{
+				if (clicks > 0)
+					SetPoint(1, dataModel.ToPricePoint(e.Location));
+				return;
+			}
+			if (!isDragging)
+				return;
+			if (dragIndex >= 0)
+				SetPoint(dragIndex, dataModel.ToPricePoint(e.Location));
+			else
+			{
+				SetPoint(0, dataModel.Shift(GetPoint(0), dragStart, e.Location));
+				SetPoint(1, dataModel.Shift(GetPoint(1), dragStart, e.Location));
+				dragStart = e.Location;
+			}
+		}
+
+		public void OnMouseUp(System.Windows.Forms.MouseEventArgs e)
+		{
+			if (creating)
+			{
+				if (clicks == 1 && (Math.Abs(e.X - dragStart.X) > DefaultLineWidth || Math.Abs(e.Y - dragStart.Y) > DefaultLineWidth))
+				{
+					SetPoint(1, dataModel.ToPricePoint(e.Location));
+					creating = false;
+				}
+				return;
+			}
+			isDragging = false;
+			dragIndex = -1;
+		}
+
+		/// <summary>A filled rectangle between the two corners.</summary>
+		public void Paint(Graphics g, Rectangle plot)
+		{
+			if (dataModel == null || settings.Begin.IsEmpty)
+				return;
+			if (linePen == null || lineColor != settings.GetLineColor() || lineWidth != settings.GetLineWidth() || fillColor != settings.FillColor)
+				UpdatePens();
+			PointF a = dataModel.ToPoint(settings.Begin);
+			PointF b = dataModel.ToPoint(settings.End);
+			RectangleF r = RectangleF.FromLTRB(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Max(a.X, b.X), Math.Max(a.Y, b.Y));
+			g.FillRectangle(fillBrush, r);
+			g.DrawRectangle(isSelected ? selectedPen : linePen, r.X, r.Y, r.Width, r.Height);
+			points.Clear();
+			points.Add(settings.Begin);
+			points.Add(settings.End);
+			if (isSelected || creating)
+				dataModel.PaintHandles(g, lineColor, settings.Begin, settings.End);
+		}
 	}
 }

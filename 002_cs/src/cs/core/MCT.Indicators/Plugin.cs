@@ -13,6 +13,14 @@ namespace plugin
 			host = new PluginHost(this);
 		}
 
+		public string[] Locales
+		{
+			get
+			{
+				return host.AvailableLocales;
+			}
+		}
+
 		public string[] GetAvailableStrings(string locale)
 		{
 			return host.AvailableLocalizableValue(locale);
@@ -20,12 +28,28 @@ namespace plugin
 
 		public string GetString(string stringId, string locale, params object[] args)
 		{
-			return host.AvailableLocalizableValue(stringId, locale, new object[0]);
+			return host.AvailableLocalizableValue(stringId, locale, args);
+		}
+
+		public string[] AvailableResources
+		{
+			get
+			{
+				return host.AvailableValueResources;
+			}
 		}
 
 		public object GetResource(string stringId)
 		{
 			return host.GetValueResource(stringId);
+		}
+
+		public string[] AvailableEnabled
+		{
+			get
+			{
+				return host.AvailableValueEnabled;
+			}
 		}
 
 		public BoolState GetEnabled(string stringId)
@@ -51,6 +75,38 @@ namespace plugin
 			get
 			{
 				return (string)host.AvailableValueDescription;
+			}
+		}
+
+		public int Priority
+		{
+			get
+			{
+				return host.Priority;
+			}
+		}
+
+		public IWorkSpace WorkSpace
+		{
+			get
+			{
+				return host.Source;
+			}
+		}
+
+		public core.SessionSettings Settings
+		{
+			get
+			{
+				return host.SessionSettings;
+			}
+		}
+
+		public IDataCacheAccessControl ControlPoint
+		{
+			get
+			{
+				return host.ControlPoint;
 			}
 		}
 

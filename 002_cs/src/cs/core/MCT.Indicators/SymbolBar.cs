@@ -14,5 +14,16 @@ namespace App.Charting
 		}
 
 		private string name = string.Empty;
+
+		/// <summary>Name of the settings (the caption of what they belong to).</summary>
+		internal string GetName()
+		{
+			return name;
+		}
+
+		internal void SetName(string value)
+		{
+			name = value != null ? value : string.Empty;
+		}
 	}
 }

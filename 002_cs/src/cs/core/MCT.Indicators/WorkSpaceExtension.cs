@@ -24,5 +24,71 @@ namespace App.Charting
 		}
 
 		private DateTime time = DateTime.MinValue;
+
+		[LocalizedDisplayName(7, "MarkerImage")]
+		[LocalizedCategory(1, "ToolCategory")]
+		[System.ComponentModel.Editor(typeof(ColorSwatchEditor), typeof(System.Drawing.Design.UITypeEditor))]
+		[TypeConverterWrapper(typeof(IndexedKeyConverter))]
+		[XmlValueCoverter("MarkerImage", typeof(int), XmlValueCoverterAttribute.GET_METHOD)]
+		public int GetMarkerImage()
+		{
+			return listInt;
+		}
+
+		[XmlValueCoverter("MarkerImage", typeof(int), XmlValueCoverterAttribute.SET_METHOD)]
+		public void SetMarkerImage(int value)
+		{
+			listInt = Math.Max(0, Math.Min(Images.Length - 1, value));
+		}
+
+		[HiddenProperty]
+		[XmlValueCoverter("smbp", typeof(double), XmlValueCoverterAttribute.GET_METHOD)]
+		public double GetMarkerPrice()
+		{
+			return listDouble;
+		}
+
+		[XmlValueCoverter("smbp", typeof(double), XmlValueCoverterAttribute.SET_METHOD)]
+		public void SetMarkerPrice(double value)
+		{
+			listDouble = value;
+		}
+
+		[HiddenProperty]
+		[XmlValueCoverter("smbt", typeof(long), XmlValueCoverterAttribute.GET_METHOD)]
+		public long GetMarkerTicks()
+		{
+			return time.Ticks;
+		}
+
+		[XmlValueCoverter("smbt", typeof(long), XmlValueCoverterAttribute.SET_METHOD)]
+		public void SetMarkerTicks(long value)
+		{
+			time = new DateTime(value);
+		}
+
+		/// <summary>Colour of the marker.</summary>
+		internal Color GetColor()
+		{
+			return GetLineColor();
+		}
+
+		internal void SetColor(Color color)
+		{
+			SetLineColor(color);
+		}
+
+		internal PricePoint Anchor
+		{
+			get { return new PricePoint(time, listDouble); }
+			set { time = value.DateTime; listDouble = value.Price; }
+		}
+
+		/// <summary>0: the arrow up (buy), 1: the arrow down (sell).</summary>
+		internal int ImageIndex
+		{
+			get { return listInt; }
+			set { listInt = value; }
+		}
 	}
 }

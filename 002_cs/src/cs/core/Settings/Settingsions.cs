@@ -5,7 +5,7 @@ namespace App.Charting
 	using System.Windows.Forms;
 	using controls.element;
 	using interfaces;
-	using Panels;
+	using global::Panels;
 	using utils.resources;
 
 	internal partial class InstrumentPropertiesForm : StyledForm, ILocalizable

@@ -6,18 +6,8 @@ using System.Windows.Forms;
 
 using interfaces;
 
-using action;
-using action.gui.element;
-using action.variable;
-using action.run;
-using action.run.element;
-using action.variable.element;
-using action.code.element;
 
-using action.enum_;
 
-using action.code;
-using utils.parsers.table_.runTime;
 
 #endregion
 

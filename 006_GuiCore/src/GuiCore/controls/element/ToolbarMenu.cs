@@ -11,6 +11,20 @@ namespace App.Layout
 		{
         }
 
+        /// <summary>
+        /// Fills the menu with the grouping keys of the table; true if there are any
+        /// </summary>
+        internal bool HasItems()
+        {
+            Items.Clear();
+            System.Collections.Generic.List<ToolStripItem> items = Table.GroupMenuItems;
+            if (items != null)
+            {
+                Items.AddRange(items.ToArray());
+            }
+            return Items.Count > 0;
+        }
+
         protected override void OnOpening(CancelEventArgs e)
         {
             foreach (ToolStripItem item in this.Items)

@@ -26,6 +26,7 @@ using utils.win32;
 using utils.resources;
 using utils.settings;
 using guicore.interfaces;
+using PanelSettings = App.Panels.PanelSettings;
 
 namespace guicore.controls.panels
 {
@@ -410,6 +411,16 @@ namespace guicore.controls.panels
         public virtual VisualStyle Style
         {
             get { return style; }
+            set
+            {
+                style = value;
+                BackColor = StyleColors.Back(value);
+                ForeColor = StyleColors.Text(value);
+                if (LayoutPanel != null)
+                {
+                    LayoutPanel.Style = value;
+                }
+            }
         }
 
         public Icon Icon
@@ -1469,18 +1480,18 @@ namespace guicore.controls.panels
             nmenu = new ToolStripMenuItem[3];
 
             nmenu[0] = new ToolStripMenuItem();
-            nmenu[0].Tag = StringTable.DecodeText22960Len38();
-            nmenu[0].Image = (Image)ResourceConverter.GetResource(StringTable.DecodeText22960Len38());
+            nmenu[0].Tag = guicore.ResId.NewOrder;
+            nmenu[0].Image = (Image)ResourceConverter.GetResource(guicore.ResId.NewOrder);
             nmenu[0].Click += new EventHandler(OnNewOpenOrderClick);
 
             nmenu[1] = new ToolStripMenuItem();
-            nmenu[1].Tag = StringTable.DecodeText13648Len38();
-            nmenu[1].Image = (Image)ResourceConverter.GetResource(StringTable.DecodeText13648Len38());
+            nmenu[1].Tag = guicore.ResId.OpenChart;
+            nmenu[1].Image = (Image)ResourceConverter.GetResource(guicore.ResId.OpenChart);
             nmenu[1].Click += new EventHandler(OnNewOpenChartMenuClick);
 
             nmenu[2] = new ToolStripMenuItem();
-            nmenu[2].Tag = StringTable.DecodeText21908Len52();
-            nmenu[2].Image = (Image)ResourceConverter.GetResource(StringTable.DecodeText21908Len52());
+            nmenu[2].Tag = guicore.ResId.OpenQuoteHistory;
+            nmenu[2].Image = (Image)ResourceConverter.GetResource(guicore.ResId.OpenQuoteHistory);
             nmenu[2].Click += new EventHandler(OnNewOpenQuoteHistoryMenuClick);
 
             return nmenu;
@@ -1498,17 +1509,17 @@ namespace guicore.controls.panels
                 account = item.Account != null;
             }
 
-            ToolStripMenuItem tmi = GuiCore.GetMenuCommandById(ContextMenuStrip.Items, StringTable.DecodeText22960Len38());
+            ToolStripMenuItem tmi = GuiCore.GetMenuCommandById(ContextMenuStrip.Items, guicore.ResId.NewOrder);
             if (tmi != null)
             {
                 tmi.Enabled = (instrument && account);
             }
-            tmi = GuiCore.GetMenuCommandById(ContextMenuStrip.Items, StringTable.DecodeText13648Len38());
+            tmi = GuiCore.GetMenuCommandById(ContextMenuStrip.Items, guicore.ResId.OpenChart);
             if (tmi != null)
             {
                 tmi.Enabled = instrument;
             }
-            tmi = GuiCore.GetMenuCommandById(ContextMenuStrip.Items, StringTable.DecodeText21908Len52());
+            tmi = GuiCore.GetMenuCommandById(ContextMenuStrip.Items, guicore.ResId.OpenQuoteHistory);
             if (tmi != null)
             {
                 tmi.Enabled = instrument;
@@ -2044,6 +2055,29 @@ namespace guicore.controls.panels
 
         public virtual ICloneable Settings
         {
+            get
+            {
+                PanelSettings s = new PanelSettings();
+                s.SetPanelId(ToString());
+                s.SetSpecialSettings(SpecialSettings);
+                s.SetTop(Top);
+                s.SetLeft(Left);
+                s.SetHeight(Height);
+                s.SetWidth(Width);
+                s.SetRenamed(isRenamed);
+                s.SetVisName(visName);
+                s.SetInstanceId(InstanceId);
+                s.SetWindowState((int)WindowState);
+                s.SetPanelState((int)PanelState);
+                s.SetLinkCode(LinkCode);
+                s.SetSymbol(FSymbol);
+                s.SetThinHeader(ThinHeader);
+                if (LayoutPanel != null)
+                {
+                    s.SetLayoutSettings(LayoutPanel.Settings);
+                }
+                return s;
+            }
             set
             {
 
@@ -2305,7 +2339,7 @@ namespace guicore.controls.panels
                 {
                     na = new NewOrderArgs(null, null);
                 }
-                GuiCore.DoAction(this, StringTable.DecodeText22960Len38(), na);
+                GuiCore.DoAction(this, guicore.ResId.NewOrder, na);
                 return true;
             }
             else if (k == HotKeySet.ShortcutTable.hotKeyTwelve.IntShortcut)

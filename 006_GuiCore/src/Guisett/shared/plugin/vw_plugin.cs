@@ -27,9 +27,28 @@ namespace App.Actions
 			return null;
 		}
 
+		/// <summary>
+		/// Set while a plug-in of GuiCore passes a string question on to the other plug-ins: the registry asks
+		/// GuiCore's plug-ins again, and they let the others answer
+		/// </summary>
+		[ThreadStatic]
+		private static bool askingOthers;
+
 		public virtual string GetString(string stringId, string locale, params object[] args)
 		{
-			return ResourceConverter.GetString(stringId, args);
+			if (askingOthers)
+			{
+				return null;
+			}
+			askingOthers = true;
+			try
+			{
+				return ResourceConverter.GetString(stringId, args);
+			}
+			finally
+			{
+				askingOthers = false;
+			}
 		}	
 	
 		public virtual string[] AvailableResources
@@ -77,7 +96,7 @@ namespace App.Actions
 			get { return this.workSpace; }
 		}
 
-		public SessionSettings Session
+		public SessionSettings Settings
 		{
 			get { return this.settings; }
 		}

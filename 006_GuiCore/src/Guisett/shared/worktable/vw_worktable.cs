@@ -29,11 +29,110 @@ namespace App.Layout
 		internal LayoutFilterCollection(LayoutTable worktable)
 		{
 			this.table = worktable;
+			this.rule = FilteringRule.And;
 		}
 
 		public System.Collections.IEnumerator GetEnumerator()
 		{
 			return this.filters.GetEnumerator();
+		}
+
+		internal LayoutTable Table
+		{
+			get { return this.table; }
+		}
+
+		/// <summary>
+		/// Filtering is switched on
+		/// </summary>
+		internal bool FilterEnabled
+		{
+			get { return this.status; }
+			set { this.status = value; }
+		}
+
+		/// <summary>
+		/// How the filters are joined: all of them, or any of them
+		/// </summary>
+		internal FilteringRule Rule
+		{
+			get { return this.rule; }
+			set { this.rule = value; }
+		}
+
+		/// <summary>
+		/// A copy of the filters
+		/// </summary>
+		internal List<LayoutFilterComparer> Filters
+		{
+			get { return new List<LayoutFilterComparer>(this.filters); }
+		}
+
+		/// <summary>
+		/// Takes the filters as the table's ones, bound to its columns
+		/// </summary>
+		internal void SetFilters(bool filterIsOn, List<LayoutFilterComparer> newFilters)
+		{
+			this.status = filterIsOn;
+			if (newFilters != this.filters)
+			{
+				this.filters.Clear();
+				foreach (LayoutFilterComparer item in newFilters)
+				{
+					item.Criteria = this;
+					if (item.Column == null)
+						item.Column = this.table.Columns.GetColumnByItemIndex(item.ColumnIndex);
+					this.filters.Add(item);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Is the item shown by the table's filters
+		/// </summary>
+		internal bool CheckRowVisibilityByFilters(ITableItem tableItem)
+		{
+			return CheckRowVisibilityByFilters(this.status, tableItem, this.filters);
+		}
+
+		/// <summary>
+		/// Is the item shown by the filters: all enabled ones match (rule And) or any of them (rule Or)
+		/// </summary>
+		internal bool CheckRowVisibilityByFilters(bool filterIsOn, ITableItem tableItem, List<LayoutFilterComparer> checkedFilters)
+		{
+			if (!filterIsOn || tableItem == null)
+				return true;
+			bool anyChecked = false;
+			foreach (LayoutFilterComparer filter in checkedFilters)
+			{
+				if (!filter.Enabled || filter.Column == null)
+					continue;
+				anyChecked = true;
+				bool match = Match(filter, tableItem);
+				if (this.rule == FilteringRule.And && !match)
+					return false;
+				if (this.rule == FilteringRule.Or && match)
+					return true;
+			}
+			return !anyChecked || this.rule == FilteringRule.And;
+		}
+
+		private static bool Match(LayoutFilterComparer filter, ITableItem tableItem)
+		{
+			int index = filter.Column.TableItemIndex;
+			if (filter.Operation == CompareRules.PRESENT || filter.Operation == CompareRules.NOTPRESENT)
+			{
+				string text = tableItem.GetFormattedValue(index);
+				bool contains = text != null && filter.What != null
+					&& text.IndexOf(filter.What, StringComparison.CurrentCultureIgnoreCase) != -1;
+				return (filter.Operation == CompareRules.PRESENT) == contains;
+			}
+			object value = tableItem.GetValue(index);
+			if (value is string)
+			{
+				return new guicore.dataview.StringComparer().Compare(value, filter.What, filter.Operation);
+			}
+			return filter.Column.Comparer.Compare(value, filter.What, filter.Operation);
 		}
 
 

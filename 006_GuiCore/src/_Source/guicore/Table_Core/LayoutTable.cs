@@ -1017,6 +1017,7 @@ namespace guicore.controls.element
 
         public System.ICloneable Settings
         {
+			get { return CreateSettings(); }
 			set
 			{
 				CompositeSettings settings = value as CompositeSettings;
@@ -3282,6 +3283,11 @@ namespace guicore.controls.element
 		/// <summary>Reset filter and apply the new filters</summary>
 		private void ApplyFilters(bool filterIsOn, System.Collections.Generic.List<LayoutFilterComparer> filters)
 		{
+			if (this.filterCollection == null)
+			{
+				// a table built from columns and rows gets its filters when some are given
+				this.filterCollection = new LayoutFilterCollection(this);
+			}
 			lock (layoutRows)
 			{
 				ApplyFiltersImpl(filterIsOn, filters);
@@ -3293,6 +3299,7 @@ namespace guicore.controls.element
 		/// <summary>Reset filter and apply the new filters</summary>
 		private void ApplyFiltersImpl(bool filterIsOn, System.Collections.Generic.List<LayoutFilterComparer> filters)
 		{
+			this.filterCollection.SetFilters(filterIsOn, filters);
 			//clear filter
 			foreach (LayoutColumn column in this.layoutColumns)
 			{
@@ -3310,7 +3317,7 @@ namespace guicore.controls.element
 		}
 		#endregion
 
-		private class ItemListHolder
+		private partial class ItemListHolder
 		{
 			private System.Collections.Generic.List<object> objectList;
 			private System.Collections.Generic.List<ITableItem> itemList;

@@ -1,7 +1,6 @@
 using System.Drawing;
 using utils.resources;
 using System.Windows.Forms;
-using core.settings;
 using controls.settings;
 using App.Forms;
 

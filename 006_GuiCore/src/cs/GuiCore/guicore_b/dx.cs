@@ -204,12 +204,12 @@ namespace App.Layout
 			get
 			{
 				ViewFlagSettings res = new ViewFlagSettings();
-				res.ahb(mainConnectionPanel.Visible);
-				res.ahd(newsTickerPanel.Visible);
-				res.aha(cachePanel.Visible);
-				res.ahc(summaryPanel.Visible);
-				res.ahe(connectionPanel.Visible);
-				res.ahf(serverTimePanel.Visible);
+				res.aha(mainConnectionPanel.Visible);
+				res.ahc(newsTickerPanel.Visible);
+				res.ahe(cachePanel.Visible);
+				res.ahf(summaryPanel.Visible);
+				res.ahg(connectionPanel.Visible);
+				res.ahh(serverTimePanel.Visible);
 				return res;
 			}
 			set
@@ -239,6 +239,80 @@ namespace App.Layout
 
 		public CompositeSettings()
 		{ 
+		}
+
+		public System.ICloneable ColorsCloneCopier
+		{
+			[ObjectConverter("tg1", 1)]
+			get { return this.bns; }
+			[ObjectConverter("tg1", 2)]
+			set { this.bns = value; }
+		}
+
+		public System.ICloneable VisualCloneCopier
+		{
+			[ObjectConverter("tg2", 1)]
+			get { return this.bnt; }
+			[ObjectConverter("tg2", 2)]
+			set { this.bnt = value; }
+		}
+
+		public LayoutColumnSettings[] LayoutColumnCopierArr
+		{
+			[ArrayConverter("tg3", typeof(LayoutColumnSettings), 1)]
+			get { return this.bnu; }
+			[ArrayConverter("tg3", typeof(LayoutColumnSettings), 2)]
+			set { this.bnu = value; }
+		}
+
+		public string GroupKey
+		{
+			[XmlValueCoverter("tg4", typeof(string), 1)]
+			get { return this.bnv; }
+			[XmlValueCoverter("tg4", typeof(string), 2)]
+			set { this.bnv = value; }
+		}
+
+		public System.ICloneable FilterSettings
+		{
+			[ObjectConverter("tg5", 1)]
+			get { return this.bnw; }
+			[ObjectConverter("tg5", 2)]
+			set { this.bnw = value; }
+		}
+
+		/// <summary>
+		/// The filters were switched on
+		/// </summary>
+		internal bool FilterOn
+		{
+			get
+			{
+				ConnectionOptions options = this.bnw as ConnectionOptions;
+				return options != null && options.GetStatus();
+			}
+		}
+
+		/// <summary>
+		/// The kept filters, not bound to a table yet
+		/// </summary>
+		internal List<guicore.controls.element.LayoutFilterComparer> FilterCloneCopier
+		{
+			get
+			{
+				List<guicore.controls.element.LayoutFilterComparer> filters = new List<guicore.controls.element.LayoutFilterComparer>();
+				ConnectionOptions options = this.bnw as ConnectionOptions;
+				if (options != null && options.GetFilters() != null)
+				{
+					foreach (ColumnFilterSettings filterSettings in options.GetFilters())
+					{
+						guicore.controls.element.LayoutFilterComparer filter = new guicore.controls.element.LayoutFilterComparer();
+						filter.Settings = filterSettings;
+						filters.Add(filter);
+					}
+				}
+				return filters;
+			}
 		}
 
 		public object Clone()

@@ -8,7 +8,7 @@ namespace guicore.hotkeys
 	/// <summary>
 	/// Class encapsulates core logic of the program hotkeys management
 	/// </summary>
-	public class HotKeysManager : global::interfaces.ILocalizable
+	public class HotKeysManager : global::interfaces.ILocalizable, utils.settings.ISettable
 	{
 		private HotKey rootHotKey = new HotKey(Shortcut.None, StringTable.LoadText190());
 		
@@ -93,6 +93,11 @@ namespace guicore.hotkeys
 		}
 
 		#region Settings
+		public bool CheckSettings(ICloneable settings)
+		{
+			return settings is HotKeySettings;
+		}
+
 		/// <summary>
 		/// This class provides ability to save all the settings to XmlDocument
 		/// and get them back to set them to the class while internall application work

@@ -7,7 +7,7 @@ namespace App.Actions
 	/// <summary>
 	/// Plugin item.
 	/// </summary>
-	internal class ProviderWrapper : PanelBase
+	internal partial class ProviderWrapper : PanelBase
 	{
 		private object state;
 

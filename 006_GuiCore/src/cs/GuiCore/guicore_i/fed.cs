@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using utils.inprocess;
 using utils.resources;
 using System.ComponentModel;
 using System.Drawing;
@@ -13,7 +12,7 @@ namespace App.Actions
 	/// <summary>
 	/// plugin
 	/// </summary>
-	internal class IconResourceProvider : PanelBase
+	internal partial class IconResourceProvider : PanelBase
 	{
 		/// <summary>
 		/// Resources by key.

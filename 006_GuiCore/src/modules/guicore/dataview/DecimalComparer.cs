@@ -4,7 +4,6 @@ using System.Globalization;
 using guicore.controls.element;
 using App.Forms;
 
-using log = utils.Log;
 namespace guicore.dataview
 {
     public class DecimalComparer : BaseComparer

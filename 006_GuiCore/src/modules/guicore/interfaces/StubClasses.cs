@@ -2,7 +2,6 @@ using System;
 using core;
 using core.data;
 using core.interfaces;
-using core.libraries;
 using interfaces;
 
 namespace guicore.interfaces

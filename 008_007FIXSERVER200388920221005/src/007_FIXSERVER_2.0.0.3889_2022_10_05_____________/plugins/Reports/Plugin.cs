@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using core.interfaces;
-using core.nets;
 using guicore;
 using guicore.interfaces;
 using interfaces;

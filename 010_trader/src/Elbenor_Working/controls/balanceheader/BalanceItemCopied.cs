@@ -51,5 +51,41 @@ namespace Trading
             //
             return clone;
 		}
+		//
+		public string Symbol
+		{
+			get { return instName; }
+			set { instName = value; }
+		}
+		public int Type
+		{
+			get { return orderType; }
+			set { orderType = value; }
+		}
+		public double Price
+		{
+			get { return orderPrice; }
+			set { orderPrice = value; }
+		}
+		public double Quantity
+		{
+			get { return quantity; }
+			set { quantity = value; }
+		}
+		public double StopLoss
+		{
+			get { return sl; }
+			set { sl = value; }
+		}
+		public double TakeProfit
+		{
+			get { return tp; }
+			set { tp = value; }
+		}
+		public bool TrailingStop
+		{
+			get { return ts; }
+			set { ts = value; }
+		}
 	}
 }

@@ -227,13 +227,13 @@ namespace Trading
 					{
 						foreach(InstrumentOrderSettings instrument in settings.NewIList)
 						{
-							String name = instrument.Instrument;
+							String name = instrument.Symbol;
 							if(name != null)
 							{
 								Instrument currentInstrument = ControlPoint.GetInstrument(name);
 								InstrumentItem instrumentItem = new InstrumentItem(currentInstrument, ControlPoint);
-								instrumentItem.OrderPrice = instrument.OrderPrice;
-								instrumentItem.OrderType = instrument.OrderType;
+								instrumentItem.OrderPrice = instrument.Price;
+								instrumentItem.OrderType = instrument.Type;
 								instrumentItem.Quantity = instrument.Quantity;
 								instrumentItem.UpdateItem(true);
 								iList.Add(instrumentItem);

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using core.data;
 using core.interfaces;
-using core.util;
 using guicore;
 using guicore.controls;
 using guicore.controls.element;

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using core.adapters;
 using core.data;
-using core.server.quickfix;
 using guicore;
 using guicore.controls;
 using guicore.controls.element;
@@ -16,7 +14,7 @@ using utils.win32;
 
 namespace Trading
 {
-	abstract class ActionHandlerBase
+	abstract partial class ActionHandlerBase
 	{
 		#region Private data
 		private object _parent;

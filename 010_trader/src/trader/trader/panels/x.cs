@@ -8,7 +8,6 @@ using guicore.controls.panels;
 using interfaces;
 using utils;
 using core.data;
-using Cache = core.data.DataCache;
 
 namespace Trading
 {

@@ -1,6 +1,6 @@
 namespace App.Charting
 {
-	using Panels;
+	using global::Panels;
 	using guicore;
 
 
@@ -133,6 +133,9 @@ namespace App.Charting
 				refreshScheduler.Localize(locale);
 			if (secondaryPanel != null)
 				secondaryPanel.Localize(locale);
+			foreach (ChartHost host in hosts)
+				host.Localize(locale);
+			HotKeys.Instance.Localize(locale);
 			
 			// Localize menu items 
 			

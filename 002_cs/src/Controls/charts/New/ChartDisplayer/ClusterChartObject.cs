@@ -37,5 +37,190 @@ namespace App.Charting
 		private bool stateFlag3 = false;
 		private bool stateFlag4 = false;
 		private Point lastPoint = Point.Empty;
+		private TimeRangeSettings3 settings;
+
+		/// <summary>A triangle: three clicks (or a drag and a click) set its corners. stateFlag1: being drawn, stateFlag2: selected, stateFlag3: being dragged, stateFlag4: hidden.</summary>
+		internal LineSeries2()
+		{
+			settings = new TimeRangeSettings3();
+			settings.SetLineColor(Color.DarkGoldenrod);
+			settings.SetName(utils.resources.ResourceConverter.GetString(StringDecryptor.DecryptString013()));
+			title = settings.GetName();
+			points = new List<PricePoint>(3);
+			mode = -1;
+			currentPoint = PricePoint.Empty;
+		}
+
+		public string Caption
+		{
+			get { return settings.GetName(); }
+		}
+
+		public ChartDataModel DataModel
+		{
+			get { return dataModel; }
+			set { dataModel = value; }
+		}
+
+		public bool Visible
+		{
+			get { return !stateFlag4 && settings.GetVisible(); }
+			set { stateFlag4 = !value; }
+		}
+
+		public bool Selected
+		{
+			get { return stateFlag2; }
+			set { stateFlag2 = value; }
+		}
+
+		public bool IsCreating
+		{
+			get { return stateFlag1; }
+		}
+
+		public System.ICloneable Settings
+		{
+			get { return settings; }
+			set
+			{
+				TimeRangeSettings3 triangle = value as TimeRangeSettings3;
+				if (triangle != null)
+				{
+					settings = triangle;
+					primaryPen = null;
+				}
+			}
+		}
+
+		internal void BeginCreation()
+		{
+			stateFlag1 = true;
+			count = 0;
+		}
+
+		private void UpdatePens()
+		{
+			if (primaryPen != null)
+			{
+				primaryPen.Dispose();
+				secondaryPen.Dispose();
+				tertiaryPen.Dispose();
+			}
+			lineColor = settings.GetLineColor();
+			styleIndex = settings.GetLineStyle();
+			scale = settings.GetLineWidth();
+			primaryPen = settings.CreatePen();
+			secondaryPen = new Pen(Color.FromArgb(90, lineColor), scale + 4);
+			tertiaryPen = new Pen(lineColor);
+			tertiaryPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
+		}
+
+		private PointF[] Corners()
+		{
+			return new PointF[] { dataModel.ToPoint(settings.GetPoint(0)), dataModel.ToPoint(settings.GetPoint(1)), dataModel.ToPoint(settings.GetPoint(2)) };
+		}
+
+		public bool HitTest(Point point)
+		{
+			if (dataModel == null || settings.GetPoint(0).IsEmpty || stateFlag1)
+				return false;
+			PointF[] corners = Corners();
+			for (int i = 0; i < 3; i++)
+			{
+				if (ChartDefaults.DistanceToSegment(point, corners[i], corners[(i + 1) % 3]) <= MarginSize)
+					return true;
+			}
+			using (System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath())
+			{
+				path.AddPolygon(corners);
+				return path.IsVisible(point);
+			}
+		}
+
+		public bool OnMouseDown(MouseEventArgs e)
+		{
+			PricePoint point = dataModel.ToPricePoint(e.Location);
+			if (stateFlag1)
+			{
+				count++;
+				for (int i = count - 1; i < 3; i++)
+					settings.SetPoint(i, point);
+				if (count == 1)
+					lastPoint = e.Location;
+				if (count >= 3)
+					stateFlag1 = false;
+				return true;
+			}
+			mode = -1;
+			for (int i = 0; i < 3; i++)
+			{
+				if (dataModel.IsNear(settings.GetPoint(i), e.Location))
+					mode = i;
+			}
+			currentPoint = point;
+			lastPoint = e.Location;
+			stateFlag3 = true;
+			return true;
+		}
+
+		public void OnMouseMove(MouseEventArgs e)
+		{
+			if (stateFlag1)
+			{
+				if (count > 0)
+				{
+					PricePoint point = dataModel.ToPricePoint(e.Location);
+					for (int i = count; i < 3; i++)
+						settings.SetPoint(i, point);
+				}
+				return;
+			}
+			if (!stateFlag3)
+				return;
+			if (mode >= 0)
+				settings.SetPoint(mode, dataModel.ToPricePoint(e.Location));
+			else
+			{
+				for (int i = 0; i < 3; i++)
+					settings.SetPoint(i, dataModel.Shift(settings.GetPoint(i), lastPoint, e.Location));
+				lastPoint = e.Location;
+			}
+		}
+
+		public void OnMouseUp(MouseEventArgs e)
+		{
+			if (stateFlag1)
+			{
+				if (count == 1 && (System.Math.Abs(e.X - lastPoint.X) > MarginSize || System.Math.Abs(e.Y - lastPoint.Y) > MarginSize))
+				{
+					count = 2;
+					settings.SetPoint(1, dataModel.ToPricePoint(e.Location));
+				}
+				return;
+			}
+			stateFlag3 = false;
+			mode = -1;
+		}
+
+		/// <summary>The filled triangle and its sides.</summary>
+		public void Paint(Graphics g, Rectangle plot)
+		{
+			if (dataModel == null || settings.GetPoint(0).IsEmpty)
+				return;
+			if (primaryPen == null || lineColor != settings.GetLineColor() || scale != settings.GetLineWidth() || styleIndex != settings.GetLineStyle())
+				UpdatePens();
+			PointF[] corners = Corners();
+			using (SolidBrush fill = new SolidBrush(settings.FillColor))
+				g.FillPolygon(fill, corners);
+			if (stateFlag2)
+				g.DrawPolygon(secondaryPen, corners);
+			g.DrawPolygon(stateFlag1 ? tertiaryPen : primaryPen, corners);
+			points.Clear();
+			for (int i = 0; i < 3; i++)
+				points.Add(settings.GetPoint(i));
+			if (stateFlag2 || stateFlag1)
+				dataModel.PaintHandles(g, lineColor, points.ToArray());
+		}
 	}
 }

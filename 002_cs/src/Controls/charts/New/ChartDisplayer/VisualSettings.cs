@@ -26,5 +26,20 @@ namespace App.Charting
 		{
 			return (ChartVisualSettings)this.MemberwiseClone();
 		}
+
+		internal Color Color
+		{
+			get { return lineColor1; }
+		}
+
+		internal Color BorderColor
+		{
+			get { return lineColor2; }
+		}
+
+		internal Color ExtendColor
+		{
+			get { return lineColor3; }
+		}
 	}
 }

@@ -4,7 +4,6 @@ using controls;
 using controls.element;
 using controls.settings;
 
-using Crownwood.DotNetMagic.Collections;
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Docking;
@@ -25,7 +24,7 @@ namespace App.Charting
   /// <summary>
   /// This form is used to control the settings of the chart panel.
   /// </summary>
-  internal class SettingsDialog : StyledForm, ILocalizable
+  internal partial class SettingsDialog : StyledForm, ILocalizable
   {
     #region Data members.
     // Section-left/ section-right.

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using utils.settings;
+using controls.settings;
 
 namespace App.Charting
 {
@@ -18,6 +19,139 @@ namespace App.Charting
         private bool graphDisableLine;
         private bool graphPriceMoveThrottleFlag;
         private System.ICloneable[] graphSeries;
+        [HiddenProperty]
+        [XmlValueCoverter("lsw", typeof(int), XmlValueCoverterAttribute.GET_METHOD)]
+        public int GetPaneHeight()
+        {
+            return width;
+        }
+
+        [XmlValueCoverter("lsw", typeof(int), XmlValueCoverterAttribute.SET_METHOD)]
+        public void SetPaneHeight(int value)
+        {
+            width = value;
+        }
+
+        [HiddenProperty]
+        [XmlValueCoverter("lsds", typeof(int), XmlValueCoverterAttribute.GET_METHOD)]
+        public int GetPaneChartType()
+        {
+            return graphPriceDs;
+        }
+
+        [XmlValueCoverter("lsds", typeof(int), XmlValueCoverterAttribute.SET_METHOD)]
+        public void SetPaneChartType(int value)
+        {
+            graphPriceDs = value;
+        }
+
+        [HiddenProperty]
+        [XmlValueCoverter("lsmin", typeof(double), XmlValueCoverterAttribute.GET_METHOD)]
+        public double GetPaneMin()
+        {
+            return graphPriceSi;
+        }
+
+        [XmlValueCoverter("lsmin", typeof(double), XmlValueCoverterAttribute.SET_METHOD)]
+        public void SetPaneMin(double value)
+        {
+            graphPriceSi = value;
+        }
+
+        [HiddenProperty]
+        [XmlValueCoverter("lsmax", typeof(double), XmlValueCoverterAttribute.GET_METHOD)]
+        public double GetPaneMax()
+        {
+            return graphAnalysisSi;
+        }
+
+        [XmlValueCoverter("lsmax", typeof(double), XmlValueCoverterAttribute.SET_METHOD)]
+        public void SetPaneMax(double value)
+        {
+            graphAnalysisSi = value;
+        }
+
+        [HiddenProperty]
+        [XmlValueCoverter("lsauto", typeof(bool), XmlValueCoverterAttribute.GET_METHOD)]
+        public bool GetPaneAutoScale()
+        {
+            return axisVisible;
+        }
+
+        [XmlValueCoverter("lsauto", typeof(bool), XmlValueCoverterAttribute.SET_METHOD)]
+        public void SetPaneAutoScale(bool value)
+        {
+            axisVisible = value;
+        }
+
+        [HiddenProperty]
+        [XmlValueCoverter("lsinv", typeof(bool), XmlValueCoverterAttribute.GET_METHOD)]
+        public bool GetPaneInverted()
+        {
+            return graphDisableLine;
+        }
+
+        [XmlValueCoverter("lsinv", typeof(bool), XmlValueCoverterAttribute.SET_METHOD)]
+        public void SetPaneInverted(bool value)
+        {
+            graphDisableLine = value;
+        }
+
+        [HiddenProperty]
+        [ObjectArrayConverter("lsitems", typeof(ICloneable), XmlValueCoverterAttribute.GET_METHOD)]
+        public ICloneable[] GetPaneItems()
+        {
+            return graphSeries;
+        }
+
+        [ObjectArrayConverter("lsitems", typeof(ICloneable), XmlValueCoverterAttribute.SET_METHOD)]
+        public void SetPaneItems(ICloneable[] value)
+        {
+            graphSeries = value;
+        }
+
+        internal int Height
+        {
+            get { return width; }
+            set { width = value; }
+        }
+
+        internal int ChartType
+        {
+            get { return graphPriceDs; }
+            set { graphPriceDs = value; }
+        }
+
+        internal double ScaleMin
+        {
+            get { return graphPriceSi; }
+            set { graphPriceSi = value; }
+        }
+
+        internal double ScaleMax
+        {
+            get { return graphAnalysisSi; }
+            set { graphAnalysisSi = value; }
+        }
+
+        internal bool AutoScale
+        {
+            get { return axisVisible; }
+            set { axisVisible = value; }
+        }
+
+        internal bool Inverted
+        {
+            get { return graphDisableLine; }
+            set { graphDisableLine = value; }
+        }
+
+        internal System.ICloneable[] Items
+        {
+            get { return graphSeries; }
+            set { graphSeries = value; }
+        }
+
         public ChartLayerSettings() { }
         public object Clone()
         {
@@ -48,6 +182,24 @@ namespace App.Charting
             owner = indicatorToRemove;
             if (indicatorToRemove != null)
                 hasOwner = indicatorToRemove is ChartPainter;
+        }
+        /// <summary>Name of the indicator as the indicator plug-ins know it.</summary>
+        internal string Id
+        {
+            get { return instance; }
+        }
+        internal string Caption
+        {
+            get { return caption; }
+        }
+        internal interfaces.IDataCacheAccessProvider Indicator
+        {
+            get { return indicatorOwner; }
+        }
+        /// <summary>The series that draws the indicator (removed with it).</summary>
+        internal IWidget Owner
+        {
+            get { return hasOwner ? owner : null; }
         }
     }
 }

@@ -5,7 +5,6 @@ using interfaces;
 using core;
 using core.data;
 
-using guicore.connections;
 using guicore.controls;
 
 namespace guicore.interfaces

@@ -24,7 +24,7 @@ namespace App.Layout
             Font font = base.Column.TotalFont;
             int cellPaddingSize = FTable.CellPaddingSize;
             Brush brush = base.Column.TotalForeBrush;
-            TextFormats.ayo(gr, rect, base.FFormattedValue, alignment, font, brush, cellPaddingSize);
+            TextFormats.DrawText(gr, rect, base.FFormattedValue, alignment, font, brush, cellPaddingSize);
         }
 
         public override bool UpdateCell(string formattedValue)

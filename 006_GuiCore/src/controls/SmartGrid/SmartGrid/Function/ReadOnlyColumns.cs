@@ -1,6 +1,6 @@
 namespace App.Actions
 {
-    internal class ItemView : PanelBase
+    internal partial class ItemView : PanelBase
     {
         private object initialTemplate;
 

@@ -40,8 +40,31 @@ namespace guicore.controls.element
 				v.agp(Operation);
 				v.agr(What);
 				v.agr(Enabled);
+				v.Range = Column.Collection;
 				return v;
 			}
+			set
+			{
+				ColumnFilterSettings v = value as ColumnFilterSettings;
+				if (v != null)
+				{
+					columnIndex = v.Column;
+					Operation = v.Rule;
+					What = v.Value;
+					Enabled = v.Enabled;
+					Column = (criteria != null) ? criteria.Table.Columns.GetColumnByItemIndex(columnIndex) : null;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Item index of the column, kept until the filter is bound to its table
+		/// </summary>
+		private int columnIndex;
+
+		internal int ColumnIndex
+		{
+			get { return (column != null) ? column.TableItemIndex : columnIndex; }
 		}
 
 		#endregion
@@ -83,6 +106,22 @@ namespace guicore.controls.element
 		{
 			get { return criteria; }
 			set { criteria = value; }
+		}
+
+		/// <summary>
+		/// How a filter compares the text of a cell (the CompareRules codes)
+		/// </summary>
+		public enum StringCompareOption
+		{
+			Equality = CompareRules.EQUAL,
+			Inequality = CompareRules.NOTEQUAL,
+			Contains = CompareRules.PRESENT,
+			NotContains = CompareRules.NOTPRESENT
+		}
+
+		public LayoutFilterComparer(LayoutColumn column, StringCompareOption option, string what)
+			: this(column, (int)option, what)
+		{
 		}
 
 		/// <summary>

@@ -14,7 +14,6 @@ namespace Trading
 	using guicore.dataview;
 	using interfaces;
 	using utils;
-	using utils.interfaces;
 	using utils.resources;
 	using utils.win32;
 
@@ -351,7 +350,7 @@ namespace Trading
 						comboOrderType.SelectedIndex = 1;
 					}
 
-					changeOrderType = false;
+					changeOrderType = true;
 
 					dataCache = instrument.GetLevel1Item(0, 0);
 					
@@ -421,16 +420,16 @@ namespace Trading
 			{
 				// market order
 				return new MarketOrderArgs(Instrument,
-										   10000,   
-										   GetToggleValue(10000),
+										   operation,   
+										   GetToggleValue(operation),
 										   position.Quantity,
 										   position.SLOffset, position.TPOffset, position.Account, null);
 			}
 
 			// default is delayed buy order
 			return new DelayedOrderArgs(Instrument,
-										10000,
-										GetToggleValue(10000),
+										operation,
+										GetToggleValue(operation),
 										position.Quantity,
 										position.Account,
 										null,

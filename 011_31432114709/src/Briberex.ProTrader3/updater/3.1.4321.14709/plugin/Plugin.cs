@@ -16,6 +16,13 @@ namespace plugin
 		{
 			host = new App.PluginHost(this);
 		}
+		public string[] Locales
+		{
+			get
+			{
+				return host.Locales;
+			}
+		}
 		public string[] GetAvailableStrings(string locale)
 		{
 			return host.GetAvailableStrings(locale);
@@ -35,13 +42,62 @@ namespace plugin
 		{
 			return host.GetResource(stringId);
 		}
+		public string[] AvailableEnabled
+		{
+			get
+			{
+				return host.AvailableEnabled;
+			}
+		}
 		public BoolState GetEnabled(string stringId)
 		{
 			return host.GetEnabled(stringId);
 		}
+		public string[] AvailableActions
+		{
+			get
+			{
+				return host.AvailableActions;
+			}
+		}
 		public ActionResult DoAction(object sender, string actionId, EventArgs args)
 		{
 			return (ActionResult)host.DoAction(actionId, args);
+		}
+		public int Priority
+		{
+			get
+			{
+				return host.Priority;
+			}
+		}
+		public string PluginDescription
+		{
+			get
+			{
+				return host.PluginDescription;
+			}
+		}
+		public interfaces.IWorkSpace WorkSpace
+		{
+			get
+			{
+				return host.WorkSpace;
+			}
+		}
+		public SessionSettings Settings
+		{
+			get
+			{
+				return host.Settings;
+			}
+		}
+		public IDataCacheAccessControl ControlPoint
+		{
+			get
+			{
+				return host.ControlPoint;
+			}
 		}
 		public bool Init(IDataCacheAccessControl controlPoint, interfaces.IWorkSpace workSpace)
 		{

@@ -63,5 +63,14 @@ namespace App.Forms
             btCancel.Text = ResourceConverter.GetString(StringTable.LoadText159());
 
         }
+
+        /// <summary>
+        /// The trailing stop offset the user enters
+        /// </summary>
+        internal double TrailOffset
+        {
+            get { return (double)numPageFrom.Value; }
+            set { numPageFrom.Value = Math.Max(numPageFrom.Minimum, Math.Min(numPageFrom.Maximum, (decimal)value)); }
+        }
     }
 }

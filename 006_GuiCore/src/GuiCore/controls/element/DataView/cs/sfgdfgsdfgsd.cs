@@ -3,7 +3,7 @@ using interfaces;
 
 namespace App.Actions
 {
-    class ModuleWrapper : PanelBase
+    partial class ModuleWrapper : PanelBase
     {
         object state;
         internal ModuleWrapper(PluginBase control)
@@ -13,11 +13,11 @@ namespace App.Actions
     }
     class ResourceModule : PluginBase
     {
-        private ResourceHost rm;
+        private PluginBinding rm;
 
         internal ResourceModule()
         {
-            rm = new ResourceHost(this);
+            rm = new PluginBinding(this);
         }
 
         public override bool Init(interfaces.IDataCacheAccessControl controlPoint, interfaces.IWorkSpace workSpace)

@@ -11,9 +11,8 @@ using utils;
 using guicore.controls;
 using guicore.controls.element;
 using guicore.controls.panels;
-using guicore.controls.panels.element;
-using guicore.controls.panels.element.table;
 using App.Forms;
+using controls.element;
 
 namespace Configuration
 {

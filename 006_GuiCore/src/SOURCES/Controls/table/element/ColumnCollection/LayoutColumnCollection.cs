@@ -26,6 +26,21 @@ namespace guicore.controls.element
         public IEnumerator<LayoutColumn> GetEnumerator() => 
             this.columns.GetEnumerator();
 
+        public void Add(LayoutColumn column)
+        {
+            column.Collection = this;
+            column.Table = this.parent;
+            column.DisplayIndex = this.columns.Count;
+            this.columns.Add(column);
+            this.columnsByIndex[column.TableItemIndex] = column;
+            this.columnsByName[column.Name] = column;
+        }
+
+        public void Add(ColumnParams colParams)
+        {
+            this.Add(new LayoutColumn(colParams.Name, this.columns.Count, colParams));
+        }
+
         internal void bwx(int fromIndex, int toIndex)
         {
             LayoutColumn column = this.columns[fromIndex];
@@ -53,7 +68,7 @@ namespace guicore.controls.element
             }
         }
 
-        internal void bwz(int firstIndex, int secondIndex)
+        internal void MoveTo(int firstIndex, int secondIndex)
         {
             LayoutColumn column = this.columns[firstIndex];
             this.columns[firstIndex] = this.columns[secondIndex];

@@ -20,7 +20,7 @@ internal class PriceBarItem : guicore.controls.element.ITableItem, System.IDispo
   public interfaces.IDataCacheAccessControl ControlPoint {
     get { return this.controlPoint; }
   }
-  public guicore.controls.element.ITableItemDescriptor Descriptor {
+  public guicore.controls.element.ITableItemDescriptor TableItemDescriptor {
     get {
       return descriptor;
     }
@@ -54,7 +54,7 @@ internal class PriceBarItem : guicore.controls.element.ITableItem, System.IDispo
       return null;
     }
   }
-  public object ItemObject {
+  public object DataObject {
     get {
       return this;
     }
@@ -64,7 +64,7 @@ internal class PriceBarItem : guicore.controls.element.ITableItem, System.IDispo
       return this.instrument;
     }
   }
-  public virtual bool IsVisible {
+  public virtual bool Visible {
     get {
       return this.isVisible;
     }

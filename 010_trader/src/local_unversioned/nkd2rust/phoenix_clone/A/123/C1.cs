@@ -136,6 +136,25 @@ namespace Trading {
       }
       return copy;
     }
+
+    public InstrumentOrderSettings[] Orders {
+      get {
+        return items;
+      }
+      set {
+        items = value;
+      }
+    }
+
+    [utils.settings.ArrayConverter("inf001", typeof(InstrumentOrderSettings), 1)]
+    private InstrumentOrderSettings[] getItems() {
+      return items;
+    }
+
+    [utils.settings.ArrayConverter("inf001", typeof(InstrumentOrderSettings), 2)]
+    private void setItems(InstrumentOrderSettings[] value) {
+      items = value;
+    }
   }
 
   internal partial class InstrumentActionPanel : guicore.controls.panels.ExpandablePanel {
@@ -288,6 +307,26 @@ namespace Trading {
       }
       return copy;
     }
+
+    [utils.settings.ObjectConverter("gi001", 1)]
+    public ICloneable GetFirst() {
+      return first;
+    }
+
+    [utils.settings.ObjectConverter("gi001", 2)]
+    public void SetFirst(ICloneable value) {
+      first = value;
+    }
+
+    [utils.settings.ObjectConverter("gi002", 1)]
+    public ICloneable GetSecond() {
+      return second;
+    }
+
+    [utils.settings.ObjectConverter("gi002", 2)]
+    public void SetSecond(ICloneable value) {
+      second = value;
+    }
   }
 
   internal class NewsTableDescriptor : guicore.controls.element.TableItemDescriptorAbstract {
@@ -355,7 +394,7 @@ namespace Trading {
     }
   }
 
-  internal class ObjectWrapper : ActionHandlerBase {
+  internal partial class ObjectWrapper : ActionHandlerBase {
     internal ObjectWrapper(object target) : base(target) {
     }
   }
@@ -570,6 +609,26 @@ namespace Trading {
       copy.stringValue = stringValue;
       copy.intValue = intValue;
       return copy;
+    }
+
+    [utils.settings.XmlValueCoverter("qpps001", typeof(string), 1)]
+    public string ajf() {
+      return stringValue;
+    }
+
+    [utils.settings.XmlValueCoverter("qpps001", typeof(string), 2)]
+    public void ajg(string value) {
+      stringValue = value;
+    }
+
+    [utils.settings.XmlValueCoverter("qpps004", typeof(int), 1)]
+    public int ajh() {
+      return intValue;
+    }
+
+    [utils.settings.XmlValueCoverter("qpps004", typeof(int), 2)]
+    public void aji(int value) {
+      intValue = value;
     }
   }
 

@@ -25,7 +25,7 @@ namespace Trading
 		public Instrument Instrument { get { return m_instrument; } }
 		public Account Account { get { return null; } }
 		public object DataObject { get { return this; } }
-		public object UserData
+		public object Tag
 		{
 			get { return m_userData; }
 			set { m_userData = value; }
@@ -115,7 +115,7 @@ namespace Trading
 		public int ColumnCount { get { return m_tableItemDescriptor.Columns.Count; } }
 		public guicore.controls.element.ITableItemDescriptor TableItemDescriptor { get { return m_tableItemDescriptor; } }
 		//The Session Settings
-		public SessionSettings Settings { get { return m_sessionSettings; } }
+		public SessionSettings SessionSettings { get { return m_sessionSettings; } }
 		public IDataCacheAccessControl ControlPoint { get { return m_controlPoint; } }
 		public BaseDataCache DataCache { get { return m_instrument.DataCache; } }
 		
@@ -131,7 +131,7 @@ namespace Trading
 				m_listenerList.Remove(listener);
 		}
 		private bool m_valid = true;
-		public virtual bool IsActive 
+		public virtual bool Visible 
 		{
 			get { return m_valid; }
 			set { m_valid = value; } 

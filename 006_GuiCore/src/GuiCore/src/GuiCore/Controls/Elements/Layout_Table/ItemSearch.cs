@@ -100,5 +100,43 @@ namespace App.Layout
         }
 
         #endregion
+
+        /// <summary>
+        /// Raised by the Find button with the text and the options
+        /// </summary>
+        internal event System.EventHandler<guicore.interfaces.SearchTextArgs> SearchTextEvent
+        {
+            add { setSearchFocused += value; }
+            remove { setSearchFocused -= value; }
+        }
+
+        /// <summary>
+        /// Brings the dialog to the front with the text selected
+        /// </summary>
+        internal void SetFocus()
+        {
+            this.Activate();
+            this.comboBoxColumn.Focus();
+            this.comboBoxColumn.SelectAll();
+        }
+
+        private void buttonFind_Click(object sender, EventArgs e)
+        {
+            string text = this.comboBoxColumn.Text;
+            if (!string.IsNullOrEmpty(text) && !_columns.ContainsKey(text))
+            {
+                _columns[text] = text;
+                this.comboBoxColumn.Items.Add(text);
+            }
+            if (setSearchFocused != null)
+            {
+                setSearchFocused(this, new guicore.interfaces.SearchTextArgs(text, this.checkBoxCase.Checked, this.checkBoxBack.Checked, this.checkBoxWrap.Checked));
+            }
+        }
+
+        private void buttonClose_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
     }
 }

@@ -4,7 +4,11 @@ namespace App.Layout
 	{
 		Primary,
 		Secondary,
-		Tertiary
+		Tertiary,
+		Empty = -1,
+		Column = Primary,
+		Row = Secondary,
+		Total = Tertiary
 	}
 	internal delegate void CommandHandler(StatusKind actCommand);
 	internal enum Tier

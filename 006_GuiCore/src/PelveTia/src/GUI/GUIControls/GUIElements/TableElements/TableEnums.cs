@@ -16,7 +16,10 @@ namespace guicore.controls.element
 		Sum = 1,
 		Average = 2,
 		Number = 4,
-		MaxValue = 16
+		MaxValue = 16,
+		tNone = None,
+		tSum = Sum,
+		Optional = 32
 	}
 
 	public enum ColumnViewModeBarType
@@ -26,17 +29,34 @@ namespace guicore.controls.element
 		ByTotalGroup = 2
 	}
 
+	public enum CompareRule
+	{
+		Equal = CompareRules.EQUAL,
+		NotEqual = CompareRules.NOTEQUAL,
+		Present = CompareRules.PRESENT,
+		NotPresent = CompareRules.NOTPRESENT,
+		Greaters = CompareRules.MORE,
+		GreatersEqual = CompareRules.MORE_EQUAL,
+		Less = CompareRules.LESS,
+		LessEqual = CompareRules.LESS_EQUAL
+	}
+
 	public enum ComparerType
 	{
 		NumericBase = 0,
 		StringBase = 1,
-		DateTimeBase = 2
+		DateTimeBase = 2,
+		Numeric = NumericBase,
+		String = StringBase,
+		DateTime = DateTimeBase
 	}
 
 	public enum FilteringRule
 	{
 		Or = 0,
-		And = 1
+		And = 1,
+		/// <summary>The filters are joined by Or and added after the filters the table already has (drag and drop of items)</summary>
+		SumInTheEnd = 2
 	}
 
 	public enum ListStates
@@ -53,7 +73,22 @@ namespace guicore.controls.element
 		ValueNoChange = 1,
 		ValueUp = 2,
 		ValueDown = 4,
-		ValueSimple = 8
+		ValueSimple = 8,
+		None = ValueBegin,
+		Normal = ValueNoChange,
+		Green = ValueUp,
+		Red = ValueDown,
+		noHighlight = ValueSimple,
+		Bid = 16,
+		Ask = 32,
+		Blue = 64,
+		ForeGreen = 128,
+		ForeRed = 256,
+		ForeNone = 512,
+		Date = 1024,
+		AlignRightAndFontRed = 2048,
+		Profit = 4096,
+		Changes = 8192
 	}
 
 	public delegate void TableItemDelegate(ITableItem tableItem);

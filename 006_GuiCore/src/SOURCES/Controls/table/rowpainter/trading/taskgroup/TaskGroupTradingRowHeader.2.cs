@@ -1,6 +1,6 @@
 namespace App.Actions
 {
-    internal class PluginBinding : PanelBase
+    internal partial class PluginBinding : PanelBase
     {
         private object state;
 

@@ -73,5 +73,35 @@ namespace App.Actions
 
     internal class ConverterStub
     {
+        /// <summary>
+        /// The hot keys of the panels
+        /// </summary>
+        internal static void LoadResources()
+        {
+            App.Panels.HotKeySet.ShortcutTable.ToString();
+        }
+
+        /// <summary>
+        /// The hot keys are kept in program.ini: they join the session settings before these are read
+        /// </summary>
+        internal static void LoadCoreResources()
+        {
+            core.BaseApplication app = core.BaseApplication.App;
+            if (app != null && !app.Settings.SettingsList.Contains(guicore.hotkeys.HotKeysManager.Instance))
+            {
+                app.Settings.SettingsList.Add(guicore.hotkeys.HotKeysManager.Instance);
+            }
+        }
+
+        /// <summary>
+        /// The hot keys get the language of the session
+        /// </summary>
+        internal static void InitResources(interfaces.IDataCacheAccessControl controlPoint, object ws)
+        {
+            if (controlPoint != null)
+            {
+                guicore.hotkeys.HotKeysManager.Instance.Localize(controlPoint.Settings.Locale);
+            }
+        }
     }
 }

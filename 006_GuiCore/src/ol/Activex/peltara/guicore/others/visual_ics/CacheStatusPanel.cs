@@ -1,7 +1,6 @@
 using core;
 using core.data;
 using Crownwood.DotNetMagic.Controls;
-using guicore.forms.margincall;
 using interfaces;
 using System;
 using System.Collections.Generic;

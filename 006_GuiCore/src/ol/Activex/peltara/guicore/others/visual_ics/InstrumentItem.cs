@@ -32,7 +32,7 @@ namespace App.Layout
 			return this.instrumentName + StringTable.LoadText110() + this.priceText + StringTable.LoadText288() + this.changeText;
 		}
 
-		public SessionSettings Session
+		public SessionSettings SessionSettings
 		{
 			get
 			{
@@ -40,7 +40,7 @@ namespace App.Layout
 			}
 		}
 
-		public BaseDataCache DataCache2
+		public BaseDataCache DataCache
 		{
 			get
 			{
@@ -48,7 +48,7 @@ namespace App.Layout
 			}
 		}
 
-		public Account Account2
+		public Account Account
 		{
 			get
 			{
@@ -72,7 +72,7 @@ namespace App.Layout
 			}
 		}
 
-		public int RowPosition
+		public int ColumnCount
 		{
 			get
 			{
@@ -110,7 +110,7 @@ namespace App.Layout
 			throw new Exception(StringTable.DecodeText34908Len86());
 		}
 
-		public bool IsSelected
+		public bool Visible
 		{
 			get
 			{
@@ -137,7 +137,7 @@ namespace App.Layout
 			throw new Exception(StringTable.DecodeText34908Len86());
 		}
 
-		public ITableItemDescriptor Descriptor
+		public ITableItemDescriptor TableItemDescriptor
 		{
 			get
 			{
@@ -145,7 +145,7 @@ namespace App.Layout
 			}
 		}
 
-		public interfaces.IDataCacheAccessControl AccessControl
+		public interfaces.IDataCacheAccessControl ControlPoint
 		{
 			get
 			{
@@ -158,7 +158,7 @@ namespace App.Layout
 			throw new Exception(StringTable.DecodeText34908Len86());
 		}
 
-		public object Tag2
+		public object Tag
 		{
 			get
 			{

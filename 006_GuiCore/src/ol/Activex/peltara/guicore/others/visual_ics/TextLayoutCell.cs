@@ -23,9 +23,39 @@ namespace App.Layout
             FTop = top;
         }
 
+        /// <summary>
+        /// Height of the cell
+        /// </summary>
+        internal int edx
+        {
+            get { return FTop; }
+        }
+
+        internal override int MeasureWidth(Graphics gr)
+        {
+            return FLeft;
+        }
+
+        internal override int MeasureHeight(Graphics gr)
+        {
+            return FTop;
+        }
+
+        internal override TextLayoutCell CellMetrics
+        {
+            get { return this; }
+        }
+
+        internal override void PaintContent(Graphics gr, Rectangle rect, int rowIndex)
+        {
+            OnPaintBackgrownd(gr, rect, rowIndex);
+            OnPaintForeground(gr, rect);
+            OnPaintBorder(gr, rect);
+        }
+
         protected override void OnPaintForeground(System.Drawing.Graphics gr, System.Drawing.Rectangle rect)
         {
-            TextFormats.ayo(gr, rect, FText, FAling, FFont, Brushes.Black, FGap);
+            TextFormats.DrawText(gr, rect, FText, FAling, FFont, Brushes.Black, FGap);
         }
 
         protected override void OnPaintBorder(System.Drawing.Graphics gr, System.Drawing.Rectangle rect)

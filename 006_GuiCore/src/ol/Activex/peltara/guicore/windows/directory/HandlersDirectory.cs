@@ -1,12 +1,11 @@
 using System.Collections.Generic;
-using guicore.controls.linker;
 using core.data;
 using App.Forms;
 using Containers;
 
 namespace App.Actions
 {
-	internal class PanelBase
+	internal partial class PanelBase
 	{
 		private Configuration.MainForm mainForm;
 		private PluginBase owner;
@@ -15,6 +14,11 @@ namespace App.Actions
 		{
 			get
 			{
+				if (this.mainForm == null && this.owner != null)
+				{
+					// the main window is the workspace the plug-in was started with
+					this.mainForm = (this.owner.WorkSpace as Configuration.MainForm) ?? Configuration.MainForm.Instance;
+				}
 				return this.mainForm;
 			}
 		}
@@ -33,7 +37,7 @@ namespace App.Actions
 		}
 	}
 
-	internal class PanelSettings : PanelBase
+	internal partial class PanelSettings : PanelBase
 	{
 		private object minValue;
 		private object defaultValue;
@@ -70,13 +74,13 @@ namespace App.Actions
 			converters[StringTable.DecodeText13686Len36()] = ContainerGroup.dg.bfh(ConverterRegistry.ImageConverterInstance);
 			converters[StringTable.LoadText147()] = ContainerGroup.Container2.bfn(ConverterRegistry.ImageConverterInstance);
 
-			converters[StringTable.DecodeText30132Len40()] = Containers.fw.fz.ckg(ConverterRegistry.IconBitmapConverter);
-			converters[StringTable.DecodeText28364Len42()] = Containers.fw.ga.ckj(ConverterRegistry.IconBitmapConverter);
-			converters[StringTable.DecodeText25510Len46()] = Containers.fw.gb.ckm(ConverterRegistry.IconBitmapConverter);
+			converters[core.connection.CONNECTED_STATE.CONNECTED] = Containers.fw.fz.ckg(ConverterRegistry.IconBitmapConverter);
+			converters[core.connection.CONNECTED_STATE.CONNECTING] = Containers.fw.ga.ckj(ConverterRegistry.IconBitmapConverter);
+			converters[core.connection.CONNECTED_STATE.DISCONNECTED] = Containers.fw.gb.ckm(ConverterRegistry.IconBitmapConverter);
 			converters[StringTable.DecodeText28900Len38()] = Containers.fw.gb.ckm(ConverterRegistry.IconBitmapConverter);
 			converters[StringTable.DecodeText23882Len38()] = Containers.fw.gb.ckm(ConverterRegistry.IconBitmapConverter);
 			converters[StringTable.DecodeText23384Len52()] = Containers.fw.gb.ckm(ConverterRegistry.IconBitmapConverter);
-			converters[StringTable.DecodeText22694Len30()] = Containers.fw.gb.ckm(ConverterRegistry.IconBitmapConverter);
+			converters[core.connection.CONNECTED_STATE.CONNECTION_LOST] = Containers.fw.gb.ckm(ConverterRegistry.IconBitmapConverter);
 			converters[StringTable.DecodeText22230Len46()] = Containers.fw.gb.ckm(ConverterRegistry.IconBitmapConverter);
 			converters[StringTable.DecodeText21500Len42()] = Containers.fw.gb.ckm(ConverterRegistry.IconBitmapConverter);
 			converters[StringTable.DecodeText20932Len46()] = Containers.fw.gb.ckm(ConverterRegistry.IconBitmapConverter);

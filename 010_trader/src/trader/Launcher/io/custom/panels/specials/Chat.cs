@@ -133,6 +133,17 @@ namespace Trading
 		}
 		#endregion
 
+
+		[ArrayConverter("pos001", typeof(PositionSettings2), 1)]
+		public PositionSettings2[] GetAccountInstruments()
+		{
+			return m_positions;
+		}
+		[ArrayConverter("pos001", typeof(PositionSettings2), 2)]
+		public void SetAccountInstruments(PositionSettings2[] positions)
+		{
+			m_positions = positions;
+		}
 	}
 
 }

@@ -188,9 +188,68 @@ namespace Trading
 		}
 
 
+		internal string VendorName
+		{
+			get { return m_vendorName; }
+		}
+
+		/// <summary>
+		/// Login of the other user; empty for the general chat of the vendor
+		/// </summary>
+		internal string UserName
+		{
+			get { return m_userName; }
+		}
+
+		/// <summary>
+		/// The session's messages as text, one line each
+		/// </summary>
+		internal string Transcript
+		{
+			get
+			{
+				StringBuilder text = new StringBuilder();
+				foreach (ChatMessage message in m_messages)
+				{
+					text.AppendFormat("[{0:HH:mm:ss}] {1}: {2}", message.UTСDateTime.ToLocalTime(), message.Sender, message.Text);
+					text.AppendLine();
+				}
+				return text.ToString();
+			}
+		}
+
+		/// <summary>
+		/// True when the message belongs to this session
+		/// </summary>
+		internal bool Contains(ChatMessage message)
+		{
+			if (message.DataCache == null || message.DataCache.VendorName != m_vendorName)
+				return false;
+			string other = message.Recepient == message.DataCache.Login ? message.Sender : message.Recepient;
+			if (string.IsNullOrEmpty(message.Recepient))
+				return string.IsNullOrEmpty(m_userName);
+			return other == m_userName;
+		}
+
+		internal void AddMessage(ChatMessage message)
+		{
+			if (m_sessionId == null)
+				m_sessionId = message.SessionId;
+			m_messages.Add(message);
+		}
+
+		/// <summary>
+		/// Sends a text to the session's user, or to everyone of the vendor for the general chat
+		/// </summary>
+		internal ResponseEventArgs Send(string text)
+		{
+			core.interfaces.SendTextMessageArgs args = new core.interfaces.SendTextMessageArgs(m_vendorName, m_userName, text, null);
+			return m_controlPoint.SetAction(m_vendorName, this, args);
+		}
+
 		public override string ToString()
 		{
-			if ( m_userName != null)
+			if (!string.IsNullOrEmpty(m_userName))
 				return string.Format( StringTable.GetText240(), m_userName, m_vendorName); //Name, provider
 			else
 				return string.Format ( StringTable.GetText241(), m_vendorName); //[General,provider]

@@ -1,0 +1,258 @@
+namespace App.Charting
+{
+	using System;
+	using System.Collections.Generic;
+
+	/// <summary>
+	/// The chart's saved state (SeriesOptions): period, bars, chart type, options, colours, and its panes with
+	/// their indicators and drawings. The chart window keeps it in its workspace.
+	/// </summary>
+	internal partial class ChartControl
+	{
+		internal int RefreshInterval
+		{
+			get { return refreshDelay; }
+		}
+
+		/// <summary>The message the panes show while they have no data.</summary>
+		internal void SetStatus(string text)
+		{
+			if (statusText != text)
+			{
+				statusText = text;
+				foreach (ChartHost host in hosts)
+					host.Surface.Invalidate();
+			}
+		}
+
+		/// <summary>The chart's state to save.</summary>
+		internal SeriesOptions GetSettings()
+		{
+			SeriesOptions options = new SeriesOptions();
+			options.Period = storedValue1;
+			options.BarCount = barCount;
+			options.Template = -1;
+			for (int i = 0; i < StyleRegistry.Styles.Count; i++)
+			{
+				ChartTextSettings style = StyleRegistry.Styles[i].TextSettings;
+				if (style.BackgroundColor == textSettings.BackgroundColor && style.FontColor == textSettings.FontColor && style.GridLinesColor == textSettings.GridLinesColor)
+					options.Template = i;
+			}
+			options.AutoScroll = innerPanel.AutoScroll;
+			options.ShowVolume = optionFlag9;
+			options.ShowInfoBox = secondaryPanel.Enabled;
+			options.ShowCrosshair = optionFlag2;
+			options.ShowGrid = optionFlag1;
+			options.ShowLastPrice = pricePainter != null ? pricePainter.ShowLabels : optionFlag3;
+			options.ScaleLeft = optionFlag10;
+			options.BarDistance = innerPanel.BarDistance;
+			options.Font = textSettings.Font;
+			options.ForeColor = textSettings.FontColor;
+			options.BackColor = textSettings.BackgroundColor;
+			options.GridColor = textSettings.GridLinesColor;
+			options.GridWidth = textSettings.GridLineWidth;
+			options.MainSeries = (ICloneable)visualSettings.Clone();
+			List<ChartItemSettings> indicators = SaveIndicators();
+			foreach (ChartItemSettings item in indicators)
+				auxTable.Remove(item);
+			ICloneable[] panes = new ICloneable[hosts.Count];
+			for (int i = 0; i < hosts.Count; i++)
+			{
+				ChartHost host = hosts[i];
+				ChartLayerSettings pane = new ChartLayerSettings();
+				pane.Height = host.Height;
+				pane.ChartType = selectedIndex;
+				pane.AutoScale = host.Model.Scale.AutoScale;
+				pane.Inverted = host.Model.Scale.Inverted;
+				pane.ScaleMin = host.Model.Scale.MinValue;
+				pane.ScaleMax = host.Model.Scale.MaxValue;
+				List<ICloneable> items = new List<ICloneable>();
+				foreach (ChartItemSettings item in indicators)
+				{
+					if (item.PanelIndex == i)
+					{
+						item.Children = SaveIndicatorLines(host, item.Name);
+						items.Add(item);
+					}
+				}
+				foreach (IInteractiveWidget widget in host.Model.InteractiveWidgets)
+				{
+					if (widget.IsCreating || !(widget.Settings is SettingsBase))
+						continue;
+					items.Add(SaveDrawing(ChartDrawState.GetToolId(widget), (ICloneable)widget.Settings.Clone(), i));
+				}
+				foreach (IWidget widget in host.Model.Widgets)
+				{
+					ChartItemCollection channel = widget as ChartItemCollection;
+					if (channel != null)
+						items.Add(SaveDrawing(ChartDrawState.RegressionTool, (ICloneable)channel.Settings.Clone(), i));
+				}
+				pane.Items = items.ToArray();
+				panes[i] = pane;
+			}
+			options.Panes = panes;
+			return options;
+		}
+
+		private static ChartItemSettings SaveDrawing(string tool, ICloneable settings, int pane)
+		{
+			ChartItemSettings item = new ChartItemSettings();
+			item.Name = tool;
+			item.Type = ChartItemSettings.DrawingType;
+			item.Settings = settings;
+			item.VisualSettings = settings;
+			item.PanelIndex = pane;
+			return item;
+		}
+
+		/// <summary>Colour, width and style of each line of an indicator.</summary>
+		private ChartItemSettings[] SaveIndicatorLines(ChartHost host, string name)
+		{
+			List<ChartItemSettings> lines = new List<ChartItemSettings>();
+			foreach (IInteractiveWidget widget in host.Model.InteractiveWidgets)
+			{
+				ChartIndicatorView view = widget as ChartIndicatorView;
+				IndicatorEntry entry = view != null ? lookupTable[view.Painter.SeriesData.Source] as IndicatorEntry : null;
+				if (entry == null || entry.Id != name)
+					continue;
+				ChartItemSettings line = new ChartItemSettings();
+				line.Name = view.Caption;
+				line.Type = ChartItemSettings.IndicatorType;
+				SeriesStyleSettings style = view.StyleSettings;
+				line.Settings = style;
+				line.VisualSettings = style;
+				line.PanelIndex = view.SeriesIndex;
+				lines.Add(line);
+			}
+			return lines.ToArray();
+		}
+
+		/// <summary>Takes a saved state: options and colours at once; period, indicators and drawings when the data comes.</summary>
+		internal void ApplySettings(SeriesOptions options)
+		{
+			if (options == null)
+				return;
+			optionFlag9 = options.ShowVolume;
+			optionFlag2 = options.ShowCrosshair;
+			optionFlag1 = options.ShowGrid;
+			optionFlag3 = options.ShowLastPrice;
+			optionFlag10 = options.ScaleLeft;
+			optionFlag7 = options.AutoScroll;
+			secondaryPanel.Enabled = options.ShowInfoBox;
+			innerPanel.AutoScroll = options.AutoScroll;
+			if (options.BarDistance > 0)
+				innerPanel.BarDistance = options.BarDistance;
+			ChartTextSettings text = (ChartTextSettings)textSettings.Clone();
+			if (options.Font != null)
+				text.Font = options.Font;
+			text.FontColor = options.ForeColor;
+			text.BackgroundColor = options.BackColor;
+			text.GridLinesColor = options.GridColor;
+			text.GridLineWidth = Math.Max(1, options.GridWidth);
+			text.TimeCursor = options.ShowCrosshair;
+			textSettings = text;
+			ChartVisualSettings2 visual = options.MainSeries as ChartVisualSettings2;
+			if (visual != null)
+				visualSettings = visual;
+			if (options.BarCount > 0)
+				barCount = options.BarCount;
+			if (options.Period != 0 || storedValue1 != 0)
+			{
+				storedValue1 = options.Period;
+				storedValue2 = TimeUnits.GetBasePeriod(options.Period);
+			}
+			// panes, indicators and drawings
+			List<ChartItemSettings> indicators = new List<ChartItemSettings>();
+			ClearIndicators();
+			DeleteAllDrawings(null);
+			while (hosts.Count > 1)
+				RemovePane(hosts[hosts.Count - 1]);
+			ICloneable[] panes = options.Panes;
+			if (panes != null)
+			{
+				for (int i = 0; i < panes.Length; i++)
+				{
+					ChartLayerSettings pane = panes[i] as ChartLayerSettings;
+					if (pane == null)
+						continue;
+					ChartHost host = i < hosts.Count ? hosts[i] : AddPane();
+					if (i > 0 && pane.Height > 0)
+						host.Height = pane.Height;
+					if (i == 0)
+						SetSeriesRenderer(pane.ChartType);
+					host.Model.Scale.Inverted = pane.Inverted;
+					if (!pane.AutoScale && pane.ScaleMax > pane.ScaleMin)
+					{
+						host.Model.AutoScale = false;
+						host.Model.Scale.SetRange(pane.ScaleMin, pane.ScaleMax);
+					}
+					if (pane.Items == null)
+						continue;
+					foreach (ICloneable value in pane.Items)
+					{
+						ChartItemSettings item = value as ChartItemSettings;
+						if (item == null)
+							continue;
+						item.PanelIndex = i;
+						if (item.Type == ChartItemSettings.IndicatorType)
+							indicators.Add(item);
+						else
+							RestoreDrawing(host, item);
+					}
+				}
+			}
+			foreach (ChartItemSettings item in indicators)
+				auxTable[item] = item;
+			ApplyTextSettings();
+			ArrangePanes();
+			if (symbol.Length > 0)
+				ConnectProvider();
+			RestoreIndicatorLines(indicators);
+		}
+
+		/// <summary>A drawing made anew from its saved settings.</summary>
+		private void RestoreDrawing(ChartHost host, ChartItemSettings item)
+		{
+			if (item.Name == ChartDrawState.RegressionTool)
+			{
+				SeriesSettings settings = item.Settings as SeriesSettings;
+				if (settings != null && pricePainter != null)
+				{
+					ChartItemCollection channel = new ChartItemCollection(pricePainter.SeriesData);
+					channel.Settings = settings;
+					host.Model.AddWidget(channel);
+					widgets.Add(channel);
+				}
+				return;
+			}
+			IInteractiveWidget widget = ChartDrawState.CreateWidget(item.Name);
+			if (widget != null && item.Settings != null)
+			{
+				widget.Settings = item.Settings;
+				host.Model.AddInteractive(widget);
+			}
+		}
+
+		/// <summary>The saved colours of the lines of the indicators made anew.</summary>
+		private void RestoreIndicatorLines(List<ChartItemSettings> indicators)
+		{
+			foreach (ChartItemSettings item in indicators)
+			{
+				if (item.Children == null || item.PanelIndex >= hosts.Count)
+					continue;
+				foreach (IInteractiveWidget widget in hosts[item.PanelIndex].Model.InteractiveWidgets)
+				{
+					ChartIndicatorView view = widget as ChartIndicatorView;
+					IndicatorEntry entry = view != null ? lookupTable[view.Painter.SeriesData.Source] as IndicatorEntry : null;
+					if (entry == null || entry.Id != item.Name)
+						continue;
+					foreach (ChartItemSettings line in item.Children)
+					{
+						if (line != null && line.PanelIndex == view.SeriesIndex)
+							view.StyleSettings = line.Settings as SeriesStyleSettings;
+					}
+				}
+			}
+		}
+	}
+}

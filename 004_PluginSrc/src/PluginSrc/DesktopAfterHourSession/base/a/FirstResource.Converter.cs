@@ -1,0 +1,29 @@
+using System.ComponentModel;
+using System.Text;
+
+namespace Engine
+{
+	/// <summary>
+	/// The first settings converter of the after-hour session: the terminal setting it switches (be, "ConfirmOrderCreate")
+	/// and the value that setting takes while the session runs, converted by the setting's own type converter (ae).
+	/// </summary>
+	partial class FirstResource
+	{
+		static FirstResource()
+		{
+			bytes = Encoding.UTF8.GetBytes(bool.TrueString);
+		}
+
+		internal static readonly string be = (string) EncryptedStrings.Text80();
+
+		internal static object ae(TypeConverter converter)
+		{
+			if (instance == null)
+			{
+				instance = converter.ConvertFromInvariantString(Encoding.UTF8.GetString(bytes));
+			}
+
+			return instance;
+		}
+	}
+}

@@ -1,0 +1,250 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using guicore.interfaces;
+using utils.resources;
+
+namespace Engine
+{
+	/// <summary>
+	/// The after-hour session: while it runs the terminal asks to confirm every new order, order change and
+	/// position opening (three terminal settings, each switched by its settings converter, see FirstResource,
+	/// SecondResource, ThirdResource); ending it gives the settings back the values the user had.
+	/// Actions: start (y), end (z), status (aa) and the menu items (ab).
+	/// </summary>
+	partial class PluginEngine
+	{
+		private object[] savedValues;
+		private DateTime started;
+
+		#region Plug-in members
+
+		internal string[] au
+		{
+			get { return new string[] { "en" }; }
+		}
+
+		internal string[] y(string locale)
+		{
+			return new string[] { (string) EncryptedStrings.Text0(), (string) EncryptedStrings.Text152(), (string) EncryptedStrings.Text36() };
+		}
+
+		internal string y(string stringId, string locale)
+		{
+			if (stringId == (string) EncryptedStrings.Text0())
+			{
+				return "Start after-hour session";
+			}
+
+			if (stringId == (string) EncryptedStrings.Text152())
+			{
+				return "End after-hour session";
+			}
+
+			if (stringId == (string) EncryptedStrings.Text36())
+			{
+				return "After-hour session status";
+			}
+
+			return null;
+		}
+
+		internal string[] av
+		{
+			get { return new string[0]; }
+		}
+
+		internal object bi(string stringId)
+		{
+			return null;
+		}
+
+		internal string[] aw
+		{
+			get { return new string[] { (string) EncryptedStrings.Text0(), (string) EncryptedStrings.Text152() }; }
+		}
+
+		internal BoolState bj(string stringId)
+		{
+			if (stringId == (string) EncryptedStrings.Text0())
+			{
+				return savedValues == null ? BoolState.True : BoolState.False;
+			}
+
+			if (stringId == (string) EncryptedStrings.Text152())
+			{
+				return savedValues != null ? BoolState.True : BoolState.False;
+			}
+
+			return BoolState.Undefined;
+		}
+
+		internal string[] bd
+		{
+			get { return Accessors.GetKeys1(this); }
+		}
+
+		internal object y(string actionId, EventArgs args)
+		{
+			string[] actions = Accessors.GetKeys2(this);
+			if (actionId == actions[0])
+			{
+				return Accessors.RaiseFirst(this, args);
+			}
+
+			if (actionId == actions[1])
+			{
+				return Accessors.RaiseSecond(this, args);
+			}
+
+			if (actionId == actions[2])
+			{
+				return Accessors.RaiseThird(this, args);
+			}
+
+			if (actionId == actions[3])
+			{
+				return Accessors.RaiseFourth(this, args);
+			}
+
+			return ActionResult.Unprocessed;
+		}
+
+		internal int ax
+		{
+			get { return 0; }
+		}
+
+		internal string ay
+		{
+			get { return (string) EncryptedStrings.Text190(); }
+		}
+
+		internal object az
+		{
+			get { return Accessors.GetWorkSpace1(this); }
+		}
+
+		internal object ba
+		{
+			get { return Accessors.GetSettings(this); }
+		}
+
+		internal object bb
+		{
+			get { return Accessors.GetControlPoint1(this); }
+		}
+
+		internal Type[] bc
+		{
+			get { return new Type[0]; }
+		}
+
+		internal bool y(interfaces.IDataCacheAccessControl controlPoint, interfaces.IWorkSpace workSpace)
+		{
+			this.controlPoint = controlPoint;
+			this.settings = controlPoint.Settings;
+			this.workSpace = workSpace;
+			keys = new string[] { (string) EncryptedStrings.Text0(), (string) EncryptedStrings.Text152(), (string) EncryptedStrings.Text36(), "get_menu" };
+			return true;
+		}
+
+		internal void bh()
+		{
+			if (savedValues != null)
+			{
+				z(EventArgs.Empty);
+			}
+		}
+
+		#endregion
+
+		#region Actions
+
+		/// <summary>
+		/// The three terminal settings the session switches, in the order of their converters.
+		/// </summary>
+		private PropertyDescriptor[] SessionProperties()
+		{
+			PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(Accessors.GetSettings(this));
+			return new PropertyDescriptor[] { properties[Accessors.FirstText1()], properties[Accessors.SecondText1()], properties[Accessors.ThirdText1()] };
+		}
+
+		/// <summary>
+		/// Starts the session: keeps the user's values of the three settings and gives them their after-hour values.
+		/// </summary>
+		internal object y(EventArgs args)
+		{
+			if (savedValues == null)
+			{
+				object target = Accessors.GetSettings(this);
+				PropertyDescriptor[] properties = SessionProperties();
+				object[] values = new object[] { Accessors.ConvertFirst1(properties[0].Converter), Accessors.ConvertSecond1(properties[1].Converter), Accessors.ConvertThird1(properties[2].Converter) };
+				savedValues = new object[properties.Length];
+				for (int i = 0; i < properties.Length; i++)
+				{
+					savedValues[i] = properties[i].GetValue(target);
+					properties[i].SetValue(target, values[i]);
+				}
+
+				string[] vendors = controlPoint.ActiveVendors;
+				started = (vendors != null && vendors.Length > 0) ? controlPoint.GetServerTime(vendors[0]) : DateTime.Now;
+			}
+
+			return new ActionResult(true);
+		}
+
+		/// <summary>
+		/// Ends the session: the three settings get back the values the user had.
+		/// </summary>
+		internal object z(EventArgs args)
+		{
+			if (savedValues != null)
+			{
+				object target = Accessors.GetSettings(this);
+				PropertyDescriptor[] properties = SessionProperties();
+				for (int i = 0; i < properties.Length; i++)
+				{
+					properties[i].SetValue(target, savedValues[i]);
+				}
+
+				savedValues = null;
+			}
+
+			return new ActionResult(true);
+		}
+
+		/// <summary>
+		/// Tells whether the session runs, and since when (server time).
+		/// </summary>
+		internal object aa(EventArgs args)
+		{
+			string text = savedValues != null
+				? String.Format(ResourceConverter.GetString((string) EncryptedStrings.Text226()), started)
+				: ResourceConverter.GetString("Not running");
+			workSpace.ShowMessage(text, ResourceConverter.GetString(ay), MessageBoxIcon.Information);
+			return new ActionResult(true);
+		}
+
+		/// <summary>
+		/// Puts the session's commands in the main menu.
+		/// </summary>
+		internal object ab(EventArgs args)
+		{
+			AskMenuArgs menuArgs = args as AskMenuArgs;
+			if (menuArgs != null && menuArgs.MenuGroup == interfaces.MenuGroup.MainMenu)
+			{
+				core.interfaces.IPlugin plugin = (core.interfaces.IPlugin) Accessors.GetOwner1(this);
+				string[] actions = Accessors.GetKeys1(this);
+				for (int i = 0; i < 3; i++)
+				{
+					menuArgs.Items.Add(new UICommand(actions[i], null, plugin, actions[i], 700 + i));
+				}
+			}
+
+			return ActionResult.Unprocessed;
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,112 @@
+#region Using Directives
+
+using System.ComponentModel;
+
+using guicore.controls.element;
+using utils.settings;
+
+#endregion
+
+namespace App.Layout
+{
+	partial class ColumnFilterSettings
+	{
+		#region Setters
+
+		internal void agn(int columnIndex)
+		{
+			this.filtreringsAV = columnIndex;
+		}
+
+		internal void agp(int operation)
+		{
+			this.filtreringsAVhelp = operation;
+		}
+
+		internal void agr(string what)
+		{
+			this.filtreringsAVsign = what;
+		}
+
+		internal void agr(bool isEnabled)
+		{
+			this.enabled = isEnabled;
+		}
+
+		#endregion
+
+		#region Properties
+
+		/// <summary>
+		/// Columns of the filtered table
+		/// </summary>
+		internal LayoutColumnCollection Range
+		{
+			get { return this.range; }
+			set { this.range = value; }
+		}
+
+		[TypeConverter(typeof(ColumnIndexConverter))]
+		public int Column
+		{
+			[XmlValueCoverter("fsc1", typeof(int), 1)]
+			get { return this.filtreringsAV; }
+			[XmlValueCoverter("fsc1", typeof(int), 2)]
+			set { this.filtreringsAV = value; }
+		}
+
+		[TypeConverter(typeof(FilterRuleConverter))]
+		public int Rule
+		{
+			[XmlValueCoverter("fsc2", typeof(int), 1)]
+			get { return this.filtreringsAVhelp; }
+			[XmlValueCoverter("fsc2", typeof(int), 2)]
+			set { this.filtreringsAVhelp = value; }
+		}
+
+		[TypeConverter(typeof(ColumnNameConverter))]
+		public string Value
+		{
+			[XmlValueCoverter("fsc3", typeof(string), 1)]
+			get { return this.filtreringsAVsign; }
+			[XmlValueCoverter("fsc3", typeof(string), 2)]
+			set { this.filtreringsAVsign = value; }
+		}
+
+		public bool Enabled
+		{
+			[XmlValueCoverter("fsc4", typeof(bool), 1)]
+			get { return this.enabled; }
+			[XmlValueCoverter("fsc4", typeof(bool), 2)]
+			set { this.enabled = value; }
+		}
+
+		#endregion
+
+		#region Editor helpers
+
+		private static ColumnFilterSettings GetSettings(ITypeDescriptorContext context)
+		{
+			return controls.settings.Wrapper.GetObject(context.Instance) as ColumnFilterSettings;
+		}
+
+		/// <summary>
+		/// Columns of the filter edited in the property grid
+		/// </summary>
+		internal static LayoutColumnCollection GetLayoutTable(ITypeDescriptorContext context)
+		{
+			return GetSettings(context).range;
+		}
+
+		/// <summary>
+		/// Column of the filter edited in the property grid
+		/// </summary>
+		internal static LayoutColumn GetFilter(ITypeDescriptorContext context)
+		{
+			ColumnFilterSettings settings = GetSettings(context);
+			return settings.range.GetColumnByItemIndex(settings.filtreringsAV);
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using guicore.controls.element;
+
+namespace App.Layout
+{
+	internal partial class LayoutRowComparer
+	{
+		/// <summary>
+		/// Adds a sort key (the constructor sorts the keys by their compare order afterwards)
+		/// </summary>
+		internal void bqa(LayoutComparerItem item)
+		{
+			comparerItems.Add(item);
+		}
+	}
+}

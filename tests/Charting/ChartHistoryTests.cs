@@ -1,0 +1,152 @@
+extern alias charting;
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+using core;
+using core.connection;
+using core.data;
+using core.interfaces;
+using core.messages;
+using interfaces;
+using utils.resources;
+using Xunit;
+using ChartControl = charting::App.Charting.ChartControl;
+using ChartPainter = charting::App.Charting.ChartPainter;
+
+namespace ProTrader.Tests.Charting
+{
+	/// <summary>
+	/// A chart of an instrument of the data caches: the chart asks MultiDataCache for the instrument's provider,
+	/// the provider loads the history from the connection, and the chart shows those bars.
+	/// </summary>
+	[Collection("ResourceConverter")]
+	public class ChartHistoryTests
+	{
+		private const int Bars = 40;
+		private static readonly DateTime First = new DateTime(2024, 3, 4, 9, 0, 0, DateTimeKind.Utc);
+
+		/// <summary>A provider's stream answering a history request with Bars one-minute bars (ochl, volume).</summary>
+		private class HistoryStream : ISingleStream
+		{
+			private bool connected;
+
+			public event NewMessageDelegate OnMessage;
+			public event NewMessageDelegate OnQuote;
+			public event MessageSndRcvDelegate OnMessageSndRcv;
+
+			internal void SendMessage(core.messages.Message msg) { OnMessage("history", msg); }
+
+			public bool Connect(__Connection connection) { connected = true; return true; }
+			public void Disconnect() { connected = false; }
+			public void Dispose() { connected = false; }
+			public bool Connected { get { return connected; } }
+			public int ResponseTime { get { return 0; } }
+			public DateTime ServerTime { get { return DateTime.UtcNow; } }
+			public void Subscribe(object sender, List<SubscribeArgs> args) { }
+			public void Unsubscribe(object sender, List<SubscribeArgs> args) { }
+			public void AskForInstrument(object sender, InstrumentArgs args) { }
+
+			public void GetHistory(object sender, List<GetHistoryArgs> args)
+			{
+				foreach (GetHistoryArgs history in args)
+				{
+					List<long> open = new List<long>(), close = new List<long>();
+					List<int> volume = new List<int>();
+					List<List<double>> data = new List<List<double>>();
+					for (int s = 0; s < 7; s++)
+						data.Add(new List<double>());
+					for (int i = 0; i < Bars; i++)
+					{
+						open.Add(First.AddMinutes(i).Ticks);
+						close.Add(First.AddMinutes(i + 1).Ticks);
+						volume.Add(10 + i);
+						double c = 1.25 + 0.001 * i;
+						data[0].Add(c - 0.0005);
+						data[1].Add(c);
+						data[2].Add(c + 0.001);
+						data[3].Add(c - 0.0015);
+						data[4].Add(0);
+						data[5].Add(0);
+						data[6].Add(c);
+					}
+					history.OpenTimeLine = open;
+					history.CloseTimeLine = close;
+					history.VolumeLine = volume;
+					history.DataArray = data;
+					if (history.CallBack != null)
+						history.CallBack(this, history);
+					history.Complete.Set();
+				}
+			}
+
+			public ResponseEventArgs PlaceOrder(object sender, ParamEventArgs args) { return null; }
+			public ResponseEventArgs ReplaceOrder(object sender, ParamEventArgs args) { return null; }
+			public ResponseEventArgs ClosePosition(object sender, ParamEventArgs args) { return null; }
+			public ResponseEventArgs CancelOrder(object sender, ParamEventArgs args) { return null; }
+			public ResponseEventArgs SetAction(object sender, ParamEventArgs args) { return null; }
+			public ResponseEventArgs GetReport(object sender, ParamEventArgs args) { return null; }
+		}
+
+		[Fact]
+		public void ChartOfAnInstrumentShowsTheBarsItsProviderLoads()
+		{
+			HistoryStream stream = new HistoryStream();
+			BaseApplication app = new BaseApplication();
+			Connection conn = new Connection(app.Settings);
+			conn.Name = "H";
+			conn.OrdersVendor = "HISTORY";
+			app.ConnectionList.Add(conn);
+			app.ConnectionList.ActiveConnection.Add(conn);
+			DoActionDelegate give = delegate(object sender, string id, EventArgs args)
+			{
+				GetConnectionArgs connArgs = args as GetConnectionArgs;
+				if (connArgs == null)
+					return ActionResult.Unprocessed;
+				connArgs.Connection = stream;
+				return new ActionResult(true);
+			};
+			ResourceConverter.OnDoAction += give;
+			try
+			{
+				app.ConnectionList.StartConnect("H", false);
+			}
+			finally
+			{
+				ResourceConverter.OnDoAction -= give;
+			}
+			ManualResetEvent added = new ManualResetEvent(false);
+			app.MultiDataCache.OnAddInstrumentEvent += delegate(BaseDataCache sender, InstrumentArgs args) { added.Set(); };
+			stream.SendMessage(new InitialMessage("user", "", "", 0, TimeZone.CurrentTimeZone));
+			InstrumentMessage message = new InstrumentMessage();
+			message.Name = "EUR/USD";
+			message.Precision = 4;
+			message.PointSize = 0.0001;
+			stream.SendMessage(message);
+			Assert.True(added.WaitOne(5000));
+
+			using (ChartControl chart = new ChartControl(null, app.MultiDataCache))
+			{
+				chart.Size = new Size(800, 400);
+				chart.ChangeSymbol("EUR/USD");
+				// the chart's timers take the loaded data
+				DateTime until = DateTime.Now.AddSeconds(10);
+				while (chart.Panel.BarCount < Bars && DateTime.Now < until)
+				{
+					Application.DoEvents();
+					Thread.Sleep(20);
+				}
+				Assert.Equal(Bars, chart.Panel.BarCount);
+				ChartPainter painter = chart.PricePainter;
+				Assert.True(painter.IsBars);
+				double low, high;
+				Assert.True(painter.GetMinMax(0, Bars, out low, out high));
+				Assert.Equal(1.25 - 0.0015, low, 6);
+				Assert.Equal(1.25 + 0.001 * (Bars - 1) + 0.001, high, 6);
+				Assert.Equal(chart.Panel.IndexToX(Bars - 1), chart.MainHost.Model.TimeToX(painter.SeriesData.GetSeriesDateTime(Bars - 1)), 3);
+			}
+			app.DisposeMultiApp(false, null);
+		}
+	}
+}

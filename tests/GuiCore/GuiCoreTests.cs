@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using App.Panels;
+using Configuration;
+using core;
+using guicore;
+using guicore.controls.element;
+using guicore.controls.panels;
+using interfaces;
+using utils.resources;
+using Xunit;
+
+namespace ProTrader.Tests.GuiCore
+{
+	[Collection("ResourceConverter")]
+	public class GuiCoreTests
+	{
+		private static ToolStripMenuItem FindItem(ToolStripItemCollection items, string text)
+		{
+			foreach (ToolStripItem item in items)
+			{
+				ToolStripMenuItem menu = item as ToolStripMenuItem;
+				if (menu != null && menu.Text == text)
+				{
+					return menu;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The main window of an application, started as the program starts it: its menus come from GuiCore's own
+		/// plug-ins, it has its status bar, and a panel added through IWorkSpace lands in the workspace.
+		/// </summary>
+		[Fact]
+		public void MainWindowHasMenusStatusBarAndTakesPanels()
+		{
+			global::core.Core.Init();
+			try
+			{
+				BaseApplication app = new BaseApplication();
+				ResourceConverter.LoadPlugin(typeof(global::guicore.GuiCore).Assembly);
+				global::guicore.GuiCore.Init();
+				global::guicore.GuiCore.LoadCore();
+				using (MainForm form = new MainForm(app))
+				{
+					global::core.Core.CompleteInit(app.MultiDataCache, form);
+					global::guicore.GuiCore.CompleteInit(app.MultiDataCache, form);
+					form.FillAll();
+
+					IWorkSpace workSpace = form;
+					Assert.NotNull(FindItem(workSpace.GetMenuItem(MenuGroup.File).DropDownItems, "Exit"));
+					Assert.NotNull(FindItem(workSpace.GetMenuItem(MenuGroup.Settings).DropDownItems, "Connection settings..."));
+					Assert.NotNull(FindItem(workSpace.GetMenuItem(MenuGroup.Help).DropDownItems, "About..."));
+					Assert.NotNull(FindItem(workSpace.GetMenuItem(MenuGroup.View).DropDownItems, "Local clocks"));
+					Assert.True(form.Controls.Contains(form.StatusBar));
+
+					ApplicationPanel panel = new ColumnTablePanel(app.MultiDataCache, false);
+					workSpace.AddPanel(panel, ApplicationPanelInitFlags.None);
+					Assert.Same(panel, workSpace.GetPanel(panel.ToString()));
+					Assert.Same(panel, form.ActivePanel);
+				}
+			}
+			finally
+			{
+				global::core.Core.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// The alerts' "status_text" action shows its text in the main status bar.
+		/// </summary>
+		[Fact]
+		public void StatusTextActionShowsTheTextInTheStatusBar()
+		{
+			global::core.Core.Init();
+			try
+			{
+				BaseApplication app = new BaseApplication();
+				ResourceConverter.LoadPlugin(typeof(global::guicore.GuiCore).Assembly);
+				using (MainForm form = new MainForm(app))
+				{
+					global::core.Core.CompleteInit(app.MultiDataCache, form);
+					ActionResult result = ResourceConverter.DoAction(this, "status_text", new global::guicore.interfaces.SelectedObjectArgs("Alert: EURUSD above 1.1"));
+					Assert.True(result.Processed);
+					Assert.Equal("Alert: EURUSD above 1.1", form.StatusBar.StatusText);
+				}
+			}
+			finally
+			{
+				global::core.Core.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// A table sorts the rows of the items it was given by a column, and shows only those a filter lets through.
+		/// </summary>
+		[Fact]
+		public void LayoutTableSortsAndFiltersItsRows()
+		{
+			BaseApplication app = new BaseApplication();
+			ColumnParams name = new ColumnParams("Name", false, true, true, false, false, 150, 20, 300, true, false, ColumnTotalType.None, null,
+				System.Drawing.ContentAlignment.MiddleCenter, System.Drawing.ContentAlignment.MiddleLeft, System.Drawing.ContentAlignment.MiddleLeft,
+				new global::guicore.dataview.StringComparer());
+			List<LayoutColumn> columns = new List<LayoutColumn>();
+			columns.Add(new LayoutColumn("Name", 0, name));
+			using (LayoutTable table = new LayoutTable(columns, new List<LayoutRow>(), app.MultiDataCache, false))
+			{
+				table.OnCreateItemRequestEvent += delegate(object sender, LayoutCreateItemArgs e)
+				{
+					TimeZoneClockItem item = new TimeZoneClockItem((TimeZoneInfo)e.DataObject, app.MultiDataCache);
+					LayoutRow row = new LayoutRow(item, app.MultiDataCache);
+					row.Add(new LayoutCell(item, 0));
+					e.VisualObject = row;
+				};
+				List<object> zones = new List<object>();
+				foreach (string zone in new string[] { "Berlin", "Amsterdam", "Cairo" })
+				{
+					zones.Add(TimeZoneInfo.CreateCustomTimeZone(zone, TimeSpan.FromHours(1), zone, zone));
+				}
+				table.AddItemList(zones);
+
+				LayoutColumn column = table.Columns.GetColumnByItemIndex(0);
+				column.SortOrder = SortOrder.Descending;
+				table.SortItems();
+				Assert.Equal(new string[] { "Cairo", "Berlin", "Amsterdam" }, Names(table, false));
+
+				List<LayoutFilterComparer> filter = new List<LayoutFilterComparer>();
+				filter.Add(new LayoutFilterComparer(column, LayoutFilterComparer.StringCompareOption.Contains, "er"));
+				table.ApplyComparers(filter, FilteringRule.And, false);
+				Assert.Equal(new string[] { "Berlin", "Amsterdam" }, Names(table, true));
+			}
+		}
+
+		private static string[] Names(LayoutTable table, bool visibleOnly)
+		{
+			List<string> names = new List<string>();
+			foreach (LayoutRow row in table.Rows)
+			{
+				if (!visibleOnly || row.Visible)
+				{
+					names.Add(row.TableItem.GetFormattedValue(0));
+				}
+			}
+			return names.ToArray();
+		}
+	}
+}
