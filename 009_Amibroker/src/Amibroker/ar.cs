@@ -41,9 +41,8 @@ namespace App.Shell
 			return textEncoding.GetString(encryptedData, 112, 50);
 		}
 
-		static StringDecoder()
-		{
-			encryptedData = (byte[])Decrypt(new byte[]
+		// The cipher text of the table as shipped: the key in this file doesn't open it, so its text is lost.
+		private static readonly byte[] lostData = new byte[]
 			{
 				153,
 				217,
@@ -349,8 +348,15 @@ namespace App.Shell
 				122,
 				235,
 				150
-			});
+			};
+
+		static StringDecoder()
+		{
 			textEncoding = Encoding.Unicode;
+			// Rebuilt from what the program needs of it: the resource base name the Resources class reads
+			// (30 characters at 0); the segments A to E (up to byte 300) are read by nothing and stay blank.
+			encryptedData = new byte[300];
+			textEncoding.GetBytes("ProTrader.Properties.Resources", 0, 30, encryptedData, 0);
 		}
 
 		internal static object Decrypt(object data)

@@ -571,10 +571,10 @@ namespace App.Charting
         {
             return "ChartInstrument";
         }
-        // label: Apply
+        // label: Close
         internal static string DecryptString415()
         {
-            return "Apply";
+            return "ChartClose";
         }
         // start of the properties form title
         internal static string DecryptString418()

@@ -180,22 +180,31 @@ namespace Trading
 		}
 
 		/// <summary>
-		/// Adds the commands that open the panels and the dialogs to the main menu
+		/// Adds the commands of the main menu: the panels (View), the news search (Tools) and the netting settings (Settings)
 		/// </summary>
 		internal void FillMenu(EventArgs args)
 		{
 			AskMenuArgs menuArgs = args as AskMenuArgs;
-			if (menuArgs == null || menuArgs.MenuGroup != MenuGroup.MainMenu)
+			if (menuArgs == null)
 			{
 				return;
 			}
 			int sortId = 1000;
-			foreach (string panelId in PanelIds)
+			if (menuArgs.MenuGroup == MenuGroup.MainMenu)
 			{
-				menuArgs.Items.Add(new UICommand(ShowPanelActionId, new ShowPanelArgs(panelId), Host.Plugin, panelId, GetIcon(panelId), sortId++));
+				foreach (string panelId in PanelIds)
+				{
+					menuArgs.Items.Add(new UICommand(ShowPanelActionId, new ShowPanelArgs(panelId), Host.Plugin, panelId, GetIcon(panelId), sortId++));
+				}
 			}
-			menuArgs.Items.Add(new UICommand(StringTable.GetText222(), new TableItemArgs(null, null), Host.Plugin, StringTable.GetText222(), sortId++));
-			menuArgs.Items.Add(new UICommand(StringTable.GetText214(), new TableItemArgs(null, null), Host.Plugin, StringTable.GetText214(), sortId++));
+			else if (menuArgs.MenuGroup == MenuGroup.Tools)
+			{
+				menuArgs.Items.Add(new UICommand(StringTable.GetText222(), new TableItemArgs(null, null), Host.Plugin, StringTable.GetText222(), sortId));
+			}
+			else if (menuArgs.MenuGroup == MenuGroup.Settings)
+			{
+				menuArgs.Items.Add(new UICommand(StringTable.GetText214(), new TableItemArgs(null, null), Host.Plugin, StringTable.GetText214(), sortId));
+			}
 		}
 	}
 }

@@ -100,17 +100,18 @@ namespace App.Charting
 			lstIndicators.CheckOnClick = true;
 			lstIndicators.FormattingEnabled = true;
 			lstIndicators.Format += new ListControlConvertEventHandler(OnIndicatorFormat);
-			btnOk.Location = new Point(234, 380);
-			btnOk.Size = new Size(75, 23);
-			btnOk.DialogResult = DialogResult.OK;
-			btnOk.Click += new EventHandler(OnOkClick);
-			btnCancel.Location = new Point(315, 380);
+			// Localize gives btnCancel the text "OK" and btnOk "Close": the first takes the choices, the second leaves
+			btnCancel.Location = new Point(234, 380);
 			btnCancel.Size = new Size(75, 23);
-			btnCancel.DialogResult = DialogResult.Cancel;
+			btnCancel.DialogResult = DialogResult.OK;
+			btnCancel.Click += new EventHandler(OnOkClick);
+			btnOk.Location = new Point(315, 380);
+			btnOk.Size = new Size(75, 23);
+			btnOk.DialogResult = DialogResult.Cancel;
 			saveFileDialog.RestoreDirectory = true;
 			saveFileDialog.DefaultExt = "csv";
-			AcceptButton = btnOk;
-			CancelButton = btnCancel;
+			AcceptButton = btnCancel;
+			CancelButton = btnOk;
 			ClientSize = new Size(400, 414);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;

@@ -255,7 +255,7 @@ namespace App.Charting
         {
             get
             {
-                return new string[] { StringDecryptor.DecryptString048(), StringDecryptor.DecryptString063(), StringDecryptor.DecryptString002(), StringDecryptor.DecryptString304(), StringDecryptor.DecryptString305(), StringDecryptor.DecryptString306(), StringDecryptor.DecryptString216(), StringDecryptor.DecryptString006(), StringDecryptor.DecryptString047() };
+                return new string[] { StringDecryptor.DecryptString048(), StringDecryptor.DecryptString063(), StringDecryptor.DecryptString002(), StringDecryptor.DecryptString304(), StringDecryptor.DecryptString305(), StringDecryptor.DecryptString306(), StringDecryptor.DecryptString216(), StringDecryptor.DecryptString006(), StringDecryptor.DecryptString047(), StringDecryptor.DecryptString005(), StringDecryptor.DecryptString007(), StringDecryptor.DecryptString008() };
             }
         }
 
@@ -335,6 +335,25 @@ namespace App.Charting
                     g.DrawRectangle(pen, 1, 6, 14, 6);
                     g.DrawRectangle(pen, 4, 1, 8, 5);
                     g.DrawRectangle(pen, 4, 10, 8, 5);
+                }
+                else if (id == StringDecryptor.DecryptString005())
+                {
+                    g.DrawLine(pen, 1, 8, 14, 8);
+                    g.DrawLine(pen, 1, 8, 4, 5);
+                    g.DrawLine(pen, 1, 8, 4, 11);
+                    g.DrawLine(pen, 14, 8, 11, 5);
+                    g.DrawLine(pen, 14, 8, 11, 11);
+                }
+                else if (id == StringDecryptor.DecryptString007())
+                {
+                    g.DrawRectangle(pen, 2, 2, 11, 11);
+                    g.DrawLine(pen, 5, 8, 10, 8);
+                }
+                else if (id == StringDecryptor.DecryptString008())
+                {
+                    g.DrawArc(pen, 2, 2, 11, 11, 30, 290);
+                    g.DrawLine(pen, 13, 3, 13, 7);
+                    g.DrawLine(pen, 13, 7, 9, 7);
                 }
                 else if (id == StringDecryptor.DecryptString063())
                 {

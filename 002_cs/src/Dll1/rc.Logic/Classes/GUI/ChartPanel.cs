@@ -53,7 +53,7 @@ namespace App.Charting
       this.toolStrip.GripStyle = ToolStripGripStyle.Hidden;
       this.toolStrip.RenderMode = ToolStripRenderMode.System;
       this.toolStrip.AutoSize = false;
-      this.toolStrip.Width = 64;
+      this.toolStrip.Width = 100;
       this.toolStrip.Padding = new Padding(0);
       this.toolButton_moveTo.Text = "\u2194";
       this.toolButton_moveTo.Click += new EventHandler(OnMoveToClick);
@@ -63,9 +63,15 @@ namespace App.Charting
       this.toolButton_refresh.Click += new EventHandler(OnRefreshClick);
       this.toolButton_settings.Text = "\u2699";
       this.toolButton_settings.Click += new EventHandler(OnSettingsClick);
+      this.toolButton_moveTo.Tag = StringDecryptor.DecryptString005();
+      this.toolButton_reset.Tag = StringDecryptor.DecryptString007();
+      this.toolButton_refresh.Tag = StringDecryptor.DecryptString008();
+      this.toolButton_settings.Tag = StringDecryptor.DecryptString006();
       foreach (ToolStripButton button in new ToolStripButton[] { toolButton_moveTo, toolButton_reset, toolButton_refresh, toolButton_settings })
       {
-        button.DisplayStyle = ToolStripItemDisplayStyle.Text;
+        // the picture the plug-in gives for the button's command, else its sign
+        button.Image = ResourceConverter.GetResource((string)button.Tag) as Image;
+        button.DisplayStyle = button.Image != null ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.Text;
         button.Margin = new Padding(0);
         button.Padding = new Padding(0);
         this.toolStrip.Items.Add(button);

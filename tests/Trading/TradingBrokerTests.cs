@@ -1,0 +1,199 @@
+extern alias jalmenex;
+extern alias trading;
+
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using core;
+using core.connection;
+using core.data;
+using core.interfaces;
+using guicore.controls.element;
+using guicore.controls.panels;
+using guicore.interfaces;
+using interfaces;
+using ProTrader.Tests.Provider;
+using utils.resources;
+using Xunit;
+
+namespace ProTrader.Tests.Trading
+{
+	/// <summary>
+	/// The trading plug-in with the provider plug-in on the plug-in bus, connected to the broker stand-in as "demo"
+	/// </summary>
+	[Collection("ResourceConverter")]
+	public class TradingBrokerTests : IClassFixture<BrokerServerFixture>, IDisposable
+	{
+		private readonly BaseApplication app;
+		private readonly trading::plugin.Plugin trading = new trading::plugin.Plugin();
+
+		private readonly BrokerServerFixture server;
+
+		public TradingBrokerTests(BrokerServerFixture server)
+		{
+			this.server = server;
+			global::core.Core.Init();
+			ResourceConverter.LoadPlugin(new jalmenex::plugin.Plugin());
+			ResourceConverter.LoadPlugin(trading);
+			app = Connect("demo");
+			global::core.Core.CompleteInit(app.MultiDataCache, null);
+		}
+
+		/// <summary>
+		/// A program's data connected to the broker stand-in as the user (password = login)
+		/// </summary>
+		private BaseApplication Connect(string login)
+		{
+			BaseApplication started = new BaseApplication();
+			started.Settings.ConfirmOpenPosition = false;
+			started.Settings.ConfirmOrderCreate = false;
+			started.Settings.ConfirmClosePosition = false;
+			started.Settings.ConfirmOrderCancel = false;
+			started.Settings.ConfirmOrderChange = false;
+			Connection connection = new Connection(started.Settings);
+			connection.Name = "JX";
+			connection.OrdersVendor = "JALMENEX";
+			connection.OrdersServerURL = "127.0.0.1:" + server.Port;
+			connection.OrdersUseLoginPwd = true;
+			connection.Login = login;
+			connection.Password = login;
+			started.ConnectionList.Add(connection);
+			started.ConnectionList.ActiveConnection.Add(connection);
+			Assert.True("JX" == started.ConnectionList.StartConnect("JX", false), connection.LastError);
+			Until(() => started.MultiDataCache.DataCaches.Length > 0 && started.MultiDataCache.DataCaches[0].Loaded);
+			return started;
+		}
+
+		public void Dispose()
+		{
+			app.ConnectionList.DisconnectAll();
+			global::core.Core.Dispose();
+		}
+
+		// waits, letting the panels' timers run
+		private static void Until(Func<bool> done)
+		{
+			for (DateTime end = DateTime.UtcNow.AddSeconds(10); !done(); Thread.Sleep(50))
+			{
+				Assert.True(DateTime.UtcNow < end, "timed out");
+				Application.DoEvents();
+			}
+		}
+
+		private ApplicationPanel Panel(trading::plugin.Plugin owner, string panelId)
+		{
+			GetPanelArgs panelArgs = new GetPanelArgs(panelId, true);
+			Assert.True(owner.DoAction(this, "get_panel", panelArgs).Processed);
+			return panelArgs.Panel;
+		}
+
+		private static T Find<T>(Control parent, Func<T, bool> match) where T : Control
+		{
+			foreach (Control child in parent.Controls)
+			{
+				if (child is T && match((T)child)) return (T)child;
+				T found = Find<T>(child, match);
+				if (found != null) return found;
+			}
+			return null;
+		}
+
+		private ResponseEventArgs Send(string actionId, ParamEventArgs args)
+		{
+			ResponseEventArgs answer = null;
+			args.CallBack = delegate(object sender, EventArgs e) { answer = (ResponseEventArgs)e; };
+			Assert.True(trading.DoAction(this, actionId, args).Processed);
+			Assert.True(answer != null && answer.Code == 0, answer != null ? answer.Response : actionId);
+			return answer;
+		}
+
+		private MarketOrderArgs Buy(double amount, EventHandler callBack)
+		{
+			Instrument eurusd = app.MultiDataCache.GetInstrument("EURUSD");
+			return new MarketOrderArgs(eurusd, Const.VALUE_BUY, eurusd.Ask, amount, 0, 0, app.MultiDataCache.DataCaches[0].GetAccount("1001"), callBack);
+		}
+
+		[Fact]
+		public void OrderWithoutQuantityIsRefusedWithItsMessage()
+		{
+			ResponseEventArgs answer = null;
+			Assert.True(trading.DoAction(this, "trade", Buy(0, delegate(object sender, EventArgs e) { answer = (ResponseEventArgs)e; })).Processed);
+			Assert.NotEqual(0, answer.Code);
+			Assert.Equal("Invalid amount", answer.Response);
+		}
+
+		[Fact]
+		public void MarketOrderOpensAPositionWhoseRowClosesIt()
+		{
+			ILayoutPanel positions = Panel(trading, "Trading.OpenPositions").LayoutPanel;
+			Account account = app.MultiDataCache.DataCaches[0].GetAccount("1001");
+			double balance = account.Balance;
+			ResponseEventArgs answer = Send("trade", Buy(1, null));
+
+			ITableItem row = null;
+			Until(() => (row = positions.Items.Find(item => ((Position)item.DataObject).OrderNumber == answer.OrderId)) != null);
+			Assert.Equal("EURUSD", row.GetFormattedValue(2));
+			Assert.Equal(Const.VALUE_BUY, row.GetValue(5));
+
+			// the row's close button; the spread is lost
+			row.SetValue("Trading.Col.ClosePosition", null);
+			Until(() => positions.Items.Find(item => item == row) == null);
+			Until(() => account.Balance < balance);
+		}
+
+		[Fact]
+		public void LimitOrderIsListedAndItsRowCancelsIt()
+		{
+			ILayoutPanel orders = Panel(trading, "Trading.Orders").LayoutPanel;
+			Instrument eurusd = app.MultiDataCache.GetInstrument("EURUSD");
+			double price = 1.0;
+			ResponseEventArgs answer = Send("trade", new DelayedOrderArgs(eurusd, Const.VALUE_BUY, price, 1,
+				app.MultiDataCache.DataCaches[0].GetAccount("1001"), null, Const.VALUE_GTC, Const.VALUE_LIMIT, "", 0, 0, price));
+
+			ITableItem row = null;
+			Until(() => (row = orders.Items.Find(item => ((Order)item.DataObject).OrderNumber == answer.OrderId)) != null);
+			Assert.Equal(price, (double)row.GetValue(4), 5);
+			row.SetValue("Trading.Col.CancelOrder", null);
+			Until(() => orders.Items.Find(item => item == row) == null);
+		}
+
+		[Fact]
+		public void StopLossAndTakeProfitAreSetOnAPosition()
+		{
+			ResponseEventArgs answer = Send("trade", Buy(1, null));
+			Position position = null;
+			Until(() => (position = app.MultiDataCache.DataCaches[0].GetPositionById(answer.OrderId)) != null);
+			double stopLoss = Instrument.RoundValue(position.Price - 0.005, position.Instrument);
+			double takeProfit = Instrument.RoundValue(position.Price + 0.005, position.Instrument);
+
+			Send("SET_SLTP", new SetSLTPOrderArgs(position, null, stopLoss, 10072, false, null));
+			Until(() => position.SLOrder != null);
+			Send("SET_SLTP", new SetSLTPOrderArgs(position, null, takeProfit, 10071, false, null));
+			Until(() => position.TPOrder != null);
+			Assert.Equal(stopLoss, position.SLOrder.Price, 5);
+			Assert.Equal(takeProfit, position.TPOrder.Price, 5);
+			Send("close_position", new ClosePositionArgs(position, null));
+		}
+
+		[Fact]
+		public void ChatMessageReachesTheOtherUsersPanel()
+		{
+			BaseApplication other = Connect("trader");
+			trading::plugin.Plugin otherTrading = new trading::plugin.Plugin();
+			otherTrading.Init(other.MultiDataCache, null);
+			ApplicationPanel received = Panel(otherTrading, "Trading.Chat");
+			ApplicationPanel sent = Panel(trading, "Trading.Chat");
+			sent.Localize("en");
+			Until(() => Find<TabControl>(sent, t => t.TabCount > 0) != null);
+
+			Find<RichTextBox>(sent, box => !box.ReadOnly).Text = "hello from demo";
+			Button send = Find<Button>(sent, button => button.Text == "Send");
+			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(send, new object[] { EventArgs.Empty });
+
+			Until(() => Find<RichTextBox>(received, box => box.ReadOnly && box.Text.Contains("demo: hello from demo")) != null);
+			other.ConnectionList.DisconnectAll();
+		}
+	}
+}
