@@ -149,9 +149,17 @@ namespace App.Registry
             {
                 string text = plugin.GetString(stringId, locale, args);
                 if (text != null && text != stringId)
-                    return text;
+                    return Format(text, args);
             }
-            return stringId;
+            return Format(stringId, args);
+        }
+
+        /// <summary>
+        /// The text with the caller's arguments put in (most plug-ins hand back their text as it is).
+        /// </summary>
+        private static string Format(string text, object[] args)
+        {
+            return args != null && args.Length > 0 ? String.Format(text, args) : text;
         }
 
         internal static string[] GetLocales()

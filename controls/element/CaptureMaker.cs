@@ -19,7 +19,8 @@ namespace controls.element
 				: (control.Parent != null ? control.Parent.RectangleToScreen(control.Bounds) : control.Bounds);
 			Bitmap bitmap = new Bitmap(bounds.Width, bounds.Height);
 
-			if (fromScreen || clientAreaOnly)
+			// Mono's DrawToBitmap paints the control alone, without its children: there the picture is taken from the screen
+			if (fromScreen || clientAreaOnly || System.Type.GetType("Mono.Runtime") != null)
 			{
 				using (Graphics g = Graphics.FromImage(bitmap))
 				{

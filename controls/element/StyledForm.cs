@@ -78,7 +78,11 @@ namespace controls.element
 				grid.ViewForeColor = inputText;
 				grid.HelpBackColor = back;
 				grid.HelpForeColor = text;
-				grid.CategoryForeColor = text;
+				if (dark)
+				{
+					// Mono paints the category bar in this colour: a light style keeps the default
+					grid.CategoryForeColor = text;
+				}
 				return;
 			}
 

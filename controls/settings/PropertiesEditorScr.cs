@@ -180,7 +180,7 @@ namespace controls.settings
 			this.buttonPanel.Controls.Add(this.cancelButton);
 			this.buttonPanel.Controls.Add(this.applyButton);
 			this.buttonPanel.Dock = DockStyle.Bottom;
-			this.buttonPanel.Height = 40;
+			this.buttonPanel.Size = new Size(392, 40);
 			this.buttonPanel.Name = "buttonPanel";
 			// 
 			// okButton

@@ -115,7 +115,7 @@ namespace BrokerServer
 				case "newscontent":
 					NewsItem news = broker.News.Find(n => n.Id == Wire.Field(f, 2));
 					if (news != null) Send(3, NewsLine(news, true));
-					Answer(id, news != null ? new Result(0, "OK") : new Result(9, "Unknown news"));
+					Answer(id, news != null ? new Result(0, news.Content) : new Result(9, "Unknown news"));
 					break;
 				case "chat": Answer(id, broker.Chat(Login, Wire.Field(f, 2), Wire.Field(f, 3))); break;
 				case "events":
@@ -186,7 +186,10 @@ namespace BrokerServer
 				if (!broker.Instruments.TryGetValue(Wire.Field(f, 2), out instrument)) { Answer(id, new Result(9, "Unknown instrument")); return; }
 				DateTime end = Wire.Time(Wire.Field(f, 4));
 				if (end == DateTime.MinValue) end = DateTime.UtcNow;
-				bars = instrument.Bars(Wire.Int(Wire.Field(f, 3)), end, TimeSpan.FromSeconds(Wire.Num(Wire.Field(f, 5))), Wire.Int(Wire.Field(f, 6)));
+				// a span the history can't hold (a request by count sends TimeSpan.MinValue or MaxValue) means all of it
+				double seconds = Wire.Num(Wire.Field(f, 5));
+				TimeSpan span = seconds > 0 && seconds < (end - DateTime.MinValue).TotalSeconds ? TimeSpan.FromSeconds(seconds) : end - DateTime.MinValue;
+				bars = instrument.Bars(Wire.Int(Wire.Field(f, 3)), end, span, Wire.Int(Wire.Field(f, 6)));
 			}
 			bool ticks = Wire.Int(Wire.Field(f, 3)) == 0;
 			List<string> lines = new List<string>();
@@ -196,21 +199,23 @@ namespace BrokerServer
 			Send(20, Wire.Line(id, bars.Count));
 		}
 
-		/// <summary>A report of the own trade log ("report_trades"): a trader sees his own trades only.</summary>
+		/// <summary>A report of the own trade log: "report_trades", or "report_order" (the trades of the order of the request's
+		/// "OrderId=" field); a trader sees his own trades only. The Order cell links to the order's report.</summary>
 		private void Report(string[] f)
 		{
-			string id = Wire.Field(f, 1);
-			if (Wire.Field(f, 2) != "report_trades") { Answer(id, new Result(2, "Unknown report " + Wire.Field(f, 2))); return; }
+			string id = Wire.Field(f, 1), key = Wire.Field(f, 2);
+			if (key != "report_trades" && key != "report_order") { Answer(id, new Result(2, "Unknown report " + key)); return; }
 			List<string> logins = new List<string> { Login };
 			DateTime from = Wire.Time(Wire.Field(f, 3)), to = Wire.Time(Wire.Field(f, 4));
 			if (to == DateTime.MinValue) to = DateTime.MaxValue;
 			List<string> lines = new List<string>();
-			List<Trade> trades = broker.TradesOf(logins, from, to);
+			string order = Array.Find(f, field => field.StartsWith("OrderId="));
+			List<Trade> trades = broker.TradesOf(logins, from, to).FindAll(t => key == "report_trades" || order == "OrderId=" + t.OrderId);
 			lines.Add(Wire.Line("Time", "Account", "Order", "Symbol", "Side", "Amount", "Price", "Profit", "Action"));
-			lines.Add(Wire.Line("System.DateTime", "System.String", "System.Int32", "System.String", "System.String", "System.Double", "System.Double", "System.Double", "System.String"));
+			lines.Add(Wire.Line("System.DateTime", "System.String", "core.data.ReportLink", "System.String", "System.String", "System.Double", "System.Double", "System.Double", "System.String"));
 			foreach (Trade t in trades)
-				lines.Add(Wire.Line(t.Time, t.Account.Id, t.OrderId, t.Symbol, t.Side == Broker.Buy ? "Buy" : "Sell", t.Amount, t.Price, t.Profit, t.Action));
-			SendChunks(3, Wire.Line("report", id, 1, "Trades", DateTime.UtcNow), lines);
+				lines.Add(Wire.Line(t.Time, t.Account.Id, Wire.Line(t.OrderId, "ReportKey=report_order", "OrderId=" + t.OrderId), t.Symbol, t.Side == Broker.Buy ? "Buy" : "Sell", t.Amount, t.Price, t.Profit, t.Action));
+			SendChunks(3, Wire.Line("report", id, 1, key == "report_order" ? "Order" : "Trades", DateTime.UtcNow), lines);
 			Send(20, Wire.Line(id, trades.Count));
 		}
 

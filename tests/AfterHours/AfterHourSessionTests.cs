@@ -1,71 +1,121 @@
+extern alias afterhours;
+
 using System;
-using System.Reflection;
 using System.Windows.Forms;
+using Configuration;
 using core;
-using core.interfaces;
-using guicore.interfaces;
+using guicore.controls.element;
 using interfaces;
-using Moq;
+using utils.resources;
 using Xunit;
 
 namespace ProTrader.Tests.AfterHours
 {
 	/// <summary>
-	/// The after-hour session plug-in (004): its four actions through the plug-in.
+	/// The after-hour session plug-in (004) in the program: its View menu items in the main window run its actions.
 	/// </summary>
 	[Collection("ResourceConverter")]
-	public class AfterHourSessionTests
+	public class AfterHourSessionTests : IDisposable
 	{
-		private readonly BaseApplication app = new BaseApplication();
-		private readonly Mock<IWorkSpace> workSpace = new Mock<IWorkSpace>();
-		private readonly IPlugin session;
+		private readonly BaseApplication app;
+		private readonly MainForm form;
 
 		public AfterHourSessionTests()
 		{
+			global::core.Core.Init();
+			app = new BaseApplication();
 			app.Settings.ConfirmOrderCreate = false;
-			app.Settings.ConfirmOrderChange = false;
-			app.Settings.ConfirmOpenPosition = false;
-			session = (IPlugin) Activator.CreateInstance(Assembly.Load("DesktopAfterHourSession").GetType("plugin.Plugin"));
-			session.Init(app.MultiDataCache, workSpace.Object);
-		}
-
-		[Fact]
-		public void StartAsksToConfirmOrders()
-		{
-			Assert.True(session.DoAction(null, "AfterHourSessionOn", EventArgs.Empty).Processed);
-			Assert.True(app.Settings.ConfirmOrderCreate);
-			Assert.True(app.Settings.ConfirmOrderChange);
-			Assert.True(app.Settings.ConfirmOpenPosition);
-		}
-
-		[Fact]
-		public void EndGivesBackTheUsersSettings()
-		{
 			app.Settings.ConfirmOrderChange = true;
-			session.DoAction(null, "AfterHourSessionOn", EventArgs.Empty);
-			Assert.True(session.DoAction(null, "AfterHourSessionOff", EventArgs.Empty).Processed);
+			app.Settings.ConfirmOpenPosition = false;
+			ResourceConverter.LoadPlugin(typeof(global::guicore.GuiCore).Assembly);
+			global::guicore.GuiCore.Init();
+			global::guicore.GuiCore.LoadCore();
+			ResourceConverter.LoadPlugin(new afterhours::plugin.Plugin());
+			form = new MainForm(app);
+			global::core.Core.CompleteInit(app.MultiDataCache, form);
+			global::guicore.GuiCore.CompleteInit(app.MultiDataCache, form);
+			form.FillAll();
+		}
+
+		public void Dispose()
+		{
+			form.Dispose();
+			global::core.Core.Dispose();
+		}
+
+		// opens the View menu as the user does and clicks the item
+		private void Click(string text)
+		{
+			ToolStripMenuItem view = ((IWorkSpace)form).GetMenuItem(MenuGroup.View);
+			view.ShowDropDown();
+			foreach (ToolStripItem item in view.DropDownItems)
+			{
+				if (item.Text == text)
+				{
+					item.PerformClick();
+				}
+			}
+			view.HideDropDown();
+		}
+
+		// the text of the message box the click opens (it is closed)
+		private string Message(string text)
+		{
+			string shown = null;
+			using (Timer timer = new Timer())
+			{
+				timer.Interval = 50;
+				timer.Tick += delegate
+				{
+					foreach (Form open in Application.OpenForms)
+					{
+						if (open is AdvancedMessageBox)
+						{
+							foreach (Control control in open.Controls)
+							{
+								shown += control is Label ? open.Text + ": " + control.Text : "";
+							}
+							open.Close();
+							return;
+						}
+					}
+				};
+				timer.Start();
+				Click(text);
+				for (DateTime end = DateTime.Now.AddSeconds(10); shown == null && DateTime.Now < end; )
+				{
+					Application.DoEvents();
+				}
+			}
+			return shown;
+		}
+
+		[Fact]
+		public void StartAsksToConfirmOrdersAndEndGivesBackTheUsersSettings()
+		{
+			Click("Start after-hour session");
+			Assert.True(app.Settings.ConfirmOrderCreate && app.Settings.ConfirmOrderChange && app.Settings.ConfirmOpenPosition);
+			Click("End after-hour session");
 			Assert.False(app.Settings.ConfirmOrderCreate);
 			Assert.True(app.Settings.ConfirmOrderChange);
 			Assert.False(app.Settings.ConfirmOpenPosition);
 		}
 
 		[Fact]
-		public void StatusTellsWhetherTheSessionRuns()
+		public void ClosingTheProgramEndsTheSessionBeforeTheSettingsAreSaved()
 		{
-			session.DoAction(null, "AfterHourSessionStatus", EventArgs.Empty);
-			session.DoAction(null, "AfterHourSessionOn", EventArgs.Empty);
-			session.DoAction(null, "AfterHourSessionStatus", EventArgs.Empty);
-			workSpace.Verify(w => w.ShowMessage("Not running", It.IsAny<string>(), MessageBoxIcon.Information));
-			workSpace.Verify(w => w.ShowMessage(It.Is<string>(s => s.StartsWith("Running since")), It.IsAny<string>(), MessageBoxIcon.Information));
+			Click("Start after-hour session");
+			form.Show();
+			form.Close();
+			Assert.False(app.Settings.ConfirmOrderCreate);
 		}
 
 		[Fact]
-		public void MenuOffersTheSessionCommands()
+		public void StatusTellsWhetherTheSessionRuns()
 		{
-			AskMenuArgs menu = new AskMenuArgs(MenuGroup.MainMenu);
-			Assert.False(session.DoAction(null, "get_menu", menu).Processed);
-			Assert.Equal(new[] { "AfterHourSessionOn", "AfterHourSessionOff", "AfterHourSessionStatus" },
-				menu.Items.ConvertAll(item => ((UICommand) item).CommandId).ToArray());
+			Assert.Equal("After-hour session: Not running", Message("After-hour session status"));
+			Click("Start after-hour session");
+			Assert.StartsWith("After-hour session: Running since ", Message("After-hour session status"));
 		}
 	}
 }

@@ -97,12 +97,14 @@ namespace ProTrader.Tests.Alerts
 			return null;
 		}
 
-		// "Value alert" on the minute bars (its default series, the close): crosses up 1.1000
-		private IDataCacheAccessProvider AddAlert(ICloneable action)
+		// "Value alert" on the minute bars (its default series, the close): crosses up 1.1000; quotes may come while it is set
+		private IDataCacheAccessProvider AddAlert(ICloneable action, params double[] quotesWhileEdited)
 		{
 			Assert.Contains("Value alert", app.MultiDataCache.GetKnownAlerts());
 			IDataCacheAccessProvider alert = app.MultiDataCache.GetDataIndicator("Value alert", instrument.GetLevel1Item(60, 60), null);
 			ICloneable settings = alert.Settings;
+			foreach (double bid in quotesWhileEdited)
+				Quote(alert, bid);
 			Set(settings, "cr", 1.1);
 			Set(settings, "cs", Const.MODE_CROSSUP);
 			Set(settings, "ct", new ICloneable[] { action });
@@ -142,6 +144,17 @@ namespace ProTrader.Tests.Alerts
 
 			Assert.Equal(new string[] { "EUR/USD: Crosses up 1.1000, value 1.1010" }, statusTexts);
 			Assert.False(alert.Enabled);
+		}
+
+		[Fact]
+		public void QuotesWhileItIsSetDoNotFireIt()
+		{
+			IDataCacheAccessProvider alert = AddAlert(Action("aasm"), 1.1010);
+
+			Quote(alert, 1.0990);
+			Quote(alert, 1.1010);
+
+			Assert.Equal(new string[] { "EUR/USD: Crosses up 1.1000, value 1.1010" }, statusTexts);
 		}
 
 		[Fact]

@@ -89,6 +89,21 @@ namespace ProTrader.Tests.Charting
 			}
 		}
 
+		[Fact]
+		public void CrosshairTimeFollowsBarsArrivingUnderIt()
+		{
+			using (ChartControl chart = new ChartControl(null, null))
+			using (Bitmap picture = new Bitmap(800, 30))
+			using (Graphics g = Graphics.FromImage(picture))
+			{
+				chart.Size = new Size(800, 400);
+				chart.Panel.SetCursor(300, 10);
+				chart.ChangeSymbol(file);
+				chart.Panel.Render(g);
+				Assert.InRange(chart.Panel.CursorDate, first, first.AddHours(Bars - 1));
+			}
+		}
+
 		private static MouseEventArgs Mouse(PointF p)
 		{
 			return new MouseEventArgs(MouseButtons.Left, 1, (int)p.X, (int)p.Y, 0);

@@ -153,5 +153,34 @@ namespace ProTrader.Tests.Core
 			Assert.False(app.ConnectionList.IsConnected("T"));
 			app.DisposeMultiApp(false, null);
 		}
+
+		/// <summary>
+		/// The login form connects through BeginConnect: the application gets its data cache as with StartConnect.
+		/// </summary>
+		[Fact]
+		public void BeginConnectGivesTheApplicationItsDataCache()
+		{
+			stream = new FakeStream(true);
+			BaseApplication app = new BaseApplication();
+			Connection conn = new Connection(app.Settings);
+			conn.Name = "T";
+			conn.OrdersVendor = "FAKE";
+			app.ConnectionList.Add(conn);
+			app.ConnectionList.ActiveConnection.Add(conn);
+			ResourceConverter.OnDoAction += GiveStream;
+			try
+			{
+				app.ConnectionList.BeginConnect();
+				Assert.NotNull(app.MultiDataCache.DCache);
+				for (int i = 0; i < 50 && !app.ConnectionList.IsConnected("T"); i++)
+					Thread.Sleep(100);
+				Assert.True(app.ConnectionList.IsConnected("T"));
+			}
+			finally
+			{
+				ResourceConverter.OnDoAction -= GiveStream;
+				app.DisposeMultiApp(false, null);
+			}
+		}
 	}
 }

@@ -115,6 +115,7 @@ namespace ProTrader.Tests.Provider
 				Assert.False(session.Connect(connection));
 				Assert.False(session.Connected);
 				Assert.Equal("Invalid login or password", connection.FailReason);
+				Wait<PingMessage>(messages, m => m.Status == "Invalid login or password");
 			}
 		}
 
@@ -153,6 +154,23 @@ namespace ProTrader.Tests.Provider
 			}
 		}
 
+		/// <summary>
+		/// A chart asks bars by number: the span of such a request (TimeSpan.MinValue) takes the last bars.
+		/// </summary>
+		[Fact]
+		public void HistoryByCountGivesTheLastBars()
+		{
+			using (ISingleStream session = LoggedOn())
+			{
+				BaseDataCache cache = new BaseDataCache(new SessionSettings(), "JX");
+				Instrument instrument = new Instrument(cache, "EURUSD", null);
+				GetHistoryArgs history = new GetHistoryArgs(instrument, Periods.HOUR, DateTime.MaxValue, TimeSpan.MinValue, 5, null, null);
+				session.GetHistory(cache, new List<GetHistoryArgs> { history });
+				Assert.True(history.Complete.WaitOne(10000));
+				Assert.Equal(5, history.OpenTimeLine.Count);
+			}
+		}
+
 		[Fact]
 		public void MarketOrderBecomesAPositionAndLocksMargin()
 		{
@@ -167,6 +185,32 @@ namespace ProTrader.Tests.Provider
 				Assert.Equal("1002", position.Account);
 				Assert.Equal(Const.VALUE_BUY, position.BuySell);
 				Wait<BalanceMessage>(messages, m => m.Pin == "1002" && m.LockedSum > locked);
+			}
+		}
+
+		[Fact]
+		public void TradeReportLinksToTheOrdersReport()
+		{
+			using (ISingleStream session = LoggedOn())
+			{
+				BaseDataCache cache = new BaseDataCache(new SessionSettings(), "JX");
+				string id = session.PlaceOrder(this, new MarketOrderArgs(new Instrument(cache, "EURUSD", null), Const.VALUE_SELL, double.NaN, 1, 0, 0, new Account(cache, "1001"), null)).OrderId;
+				Report trades = ((ReportResponceArgs)session.GetReport(this, new GetReportArgs("report_trades", DateTime.MinValue, DateTime.MaxValue, null))).Reports[0];
+				ReportLink link = (ReportLink)trades.Data.Find(row => ((ReportLink)row[2]).Text == id)[2];
+				Assert.Equal("report_order", link.AdditionalParameters["ReportKey"]);
+				GetReportArgs request = new GetReportArgs("report_order", DateTime.MinValue, DateTime.MaxValue, null);
+				request.AdditionalParameters["OrderId"] = link.AdditionalParameters["OrderId"];
+				Report order = ((ReportResponceArgs)session.GetReport(this, request)).Reports[0];
+				Assert.Equal(id, ((ReportLink)Assert.Single(order.Data)[2]).Text);
+			}
+		}
+
+		[Fact]
+		public void NewsContentIsTheAnswer()
+		{
+			using (ISingleStream session = LoggedOn())
+			{
+				Assert.Equal("Gold is traded with leverage up to 1:100 on all accounts.", session.SetAction(this, new GetNewsContentArgs("2", null)).Response);
 			}
 		}
 	}

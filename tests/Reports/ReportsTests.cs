@@ -1,46 +1,68 @@
+extern alias jalmenex;
+extern alias reports;
+
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Configuration;
 using core;
+using core.connection;
 using core.data;
 using core.interfaces;
 using guicore.controls.element;
 using interfaces;
-using Moq;
+using ProTrader.Tests.Provider;
+using utils.resources;
 using Xunit;
 
 namespace ProTrader.Tests.Reports
 {
 	/// <summary>
-	/// The Reports plug-in (008): a requested report shows as table rows; a link cell requests the linked report.
+	/// The Reports plug-in (008) in the main window, against the broker stand-in through the provider plug-in.
 	/// </summary>
 	[Collection("ResourceConverter")]
-	public class ReportsTests
+	public class ReportsTests : IClassFixture<BrokerServerFixture>, IDisposable
 	{
-		private readonly List<GetReportArgs> requests = new List<GetReportArgs>();
-		private readonly List<Form> forms = new List<Form>();
+		private readonly BrokerServerFixture server;
+		private readonly BaseApplication app;
+		private readonly MainForm form;
 
-		private ResponseEventArgs Answer(GetReportArgs args)
+		public ReportsTests(BrokerServerFixture server)
 		{
-			lock (requests)
+			this.server = server;
+			global::core.Core.Init();
+			app = new BaseApplication();
+			ResourceConverter.LoadPlugin(typeof(global::guicore.GuiCore).Assembly);
+			global::guicore.GuiCore.Init();
+			global::guicore.GuiCore.LoadCore();
+			ResourceConverter.LoadPlugin(new jalmenex::plugin.Plugin());
+			ResourceConverter.LoadPlugin(new reports::plugin.Plugin());
+			form = new MainForm(app);
+			global::core.Core.CompleteInit(app.MultiDataCache, form);
+			global::guicore.GuiCore.CompleteInit(app.MultiDataCache, form);
+			form.FillAll();
+		}
+
+		public void Dispose()
+		{
+			app.ConnectionList.DisconnectAll();
+			foreach (Form open in new List<Form>(form.OwnedForms))
 			{
-				requests.Add(args);
+				open.Dispose();
 			}
-			ReportLink link = new ReportLink();
-			link.Text = "7";
-			link.AdditionalParameters["ReportKey"] = "report_order";
-			link.AdditionalParameters["OrderId"] = "7";
-			Report report = new Report(TimeZone.CurrentTimeZone);
-			report.Name = "Trades";
-			report.Headers = new string[] { "Time", "Order", "Symbol", "Price" };
-			report.ColumnTypes = new Type[] { typeof(DateTime), typeof(string), typeof(string), typeof(double) };
-			report.Data.Add(new object[] { DateTime.Now, link, "EURUSD", 1.1 });
-			report.FormattedData.Add(new string[] { "", "7", "EURUSD", "1.1000" });
-			report.Data.Add(new object[] { DateTime.Now, "8", "GBPUSD", 1.3 });
-			report.FormattedData.Add(new string[] { "", "8", "GBPUSD", "1.3000" });
-			return new ReportResponceArgs(new Report[] { report }, args, 0, "");
+			form.Dispose();
+			global::core.Core.Dispose();
+		}
+
+		private static void Until(Func<bool> done)
+		{
+			for (DateTime end = DateTime.UtcNow.AddSeconds(20); !done(); Thread.Sleep(20))
+			{
+				Assert.True(DateTime.UtcNow < end, "timed out");
+				Application.DoEvents();
+			}
 		}
 
 		private static T Find<T>(Control parent) where T : Control
@@ -56,59 +78,68 @@ namespace ProTrader.Tests.Reports
 			return null;
 		}
 
-		private static void WaitFor(Func<bool> condition)
+		private List<Form> Windows(string type)
 		{
-			DateTime end = DateTime.Now.AddSeconds(20);
-			while (!condition() && DateTime.Now < end)
+			return new List<Form>(form.OwnedForms).FindAll(f => f.GetType().Name == type && !f.IsDisposed);
+		}
+
+		// View > Trade report, then the dialog's Create button: the report window that opens
+		private Form RequestTradeReport()
+		{
+			ToolStripMenuItem view = ((IWorkSpace)form).GetMenuItem(MenuGroup.View);
+			view.ShowDropDown();
+			foreach (ToolStripItem item in view.DropDownItems)
 			{
-				Application.DoEvents();
-				Thread.Sleep(20);
+				if (item.Text == "Trade report")
+				{
+					item.PerformClick();
+				}
 			}
-			Assert.True(condition());
+			view.HideDropDown();
+			((Button)Windows("ReportRequestForm")[0].Controls.Find("okButton", true)[0]).PerformClick();
+			return Windows("ReportWindow")[0];
 		}
 
 		[Fact]
-		public void ReportShowsAsRowsAndLinkRequestsTheLinkedReport()
+		public void TradeReportShowsTheTradesAndAnOrderLinkOpensTheOrdersReport()
 		{
-			BaseApplication app = new BaseApplication();
-			Mock<IDataCacheAccessControl> controlPoint = new Mock<IDataCacheAccessControl> { DefaultValue = DefaultValue.Empty };
-			controlPoint.Setup(c => c.Settings).Returns(app.Settings);
-			controlPoint.Setup(c => c.ActiveVendors).Returns(new string[] { "demo" });
-			controlPoint.Setup(c => c.Traders).Returns(new List<User>());
-			controlPoint.Setup(c => c.GetReport("demo", It.IsAny<object>(), It.IsAny<ParamEventArgs>()))
-				.Returns<string, object, ParamEventArgs>((vendor, sender, args) => Answer((GetReportArgs) args));
-			Mock<IWorkSpace> workSpace = new Mock<IWorkSpace>();
-			workSpace.Setup(w => w.AddForm(It.IsAny<ILocalizable>())).Callback<ILocalizable>(f => forms.Add((Form) f));
-			IPlugin reports = (IPlugin) Activator.CreateInstance(Assembly.Load("Reports").GetType("plugin.Plugin"));
-			reports.Init(controlPoint.Object, workSpace.Object);
-			try
-			{
-				// the menu item opens the request dialog; its "Create" button opens the report window
-				Assert.True(reports.DoAction(null, "report_request", new GetReportArgs("report_trades")).Processed);
-				Form dialog = forms.Find(f => f.GetType().Name == "ReportRequestForm");
-				Button create = (Button) dialog.Controls.Find("okButton", true)[0];
-				create.PerformClick();
-				Form window = forms.Find(f => f.GetType().Name == "ReportWindow");
-				LayoutTable table = null;
-				WaitFor(() => (table = Find<LayoutTable>(window)) != null);
-				Assert.Equal(2, table.Items.Count);
-				Assert.Equal("report_trades", requests[0].ReportKey);
+			Connection connection = new Connection(app.Settings);
+			connection.Name = "JX";
+			connection.OrdersVendor = "JALMENEX";
+			connection.OrdersServerURL = "127.0.0.1:" + server.Port;
+			connection.OrdersUseLoginPwd = true;
+			connection.Login = "demo";
+			connection.Password = "demo";
+			app.ConnectionList.Add(connection);
+			app.ConnectionList.ActiveConnection.Add(connection);
+			Assert.Equal("JX", app.ConnectionList.StartConnect("JX", false));
+			Until(() => app.MultiDataCache.DataCaches.Length > 0 && app.MultiDataCache.DataCaches[0].Loaded);
+			Instrument eurusd = app.MultiDataCache.GetInstrument("EURUSD");
+			Account account = app.MultiDataCache.DataCaches[0].GetAccount("1001");
+			ResponseEventArgs order = app.MultiDataCache.PlaceOrder("JX", this, new MarketOrderArgs(eurusd, Const.VALUE_BUY, eurusd.Ask, 1, 0, 0, account, null));
+			Assert.Equal(0, order.Code);
 
-				// a click on the link cell (the order of the first row)
-				ITableItem row = table.Items.Find(item => item.GetFormattedValue(2) == "EURUSD");
-				LayoutCell cell = ((LayoutRow) row.Tag)[1];
-				typeof(LayoutTable).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { new LayoutCellEventArgs(cell) });
-				WaitFor(() => { lock (requests) return requests.Count == 2; });
-				Assert.Equal("report_order", requests[1].ReportKey);
-				Assert.Equal("7", requests[1].AdditionalParameters["OrderId"]);
-			}
-			finally
-			{
-				foreach (Form form in forms)
-				{
-					form.Dispose();
-				}
-			}
+			LayoutTable trades = null;
+			Form window = RequestTradeReport();
+			Until(() => (trades = Find<LayoutTable>(window)) != null);
+			ITableItem row = trades.Items.Find(item => item.GetFormattedValue(2) == order.OrderId);
+			Assert.Equal("EURUSD", row.GetFormattedValue(3));
+
+			// a click on the order's link cell
+			typeof(LayoutTable).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(trades, new object[] { new LayoutCellEventArgs(((LayoutRow)row.Tag)[2]) });
+			LayoutTable fills = null;
+			Until(() => Windows("ReportWindow").Count == 2 && (fills = Find<LayoutTable>(Windows("ReportWindow")[1])) != null);
+			Assert.True(fills.Items.TrueForAll(item => item.GetFormattedValue(2) == order.OrderId));
+			Assert.NotEmpty(fills.Items);
+		}
+
+		[Fact]
+		public void RequestWithoutAConnectionShowsTheRefusal()
+		{
+			Form window = RequestTradeReport();
+			Label wait = (Label)window.Controls.Find("waitLabel", true)[0];
+			Until(() => wait.Text != "Loading the report...");
+			Assert.Equal("There is no connection of this name", wait.Text);
 		}
 	}
 }

@@ -144,6 +144,17 @@ namespace ProTrader.Tests.Trading
 		}
 
 		[Fact]
+		public void AccountSummaryShowsTheMarginTheBrokerLocks()
+		{
+			ApplicationPanel panel = Panel(trading, "Trading.AccountSummary");
+			IntPtr handle = panel.Handle; // a created panel takes the loaded account
+			Account account = app.MultiDataCache.DataCaches[0].GetAccount("1001");
+			Send("trade", Buy(1, null));
+			Until(() => account.LockedSum > 0);
+			Assert.Equal(account.LockedSum, (double)((LayoutTable)panel.LayoutPanel).Rows[2][1].TableItem.GetValue(2));
+		}
+
+		[Fact]
 		public void LimitOrderIsListedAndItsRowCancelsIt()
 		{
 			ILayoutPanel orders = Panel(trading, "Trading.Orders").LayoutPanel;

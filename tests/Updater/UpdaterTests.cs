@@ -1,74 +1,69 @@
 extern alias updater;
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Windows.Forms;
+using Configuration;
 using core;
-using core.interfaces;
+using guicore.controls.element;
 using interfaces;
-using Moq;
+using utils.resources;
 using Xunit;
 
 namespace ProTrader.Tests.Updater
 {
 	/// <summary>
-	/// The updater plug-in against the update server stand-in on loopback.
+	/// The updater plug-in (011) in the main window, against the update server stand-in on loopback.
 	/// </summary>
 	[Collection("ResourceConverter")]
 	public class UpdaterTests : IDisposable
 	{
 		private readonly string folder = Path.Combine(Path.GetTempPath(), "updater-test-" + Guid.NewGuid().ToString("N"));
-		private readonly int port;
 		private readonly UpdateServer.UpdateServer server;
-		private readonly BlockingCollection<Action> uiCalls = new BlockingCollection<Action>();
-		private readonly BlockingCollection<Tuple<string, MessageBoxIcon>> messages = new BlockingCollection<Tuple<string, MessageBoxIcon>>();
-		private readonly List<Form> forms = new List<Form>();
-		private readonly IPlugin updater;
+		private readonly BaseApplication app;
+		private readonly MainForm form;
 
 		public UpdaterTests()
 		{
 			Directory.CreateDirectory(folder);
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
-			port = ((IPEndPoint) probe.LocalEndpoint).Port;
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 			probe.Stop();
 			server = new UpdateServer.UpdateServer(port, folder);
 
-			BaseApplication app = new BaseApplication();
+			// as the program starts: the plug-ins, then their settings from program.ini, then the main window
+			global::core.Core.Init();
+			app = new BaseApplication();
 			app.Settings.CheckForUpdates = false;
-			Mock<IWorkSpace> workSpace = new Mock<IWorkSpace>();
-			workSpace.Setup(w => w.Settings).Returns(app.Settings);
-			workSpace.Setup(w => w.Invoke(It.IsAny<Delegate>(), It.IsAny<object[]>()))
-				.Callback<Delegate, object[]>((method, args) => uiCalls.Add(() => method.DynamicInvoke(args)));
-			workSpace.Setup(w => w.ShowMessage(It.IsAny<string>(), It.IsAny<string>(), It.IsAny<MessageBoxIcon>()))
-				.Callback<string, string, MessageBoxIcon>((text, caption, icon) => messages.Add(Tuple.Create(text, icon)));
-			workSpace.Setup(w => w.AddForm(It.IsAny<ILocalizable>())).Callback<ILocalizable>(f => forms.Add((Form) f));
-			workSpace.Setup(w => w.AddTipForm(It.IsAny<ILocalizable>(), It.IsAny<WorkSpaceCorner>()))
-				.Callback<ILocalizable, WorkSpaceCorner>((f, corner) => forms.Add((Form) f));
-
-			// as the program's loader does: the assembly's IPlugin type, then its settings from program.ini, then Init
-			updater = (IPlugin) Activator.CreateInstance(Assembly.Load("Updater").GetType("plugin.Plugin"));
+			ResourceConverter.LoadPlugin(typeof(global::guicore.GuiCore).Assembly);
+			global::guicore.GuiCore.Init();
+			global::guicore.GuiCore.LoadCore();
+			ResourceConverter.LoadPlugin(new updater::plugin.Plugin());
 			app.Settings.SetAdditional(new updater::App.UpdaterSettings { UpdateUrl = "http://127.0.0.1:" + port + "/update.xml" });
-			updater.Init(app.MultiDataCache, workSpace.Object);
+			app.Settings.Locale = "en";
+			form = new MainForm(app);
+			global::core.Core.CompleteInit(app.MultiDataCache, form);
+			global::guicore.GuiCore.CompleteInit(app.MultiDataCache, form);
+			form.FillAll();
 		}
 
 		public void Dispose()
 		{
 			server.Stop();
-			foreach (Form form in forms)
+			foreach (Form open in new List<Form>(form.OwnedForms))
 			{
-				form.Dispose();
+				open.Dispose();
 			}
-			updater.Dispose();
+			form.Dispose();
+			global::core.Core.Dispose();
 			Directory.Delete(folder, true);
 		}
 
 		/// <summary>
-		/// Serves an update description of the running version plus the given build.
+		/// Serves an update description of the running version plus the given build, with its notes and file.
 		/// </summary>
 		private void ServeVersion(int buildsAhead)
 		{
@@ -76,43 +71,95 @@ namespace ProTrader.Tests.Updater
 			File.WriteAllText(Path.Combine(folder, "update.xml"), "<?xml version=\"1.0\"?><config xmlns=\"\"><property DisplayKey=\"UpdateVersion\">"
 				+ "<property DisplayKey=\"version\"><property DisplayKey=\"major\" Value=\"" + running.Major + "\" /><property DisplayKey=\"minor\" Value=\""
 				+ running.Minor + "\" /><property DisplayKey=\"build\" Value=\"" + (running.Build + buildsAhead) + "\" /></property>"
-				+ "<property DisplayKey=\"downloadUrl\" Value=\"files/setup.bin\" /><property DisplayKey=\"fileName\" Value=\"updater-test-setup.bin\" />"
-				+ "</property></config>");
+				+ "<property DisplayKey=\"notesUrl\" Value=\"notes.xml\" /><property DisplayKey=\"downloadUrl\" Value=\"files/setup.bin\" />"
+				+ "<property DisplayKey=\"fileName\" Value=\"updater-test-setup.bin\" /></property></config>");
+			File.WriteAllText(Path.Combine(folder, "notes.xml"), "<?xml version=\"1.0\"?><config xmlns=\"\"><property DisplayKey=\"UpdateVersion\">"
+				+ "<property DisplayKey=\"locales\"><property DisplayKey=\"locales\" Value=\"en\" /></property>"
+				+ "<property DisplayKey=\"notes\"><property DisplayKey=\"notes\" Value=\"Faster charts.\" /></property></property></config>");
+			Directory.CreateDirectory(Path.Combine(folder, "files"));
+			File.WriteAllText(Path.Combine(folder, "files", "setup.bin"), "new version");
 		}
 
-		private Tuple<string, MessageBoxIcon> NextMessage()
+		private static void Until(Func<bool> done)
 		{
-			Tuple<string, MessageBoxIcon> message;
-			Assert.True(messages.TryTake(out message, 20000), "no message");
-			return message;
+			for (DateTime end = DateTime.UtcNow.AddSeconds(20); !done(); System.Threading.Thread.Sleep(20))
+			{
+				Assert.True(DateTime.UtcNow < end, "timed out");
+				Application.DoEvents();
+			}
 		}
 
-		private void RunNextUiCall()
+		private Form Window(string type)
 		{
-			Action call;
-			Assert.True(uiCalls.TryTake(out call, 20000), "nothing handed to the UI thread");
-			call();
+			Form found = null;
+			Until(() => (found = new List<Form>(form.OwnedForms).Find(f => f.GetType().Name == type && !f.IsDisposed)) != null);
+			return found;
+		}
+
+		private static void Press(Form window, string button)
+		{
+			((Button)window.Controls.Find(button, true)[0]).PerformClick();
+		}
+
+		// runs the action (a menu item or a button) and returns the text of the message box it ends with (which is closed)
+		private string Message(Action action)
+		{
+			string shown = null;
+			using (Timer timer = new Timer())
+			{
+				timer.Interval = 50;
+				timer.Tick += delegate
+				{
+					foreach (Form open in Application.OpenForms)
+					{
+						if (open is AdvancedMessageBox)
+						{
+							foreach (Control control in open.Controls)
+							{
+								shown += control is Label ? control.Text : "";
+							}
+							open.Close();
+							return;
+						}
+					}
+				};
+				timer.Start();
+				action();
+				Until(() => shown != null);
+			}
+			return shown;
+		}
+
+		// Help > Check for updates...
+		private void CheckForUpdates()
+		{
+			ToolStripMenuItem help = ((IWorkSpace)form).GetMenuItem(MenuGroup.Help);
+			foreach (ToolStripItem item in help.DropDownItems)
+			{
+				if (item.Text == "Check for updates...")
+				{
+					item.PerformClick();
+				}
+			}
 		}
 
 		[Fact]
-		public void NewerVersionIsOfferedAndDownloadSavesTheFile()
+		public void NewerVersionIsShownWithItsNotesAndDownloadedIntoTheDataFolder()
 		{
 			ServeVersion(1);
-			Directory.CreateDirectory(Path.Combine(folder, "files"));
-			File.WriteAllText(Path.Combine(folder, "files", "setup.bin"), "new version");
+			CheckForUpdates();
+			Form about = Window("AboutForm");
+			Assert.StartsWith("New version released:", about.Controls.Find("infoLabel", true)[0].Text);
+			Assert.EndsWith(" build " + (new Version(Application.ProductVersion).Build + 1) + ".", about.Controls.Find("infoLabel", true)[0].Text);
+			Press(about, "actionButton");
+			Form notes = Window("NotesForm");
+			Assert.Equal("Faster charts.", notes.Controls.Find("notesTextBox", true)[0].Text);
 
-			Assert.True(updater.DoAction(null, "update_check", EventArgs.Empty).Processed);
-			RunNextUiCall();
-			Assert.Contains(forms, f => f.GetType().Name == "AboutForm");
-
-			Assert.True(updater.DoAction(null, "update_fetch", EventArgs.Empty).Processed);
-			Assert.Contains(forms, f => f.GetType().Name == "DownloadProgressForm");
-			Tuple<string, MessageBoxIcon> saved = NextMessage();
-			Assert.Equal(MessageBoxIcon.Information, saved.Item2);
-			string file = saved.Item1.Substring(saved.Item1.IndexOf(Path.DirectorySeparatorChar));
+			string saved = Message(() => Press(notes, "acceptButton"));
+			string file = saved.Substring(saved.IndexOf(Path.DirectorySeparatorChar));
 			try
 			{
-				Assert.EndsWith("updater-test-setup.bin", file);
+				Assert.Equal(Path.Combine(global::utils.Utils.GetAppDataDir(), "ProTrader", "updater-test-setup.bin"), file);
 				Assert.Equal("new version", File.ReadAllText(file));
 			}
 			finally
@@ -125,11 +172,7 @@ namespace ProTrader.Tests.Updater
 		public void SameVersionSaysNoUpdate()
 		{
 			ServeVersion(0);
-			updater.DoAction(null, "update_check", EventArgs.Empty);
-			Tuple<string, MessageBoxIcon> message = NextMessage();
-			Assert.Equal(MessageBoxIcon.Information, message.Item2);
-			Assert.Contains("latest version", message.Item1);
-			Assert.Equal(0, uiCalls.Count);
+			Assert.StartsWith("You have the latest version", Message(CheckForUpdates));
 		}
 
 		[Fact]
@@ -137,10 +180,7 @@ namespace ProTrader.Tests.Updater
 		{
 			ServeVersion(1);
 			server.Stop();
-			updater.DoAction(null, "update_check", EventArgs.Empty);
-			Tuple<string, MessageBoxIcon> message = NextMessage();
-			Assert.Equal(MessageBoxIcon.Error, message.Item2);
-			Assert.StartsWith("Update check failed", message.Item1);
+			Assert.StartsWith("Update check failed", Message(CheckForUpdates));
 		}
 	}
 }

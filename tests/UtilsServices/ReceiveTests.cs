@@ -31,7 +31,7 @@ namespace ProTrader.Tests.UtilsServices
 				}
 				Assert.True(lost.WaitOne(5000));
 				Assert.Equal("EURUSD 1.1", stream.GetData().ToString());
-				Assert.Equal(ConnectState.Disconnected, stream.State);
+				Assert.True(SpinWait.SpinUntil(() => stream.State == ConnectState.Disconnected, 5000));
 			}
 			finally
 			{

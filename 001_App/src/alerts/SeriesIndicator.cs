@@ -111,6 +111,7 @@ namespace App.Converters
 					barMode = t.hs();
 					compareValue = t.cr();
 					alerts = t.ct();
+					enabled = true;
 
 					Recalculate();
 				}

@@ -295,6 +295,7 @@ namespace Configuration
           if (args.Panel != null)
           {
             args.Panel.Settings = panelNode.Value;
+            args.Panel.Localize(FSessionSettings.Locale);
             AddPanel(args.Panel);
           }
         }

@@ -291,7 +291,7 @@ namespace Trading
 					table[GetText028()] = "Close all positions";
 					table[GetText034()] = "Instrument";
 					table[GetText035()] = "Bought";
-					table[GetText036()] = "Total";
+					table[GetText036()] = "Total: ";
 					table[GetText037()] = "Avg. buy price";
 					table[GetText038()] = "Sold";
 					table[GetText039()] = "Avg. sell price";

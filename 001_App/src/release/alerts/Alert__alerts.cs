@@ -97,6 +97,7 @@ namespace App.Converters{
 					compareMode = s.bi();
 					percent = s.bg();
 					enumValues = s.GetActions();
+					runOnce = true;
 					Recalculate();
 				}
 			}

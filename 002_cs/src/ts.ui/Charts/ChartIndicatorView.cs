@@ -40,8 +40,8 @@ namespace App.Charting
             period = provider.Period;
             try
             {
-                caption = provider.GetSeriesShortName(seriesIndex);
-                description = provider.GetSeriesDescr(seriesIndex);
+                caption = utils.resources.ResourceConverter.GetString(provider.GetSeriesShortName(seriesIndex));
+                description = utils.resources.ResourceConverter.GetString(provider.GetSeriesDescr(seriesIndex));
             }
             catch (System.Exception)
             {

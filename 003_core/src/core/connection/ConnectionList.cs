@@ -310,6 +310,8 @@ namespace core.connection
 		}
 		public void BeginConnect()
 		{
+            if (onBeforeStartConnect != null)
+                onBeforeStartConnect(this, EventArgs.Empty);
             foreach(Connection c in ActiveConnection)
             {
                 if (c.Connected == CONNECTED_STATE.DISCONNECTED)

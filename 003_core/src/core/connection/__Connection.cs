@@ -3,7 +3,7 @@ using utils.settings;
 
 namespace core.connection
 {
-    [ClassConverter("cn", typeof(core.connection.__Connection))]
+    [ClassConverter("cn", typeof(core.connection.__Connection)), controls.settings.Settings("cn", typeof(core.connection.__Connection))]
     public class __Connection:System.ICloneable
             {
                 private IAbortable _abortable;

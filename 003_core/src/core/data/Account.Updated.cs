@@ -1,4 +1,5 @@
 using System;
+using Caching;
 
 namespace core.data
 {
@@ -17,14 +18,20 @@ namespace core.data
 
         /// <summary>
         /// Whether the account must be shown anew: it changed since the last pass, or it has open positions,
-        /// whose profit follows the quotes. Clears the change mark.
+        /// whose profit follows the quotes (Profit is summed anew). Clears the change mark.
         /// </summary>
         internal bool IsUpdated()
         {
             bool changed = changedSinceUpdate;
             changedSinceUpdate = false;
             lock (_positions)
+            {
+                double profit = 0.0;
+                foreach (PositionTracker tracker in _positions.Values)
+                    profit += tracker.ProfitAccumulated;
+                _profit = profit;
                 return changed || _positions.Count > 0;
+            }
         }
     }
 }

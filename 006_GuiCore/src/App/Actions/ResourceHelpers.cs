@@ -79,7 +79,7 @@ namespace App.Actions
 				switch (texts[key])
 				{
 					case "@version":
-						texts[key] = typeof(PanelSettings).Assembly.GetName().Version.ToString();
+						texts[key] = (global::utils.Utils.EntryAssembly ?? typeof(PanelSettings).Assembly).GetName().Version.ToString();
 						break;
 					case "@framework":
 						texts[key] = ".NET " + Environment.Version;

@@ -306,7 +306,7 @@ namespace guicore
 			mi.Click += clickHandler;
 			pList.Add(mi);
 					
-			mi = new ToolStripMenuItem(ResId.im_TicksShort);
+			mi = new ToolStripMenuItem(ResourceConverter.GetString(ResId.im_TicksShort));
 			mi.Tag = Period.Empty;
 			pList.Add(mi);
 
@@ -321,7 +321,7 @@ namespace guicore
 			mi.Click += clickHandler;
 			pList.Add(mi);
 			
-            mi = new ToolStripMenuItem(ResId.im_SecondsShort);
+            mi = new ToolStripMenuItem(ResourceConverter.GetString(ResId.im_SecondsShort));
 			mi.Tag = Period.Empty;
 			pList.Add(mi);
 			Period[] submenu2 = { new Period(10, 0), new Period(20, 0), new Period(40, 0) };
@@ -353,7 +353,7 @@ namespace guicore
             mi.Click += clickHandler;
             pList.Add(mi);
 			
-			mi = new ToolStripMenuItem(ResId.im_MinutesShort);			
+			mi = new ToolStripMenuItem(ResourceConverter.GetString(ResId.im_MinutesShort));			
 			mi.Tag = Period.Empty;
 			pList.Add(mi);
             Period[] submenu3 = { 
@@ -384,7 +384,7 @@ namespace guicore
 			pList.Add(mi);
 					
 					
-			mi = new ToolStripMenuItem(ResId.im_HourShort);
+			mi = new ToolStripMenuItem(ResourceConverter.GetString(ResId.im_HourShort));
 			mi.Tag = Period.Empty;
 			pList.Add(mi);
 					

@@ -172,6 +172,20 @@ namespace App.Layout
 
 
         /// <summary>
+        /// Print style of a cell: the total cell, or an empty cell under a column without a total
+        /// </summary>
+        internal override TextLayoutCell GetCellStyle(int index)
+        {
+            LayoutCell cell = this[index];
+            if (cell != null)
+            {
+                return cell.CellMetrics;
+            }
+            LayoutColumn column = FColumns[index];
+            return new TextLayoutCell(column.Width, FTable.ItemHeight, "", column.CellAlignment, column.CellFont, FTable.CellPaddingSize);
+        }
+
+        /// <summary>
         /// Get value
         /// </summary>
         public override string GetGroupValue(string groupKey)

@@ -488,11 +488,7 @@ namespace Configuration
             UICommand command = ((ToolStripItem)sender).Tag as UICommand;
             if (command != null)
             {
-                if (command.Plugin != null)
-                {
-                    command.Plugin.DoAction(this, command.CommandId, command.Args ?? EventArgs.Empty);
-                }
-                else
+                if (command.Plugin == null || !command.Plugin.DoAction(this, command.CommandId, command.Args ?? EventArgs.Empty).Processed)
                 {
                     GuiCore.DoAction(this, command.CommandId, command.Args);
                 }
@@ -567,13 +563,14 @@ namespace Configuration
                 ToolStripButton button = new ToolStripButton();
                 button.Tag = command;
                 button.Image = CommandImage(command);
-                button.DisplayStyle = button.Image != null ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.Text;
+                button.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText; // the art is lost: the pictures are blank
                 button.Text = command.Plugin != null ? command.Plugin.GetString(command.LocaleId, Locale) : ResourceConverter.GetString(command.LocaleId);
                 button.Click += new EventHandler(CommandItem_Click);
                 toolbar.Items.Add(button);
             }
             toolbar.ShowItemToolTips = showTooltips;
             GuiCore.LocalizeMenu(toolbar.Items, Locale);
+            toolbar.Size = toolbar.GetPreferredSize(Size.Empty); // Mono's ToolStripPanel does not grow a strip for items added later
             toolbar.Visible = toolbar.Items.Count > 0;
         }
 

@@ -147,7 +147,7 @@ public class LayoutColumnClickArgs : MouseEventArgs
 		private Brush FHeaderBackBrush = new SolidBrush( System.Drawing.Color.WhiteSmoke );
 		private System.Drawing.Color FHeaderBackColor = System.Drawing.Color.WhiteSmoke;
 		private Boolean FShowTotal = false;
-		private Font FTotalFont;
+		private Font FTotalFont = new Font( FontFamily.GenericSansSerif, 8, FontStyle.Regular );
 		private System.Drawing.ContentAlignment FTotalAlignment = ContentAlignment.MiddleLeft;
 		private System.Drawing.Color FTotalBackColor = System.Drawing.Color.White;
 		private Brush FTotalBackBrush = new SolidBrush( System.Drawing.Color.White );

@@ -262,6 +262,13 @@ namespace guicore.controls.element
             ResumeLayout(false);
         }
 
+        protected override void OnLoad(EventArgs e)
+        {
+            // the children read Visible = true only once the form is shown
+            ArrangeControls();
+            base.OnLoad(e);
+        }
+
         private AdvancedMessageBox()
         {
             InitializeComponent();

@@ -44,6 +44,9 @@ namespace ReportEvents
 			{ "все", "all" },
 			{ "&Печать...", "&Print..." },
 			{ "Сохранить...", "Save..." },
+			{ "print.png" + ResourceConverter.TIP_SUFFIXE, "Print" },
+			{ "disk.png" + ResourceConverter.TIP_SUFFIXE, "Save" },
+			{ "cancel.png" + ResourceConverter.TIP_SUFFIXE, "Close" },
 			{ "Трейдер", "Trader" },
 			{ "Загрузка отчета...", "Loading the report..." },
 		};

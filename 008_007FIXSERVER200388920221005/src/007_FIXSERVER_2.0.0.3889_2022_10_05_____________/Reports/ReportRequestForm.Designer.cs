@@ -160,6 +160,7 @@ namespace ReportEvents
 			MinimizeBox = false;
 			Name = "ReportRequestForm";
 			ShowInTaskbar = false;
+			StartPosition = FormStartPosition.CenterScreen;
 			periodGroupBox.ResumeLayout(false);
 			bottomPanel.ResumeLayout(false);
 			ResumeLayout(false);

@@ -26,7 +26,7 @@ namespace ReportEvents
 			// waitIconPictureBox
 			//
 			waitIconPictureBox.Anchor = AnchorStyles.None;
-			waitIconPictureBox.Location = new Point(20, 60);
+			waitIconPictureBox.Location = new Point(150, 60);
 			waitIconPictureBox.Name = "waitIconPictureBox";
 			waitIconPictureBox.Size = new Size(32, 32);
 			waitIconPictureBox.SizeMode = PictureBoxSizeMode.CenterImage;
@@ -34,7 +34,7 @@ namespace ReportEvents
 			// waitLabel
 			//
 			waitLabel.Anchor = AnchorStyles.None;
-			waitLabel.Location = new Point(60, 60);
+			waitLabel.Location = new Point(190, 60);
 			waitLabel.Name = "waitLabel";
 			waitLabel.Size = new Size(260, 32);
 			waitLabel.TextAlign = ContentAlignment.MiddleLeft;
@@ -42,7 +42,7 @@ namespace ReportEvents
 			// waitProgressBar
 			//
 			waitProgressBar.Anchor = AnchorStyles.None;
-			waitProgressBar.Location = new Point(20, 100);
+			waitProgressBar.Location = new Point(150, 100);
 			waitProgressBar.Name = "waitProgressBar";
 			waitProgressBar.Size = new Size(300, 16);
 			waitProgressBar.Style = ProgressBarStyle.Marquee;
@@ -50,14 +50,14 @@ namespace ReportEvents
 			// okButton
 			//
 			okButton.Anchor = AnchorStyles.None;
-			okButton.Location = new Point(190, 126);
+			okButton.Location = new Point(320, 126);
 			okButton.Name = "okButton";
 			okButton.Size = new Size(130, 25);
 			okButton.Click += new EventHandler(OkButton_Click);
 			//
 			// ReportWindow
 			//
-			ClientSize = new Size(340, 180);
+			ClientSize = new Size(600, 180);
 			Controls.Add(waitIconPictureBox);
 			Controls.Add(waitLabel);
 			Controls.Add(waitProgressBar);
@@ -183,10 +183,20 @@ namespace ReportEvents
 			waitLabel.Visible = false;
 			waitProgressBar.Visible = false;
 			okButton.Visible = false;
+			foreach (ToolStripItem item in toolStrip.Items)
+			{
+				// the toolbar's pictures are lost: a button without one shows its text
+				if (item.Image == null)
+				{
+					item.DisplayStyle = ToolStripItemDisplayStyle.Text;
+				}
+			}
+
 			toolStrip.Visible = true;
 			panel.Visible = true;
 			panel.ResumeLayout(true);
 			Localize(ControlPoint.Settings.Locale);
+			SetAutoPanelSize();
 		}
 
 		/// <summary>

@@ -33,7 +33,7 @@ namespace App.Encryption
             if (records.Count < 3) return report;
             report.Headers = records[1];
             Type[] types = new Type[records[2].Length];
-            for (int i = 0; i < types.Length; i++) types[i] = Type.GetType(records[2][i]) ?? typeof(string);
+            for (int i = 0; i < types.Length; i++) types[i] = records[2][i] == typeof(ReportLink).FullName ? typeof(ReportLink) : Type.GetType(records[2][i]) ?? typeof(string);
             report.ColumnTypes = types;
             for (int i = 3; i < records.Count; i++)
             {
@@ -45,12 +45,32 @@ namespace App.Encryption
                     if (type == typeof(DateTime)) values[j] = FormatCache.ToTime(row[j]);
                     else if (type == typeof(double)) values[j] = FormatCache.ToDouble(row[j]);
                     else if (type == typeof(int)) values[j] = FormatCache.ToInt(row[j]);
+                    else if (type == typeof(ReportLink))
+                    {
+                        ReportLink link = ToLink(row[j]);
+                        values[j] = link;
+                        row[j] = link.Text;
+                    }
                     else values[j] = row[j];
                 }
                 report.Data.Add(values);
                 report.FormattedData.Add(row);
             }
             return report;
+        }
+
+        // a link cell: its text, then the parameters of the report it opens (name=value), tab-separated inside the field
+        private static ReportLink ToLink(string cell)
+        {
+            string[] parts = cell.Split('\t');
+            ReportLink link = new ReportLink();
+            link.Text = parts[0];
+            for (int i = 1; i < parts.Length; i++)
+            {
+                int equals = parts[i].IndexOf('=');
+                if (equals > 0) link.AdditionalParameters[parts[i].Substring(0, equals)] = parts[i].Substring(equals + 1);
+            }
+            return link;
         }
     }
 }

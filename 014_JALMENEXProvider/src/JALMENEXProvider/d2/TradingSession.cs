@@ -94,6 +94,7 @@ namespace App.Encryption
                 {
                     rdpServerInterface.Close();
                     connection.FailReason = error;
+                    SendMessage(new PingMessage(this, error));
                     return false;
                 }
                 settings.SetServerTime(logon.ServerTime);
@@ -288,6 +289,7 @@ namespace App.Encryption
             fields.Add(reportArgs.To);
             if (reportArgs.Users != null)
                 foreach (User user in reportArgs.Users) fields.Add(user.Login);
+            foreach (KeyValuePair<string, string> pair in reportArgs.AdditionalParameters) fields.Add(pair.Key + "=" + pair.Value);
             LoadRequest request = new LoadRequest(reportArgs.ReportKey, "", 0, null, null, reportArgs.LoadProgressInfo);
             ReportResponceArgs response;
             if (!Load(request, ResourceNames.ResourceText17, fields.ToArray()))
@@ -329,7 +331,7 @@ namespace App.Encryption
             return response;
         }
 
-        // the content comes as a news message
+        // the answer's text is the content
         private interfaces.ResponseEventArgs SendRequest(ConnectionSettings settings, GetNewsContentArgs args)
         {
             return Request(ResourceNames.ResourceText14, settings.Timeout, args.NewsId);

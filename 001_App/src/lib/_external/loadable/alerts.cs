@@ -624,7 +624,6 @@ namespace App.Converters
 					}
 					if (alert != null)
 					{
-						alert.Enabled = true;
 						objArgs.Object = alert;
 						return new ActionResult(true);
 					}

@@ -25,12 +25,12 @@ namespace App.Charting
         /// <summary>The plug-in's texts (its string table is lost; the labels are English).</summary>
         private static readonly Dictionary<string, string> Labels = new Dictionary<string, string>
         {
-            { "Period30Min", "30 minutes (LabelKeys)" },
+            { "Period30Min", "30 minutes" },
             { "open_chart", "Chart" },
-            { "ChartBarsAndDate", "Bars and start date... (chart menu, ChartPanel button)" },
+            { "ChartBarsAndDate", "Bars and start date..." },
             { "ChartSettings", "Chart settings..." },
-            { "ChartResetZoom", "Reset zoom (ChartPanel button)" },
-            { "ChartReload", "Reload data (ChartPanel button)" },
+            { "ChartResetZoom", "Reset zoom" },
+            { "ChartReload", "Reload data" },
             { "ToolVerticalLine", "Vertical line" },
             { "ToolMeasure", "Measure" },
             { "ToolRectangle", "Rectangle" },
@@ -44,7 +44,7 @@ namespace App.Charting
             { "StyleNight", "Night" },
             { "StyleOcean", "Ocean" },
             { "StyleSand", "Sand" },
-            { "ChartProperties", "Properties... (menu item tag)" },
+            { "ChartProperties", "Properties..." },
             { "Apply", "Apply" },
             { "ExtendNone", "No extension" },
             { "ExtendRight", "Extend right" },
@@ -504,7 +504,7 @@ namespace App.Charting
             string symbol = instrument != null ? instrument.Name : string.Empty;
             if (_source != null)
             {
-                _source.AddPanel(panel, symbol, ApplicationPanelInitFlags.None);
+                _source.AddPanel(panel, null, ApplicationPanelInitFlags.None);
             }
             else
             {

@@ -161,12 +161,14 @@ namespace guicore.controls.element
 			for (int i = first; i < last; i++)
 			{
 				LayoutRow row = layoutRows.getVisibleAt(i);
-				if (refreshCells && row.TableItem != null)
+				if (refreshCells)
 				{
 					for (int j = 0; j < row.Count; j++)
 					{
 						LayoutCell cell = row[j];
-						if (cell != null && row.TableItem.IsUpdated(cell.ItemIndex))
+						// a row built without an item (010's account summary) has its item in each cell
+						ITableItem item = cell != null ? (cell.TableItem ?? row.TableItem) : null;
+						if (item != null && item.IsUpdated(cell.ItemIndex))
 						{
 							cell.UpdateCell();
 						}
@@ -374,7 +376,9 @@ namespace guicore.controls.element
 		/// <summary>Split the rows in groups of the active key: a header row before the rows of each group</summary>
 		private void BuildMyGroupingLayoutRowsImpl()
 		{
+			if (this.totalRow != null) this.layoutRows.remove(this.totalRow);
 			this.groupRows = BuildMyGroupingLayoutRowsImpl(this.activeGroupKey);
+			if (this.totalRow != null) this.layoutRows.add(this.totalRow);
 			List<LayoutRow> rows = layoutRows.toList();
 			List<LayoutRow> ordered = new List<LayoutRow>();
 			List<string> keys = new List<string>(this.groupRows.Keys);

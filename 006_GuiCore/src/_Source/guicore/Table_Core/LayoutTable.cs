@@ -772,6 +772,7 @@ namespace guicore.controls.element
 
 		private TablePrintDocument BuildPrintLayoutTable(string headerString, Image headerImage)
 		{
+			if (pageSettings == null) InitPrintPageSettings();
 			System.Collections.Generic.List<System.Collections.Generic.List<TextLayoutCell>> rowList = new System.Collections.Generic.List<System.Collections.Generic.List<TextLayoutCell>>();
 			System.Collections.Generic.List<int> columnWidthList = new System.Collections.Generic.List<int>();
 			lock (layoutRows)

@@ -55,13 +55,13 @@ namespace Trading
         // 2: used margin
         private void get_usedMargin(object[] values, string[] fValues)
         {
-            values[2] = account != null ? account.CurrMargin : 0.0;
-            fValues[2] = account != null ? Money(account.CurrMargin) : "";
+            values[2] = account != null ? account.LockedSum : 0.0;
+            fValues[2] = account != null ? Money(account.LockedSum) : "";
         }
         // 3: free margin
         private void get_freeMargin(object[] values, string[] fValues)
         {
-            double free = account != null ? Equity - account.CurrMargin : 0.0;
+            double free = account != null ? Equity - account.LockedSum : 0.0;
             values[3] = free;
             fValues[3] = account != null ? Money(free) : "";
         }
@@ -91,7 +91,7 @@ namespace Trading
             double odds = 0.0;
             if (account != null && Equity > 0)
             {
-                odds = Math.Max(0.0, Math.Min(100.0, (Equity - account.CurrMargin) * 100.0 / Equity));
+                odds = Math.Max(0.0, Math.Min(100.0, (Equity - account.LockedSum) * 100.0 / Equity));
             }
             values[7] = odds;
             fValues[7] = account != null ? odds.ToString("F1") : "";

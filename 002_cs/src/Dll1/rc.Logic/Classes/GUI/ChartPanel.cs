@@ -421,6 +421,8 @@ namespace App.Charting
       this.NormalForm = new Rectangle(this.plotLeft, 0, this.plotWidth, height);
       this.drawingsurface.Clear(this.BackColor);
       this.renderer.PaintAxis(this.drawingsurface, this.NormalForm);
+      if (this.cursorX >= 0 && BarCount > 0)
+        this.cursorDate = IndexToTime(Math.Round(XToIndex(this.cursorX)));
       if (this.cursorX >= 0 && this.cursorDate != DateTime.MinValue)
         this.dynamicButtons.PaintLabel(this.drawingsurface, this.cursorX, this.renderer.FormatCursorDate(this.cursorDate), this.NormalForm);
       target.DrawImageUnscaled(this.drawingbitmap, 0, 0);

@@ -146,6 +146,13 @@ namespace Engine
 			this.settings = controlPoint.Settings;
 			this.workSpace = workSpace;
 			keys = new string[] { (string) EncryptedStrings.Text0(), (string) EncryptedStrings.Text152(), (string) EncryptedStrings.Text36(), "get_menu" };
+			Form form = workSpace as Form;
+			if (form != null)
+			{
+				// the program saves its settings once the main window has closed, before it disposes the plug-ins
+				form.FormClosed += delegate { bh(); };
+			}
+
 			return true;
 		}
 

@@ -357,6 +357,14 @@ namespace guicore.controls.element
 			{
 				return -1;
 			}
+			if (this is GroupHeaderRow)
+			{
+				return -1;
+			}
+			if (this is ColumnRow)
+			{
+				return 1;
+			}
 			int itemIndex = item.ItemIndex;
 			Object value1 = FTableItem != null ? FTableItem.GetValue(itemIndex) : null;
 			Object value2 = rowItem.FTableItem != null ? rowItem.FTableItem.GetValue(itemIndex) : null;
