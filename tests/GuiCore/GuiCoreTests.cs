@@ -69,6 +69,37 @@ namespace ProTrader.Tests.GuiCore
 		}
 
 		/// <summary>
+		/// With linking on, a panel added to the workspace has its link button on, and a symbol chosen in a panel
+		/// reaches the panel with the same link code.
+		/// </summary>
+		[Fact]
+		public void PanelsWithTheSameLinkCodeShareTheSymbol()
+		{
+			global::core.Core.Init();
+			try
+			{
+				BaseApplication app = new BaseApplication();
+				app.Settings.UseLinking = true;
+				ResourceConverter.LoadPlugin(typeof(global::guicore.GuiCore).Assembly);
+				using (MainForm form = new MainForm(app))
+				{
+					ApplicationPanel source = new ColumnTablePanel(app.MultiDataCache, false);
+					ApplicationPanel linked = new ColumnTablePanel(app.MultiDataCache, false);
+					((IWorkSpace)form).AddPanel(source, ApplicationPanelInitFlags.None);
+					((IWorkSpace)form).AddPanel(linked, ApplicationPanelInitFlags.None);
+					Assert.NotEqual(0, linked.EnabledTitleButtons & TitleButtons.Link);
+
+					source.changeSymbol("EURUSD", true);
+					Assert.Equal("EURUSD", linked.Symbol);
+				}
+			}
+			finally
+			{
+				global::core.Core.Dispose();
+			}
+		}
+
+		/// <summary>
 		/// The alerts' "status_text" action shows its text in the main status bar.
 		/// </summary>
 		[Fact]

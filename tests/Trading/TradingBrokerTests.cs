@@ -144,6 +144,21 @@ namespace ProTrader.Tests.Trading
 		}
 
 		[Fact]
+		public void SideFilterEqualsBuyKeepsTheBuyPosition()
+		{
+			LayoutTable positions = (LayoutTable)Panel(trading, "Trading.OpenPositions").LayoutPanel;
+			ResponseEventArgs answer = Send("trade", Buy(1, null));
+			LayoutRow row = null;
+			Until(() => (row = positions.Rows.Find(r => r.TableItem != null && ((Position)r.TableItem.DataObject).OrderNumber == answer.OrderId)) != null);
+
+			// the filter dialog offers the texts the Side cells show
+			List<LayoutFilterComparer> filter = new List<LayoutFilterComparer>();
+			filter.Add(new LayoutFilterComparer(positions.Columns.GetColumnByItemIndex(5), LayoutFilterComparer.StringCompareOption.Equality, "Buy"));
+			positions.ApplyComparers(filter, FilteringRule.And, false);
+			Assert.True(row.Visible);
+		}
+
+		[Fact]
 		public void AccountSummaryShowsTheMarginTheBrokerLocks()
 		{
 			ApplicationPanel panel = Panel(trading, "Trading.AccountSummary");

@@ -111,6 +111,7 @@ namespace Configuration
       FSettingsChanged = true;
       panel.LinkingManagerHost = this;
       panel.Style = FVisualStyle;
+      panel.OnSettingsChanged(); // the terminal settings as they are now (linking on or off)
       panel.PanelStateChangedEvent += new PanelStateChangeHandler(Panel_PanelStateChanged);
       panel.FormClosed += new FormClosedEventHandler(Panel_FormClosed);
       panel.Activated += new EventHandler(Panel_Activated);

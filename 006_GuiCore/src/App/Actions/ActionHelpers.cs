@@ -199,17 +199,46 @@ namespace App.Actions
 				}
 				EventHandler<ApplyEventArgs> apply = delegate(object sender, ApplyEventArgs e)
 				{
+					NotifyPanels(true);
 					Apply(settings, owners, list, e.Settings);
+					NotifyPanels(false);
 				};
 				editor.ApplyEvent += apply;
 				if (editor.ShowDialog(DialogOwner) == DialogResult.OK)
 				{
+					NotifyPanels(true);
 					for (int i = 0; i < editor.SettingsList.Count && i < owners.Count; i++)
 					{
 						SetBack(settings, owners[i], editor.SettingsList[i]);
 					}
+					NotifyPanels(false);
 				}
 				editor.ApplyEvent -= apply;
+			}
+		}
+
+		/// <summary>
+		/// The panels of every workspace hear of the settings before and after they change (linking, style, columns)
+		/// </summary>
+		private void NotifyPanels(bool before)
+		{
+			if (NetTrader == null)
+			{
+				return;
+			}
+			foreach (Configuration.DockingWorkspace workSpace in NetTrader.WorkSpaces)
+			{
+				foreach (ApplicationPanel panel in workSpace.Forms)
+				{
+					if (before)
+					{
+						panel.OnBeforeSettingsChanged();
+					}
+					else
+					{
+						panel.OnSettingsChanged();
+					}
+				}
 			}
 		}
 

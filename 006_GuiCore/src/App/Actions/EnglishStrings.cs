@@ -257,6 +257,7 @@ namespace App.Actions
 			texts["Unknown operation column: {0}"] = "Unknown operation column: {0}";
 			texts["Unknown order column: {0}"] = "Unknown order column: {0}";
 			texts["Unknown price column: {0}"] = "Unknown price column: {0}";
+			texts["UpdaterSettings"] = "Updates";
 			texts["Weeks"] = "Weeks";
 			texts["amountLots"] = "{0} lot(s)";
 			texts["cn"] = "Connection";

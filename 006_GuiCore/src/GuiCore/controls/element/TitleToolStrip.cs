@@ -329,14 +329,13 @@ namespace guicore.controls.element
       maximizeButton.Click += new EventHandler (stateMenu_Click);
 
       linkButton = new ToolStripButton ();
-      linkButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
+      linkButton.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText; // the art is lost: the link code's name shows beside it
       linkButton.Alignment = ToolStripItemAlignment.Left;
       linkButton.ImageScaling = ToolStripItemImageScaling.None;
-      linkButton.AutoSize = false;
-      linkButton.Size = new Size (17, 17);
       linkButton.Visible = false;
       linkButton.Enabled = BaseApplication.App.Settings.UseLinking;
       linkButton.Image = (System.Drawing.Bitmap) ResourceConverter.GetResource (panel.LinkCode);
+      linkButton.Text = ResourceConverter.GetString (panel.LinkCode);
       linkButton.Click += new EventHandler (linkCodeButton_Click);
       linkButton.AutoToolTip = false;
       linkButton.Tag = StringTable.LoadText335();
@@ -511,6 +510,7 @@ namespace guicore.controls.element
     public void SetLinkCode (string linkCode)
     {
       linkButton.Image = (System.Drawing.Bitmap)ResourceConverter.GetResource(linkCode);
+      linkButton.Text = ResourceConverter.GetString(linkCode);
     }
     
     private bool MouseUpOnButton (MouseEventArgs e)

@@ -132,6 +132,13 @@ namespace App.Layout
 			{
 				return new guicore.dataview.StringComparer().Compare(value, filter.What, filter.Operation);
 			}
+			object parsed;
+			IParser parser = filter.Column.Comparer as IParser;
+			if (filter.Column.Comparer.ComparerType != ComparerType.StringBase && parser != null && !parser.TryParse(filter.What, out parsed))
+			{
+				// a text the column's numeric comparer cannot read (the side "Buy" of a column of side codes) is the text the cell shows
+				return new guicore.dataview.StringComparer().Compare(tableItem.GetFormattedValue(index), filter.What, filter.Operation);
+			}
 			return filter.Column.Comparer.Compare(value, filter.What, filter.Operation);
 		}
 

@@ -6,6 +6,7 @@ namespace App
 	/// Settings of the updater (kept in program.ini under its key): the address of the update description.
 	/// </summary>
 	[ClassConverter("UpdaterSettings", typeof(UpdaterSettings))]
+	[controls.settings.Settings("UpdaterSettings", typeof(UpdaterSettings))]
 	public class UpdaterSettings: ICloneable
 	{
 		private string updateUrl = "";

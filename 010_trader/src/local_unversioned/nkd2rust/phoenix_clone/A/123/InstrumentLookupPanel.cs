@@ -19,12 +19,13 @@ namespace Trading {
     }
 
     /// <summary>
-    /// The selected instrument goes to the linked panels
+    /// The selected instrument goes to the linked panels, and the lookup closes as its Cancel does
     /// </summary>
     private void OnLookupOk(object sender, EventArgs e) {
       core.data.Instrument instrument = instrumentLookup.SelectedObject;
       if (instrument != null) {
         changeSymbol(instrument.ToString(), true);
+        Close();
       }
     }
 
