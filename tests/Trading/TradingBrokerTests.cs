@@ -204,6 +204,49 @@ namespace ProTrader.Tests.Trading
 		}
 
 		[Fact]
+		public void StopLossTypedInTheFormIsSetAsTyped()
+		{
+			ResponseEventArgs answer = Send("trade", Buy(1, null));
+			Position position = null;
+			Until(() => (position = app.MultiDataCache.DataCaches[0].GetPositionById(answer.OrderId)) != null && position.Price > 0);
+			// an odd number of points from the price: no whole number of pips (two points each)
+			double stopLoss = Instrument.RoundValue(position.Price - 0.00501, position.Instrument);
+
+			Assert.True(trading.DoAction(this, "Trading.SetStopLoss", new OrderArgs(position, null)).Processed);
+			Form form = null;
+			foreach (Form open in Application.OpenForms)
+				if (open.GetType().Name == "OrderStopEditForm") form = open;
+			NumericUpDown rate = Find<NumericUpDown>(form, numeric => true);
+			NumericUpDown pips = Find<NumericUpDown>(form, numeric => numeric != rate);
+			rate.Value = (decimal)stopLoss;
+			// the user leaves the pips field for Apply
+			typeof(Control).GetMethod("OnLostFocus", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pips, new object[] { EventArgs.Empty });
+			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form.AcceptButton, new object[] { EventArgs.Empty });
+
+			Until(() => position.SLOrder != null);
+			Assert.Equal(stopLoss, position.SLOrder.Price, 5);
+			Send("close_position", new ClosePositionArgs(position, null));
+		}
+
+		[Fact]
+		public void QuoteHistoryShowsEachBarsHighAndLow()
+		{
+			ApplicationPanel panel = Panel(trading, "Trading.QuoteHistory");
+			IntPtr handle = panel.Handle; // the bars come on the panel's thread
+			panel.changeSymbol("EURUSD", false);
+			List<ITableItem> bars = null;
+			Until(() => (bars = panel.LayoutPanel.Items).Count > 0);
+
+			// columns 1 open, 2 close, 3 high, 4 low: the high is the highest, the low the lowest
+			foreach (ITableItem bar in bars)
+			{
+				Assert.True((double)bar.GetValue(3) >= Math.Max((double)bar.GetValue(1), (double)bar.GetValue(2)), bar.GetFormattedValue(6));
+				Assert.True((double)bar.GetValue(4) <= Math.Min((double)bar.GetValue(1), (double)bar.GetValue(2)), bar.GetFormattedValue(6));
+			}
+			panel.Dispose();
+		}
+
+		[Fact]
 		public void ChatMessageReachesTheOtherUsersPanel()
 		{
 			BaseApplication other = Connect("trader");

@@ -135,8 +135,8 @@ internal partial class InstrumentPanel2 {
     lock (provider.AccessSync) {
       int length = provider.SeriesLength;
       for (int i = System.Math.Max(0, length - this.layoutValue); i < length; i++) {
-        // bar series of the provider: 0 open, 1 high, 2 low, 3 close, 10 volume
-        double[] ochl = new double[] { provider.GetSeriesValue(i, 0), provider.GetSeriesValue(i, 3), provider.GetSeriesValue(i, 1), provider.GetSeriesValue(i, 2) };
+        // bar series of the provider: 0 open, 1 close, 2 high, 3 low, 10 volume
+        double[] ochl = new double[] { provider.GetSeriesValue(i, 0), provider.GetSeriesValue(i, 1), provider.GetSeriesValue(i, 2), provider.GetSeriesValue(i, 3) };
         double volume = provider.GetSeriesValue(i, 10);
         this.priceBarItem = new PriceBarItem(base.ControlPoint, provider, ochl, double.IsNaN(volume) ? 0 : (int)volume, provider.GetBarOpenTime(i));
         bars.Add(this.priceBarItem);

@@ -137,12 +137,12 @@ namespace Trading {
     }
 
     /// <summary>
-    /// A typed value counts when the field is left
+    /// A typed value counts when the field is left; the rate follows the pips only when the user changed them
     /// </summary>
     private void OnNumericLostFocus(object sender, EventArgs e) {
       if (sender == rateNumeric) {
         OnRateChanged(sender, e);
-      } else {
+      } else if ((double)pipsNumeric.Value != Math.Round(((double)rateNumeric.Value - order.Price) / PipSize)) {
         OnPipsChanged(sender, e);
       }
     }
