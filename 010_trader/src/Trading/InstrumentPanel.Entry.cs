@@ -147,7 +147,8 @@ namespace Trading
             }
             if (bhm == null && Account != null)
             {
-                string symbol = ControlPoint.Settings.DefaultSymbol;
+                // the instrument the panel was opened for, or the default one
+                string symbol = string.IsNullOrEmpty(Symbol) ? ControlPoint.Settings.DefaultSymbol : Symbol;
                 if (!Account.DataCache.IsInstrumentAvailable(core.utils.Helper.RemoveVendorName(symbol)) && Account.DataCache.InstrumentList.Count > 0)
                 {
                     symbol = Account.DataCache.InstrumentList[0].Name;

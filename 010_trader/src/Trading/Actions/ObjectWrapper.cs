@@ -276,7 +276,7 @@ namespace Trading
 			{
 				return ActionResult.Unprocessed;
 			}
-			if (!args.QuiteMode && Settings.ConfirmOrderChange && !Confirm(ResourceConverter.GetString(type == 10072 ? StringTable.GetText014() : StringTable.GetText016()) + StringTable.GetText025() + order.OrderNumber + StringTable.GetText026(), StringTable.GetText336()))
+			if (!args.QuiteMode && Settings.ConfirmOrderChange && !Confirm(ResourceConverter.GetString(price == 0 ? (type == 10072 ? StringTable.GetText018() : StringTable.GetText019()) : (type == 10072 ? StringTable.GetText014() : StringTable.GetText016())) + StringTable.GetText025() + order.OrderNumber + StringTable.GetText026(), StringTable.GetText336()))
 			{
 				return Done;
 			}

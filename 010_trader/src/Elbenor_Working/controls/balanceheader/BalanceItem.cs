@@ -60,7 +60,7 @@ namespace Trading
             UpdateItem(true);
             if (this.order != null)
             {
-                this.order.ChangeEvent += new EventHandler(this.Update);
+                this.order.ChangeEvent += new EventHandler(this.UpdateWholeItem);
                 this.order.UpdateEvent += new EventHandler(this.Update);
             }
         }
@@ -95,7 +95,7 @@ namespace Trading
             base.Dispose();
             if (order != null)
             {
-                order.ChangeEvent -= new EventHandler(this.Update);
+                order.ChangeEvent -= new EventHandler(this.UpdateWholeItem);
                 order.UpdateEvent -= new EventHandler(this.Update);
             }
 		}
