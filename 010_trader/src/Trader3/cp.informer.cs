@@ -30,6 +30,8 @@ namespace Trading
 #region Private members
         private LayoutTable _layoutTable;
         private bool _fireSelectOnRowClickEvent = true;
+        // saved rows whose instruments come with the loaded data cache
+        private ItemListSettings2 _waitingSettings;
 #endregion
 
 #region Constructor/Destructor
@@ -162,6 +164,13 @@ namespace Trading
 #endregion
 
 #region Service methods
+        protected override void OnLoadCache(BaseDataCache dataCache)
+        {
+            base.OnLoadCache(dataCache);
+            if (_waitingSettings != null && dataCache.Loaded && IsHandleCreated)
+                BeginInvoke(new MethodInvoker(delegate { SpecialSettings = _waitingSettings; }));
+        }
+
         protected override void OnRemoveCache(BaseDataCache dataCache)
         {
         }
@@ -214,6 +223,8 @@ namespace Trading
         {
             get
             {
+                if (_waitingSettings != null)
+                    return _waitingSettings;
                 ItemListSettings2 Settings = new ItemListSettings2();
                 List<ITableItem> items = _layoutTable.Items;
                 List<InstrumentOrderSettings> orderSettingsList = new List<InstrumentOrderSettings>();
@@ -227,6 +238,7 @@ namespace Trading
             set
             {
                 ItemListSettings2 Settings = value as ItemListSettings2;
+                _waitingSettings = null;
                 if (Settings != null)
                 {
                     List<object> itemList = new List<object>();
@@ -239,6 +251,11 @@ namespace Trading
                             if (symbol != null)
                             {
                                 Instrument instr = ControlPoint.GetInstrument(symbol);
+                                if (instr == null)
+                                {
+                                    _waitingSettings = Settings;
+                                    continue;
+                                }
                                 InstrumentItem order = new InstrumentItem(instr, ControlPoint);
                                 order.OrderPrice = orderSettings.Price;
                                 order.OrderType = orderSettings.Type;

@@ -45,6 +45,10 @@ namespace Trading
 		/// Признак автоматического выбора ячейки
 		/// </summary>
 		private bool autoSelect = true;
+		/// <summary>
+		/// Saved tiles whose instruments come with the loaded data cache
+		/// </summary>
+		private ItemListSettings mWaitingSettings;
 
 		#endregion ПЕРЕМЕННЫЕ
 		
@@ -82,6 +86,8 @@ namespace Trading
 		{
 			if(FirstLoad)
 				SetAutoPanelSize();
+			if(mWaitingSettings != null && dataCache.Loaded && IsHandleCreated)
+				BeginInvoke(new MethodInvoker(delegate { SpecialSettings = mWaitingSettings; }));
 		}
 
 		/// <summary>
@@ -208,6 +214,8 @@ namespace Trading
 		{
 			get
 			{
+				if(mWaitingSettings != null)
+					return mWaitingSettings;
 				ItemListSettings settings = new ItemListSettings();
 				settings.Settings = mLayoutPanel.Settings;
 				List<ITableItem> itemList = mLayoutPanel.Items;
@@ -220,6 +228,7 @@ namespace Trading
 			set
 			{
 				ItemListSettings settings = value as ItemListSettings;
+				mWaitingSettings = null;
 				if(settings != null)
 				{
 					List<Object> iList = new List<Object>();
@@ -231,6 +240,11 @@ namespace Trading
 							if(name != null)
 							{
 								Instrument currentInstrument = ControlPoint.GetInstrument(name);
+								if(currentInstrument == null)
+								{
+									mWaitingSettings = settings;
+									continue;
+								}
 								InstrumentItem instrumentItem = new InstrumentItem(currentInstrument, ControlPoint);
 								instrumentItem.OrderPrice = instrument.Price;
 								instrumentItem.OrderType = instrument.Type;
