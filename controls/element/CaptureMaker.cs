@@ -22,9 +22,14 @@ namespace controls.element
 			// Mono's DrawToBitmap paints the control alone, without its children: there the picture is taken from the screen
 			if (fromScreen || clientAreaOnly || System.Type.GetType("Mono.Runtime") != null)
 			{
+				// only the part of the control that lies on the screen can be copied (X refuses the rest); the rest stays blank
+				Rectangle visible = Rectangle.Intersect(bounds, SystemInformation.VirtualScreen);
 				using (Graphics g = Graphics.FromImage(bitmap))
 				{
-					g.CopyFromScreen(bounds.Location, Point.Empty, bounds.Size);
+					if (!visible.IsEmpty)
+					{
+						g.CopyFromScreen(visible.Location, new Point(visible.X - bounds.X, visible.Y - bounds.Y), visible.Size);
+					}
 				}
 			}
 			else

@@ -84,7 +84,7 @@ namespace controls.settings
 				{
 					continue;
 				}
-				string name = getter.Name.StartsWith("get") && getter.Name.Length > 3 ? getter.Name.Substring(3) : getter.Name;
+				string name = getter.Name.StartsWith("get") && getter.Name.Length > 3 ? getter.Name.Substring(getter.IsSpecialName ? 4 : 3) : getter.Name; // a property's get_X is the property X
 				List<Attribute> attributes = CollectAttributes(getter);
 				if (setter != null)
 				{
@@ -106,7 +106,12 @@ namespace controls.settings
 				{
 					continue;
 				}
-				Add(list, names, prop.Name, prop.PropertyType, getter, setter, CollectAttributes(prop));
+				List<Attribute> attributes = CollectAttributes(prop);
+				if (!HasAttribute(attributes, typeof(DisplayNameAttribute)))
+				{
+					attributes.Add(new DisplayNameAttribute(ResourceConverter.GetString(prop.Name))); // the property's name is its key
+				}
+				Add(list, names, prop.Name, prop.PropertyType, getter, setter, attributes);
 			}
 
 			list.Sort(CompareOrder);

@@ -100,6 +100,37 @@ namespace ProTrader.Tests.GuiCore
 		}
 
 		/// <summary>
+		/// A click inside a panel of the workspace makes it the current panel, the one the toolbar's commands act on.
+		/// </summary>
+		[Fact]
+		public void ClickInsideAPanelMakesItTheCurrentOne()
+		{
+			global::core.Core.Init();
+			try
+			{
+				BaseApplication app = new BaseApplication();
+				ResourceConverter.LoadPlugin(typeof(global::guicore.GuiCore).Assembly);
+				using (MainForm form = new MainForm(app))
+				{
+					ApplicationPanel first = new ColumnTablePanel(app.MultiDataCache, false);
+					ApplicationPanel second = new ColumnTablePanel(app.MultiDataCache, false);
+					((IWorkSpace)form).AddPanel(first, ApplicationPanelInitFlags.None);
+					((IWorkSpace)form).AddPanel(second, ApplicationPanelInitFlags.None);
+					Assert.Same(second, form.ActivePanel);
+
+					Control table = (Control)first.LayoutPanel;
+					typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+						.Invoke(table, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+					Assert.Same(first, form.ActivePanel);
+				}
+			}
+			finally
+			{
+				global::core.Core.Dispose();
+			}
+		}
+
+		/// <summary>
 		/// The alerts' "status_text" action shows its text in the main status bar.
 		/// </summary>
 		[Fact]

@@ -115,6 +115,7 @@ namespace Configuration
       panel.PanelStateChangedEvent += new PanelStateChangeHandler(Panel_PanelStateChanged);
       panel.FormClosed += new FormClosedEventHandler(Panel_FormClosed);
       panel.Activated += new EventHandler(Panel_Activated);
+      panel.SetFocuseClickOnEachControl(panel, true); // a click inside the panel makes it the current one
       if (panel.PanelState == PanelState.Unknown)
       {
         // a new panel: its first placement may be its own (docked at the left, or floating)
@@ -207,6 +208,7 @@ namespace Configuration
         panel.PanelStateChangedEvent -= new PanelStateChangeHandler(Panel_PanelStateChanged);
         panel.FormClosed -= new FormClosedEventHandler(Panel_FormClosed);
         panel.Activated -= new EventHandler(Panel_Activated);
+        panel.SetFocuseClickOnEachControl(panel, false);
         if (panel.DockContent != null)
         {
           FDockingManager.Contents.Remove(panel.DockContent);

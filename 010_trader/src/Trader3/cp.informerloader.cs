@@ -159,7 +159,7 @@ namespace Trading
     {
         protected override string[] GetGroupingKeys()
         {
-            return new string[] { StringTable.GetText106(), StringTable.GetText107(), StringTable.GetText108(), StringTable.GetText109(), StringTable.GetText110(), StringTable.GetText111(), StringTable.GetText112() };
+            return new string[] { StringTable.GetText044(), StringTable.GetText106(), StringTable.GetText107(), StringTable.GetText108(), StringTable.GetText109(), StringTable.GetText110(), StringTable.GetText111(), StringTable.GetText112() };
         }
         internal PortfolioItemDescriptor()
         {

@@ -268,6 +268,8 @@ namespace Trading
 				{
 					Dictionary<string, string> table = new Dictionary<string, string>();
 					table[GetText001()] = "Quote board";
+					table["trics"] = "Cell colors";
+					table["trivs"] = "Cell view";
 					table[GetText004()] = "Settings...";
 					table[GetText005()] = "New order...";
 					table[GetText006()] = "Remove";
@@ -313,6 +315,8 @@ namespace Trading
 					table[GetText065()] = "S/L";
 					table[GetText066()] = "Status";
 					table[GetText067()] = "Account summary";
+					table["dvcs"] = "Colors";
+					table["dvvs"] = "Fonts";
 					table[GetText069()] = "Field";
 					table[GetText070()] = "Value";
 					table[GetText083()] = "Order expiration";
@@ -423,6 +427,10 @@ namespace Trading
 					table[GetText319()] = "Balances";
 					table[GetText324()] = "Instrument lookup";
 					table[GetText325()] = "Quote history";
+					table["qpps"] = "Quote history";
+					table["qpps001"] = "Instrument";
+					table["qpps003"] = "Parameters";
+					table["qpps004"] = "Number of bars";
 					table[GetText326()] = "Exposition";
 					table[GetText336()] = "Order";
 					table[GetText337()] = "Modify";

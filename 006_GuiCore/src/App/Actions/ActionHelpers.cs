@@ -415,7 +415,8 @@ namespace App.Actions
 			}
 			else
 			{
-				Help.ShowHelp(parent, path, HelpNavigator.KeywordIndex, topic);
+				// the help page at the topic's section: its address with the topic as the anchor
+				Help.ShowHelp(parent, new Uri(path).AbsoluteUri + "#" + Uri.EscapeDataString(topic));
 			}
 		}
 	}
@@ -603,7 +604,7 @@ namespace App.Actions
 					{
 						return ActionResult.Unprocessed;
 					}
-					mainForm.CreateWorkSpace(ResourceConverter.GetString(Configuration.DockingWorkspace.LayoutKey), null);
+					mainForm.CreateWorkSpace(ResourceConverter.GetString(Configuration.DockingWorkspace.LayoutKey) + StringTable.LoadText110() + (mainForm.WorkSpaces.Count + 1), null);
 					return Done;
 				case CloseWorkSpace:
 					if (mainForm == null || mainForm.CurrentWorkSpace == null)

@@ -47,7 +47,7 @@ namespace App.Forms
         label1.Visible = false;
       Text = ResourceConverter.GetString (StringTable.LoadText315());
       Icon = (Icon)ResourceConverter.GetResource (StringTable.LoadText316());
-      btLocale.Text = ResourceConverter.GetString (StringTable.LoadText158());
+      btLocale.Text = ResourceConverter.GetString ("AboutDialog.Language");
       btOk.Text = ResourceConverter.GetString (StringTable.LoadText317());
       btCancel.Text = ResourceConverter.GetString (StringTable.LoadText318());
       string str_0 = ResourceConverter.GetString (StringTable.LoadText319());

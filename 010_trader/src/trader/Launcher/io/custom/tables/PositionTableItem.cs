@@ -102,6 +102,7 @@ namespace Trading
         }
 		protected override void InitGroupingHandlers()
 		{
+			SetGetGroupingKeyMethod(StringTable.GetText044(), delegate() { return GetFormattedValue(2); }); // instrument
 			SetGetGroupingKeyMethod(StringTable.GetText106(), GetSide);
 			SetGetGroupingKeyMethod(StringTable.GetText107(), GetOpenQuantity);
 			SetGetGroupingKeyMethod(StringTable.GetText108(), GetLeverage);
