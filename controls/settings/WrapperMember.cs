@@ -10,7 +10,8 @@ namespace controls.settings
 	/// <summary>
 	/// A member of a settings class as the settings editor shows it: a public read/write property, or a
 	/// get/set method pair marked with XmlValueCoverter GET_METHOD/SET_METHOD under one key (named as the
-	/// getter without its "get" prefix; without a setter it is read-only). [HiddenProperty] members are left out.
+	/// getter without its "get" prefix, or by its label where the getter has no such name; without a setter it is
+	/// read-only). [HiddenProperty] members are left out.
 	/// </summary>
 	internal class WrapperMember
 	{
@@ -93,6 +94,14 @@ namespace controls.settings
 				if (!HasAttribute(attributes, typeof(DisplayNameAttribute)))
 				{
 					attributes.Add(new DisplayNameAttribute(ResourceConverter.GetString(key)));
+				}
+				// a getter the decompiler named (cr, ak...) goes by its label, which the property grid shows when it refuses a value
+				foreach (Attribute attribute in attributes)
+				{
+					if (attribute is DisplayNameAttribute && !getter.Name.StartsWith("get", StringComparison.OrdinalIgnoreCase))
+					{
+						name = ((DisplayNameAttribute)attribute).DisplayName;
+					}
 				}
 				Add(list, names, name, getter.ReturnType, getter, setter, attributes);
 			}

@@ -31,6 +31,7 @@ namespace ProTrader.Tests.Charting
 		private class HistoryStream : ISingleStream
 		{
 			private bool connected;
+			private readonly List<string> subscribed = new List<string>();
 
 			public event NewMessageDelegate OnMessage;
 			public event NewMessageDelegate OnQuote;
@@ -44,8 +45,9 @@ namespace ProTrader.Tests.Charting
 			public bool Connected { get { return connected; } }
 			public int ResponseTime { get { return 0; } }
 			public DateTime ServerTime { get { return DateTime.UtcNow; } }
-			public void Subscribe(object sender, List<SubscribeArgs> args) { }
-			public void Unsubscribe(object sender, List<SubscribeArgs> args) { }
+			internal bool IsSubscribed(string name) { lock (subscribed) return subscribed.Contains(name); }
+			public void Subscribe(object sender, List<SubscribeArgs> args) { lock (subscribed) foreach (SubscribeArgs a in args) subscribed.Add(a.Instrument.Name); }
+			public void Unsubscribe(object sender, List<SubscribeArgs> args) { lock (subscribed) foreach (SubscribeArgs a in args) subscribed.Remove(a.Instrument.Name); }
 			public void AskForInstrument(object sender, InstrumentArgs args) { }
 
 			public void GetHistory(object sender, List<GetHistoryArgs> args)
@@ -89,6 +91,13 @@ namespace ProTrader.Tests.Charting
 			public ResponseEventArgs GetReport(object sender, ParamEventArgs args) { return null; }
 		}
 
+		private static bool Wait(Func<bool> done)
+		{
+			for (DateTime until = DateTime.Now.AddSeconds(5); !done() && DateTime.Now < until; )
+				Thread.Sleep(20);
+			return done();
+		}
+
 		[Fact]
 		public void ChartOfAnInstrumentShowsTheBarsItsProviderLoads()
 		{
@@ -125,6 +134,11 @@ namespace ProTrader.Tests.Charting
 			message.PointSize = 0.0001;
 			stream.SendMessage(message);
 			Assert.True(added.WaitOne(5000));
+			// the session is up: the data cache (un)subscribes the quotes its instruments' listeners ask for
+			stream.SendMessage(new PingMessage(stream, Defines.OnlineState));
+			PropertyMessage initDone = new PropertyMessage();
+			initDone.Name = Defines.PROPERTY_SERVER_INIT_DONE;
+			stream.SendMessage(initDone);
 
 			using (ChartControl chart = new ChartControl(null, app.MultiDataCache))
 			{
@@ -145,7 +159,10 @@ namespace ProTrader.Tests.Charting
 				Assert.Equal(1.25 - 0.0015, low, 6);
 				Assert.Equal(1.25 + 0.001 * (Bars - 1) + 0.001, high, 6);
 				Assert.Equal(chart.Panel.IndexToX(Bars - 1), chart.MainHost.Model.TimeToX(painter.SeriesData.GetSeriesDateTime(Bars - 1)), 3);
+				// the chart follows its instrument's quotes: the data cache subscribes them while it is open
+				Assert.True(Wait(() => stream.IsSubscribed("EUR/USD")));
 			}
+			Assert.True(Wait(() => !stream.IsSubscribed("EUR/USD")));
 			app.DisposeMultiApp(false, null);
 		}
 	}

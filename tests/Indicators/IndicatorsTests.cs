@@ -2,9 +2,11 @@ extern alias indicators;
 extern alias protraderplugins;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using core.components;
 using core.interfaces;
 using interfaces;
+using utils.settings;
 using Xunit;
 using IndicatorsPlugin = indicators::plugin.Plugin;
 using PluginsPlugin = protraderplugins::plugin.Plugin;
@@ -182,6 +184,32 @@ namespace ProTrader.Tests.Indicators
 			double low = Min(Bars.Close, N - 14, N - 1);
 			IDataCacheAccessProvider williams = Compute("Williams' Percent Range");
 			Assert.Equal(100 * (Bars.Close(N - 1) - high) / (high - low), williams.GetSeriesValue(N - 1, 0), 9);
+		}
+
+		[Fact]
+		public void DiffRestoredFromItsSavedSettingsKeepsItsSecondSeries()
+		{
+			PluginsPlugin plugin = new PluginsPlugin();
+			plugin.Init(null, null);
+			Bars bars = new Bars(N);
+			IDataCacheAccessProvider diff = Create(plugin, " Diff", bars);
+			diff.SetDataProvider(0, new SeriesObject(bars, 2, null, null));
+			diff.SetDataProvider(1, new SeriesObject(bars, 3, null, null));
+			MemoryStream saved = new MemoryStream();
+			Assert.True(new Serializer().Serialize(saved, diff.Settings, ConfigFormat.Xml));
+			saved.Position = 0;
+			ICloneable settings = (ICloneable)new Serializer().Deserialize(saved, diff.Settings.GetType());
+
+			// as MultiDataCache.GetDataIndicator restores a chart's indicator: its settings, then the chart's bars at the series they name
+			GetObjectArgs args = new GetObjectArgs(" Diff");
+			plugin.DoAction(null, "get_object", args);
+			IDataCacheAccessProvider restored = (IDataCacheAccessProvider)args.Object;
+			restored.Settings = settings;
+			for (int i = 0; i < restored.SourceSeries.Length; i++)
+				restored.SetDataProvider(i, new SeriesObject(bars, restored.SourceSeries[i].getSeriesIndex(), null, null));
+			restored.OnLoadingStart(bars);
+			restored.OnLoadingAccomplished(bars);
+			Assert.Equal(Math.Round(Bars.High(N - 1) - Bars.Low(N - 1)), restored.GetSeriesValue(N - 1, 0), 9);
 		}
 
 		[Fact]

@@ -138,7 +138,7 @@ namespace App.Charting
             positionMenuItem.Text = utils.resources.ResourceConverter.GetString(StringDecryptor.DecryptString109());
             autoHideMenuItem.Text = utils.resources.ResourceConverter.GetString(StringDecryptor.DecryptString110());
             restoreMenuItem.Text = utils.resources.ResourceConverter.GetString(StringDecryptor.DecryptString111());
-            closeMenuItem.Text = utils.resources.ResourceConverter.GetString(StringDecryptor.DecryptString112());
+            closeMenuItem.Text = utils.resources.ResourceConverter.GetString(StringDecryptor.DecryptString415());
             currentLocale = locale;
             overlayHost.Localize(locale);
         }

@@ -92,8 +92,8 @@ namespace App.Charting
                 return percent > 0 ? loadingText + " " + percent.ToString("0") + "%" : loadingText;
             }
         }
-        /// <summary>A provider got data (on its own thread): only marks the chart for the next tick.</summary>
-        private void OnCacheChanged(object sender, System.EventArgs e)
+        /// <summary>A provider got data, or the chart's instrument a quote (on its own thread): only marks the chart for the next tick.</summary>
+        internal void OnCacheChanged(object sender, System.EventArgs e)
         {
             refreshPending = true;
         }

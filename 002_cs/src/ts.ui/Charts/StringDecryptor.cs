@@ -291,10 +291,10 @@ namespace App.Charting
         {
             return "ChartRestore";
         }
-        // label: Close
+        // label: Floating chart
         internal static string DecryptString112()
         {
-            return "ChartClose";
+            return "ChartFloating";
         }
         // ChartControl.ToString()
         internal static string DecryptString196()

@@ -58,18 +58,18 @@ namespace interfaces.settings
         [HiddenProperty]
         public int getSeriesIndexSecond()
         {
-            if (DataProvider != null)
-                return DataProvider.getSeriesIndex();
+            if (DataProviderSecond != null)
+                return DataProviderSecond.getSeriesIndex();
             else
                 return 0;
         }
         [XmlValueCoverter("lta001", typeof(int), 2)]
         public void setSeriesIndexSecond(int value)
         {
-            if (DataProvider == null)
-                DataProvider = new SeriesObject(null, value, null, null);
+            if (DataProviderSecond == null)
+                DataProviderSecond = new SeriesObject(null, value, null, null);
             else
-                DataProvider.setSeriesIndex(value);
+                DataProviderSecond.setSeriesIndex(value);
         }
     }
 }

@@ -64,6 +64,7 @@ namespace App.Charting
             { "ChartAutoHide", "Hide with the chart window" },
             { "ChartRestore", "Back into the chart window" },
             { "ChartClose", "Close" },
+            { "ChartFloating", "Floating chart" },
             { "ChartScrollEnd", "Scroll to last bar" },
             { "ChartGrid", "Grid" },
             { "ChartIndicators", "Indicators" },

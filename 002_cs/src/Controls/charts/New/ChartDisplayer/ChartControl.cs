@@ -666,6 +666,8 @@ namespace App.Charting
 				pricePainter = null;
 			}
 			provider = null;
+			if (instrument != null)
+				instrument.NewQuoteSecondary -= new EventHandler(refreshScheduler.OnCacheChanged);
 			instrument = null;
 			innerPanel.SetSeries(null);
 			if (SeriesDataCache.IsSeriesFile(symbol))
@@ -684,6 +686,9 @@ namespace App.Charting
 			else
 			{
 				instrument = dataCacheControl.GetInstrument(symbol);
+				// the chart follows its instrument's quotes: the data cache subscribes them while someone does
+				if (instrument != null)
+					instrument.NewQuoteSecondary += new EventHandler(refreshScheduler.OnCacheChanged);
 				provider = instrument != null ? dataCacheControl.GetDataProvider(symbol, storedValue1, storedValue2) : null;
 			}
 			if (provider == null)
@@ -1487,6 +1492,8 @@ namespace App.Charting
 			if (disposing)
 			{
 				DisconnectDataCache(dataCacheControl);
+				if (instrument != null)
+					instrument.NewQuoteSecondary -= new EventHandler(refreshScheduler.OnCacheChanged);
 				ClearIndicators();
 				if (pricePainter != null)
 					pricePainter.SeriesData.DetachSource();
