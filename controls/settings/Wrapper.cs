@@ -87,7 +87,7 @@ namespace controls.settings
 					{
 						list[i] = new WrapperPropertyDescriptor(this, members[i], title);
 					}
-					properties = new WrapperPropertyDescriptor.Collection(list);
+					properties = new PropertyDescriptorCollection(list, true);
 				}
 				return properties;
 			}

@@ -106,30 +106,5 @@ namespace controls.settings
 			}
 			return new PropertyDescriptorCollection(list.ToArray(), true);
 		}
-
-		/// <summary>
-		/// The properties of a wrapper, found by their names or by the names of their getters (a member named by
-		/// its label is still found as cr, ak...).
-		/// </summary>
-		internal class Collection : PropertyDescriptorCollection
-		{
-			internal Collection(PropertyDescriptor[] properties)
-				: base(properties, true)
-			{
-			}
-
-			public override PropertyDescriptor Find(string name, bool ignoreCase)
-			{
-				PropertyDescriptor found = base.Find(name, ignoreCase);
-				foreach (WrapperPropertyDescriptor property in this)
-				{
-					if (found == null && property.member.Getter.Name == name)
-					{
-						found = property;
-					}
-				}
-				return found;
-			}
-		}
 	}
 }

@@ -35,6 +35,7 @@ namespace ProTrader.Tests.Alerts
 		public AlertTests()
 		{
 			ResourceConverter.OnDoAction += Bus;
+			ResourceConverter.OnGetString += Strings;
 			app = new BaseApplication();
 			Connection conn = new Connection(app.Settings);
 			conn.Name = "T";
@@ -58,7 +59,14 @@ namespace ProTrader.Tests.Alerts
 		public void Dispose()
 		{
 			ResourceConverter.OnDoAction -= Bus;
+			ResourceConverter.OnGetString -= Strings;
 			app.DisposeMultiApp(false, null);
+		}
+
+		// the plug-in's strings: the settings editor names the members by their labels
+		private string Strings(string stringId, object[] args)
+		{
+			return plugin.GetString(stringId, null, args) ?? stringId;
 		}
 
 		// the plug-in bus: the connection for the core, the main window's status bar, the alerts plug-in
@@ -105,9 +113,9 @@ namespace ProTrader.Tests.Alerts
 			ICloneable settings = alert.Settings;
 			foreach (double bid in quotesWhileEdited)
 				Quote(alert, bid);
-			Set(settings, "cr", 1.1);
-			Set(settings, "cs", Const.MODE_CROSSUP);
-			Set(settings, "ct", new ICloneable[] { action });
+			Set(settings, "Level", 1.1);
+			Set(settings, "Condition", Const.MODE_CROSSUP);
+			Set(settings, "Actions", new ICloneable[] { action });
 			alert.Settings = settings;
 			return alert;
 		}
