@@ -50,6 +50,8 @@ namespace Trading
 			}
 			// instrument of an order cell is picked from the list only
 			mMenuStates[StringTable.GetText329()] = BoolState.True;
+			// the terminal nets positions itself (Settings > Netting settings)
+			mMenuStates[StringTable.GetText213()] = BoolState.Hidden;
 
 			List<string> actions = new List<string>(mActionHandlers.Keys);
 			actions.Add(ColumnSettingsMap.GetMenuActionId);

@@ -19,7 +19,7 @@ namespace BrokerServer
 		internal Account Account;
 		internal string Symbol;
 		internal double Amount, Price;
-		internal DateTime Time;
+		internal DateTime Time, Expiry;
 	}
 
 	internal class Position
@@ -64,7 +64,7 @@ namespace BrokerServer
 	{
 		internal const int Buy = 10000, Sell = 10001;
 		internal const int Limit = 10030, Market = 10031, StopMarket = 10032, Stop = 10073;
-		internal const int Gtc = 10008;
+		internal const int Gtc = 10008, Day = 10011, Gtx = 10012;
 
 		internal readonly List<InstrumentType> Types = new List<InstrumentType>();
 		internal readonly Dictionary<string, Instrument> Instruments = new Dictionary<string, Instrument>();
@@ -108,7 +108,8 @@ namespace BrokerServer
 						if (session.IsSubscribed(instrument.Name)) session.SendQuote(instrument);
 				}
 				foreach (Order order in new List<Order>(Orders.Values))
-					if (Reached(order)) Fill(order);
+					if (order.Expiry != DateTime.MinValue && order.Expiry <= now) Cancel(order, "Order expired");
+					else if (Reached(order)) Fill(order);
 				foreach (Position position in new List<Position>(Positions.Values))
 				{
 					Instrument instrument = Instruments[position.Symbol];
@@ -196,7 +197,7 @@ namespace BrokerServer
 				if (!Instruments.TryGetValue(symbol, out instrument)) return new Result(2, "Unknown instrument " + symbol);
 				if (side != Buy && side != Sell) return new Result(2, "Invalid side");
 				if (!(amount > 0)) return new Result(2, "Invalid amount");
-				Order order = new Order { Id = nextId++, Account = account, Symbol = symbol, Side = side, Type = type, Amount = amount, Price = price, Tif = tif == 0 ? Gtc : tif, Time = DateTime.UtcNow };
+				Order order = new Order { Id = nextId++, Account = account, Symbol = symbol, Side = side, Type = type, Amount = amount, Price = price, Tif = tif == 0 ? Gtc : tif, Time = DateTime.UtcNow, Expiry = Expiry(tif, DateTime.MinValue) };
 				if (type == Market)
 				{
 					Position position = Open(order, "Market order filled");
@@ -214,7 +215,8 @@ namespace BrokerServer
 			}
 		}
 
-		internal Result Modify(string login, int orderId, double amount, double price)
+		/// <summary>Changes the amount and price given; a time in force given also sets the expiry (UTC).</summary>
+		internal Result Modify(string login, int orderId, double amount, double price, int tif, DateTime expiry)
 		{
 			lock (this)
 			{
@@ -222,6 +224,11 @@ namespace BrokerServer
 				if (!Orders.TryGetValue(orderId, out order) || order.Account.Login != login) return new Result(2, "Unknown order " + orderId);
 				if (amount > 0) order.Amount = amount;
 				if (price > 0) order.Price = price;
+				if (tif != 0)
+				{
+					order.Tif = tif;
+					order.Expiry = Expiry(tif, expiry);
+				}
 				SendTo(order.Account, 27, OrderLine(order, true));
 				Log(order.Id, order.Account, order.Symbol, order.Side, order.Amount, order.Price, 0, "Order modified");
 				return new Result(0, "Order modified", order.Id);
@@ -254,11 +261,23 @@ namespace BrokerServer
 			{
 				Order order;
 				if (!Orders.TryGetValue(orderId, out order) || order.Account.Login != login) return new Result(2, "Unknown order " + orderId);
-				Orders.Remove(orderId);
-				SendTo(order.Account, 26, Wire.Line(order.Id));
-				Log(order.Id, order.Account, order.Symbol, order.Side, order.Amount, order.Price, 0, "Order cancelled");
+				Cancel(order, "Order cancelled");
 				return new Result(0, "Order cancelled", order.Id);
 			}
+		}
+
+		private void Cancel(Order order, string action)
+		{
+			Orders.Remove(order.Id);
+			SendTo(order.Account, 26, Wire.Line(order.Id));
+			Log(order.Id, order.Account, order.Symbol, order.Side, order.Amount, order.Price, 0, action);
+		}
+
+		/// <summary>When an order expires: a day order at the time given, else at the day's end (UTC); a good-till order at the time given; others never.</summary>
+		private static DateTime Expiry(int tif, DateTime time)
+		{
+			if (tif == Day && time == DateTime.MinValue) return DateTime.UtcNow.Date.AddDays(1);
+			return tif == Day || tif == Gtx ? time : DateTime.MinValue;
 		}
 
 		/// <summary>Closes the position (amount of it if less) at the current quote.</summary>
@@ -274,21 +293,28 @@ namespace BrokerServer
 			}
 		}
 
-		/// <summary>Closes offsetting positions at one price, the middle of the current quote.</summary>
+		/// <summary>Closes offsetting positions against each other at one price, the middle of the current quote: of each side
+		/// the amount the other side holds.</summary>
 		internal Result CloseBy(string login, List<int> positionIds)
 		{
 			lock (this)
 			{
+				double buy = 0, sell = 0;
 				foreach (int id in positionIds)
 				{
 					Position position;
 					if (!Positions.TryGetValue(id, out position) || position.Account.Login != login) return new Result(2, "Unknown position " + id);
+					if (position.Side == Buy) buy += position.Amount; else sell += position.Amount;
 				}
+				double[] left = { Math.Min(buy, sell), Math.Min(buy, sell) };
 				foreach (int id in positionIds)
 				{
 					Position position = Positions[id];
 					Instrument instrument = Instruments[position.Symbol];
-					ClosePosition(position, position.Amount, Math.Round((instrument.Bid + instrument.Ask) / 2, instrument.Precision), "Position closed by opposite");
+					int side = position.Side == Buy ? 0 : 1;
+					double amount = Math.Round(Math.Min(position.Amount, left[side]), 2);
+					left[side] -= amount;
+					if (amount > 0) ClosePosition(position, amount, Math.Round((instrument.Bid + instrument.Ask) / 2, instrument.Precision), "Position closed by opposite");
 				}
 				return new Result(0, "Positions closed");
 			}
@@ -316,7 +342,7 @@ namespace BrokerServer
 		private void ClosePosition(Position position, double amount, double price, string action)
 		{
 			Instrument instrument = Instruments[position.Symbol];
-			double profit = Math.Round((price - position.Price) * (position.Side == Buy ? 1 : -1) * amount * instrument.LotSize, 2);
+			double profit = Math.Round(ToAccount((price - position.Price) * (position.Side == Buy ? 1 : -1) * amount * instrument.LotSize, instrument.Exp2, position.Account), 2);
 			int closeId = nextId++;
 			position.Amount = Math.Round(position.Amount - amount, 2);
 			if (position.Amount > 0)
@@ -330,6 +356,16 @@ namespace BrokerServer
 			UpdateBalance(position.Account, profit);
 		}
 
+		/// <summary>A sum in the currency in the account's currency, by the cross "currency/account" or "account/currency".</summary>
+		private double ToAccount(double value, string currency, Account account)
+		{
+			Instrument cross;
+			if (currency == account.Currency) return value;
+			if (Instruments.TryGetValue(currency + "/" + account.Currency, out cross)) return value * cross.Bid;
+			if (Instruments.TryGetValue(account.Currency + "/" + currency, out cross)) return value / cross.Bid;
+			return value;
+		}
+
 		/// <summary>Adds the profit to the balance; the locked sum is the margin of the open positions.</summary>
 		private void UpdateBalance(Account account, double profit)
 		{
@@ -337,7 +373,7 @@ namespace BrokerServer
 			double locked = 0;
 			foreach (Position position in Positions.Values)
 				if (position.Account == account)
-					locked += position.Amount * Instruments[position.Symbol].LotSize * position.Price / Math.Max(account.Leverage, 1);
+					locked += ToAccount(position.Amount * Instruments[position.Symbol].LotSize * position.Price, Instruments[position.Symbol].Exp2, account) / Math.Max(account.Leverage, 1);
 			account.Locked = Math.Round(locked, 2);
 			SendTo(account, 28, BalanceLine(account));
 		}

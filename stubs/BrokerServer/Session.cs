@@ -102,7 +102,7 @@ namespace BrokerServer
 					Refuse(23, "", Answer(id, broker.PlaceOrder(Login, Wire.Field(f, 2), Wire.Field(f, 3), Wire.Int(Wire.Field(f, 4)), Wire.Int(Wire.Field(f, 5)),
 						Wire.Num(Wire.Field(f, 6)), Price(f, 7), Wire.Int(Wire.Field(f, 9)), Wire.Num(Wire.Field(f, 10)), Wire.Num(Wire.Field(f, 11)))));
 					break;
-				case "modify": Refuse(24, f[2], Answer(id, broker.Modify(Login, Wire.Int(Wire.Field(f, 2)), Wire.Num(Wire.Field(f, 3)), Price(f, 4)))); break;
+				case "modify": Refuse(24, f[2], Answer(id, broker.Modify(Login, Wire.Int(Wire.Field(f, 2)), Wire.Num(Wire.Field(f, 3)), Price(f, 4), Wire.Int(Wire.Field(f, 6)), Wire.Time(Wire.Field(f, 7))))); break;
 				case "sltp": Refuse(24, f[2], Answer(id, broker.SetStops(Login, Wire.Int(Wire.Field(f, 2)), Wire.Num(Wire.Field(f, 5)), Wire.Num(Wire.Field(f, 4))))); break;
 				case "cancel": Refuse(35, f[2], Answer(id, broker.Cancel(Login, Wire.Int(Wire.Field(f, 2))))); break;
 				case "close": Refuse(24, f[2], Answer(id, broker.Close(Login, Wire.Int(Wire.Field(f, 2)), Wire.Num(Wire.Field(f, 3))))); break;

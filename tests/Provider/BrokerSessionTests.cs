@@ -96,7 +96,7 @@ namespace ProTrader.Tests.Provider
 				Assert.True(session.Connect(Settings("127.0.0.1:" + server.Port, "demo", "demo")));
 				Assert.True(session.Connected);
 				Assert.Equal("demo", Wait<InitialMessage>(messages, m => true).Login);
-				Wait<InstrumentMessage>(messages, m => m.Name == "EURUSD");
+				Wait<InstrumentMessage>(messages, m => m.Name == "EUR/USD");
 				Wait<AccountStatusMessage>(messages, m => m.BstrAccount == "1001");
 				Wait<PingMessage>(messages, m => m.Status == CONNECTED_STATE.CONNECTED);
 				Assert.NotEqual(DateTime.MinValue, session.ServerTime);
@@ -136,9 +136,9 @@ namespace ProTrader.Tests.Provider
 			using (ISingleStream session = LoggedOn())
 			{
 				BaseDataCache cache = new BaseDataCache(new SessionSettings(), "JX");
-				Instrument instrument = new Instrument(cache, "EURUSD", null);
+				Instrument instrument = new Instrument(cache, "EUR/USD", null);
 				session.Subscribe(this, new List<SubscribeArgs> { new SubscribeArgs(instrument, 1) });
-				QuoteMessage quote = Wait<QuoteMessage>(quotes, m => m.Symbol == "EURUSD");
+				QuoteMessage quote = Wait<QuoteMessage>(quotes, m => m.Symbol == "EUR/USD");
 				Assert.True(quote.Ask > quote.Bid);
 
 				GetHistoryArgs history = new GetHistoryArgs(instrument, Periods.HOUR, DateTime.MaxValue, TimeSpan.FromHours(10), 0, null, null);
@@ -163,7 +163,7 @@ namespace ProTrader.Tests.Provider
 			using (ISingleStream session = LoggedOn())
 			{
 				BaseDataCache cache = new BaseDataCache(new SessionSettings(), "JX");
-				Instrument instrument = new Instrument(cache, "EURUSD", null);
+				Instrument instrument = new Instrument(cache, "EUR/USD", null);
 				GetHistoryArgs history = new GetHistoryArgs(instrument, Periods.HOUR, DateTime.MaxValue, TimeSpan.MinValue, 5, null, null);
 				session.GetHistory(cache, new List<GetHistoryArgs> { history });
 				Assert.True(history.Complete.WaitOne(10000));
@@ -178,7 +178,7 @@ namespace ProTrader.Tests.Provider
 			{
 				BaseDataCache cache = new BaseDataCache(new SessionSettings(), "JX");
 				double locked = Wait<BalanceMessage>(messages, m => m.Pin == "1002").LockedSum;
-				MarketOrderArgs order = new MarketOrderArgs(new Instrument(cache, "EURUSD", null), Const.VALUE_BUY, double.NaN, 1, 0, 0, new Account(cache, "1002"), null);
+				MarketOrderArgs order = new MarketOrderArgs(new Instrument(cache, "EUR/USD", null), Const.VALUE_BUY, double.NaN, 1, 0, 0, new Account(cache, "1002"), null);
 				interfaces.ResponseEventArgs response = session.PlaceOrder(this, order);
 				Assert.Equal(0, response.Code);
 				PositionMessage position = Wait<PositionMessage>(messages, m => m.OrderNumber == response.OrderId);
@@ -189,12 +189,26 @@ namespace ProTrader.Tests.Provider
 		}
 
 		[Fact]
+		public void OrderIsCancelledWhenTheExpiryOfItsModifyPasses()
+		{
+			using (ISingleStream session = LoggedOn())
+			{
+				BaseDataCache cache = new BaseDataCache(new SessionSettings(), "JX");
+				Instrument instrument = new Instrument(cache, "EUR/USD", null);
+				string id = session.PlaceOrder(this, new DelayedOrderArgs(instrument, Const.VALUE_BUY, 1.0, 1, new Account(cache, "1001"), null, Const.VALUE_GTC, Const.VALUE_LIMIT, "", 0, 0, 1.0)).OrderId;
+				ModifyOrderArgs modify = new ModifyOrderArgs(new Order(cache, id), instrument, Const.VALUE_BUY, 1, Const.VALUE_LIMIT, Const.VALUE_DAY, 1.0, 1.0, null, DateTime.UtcNow.AddSeconds(1), null);
+				Assert.Equal(0, session.ReplaceOrder(this, modify).Code);
+				Wait<RemoveOrderMessage>(messages, m => m.OrderId == id);
+			}
+		}
+
+		[Fact]
 		public void TradeReportLinksToTheOrdersReport()
 		{
 			using (ISingleStream session = LoggedOn())
 			{
 				BaseDataCache cache = new BaseDataCache(new SessionSettings(), "JX");
-				string id = session.PlaceOrder(this, new MarketOrderArgs(new Instrument(cache, "EURUSD", null), Const.VALUE_SELL, double.NaN, 1, 0, 0, new Account(cache, "1001"), null)).OrderId;
+				string id = session.PlaceOrder(this, new MarketOrderArgs(new Instrument(cache, "EUR/USD", null), Const.VALUE_SELL, double.NaN, 1, 0, 0, new Account(cache, "1001"), null)).OrderId;
 				Report trades = ((ReportResponceArgs)session.GetReport(this, new GetReportArgs("report_trades", DateTime.MinValue, DateTime.MaxValue, null))).Reports[0];
 				ReportLink link = (ReportLink)trades.Data.Find(row => ((ReportLink)row[2]).Text == id)[2];
 				Assert.Equal("report_order", link.AdditionalParameters["ReportKey"]);

@@ -114,7 +114,7 @@ namespace ProTrader.Tests.Reports
 			app.ConnectionList.ActiveConnection.Add(connection);
 			Assert.Equal("JX", app.ConnectionList.StartConnect("JX", false));
 			Until(() => app.MultiDataCache.DataCaches.Length > 0 && app.MultiDataCache.DataCaches[0].Loaded);
-			Instrument eurusd = app.MultiDataCache.GetInstrument("EURUSD");
+			Instrument eurusd = app.MultiDataCache.GetInstrument("EUR/USD");
 			Account account = app.MultiDataCache.DataCaches[0].GetAccount("1001");
 			ResponseEventArgs order = app.MultiDataCache.PlaceOrder("JX", this, new MarketOrderArgs(eurusd, Const.VALUE_BUY, eurusd.Ask, 1, 0, 0, account, null));
 			Assert.Equal(0, order.Code);
@@ -123,7 +123,7 @@ namespace ProTrader.Tests.Reports
 			Form window = RequestTradeReport();
 			Until(() => (trades = Find<LayoutTable>(window)) != null);
 			ITableItem row = trades.Items.Find(item => item.GetFormattedValue(2) == order.OrderId);
-			Assert.Equal("EURUSD", row.GetFormattedValue(3));
+			Assert.Equal("EUR/USD", row.GetFormattedValue(3));
 
 			// a click on the order's link cell
 			typeof(LayoutTable).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(trades, new object[] { new LayoutCellEventArgs(((LayoutRow)row.Tag)[2]) });

@@ -111,7 +111,7 @@ namespace ProTrader.Tests.Trading
 
 		private MarketOrderArgs Buy(double amount, EventHandler callBack)
 		{
-			Instrument eurusd = app.MultiDataCache.GetInstrument("EURUSD");
+			Instrument eurusd = app.MultiDataCache.GetInstrument("EUR/USD");
 			return new MarketOrderArgs(eurusd, Const.VALUE_BUY, eurusd.Ask, amount, 0, 0, app.MultiDataCache.DataCaches[0].GetAccount("1001"), callBack);
 		}
 
@@ -134,13 +134,42 @@ namespace ProTrader.Tests.Trading
 
 			ITableItem row = null;
 			Until(() => (row = positions.Items.Find(item => ((Position)item.DataObject).OrderNumber == answer.OrderId)) != null);
-			Assert.Equal("EURUSD", row.GetFormattedValue(2));
+			Assert.Equal("EUR/USD", row.GetFormattedValue(2));
 			Assert.Equal(Const.VALUE_BUY, row.GetValue(5));
 
 			// the row's close button; the spread is lost
 			row.SetValue("Trading.Col.ClosePosition", null);
 			Until(() => positions.Items.Find(item => item == row) == null);
 			Until(() => account.Balance < balance);
+			// the account sums its open positions only
+			Assert.DoesNotContain(account.PositionList, position => position == row.DataObject);
+		}
+
+		[Fact]
+		public void YenProfitIsInTheAccountsDollars()
+		{
+			Instrument usdjpy = app.MultiDataCache.GetInstrument("USD/JPY");
+			Account account = app.MultiDataCache.DataCaches[0].GetAccount("1002");
+			double balance = account.Balance;
+			ResponseEventArgs answer = Send("trade", new MarketOrderArgs(usdjpy, Const.VALUE_BUY, usdjpy.Ask, 1, 0, 0, account, null));
+
+			// the spread, 2000 yen, is some 13.5 dollars
+			Position position = null;
+			Until(() => (position = app.MultiDataCache.DataCaches[0].GetPositionById(answer.OrderId)) != null && position.ProfitAccount < 0 && position.ProfitAccount > -100);
+			Send("close_position", new ClosePositionArgs(position, null));
+			Until(() => account.Balance != balance);
+			Assert.InRange(account.Balance - balance, -100, 100);
+		}
+
+		[Fact]
+		public void AutoNettingClosesTheSellAgainstTheBuy()
+		{
+			app.Settings.AutoNetting = true;
+			Instrument gbpusd = app.MultiDataCache.GetInstrument("GBP/USD");
+			Account account = app.MultiDataCache.DataCaches[0].GetAccount("1001");
+			Send("trade", new MarketOrderArgs(gbpusd, Const.VALUE_BUY, gbpusd.Ask, 1, 0, 0, account, null));
+			Send("trade", new MarketOrderArgs(gbpusd, Const.VALUE_SELL, gbpusd.Bid, 0.5, 0, 0, account, null));
+			Until(() => gbpusd.PositionList.Length == 1 && gbpusd.PositionList[0].BuySell == Const.VALUE_BUY && gbpusd.PositionList[0].Amount == 0.5);
 		}
 
 		[Fact]
@@ -173,7 +202,7 @@ namespace ProTrader.Tests.Trading
 		public void LimitOrderIsListedAndItsRowCancelsIt()
 		{
 			ILayoutPanel orders = Panel(trading, "Trading.Orders").LayoutPanel;
-			Instrument eurusd = app.MultiDataCache.GetInstrument("EURUSD");
+			Instrument eurusd = app.MultiDataCache.GetInstrument("EUR/USD");
 			double price = 1.0;
 			ResponseEventArgs answer = Send("trade", new DelayedOrderArgs(eurusd, Const.VALUE_BUY, price, 1,
 				app.MultiDataCache.DataCaches[0].GetAccount("1001"), null, Const.VALUE_GTC, Const.VALUE_LIMIT, "", 0, 0, price));

@@ -124,6 +124,7 @@ namespace Trading
 		internal static string GetText198() { return "Trading.Ticket.Print"; }
 		internal static string GetText199() { return "Trading.Ticket.Save"; }
 		internal static string GetText200() { return "Trading.Ticket.Copy"; }
+		internal static string GetText213() { return "auto_netting"; }
 		internal static string GetText214() { return "Trading.Netting"; }
 		internal static string GetText215() { return "Trading.NettingDescription"; }
 		internal static string GetText216() { return "Trading.WarnAutoNetting"; }

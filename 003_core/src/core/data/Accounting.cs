@@ -272,6 +272,23 @@ namespace core.data
         }
 
         /// <summary>
+        /// Removes a closed position from the account's positions and expositions
+        /// </summary>
+        internal void RemovePosition(Position pos)
+        {
+            lock (_positions)
+            {
+                PositionTracker grp;
+                if (_positions.TryGetValue(pos.Instrument, out grp) && grp.Remove(pos))
+                {
+                    UpdateClosePositionExposition(pos);
+                    if (grp.IsEmpty)
+                        _positions.Remove(pos.Instrument);
+                }
+            }
+        }
+
+        /// <summary>
         /// Получение списка всех текущих позиций трейдера
         /// </summary>
         public Position[] PositionList

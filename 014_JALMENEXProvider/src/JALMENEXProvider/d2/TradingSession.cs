@@ -369,6 +369,7 @@ namespace App.Encryption
             ModifyOrderArgs modify = (ModifyOrderArgs)args;
             BasicRequest request = Subject(manager, ResourceNames.ResourceText09, modify.Order);
             request.Set(modify.Amount, modify.LimitPrice, modify.StopPrice);
+            request.Set(modify.Tif, modify.DateTime);
             return request.Execute();
         }
 

@@ -2266,6 +2266,7 @@ namespace core.data
 		{
 			positions.Remove(position.OrderNumber);
 			position.Account.RemoveOrder(position);
+			position.Account.RemovePosition(position);
 			position.Instrument.RemovePosition(position);
 			position.SetStopLoss(Defines.EMPTY_ORDER_ID, 0d, DateTime.MinValue);
 			position.SetTakeProfit(Defines.EMPTY_ORDER_ID, 0d, DateTime.MinValue);

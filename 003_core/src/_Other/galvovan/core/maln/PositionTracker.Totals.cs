@@ -23,6 +23,28 @@ namespace Caching
             }
         }
 
+        internal bool Remove(Position pos)
+        {
+            if (!positions.Remove(pos))
+                return false;
+            if (pos.BuySell == (int)OrderSide.Buy)
+            {
+                longUnits -= pos.UnitVolume;
+                longValue -= pos.Amount * pos.Price;
+            }
+            else
+            {
+                shortUnits -= pos.UnitVolume;
+                shortValue -= pos.Amount * pos.Price;
+            }
+            return true;
+        }
+
+        internal bool IsEmpty
+        {
+            get { return positions.Count == 0; }
+        }
+
         internal void CopyPositionsInto(List<Position> buffer)
         {
             buffer.AddRange(positions);
