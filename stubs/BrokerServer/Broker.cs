@@ -215,7 +215,8 @@ namespace BrokerServer
 			}
 		}
 
-		/// <summary>Changes the amount and price given; a time in force given also sets the expiry (UTC).</summary>
+		/// <summary>Changes the amount and price given; a time in force given with a time still to come also sets the expiry (UTC).
+		/// A time already passed (a stop's change sends the time of its request) leaves the validity as it was.</summary>
 		internal Result Modify(string login, int orderId, double amount, double price, int tif, DateTime expiry)
 		{
 			lock (this)
@@ -224,7 +225,7 @@ namespace BrokerServer
 				if (!Orders.TryGetValue(orderId, out order) || order.Account.Login != login) return new Result(2, "Unknown order " + orderId);
 				if (amount > 0) order.Amount = amount;
 				if (price > 0) order.Price = price;
-				if (tif != 0)
+				if (tif != 0 && expiry > DateTime.UtcNow)
 				{
 					order.Tif = tif;
 					order.Expiry = Expiry(tif, expiry);

@@ -196,7 +196,7 @@ namespace ProTrader.Tests.Provider
 				BaseDataCache cache = new BaseDataCache(new SessionSettings(), "JX");
 				Instrument instrument = new Instrument(cache, "EUR/USD", null);
 				string id = session.PlaceOrder(this, new DelayedOrderArgs(instrument, Const.VALUE_BUY, 1.0, 1, new Account(cache, "1001"), null, Const.VALUE_GTC, Const.VALUE_LIMIT, "", 0, 0, 1.0)).OrderId;
-				ModifyOrderArgs modify = new ModifyOrderArgs(new Order(cache, id), instrument, Const.VALUE_BUY, 1, Const.VALUE_LIMIT, Const.VALUE_DAY, 1.0, 1.0, null, DateTime.UtcNow.AddSeconds(1), null);
+				ModifyOrderArgs modify = new ModifyOrderArgs(new Order(cache, id), instrument, Const.VALUE_BUY, 1, Const.VALUE_LIMIT, Const.VALUE_DAY, 1.0, 1.0, null, DateTime.UtcNow.AddSeconds(2), null);
 				Assert.Equal(0, session.ReplaceOrder(this, modify).Code);
 				Wait<RemoveOrderMessage>(messages, m => m.OrderId == id);
 			}

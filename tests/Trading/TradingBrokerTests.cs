@@ -262,7 +262,7 @@ namespace ProTrader.Tests.Trading
 		{
 			ApplicationPanel panel = Panel(trading, "Trading.QuoteHistory");
 			IntPtr handle = panel.Handle; // the bars come on the panel's thread
-			panel.changeSymbol("EURUSD", false);
+			panel.changeSymbol("EUR/USD", false);
 			List<ITableItem> bars = null;
 			Until(() => (bars = panel.LayoutPanel.Items).Count > 0);
 

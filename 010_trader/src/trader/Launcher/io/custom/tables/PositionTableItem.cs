@@ -23,7 +23,7 @@ namespace Trading
 			UpdateItem(true);
 			if (m_position != null)
 			{
-				m_position.ChangeEvent += Update;
+				m_position.ChangeEvent += UpdateWholeItem;
 				m_position.UpdateEvent += Update;
 			}
 		}
@@ -40,7 +40,7 @@ namespace Trading
 			base.Dispose();
 			if (m_position != null)
 			{
-				m_position.ChangeEvent -= Update;
+				m_position.ChangeEvent -= UpdateWholeItem;
 				m_position.UpdateEvent -= Update;
 			}
 		}
