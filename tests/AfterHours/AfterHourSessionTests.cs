@@ -62,11 +62,13 @@ namespace ProTrader.Tests.AfterHours
 		private string Message(string text)
 		{
 			string shown = null;
+			int ticks = 0;
 			using (Timer timer = new Timer())
 			{
 				timer.Interval = 50;
 				timer.Tick += delegate
 				{
+					ticks++;
 					foreach (Form open in Application.OpenForms)
 					{
 						if (open is AdvancedMessageBox)
@@ -82,7 +84,9 @@ namespace ProTrader.Tests.AfterHours
 				};
 				timer.Start();
 				Click(text);
-				for (DateTime end = DateTime.Now.AddSeconds(10); shown == null && DateTime.Now < end; )
+				// the main window shows the box from its own timer: waits 200 of this timer's ticks, which don't pass while
+				// the program is busy (a cold start's loading), rather than a time on the clock
+				while (shown == null && ticks < 200)
 				{
 					Application.DoEvents();
 				}

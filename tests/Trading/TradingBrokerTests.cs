@@ -215,6 +215,29 @@ namespace ProTrader.Tests.Trading
 		}
 
 		[Fact]
+		public void ExpiryPickedInTheOrderFormCancelsTheOrderAtThatTime()
+		{
+			Instrument eurusd = app.MultiDataCache.GetInstrument("EUR/USD");
+			ResponseEventArgs answer = Send("trade", new DelayedOrderArgs(eurusd, Const.VALUE_BUY, 1.0, 1,
+				app.MultiDataCache.DataCaches[0].GetAccount("1001"), null, Const.VALUE_GTC, Const.VALUE_LIMIT, "", 0, 0, 1.0));
+			Order order = null;
+			Until(() => (order = app.MultiDataCache.DataCaches[0].GetOrderById(answer.OrderId)) != null);
+
+			Assert.True(trading.DoAction(this, "Trading.OrderForm", new OrderArgs(order, null)).Processed);
+			Form form = null;
+			foreach (Form open in Application.OpenForms)
+				if (open.GetType().Name == "OrderForm") form = open;
+			// the form shows the order's time in the server's zone: two seconds from now, as it shows it
+			DateTimePicker expiry = Find<DateTimePicker>(form, picker => true);
+			expiry.Value = expiry.Value + (DateTime.UtcNow - order.UTCDateTime) + TimeSpan.FromSeconds(2);
+			Find<ComboBox>(form, combo => combo.Items.Contains(Const.TIFName(Const.VALUE_GTX))).SelectedItem = Const.TIFName(Const.VALUE_GTX);
+			Find<Button>(form, button => button.Text == ResourceConverter.GetString("Trading.Modify")).PerformClick();
+
+			Until(() => app.MultiDataCache.DataCaches[0].GetOrderById(answer.OrderId) == null);
+			form.Close();
+		}
+
+		[Fact]
 		public void StopLossAndTakeProfitAreSetOnAPosition()
 		{
 			ResponseEventArgs answer = Send("trade", Buy(1, null));

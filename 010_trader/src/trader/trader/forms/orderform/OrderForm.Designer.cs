@@ -144,7 +144,7 @@ internal partial class OrderForm {
     int tif = core.Const.TIFName((string)this.comboBox2.SelectedItem);
     double price = (double)this.numeric2.Value;
     core.interfaces.ModifyOrderArgs args = new core.interfaces.ModifyOrderArgs(this.order, this.order.Instrument, this.order.BuySell, (double)this.numeric1.Value, orderType, tif,
-      price, price, this.order.BindTo, this.dateTimePicker1.Value.ToUniversalTime(), null);
+      price, price, this.order.BindTo, core.utils.Helper.GetUTCTime(this.dateTimePicker1.Value, core.utils.Helper.GetTimeZone(this.order.DataCache)), null);
     guicore.GuiCore.DoAction(this, StringTable.GetText337(), args);
   }
 
