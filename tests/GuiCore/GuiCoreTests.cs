@@ -131,6 +131,35 @@ namespace ProTrader.Tests.GuiCore
 		}
 
 		/// <summary>
+		/// A panel restored from its saved settings comes back at its saved place, though the panel's own start is centred.
+		/// </summary>
+		[Fact]
+		public void RestoredPanelKeepsItsSavedPlace()
+		{
+			global::core.Core.Init();
+			try
+			{
+				BaseApplication app = new BaseApplication();
+				ResourceConverter.LoadPlugin(typeof(global::guicore.GuiCore).Assembly);
+				using (MainForm form = new MainForm(app))
+				{
+					form.Show();
+					ApplicationPanel saved = new ColumnTablePanel(app.MultiDataCache, false);
+					((IWorkSpace)form).AddPanel(saved, ApplicationPanelInitFlags.None);
+					saved.Location = new System.Drawing.Point(20, 34);
+					ApplicationPanel restored = new ColumnTablePanel(app.MultiDataCache, false);
+					restored.Settings = saved.Settings;
+					((IWorkSpace)form).AddPanel(restored, ApplicationPanelInitFlags.None);
+					Assert.Equal(new System.Drawing.Point(20, 34), restored.Location);
+				}
+			}
+			finally
+			{
+				global::core.Core.Dispose();
+			}
+		}
+
+		/// <summary>
 		/// The alerts' "status_text" action shows its text in the main status bar.
 		/// </summary>
 		[Fact]

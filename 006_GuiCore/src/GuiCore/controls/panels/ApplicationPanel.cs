@@ -2134,6 +2134,7 @@ namespace guicore.controls.panels
                     else
                     {
                         WindowState = FormWindowState.Normal;
+                        StartPosition = FormStartPosition.Manual; // a restored panel keeps its saved place when shown
                         Top = s.GetTop();
                         Left = s.GetLeft();
                         Width = s.GetWidth();
