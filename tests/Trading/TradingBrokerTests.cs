@@ -3,6 +3,7 @@ extern alias trading;
 
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -278,6 +279,34 @@ namespace ProTrader.Tests.Trading
 			Until(() => position.SLOrder != null);
 			Assert.Equal(stopLoss, position.SLOrder.Price, 5);
 			Send("close_position", new ClosePositionArgs(position, null));
+		}
+
+		[Fact]
+		public void RightClickOnTheInformersInstrumentEditorOpensTheMenuAndAppliesTheEdit()
+		{
+			global::guicore.GuiCore.CompleteInit(app.MultiDataCache, null); // the editor lists its instruments
+			ApplicationPanel panel = Panel(trading, "Trading.Informer");
+			LayoutTable table = (LayoutTable)panel.LayoutPanel;
+			panel.Show();
+			Until(() => table.Rows.Count > 0);
+			table.BeginEdit(table.Rows[0].GetCellByItemIndex(0));
+			ComboBox editor = Find<ComboBox>(table, combo => true);
+			string other = (string)editor.Items[editor.SelectedIndex == 0 ? 1 : 0];
+			editor.SelectedItem = other;
+
+			// the user's right button goes down and up (WM_RBUTTONDOWN, WM_RBUTTONUP) on the drop-down's button, the pointer on it
+			Point at = new Point(editor.Width - 5, editor.Height / 2);
+			Cursor.Position = editor.PointToScreen(at);
+			MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+			wndProc.Invoke(editor, new object[] { Message.Create(editor.Handle, 0x204, (IntPtr)2, (IntPtr)(at.Y << 16 | at.X)) });
+			wndProc.Invoke(editor, new object[] { Message.Create(editor.Handle, 0x205, IntPtr.Zero, (IntPtr)(at.Y << 16 | at.X)) });
+
+			Until(() => !table.IsEditing && editor.IsDisposed);
+			Assert.True(panel.ContextMenuStrip.Visible);
+			Assert.Equal(other, table.Rows[0].TableItem.Instrument.ToString());
+			panel.ContextMenuStrip.Close();
+			panel.Dispose();
+			global::guicore.GuiCore.Dispose();
 		}
 
 		[Fact]

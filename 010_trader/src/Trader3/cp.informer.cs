@@ -123,8 +123,9 @@ namespace Trading
         /// </summary>
         protected override void ContextMenuStrip_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            // The editor is removed after the right click that opens the menu, whose mouse-up still runs in it
             if(_layoutTable.IsEditing)
-                _layoutTable.CompleteEditing(true);
+                BeginInvoke(new MethodInvoker(delegate { _layoutTable.CompleteEditing(true); }));
             // Check if there are selected rows
             List<LayoutRow> selectedRows = _layoutTable.SelectedRows;
             bool isRowSelected = (selectedRows != null && selectedRows.Count > 0);
