@@ -1,4 +1,5 @@
 extern alias charting;
+extern alias indicators;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -14,6 +15,10 @@ using utils.resources;
 using Xunit;
 using ChartControl = charting::App.Charting.ChartControl;
 using ChartPainter = charting::App.Charting.ChartPainter;
+using ChartIndicatorView = charting::App.Charting.ChartIndicatorView;
+using IInteractiveWidget = charting::App.Charting.IInteractiveWidget;
+using SeriesOptions = charting::App.Charting.SeriesOptions;
+using IndicatorsPlugin = indicators::plugin.Plugin;
 
 namespace ProTrader.Tests.Charting
 {
@@ -98,11 +103,9 @@ namespace ProTrader.Tests.Charting
 			return done();
 		}
 
-		[Fact]
-		public void ChartOfAnInstrumentShowsTheBarsItsProviderLoads()
+		/// <summary>The application logs in through the stream (no instrument yet).</summary>
+		private static void Connect(BaseApplication app, HistoryStream stream)
 		{
-			HistoryStream stream = new HistoryStream();
-			BaseApplication app = new BaseApplication();
 			Connection conn = new Connection(app.Settings);
 			conn.Name = "H";
 			conn.OrdersVendor = "HISTORY";
@@ -125,15 +128,31 @@ namespace ProTrader.Tests.Charting
 			{
 				ResourceConverter.OnDoAction -= give;
 			}
-			ManualResetEvent added = new ManualResetEvent(false);
-			app.MultiDataCache.OnAddInstrumentEvent += delegate(BaseDataCache sender, InstrumentArgs args) { added.Set(); };
 			stream.SendMessage(new InitialMessage("user", "", "", 0, TimeZone.CurrentTimeZone));
+		}
+
+		/// <summary>The server sends an instrument; returns when the data caches know it.</summary>
+		private static void AddInstrument(BaseApplication app, HistoryStream stream, string name)
+		{
+			ManualResetEvent added = new ManualResetEvent(false);
+			InstrumentDelegate handler = delegate(BaseDataCache sender, InstrumentArgs args) { added.Set(); };
+			app.MultiDataCache.OnAddInstrumentEvent += handler;
 			InstrumentMessage message = new InstrumentMessage();
-			message.Name = "EUR/USD";
+			message.Name = name;
 			message.Precision = 4;
 			message.PointSize = 0.0001;
 			stream.SendMessage(message);
 			Assert.True(added.WaitOne(5000));
+			app.MultiDataCache.OnAddInstrumentEvent -= handler;
+		}
+
+		[Fact]
+		public void ChartOfAnInstrumentShowsTheBarsItsProviderLoads()
+		{
+			HistoryStream stream = new HistoryStream();
+			BaseApplication app = new BaseApplication();
+			Connect(app, stream);
+			AddInstrument(app, stream, "EUR/USD");
 			// the session is up: the data cache (un)subscribes the quotes its instruments' listeners ask for
 			stream.SendMessage(new PingMessage(stream, Defines.OnlineState));
 			PropertyMessage initDone = new PropertyMessage();
@@ -164,6 +183,83 @@ namespace ProTrader.Tests.Charting
 			}
 			Assert.True(Wait(() => !stream.IsSubscribed("EUR/USD")));
 			app.DisposeMultiApp(false, null);
+		}
+
+		/// <summary>Name and colour of each indicator line of the chart, pane by pane, in the order they are drawn.</summary>
+		private static List<string> Lines(ChartControl chart)
+		{
+			List<string> lines = new List<string>();
+			for (int i = 0; i < chart.Hosts.Count; i++)
+				foreach (IInteractiveWidget widget in chart.Hosts[i].Model.InteractiveWidgets)
+				{
+					ChartIndicatorView view = widget as ChartIndicatorView;
+					if (view != null)
+						lines.Add(i + " " + view.Painter.DataProvider.Name + " " + view.SeriesIndex + " " + view.Color.Name);
+				}
+			return lines;
+		}
+
+		[Fact]
+		public void IndicatorsWaitingForTheDataComeBackWithTheirSavedColoursInTheirSavedOrder()
+		{
+			IndicatorsPlugin plugin = new IndicatorsPlugin();
+			plugin.Init(null, null);
+			DoActionDelegate bus = delegate(object sender, string id, EventArgs args) { return plugin.DoAction(sender, id, args); };
+			ResourceConverter.OnDoAction += bus;
+			try
+			{
+				SeriesOptions saved;
+				List<string> lines;
+				BaseApplication app = new BaseApplication();
+				HistoryStream stream = new HistoryStream();
+				Connect(app, stream);
+				AddInstrument(app, stream, "GBP/USD");
+				using (ChartControl chart = new ChartControl(null, app.MultiDataCache))
+				{
+					chart.Size = new Size(800, 400);
+					chart.ChangeSymbol("GBP/USD");
+					Color[] colours = { Color.Blue, Color.Orange, Color.Magenta };
+					string[] names = { "Simple Moving Average", "Exponential Moving Average", "Relative Strength Index" };
+					for (int i = 0; i < names.Length; i++)
+					{
+						ChartPainter painter = chart.AddIndicator(names[i], null, null);
+						foreach (IInteractiveWidget widget in painter.DataModel.InteractiveWidgets)
+							if (widget is ChartIndicatorView && ((ChartIndicatorView)widget).Painter == painter)
+								((ChartIndicatorView)widget).Color = colours[i];
+					}
+					lines = Lines(chart);
+					saved = chart.GetSettings();
+				}
+				app.DisposeMultiApp(false, null);
+				Assert.Equal(new[] { "0 Simple Moving Average 0 Blue", "0 Exponential Moving Average 0 Orange", "1 Relative Strength Index 0 Magenta",
+					"1 Relative Strength Index 1 Magenta", "1 Relative Strength Index 2 Magenta" }, lines);
+
+				// the program starts again: the chart takes its saved settings before the login brings its instrument
+				app = new BaseApplication();
+				using (ChartControl restored = new ChartControl(null, app.MultiDataCache))
+				{
+					restored.Size = new Size(800, 400);
+					restored.ApplySettings(saved);
+					restored.ChangeSymbol("GBP/USD");
+					Assert.Empty(Lines(restored));
+					stream = new HistoryStream();
+					Connect(app, stream);
+					AddInstrument(app, stream, "GBP/USD");
+					restored.LoadCache(null);
+					DateTime until = DateTime.Now.AddSeconds(10);
+					while (Lines(restored).Count < lines.Count && DateTime.Now < until)
+					{
+						Application.DoEvents();
+						Thread.Sleep(20);
+					}
+					Assert.Equal(lines, Lines(restored));
+				}
+				app.DisposeMultiApp(false, null);
+			}
+			finally
+			{
+				ResourceConverter.OnDoAction -= bus;
+			}
 		}
 	}
 }

@@ -53,8 +53,6 @@ namespace App.Charting
 			options.GridWidth = textSettings.GridLineWidth;
 			options.MainSeries = (ICloneable)visualSettings.Clone();
 			List<ChartItemSettings> indicators = SaveIndicators();
-			foreach (ChartItemSettings item in indicators)
-				auxTable.Remove(item);
 			ICloneable[] panes = new ICloneable[hosts.Count];
 			for (int i = 0; i < hosts.Count; i++)
 			{
@@ -70,10 +68,7 @@ namespace App.Charting
 				foreach (ChartItemSettings item in indicators)
 				{
 					if (item.PanelIndex == i)
-					{
-						item.Children = SaveIndicatorLines(host, item.Name);
 						items.Add(item);
-					}
 				}
 				foreach (IInteractiveWidget widget in host.Model.InteractiveWidgets)
 				{
@@ -106,14 +101,13 @@ namespace App.Charting
 		}
 
 		/// <summary>Colour, width and style of each line of an indicator.</summary>
-		private ChartItemSettings[] SaveIndicatorLines(ChartHost host, string name)
+		private ChartItemSettings[] SaveIndicatorLines(ChartPainter painter)
 		{
 			List<ChartItemSettings> lines = new List<ChartItemSettings>();
-			foreach (IInteractiveWidget widget in host.Model.InteractiveWidgets)
+			foreach (IInteractiveWidget widget in painter.DataModel.InteractiveWidgets)
 			{
 				ChartIndicatorView view = widget as ChartIndicatorView;
-				IndicatorEntry entry = view != null ? lookupTable[view.Painter.SeriesData.Source] as IndicatorEntry : null;
-				if (entry == null || entry.Id != name)
+				if (view == null || view.Painter != painter)
 					continue;
 				ChartItemSettings line = new ChartItemSettings();
 				line.Name = view.Caption;
@@ -207,7 +201,6 @@ namespace App.Charting
 			ArrangePanes();
 			if (symbol.Length > 0)
 				ConnectProvider();
-			RestoreIndicatorLines(indicators);
 		}
 
 		/// <summary>A drawing made anew from its saved settings.</summary>
@@ -233,24 +226,20 @@ namespace App.Charting
 			}
 		}
 
-		/// <summary>The saved colours of the lines of the indicators made anew.</summary>
-		private void RestoreIndicatorLines(List<ChartItemSettings> indicators)
+		/// <summary>The saved colours of the lines of an indicator made anew.</summary>
+		private void RestoreIndicatorLines(ChartPainter painter, ChartItemSettings item)
 		{
-			foreach (ChartItemSettings item in indicators)
+			if (item.Children == null)
+				return;
+			foreach (IInteractiveWidget widget in painter.DataModel.InteractiveWidgets)
 			{
-				if (item.Children == null || item.PanelIndex >= hosts.Count)
+				ChartIndicatorView view = widget as ChartIndicatorView;
+				if (view == null || view.Painter != painter)
 					continue;
-				foreach (IInteractiveWidget widget in hosts[item.PanelIndex].Model.InteractiveWidgets)
+				foreach (ChartItemSettings line in item.Children)
 				{
-					ChartIndicatorView view = widget as ChartIndicatorView;
-					IndicatorEntry entry = view != null ? lookupTable[view.Painter.SeriesData.Source] as IndicatorEntry : null;
-					if (entry == null || entry.Id != item.Name)
-						continue;
-					foreach (ChartItemSettings line in item.Children)
-					{
-						if (line != null && line.PanelIndex == view.SeriesIndex)
-							view.StyleSettings = line.Settings as SeriesStyleSettings;
-					}
+					if (line != null && line.PanelIndex == view.SeriesIndex)
+						view.StyleSettings = line.Settings as SeriesStyleSettings;
 				}
 			}
 		}

@@ -51,7 +51,7 @@ namespace App.Charting
 		private void SetupCaching()
 		{
 			lookupTable = new Hashtable();
-			auxTable = new Hashtable(2);
+			auxTable = new System.Collections.Specialized.OrderedDictionary(2);
 			painters = new List<ChartPainter>(4);
 			invoker = new utils.DynamicInvoker(1, -1, false);
 			textSettings = (ChartTextSettings)defaultStyle.Clone();
@@ -656,6 +656,7 @@ namespace App.Charting
 		private void ConnectProvider()
 		{
 			List<ChartItemSettings> indicators = SaveIndicators();
+			auxTable.Clear();
 			ClearIndicators();
 			if (pricePainter != null)
 			{
@@ -1122,6 +1123,7 @@ namespace App.Charting
 				item.Type = ChartItemSettings.IndicatorType;
 				item.Settings = painter.SeriesData.Source.Settings;
 				item.PanelIndex = painter.DataModel != null ? hosts.IndexOf(painter.DataModel.Host) : 0;
+				item.Children = SaveIndicatorLines(painter);
 				list.Add(item);
 			}
 			foreach (object waiting in auxTable.Values)
@@ -1130,7 +1132,6 @@ namespace App.Charting
 				if (item != null && item.Type == ChartItemSettings.IndicatorType)
 					list.Add(item);
 			}
-			auxTable.Clear();
 			return list;
 		}
 
@@ -1162,7 +1163,7 @@ namespace App.Charting
 			{
 			}
 			if (indicator != null)
-				ShowIndicator(item.Name, indicator, hosts[Math.Max(0, item.PanelIndex)]);
+				RestoreIndicatorLines(ShowIndicator(item.Name, indicator, hosts[Math.Max(0, item.PanelIndex)]), item);
 		}
 
 		/// <summary>The indicators the chart can add, as menu items grouped as the indicator plug-ins group them.</summary>

@@ -87,7 +87,7 @@ namespace App.Charting
 		private int storedValue1 = int.MinValue;
 		private int storedValue2 = int.MinValue;
 
-		private Hashtable auxTable = new Hashtable(2);
+		private System.Collections.Specialized.OrderedDictionary auxTable = new System.Collections.Specialized.OrderedDictionary(2);
 		internal int gridSpacing = 2;
 
 		private bool optionFlag8 = true;
