@@ -82,6 +82,9 @@ namespace ProTrader.Tests.AfterHours
 						}
 					}
 				};
+				// a quit that Mono posts to the first thread with a window when another thread's message loop ends (the DDE client's
+				// in the Excel export test) is taken here, before it would end the box's modal loop at once
+				Application.DoEvents();
 				timer.Start();
 				Click(text);
 				// the main window shows the box from its own timer: waits 200 of this timer's ticks, which don't pass while
