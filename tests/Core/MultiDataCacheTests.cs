@@ -26,9 +26,9 @@ namespace ProTrader.Tests.Core
 		}
 
 		/// <summary>
-		/// A BaseApplication whose one active connection "T" gets its stream from the plug-in bus.
+		/// A BaseApplication with one active connection "T", whose stream the plug-in bus gives.
 		/// </summary>
-		private BaseApplication Start(bool accept, out string started)
+		private BaseApplication NewApp(bool accept)
 		{
 			stream = new FakeStream(accept);
 			BaseApplication app = new BaseApplication();
@@ -37,6 +37,15 @@ namespace ProTrader.Tests.Core
 			conn.OrdersVendor = "FAKE";
 			app.ConnectionList.Add(conn);
 			app.ConnectionList.ActiveConnection.Add(conn);
+			return app;
+		}
+
+		/// <summary>
+		/// A BaseApplication whose one active connection "T" gets its stream from the plug-in bus.
+		/// </summary>
+		private BaseApplication Start(bool accept, out string started)
+		{
+			BaseApplication app = NewApp(accept);
 			ResourceConverter.OnDoAction += GiveStream;
 			try
 			{
@@ -160,13 +169,7 @@ namespace ProTrader.Tests.Core
 		[Fact]
 		public void BeginConnectGivesTheApplicationItsDataCache()
 		{
-			stream = new FakeStream(true);
-			BaseApplication app = new BaseApplication();
-			Connection conn = new Connection(app.Settings);
-			conn.Name = "T";
-			conn.OrdersVendor = "FAKE";
-			app.ConnectionList.Add(conn);
-			app.ConnectionList.ActiveConnection.Add(conn);
+			BaseApplication app = NewApp(true);
 			ResourceConverter.OnDoAction += GiveStream;
 			try
 			{
