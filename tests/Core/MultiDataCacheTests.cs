@@ -1,3 +1,5 @@
+extern alias indicators;
+
 using System;
 using System.Threading;
 using core;
@@ -8,6 +10,7 @@ using core.messages;
 using interfaces;
 using utils.resources;
 using Xunit;
+using IndicatorsPlugin = indicators::plugin.Plugin;
 
 namespace ProTrader.Tests.Core
 {
@@ -146,6 +149,48 @@ namespace ProTrader.Tests.Core
 			Assert.Equal(1.2505, fiveMinutes.GetSeriesValue(0, 1), 4);
 			Assert.Equal(1.2510, fiveMinutes.GetSeriesValue(0, 2), 4);
 			app.DisposeMultiApp(false, null);
+		}
+
+		/// <summary>
+		/// A chart of 5-minute bars made from the minute bars, with a moving average (50 bars) on it, as ChartControl joins it:
+		/// the first quote of a new 5-minute bar gives the average that bar, and the instrument's quote listeners still get the quotes.
+		/// </summary>
+		[Fact]
+		public void ACalculatedPeriodTellsItsIndicatorOfTheNewBar()
+		{
+			string started;
+			BaseApplication app = Start(true, out started);
+			Instrument instrument = AddInstrument(app, stream, "GBP/USD");
+			DateTime t = new DateTime(2024, 3, 4, 10, 0, 0, DateTimeKind.Utc);
+			QuoteMessage[] quotes = new QuoteMessage[51];
+			for (int i = 0; i < quotes.Length; i++)
+				quotes[i] = Quote("GBP/USD", 1.25 + 0.001 * i, 1.2502 + 0.001 * i, t.AddMinutes(5 * i));
+			SendQuotes(stream, instrument, quotes);
+			IDataCacheAccessProvider fiveMinutes = instrument.GetLevel1Item(300, 60);
+			IndicatorsPlugin plugin = new IndicatorsPlugin();
+			plugin.Init(null, null);
+			DoActionDelegate bus = delegate(object sender, string actionId, EventArgs args) { return plugin.DoAction(sender, actionId, args); };
+			ResourceConverter.OnDoAction += bus;
+			try
+			{
+				IDataCacheAccessProvider sma = app.MultiDataCache.GetDataIndicator("Simple Moving Average", fiveMinutes, null);
+				sma.Recalculate();
+				Assert.Equal(51, sma.SeriesLength);
+
+				SendQuotes(stream, instrument, Quote("GBP/USD", 1.3, 1.3002, t.AddMinutes(5 * 51)), Quote("GBP/USD", 1.31, 1.3102, t.AddMinutes(5 * 51 + 1)));
+
+				Assert.Equal(52, fiveMinutes.SeriesLength);
+				Assert.Equal(52, sma.SeriesLength);
+				double sum = 0;
+				for (int i = 2; i <= 51; i++)
+					sum += fiveMinutes.GetSeriesValue(i, 1);
+				Assert.Equal(sum / 50, sma.GetSeriesValue(51, 0), 9);
+			}
+			finally
+			{
+				ResourceConverter.OnDoAction -= bus;
+				app.DisposeMultiApp(false, null);
+			}
 		}
 
 		[Fact]

@@ -388,13 +388,16 @@ namespace Caching
         /// </summary>
         internal void RecalculateConsumers()
         {
-            int count;
+            int count, before;
             lock (this)
             {
+                before = this.BarsCount;
                 if (this.SourceSeries != null && this.SourceSeries[0].DataProvider != null)
                     CompleteCachingProcess(this.SourceSeries[0].DataProvider);
                 count = this.BarsCount;
             }
+            for (int i = before; i < count; i++)
+                OnNextBar(this);
             long time = count > 0 ? this.GetBarOpenTime(count - 1) : 0;
             foreach (interfaces.IDataCacheAccessProvider consumer in this.consumerList.ToArray())
             {
