@@ -206,6 +206,13 @@ namespace App.Charting
 			base.OnContextMenuStripChanged(e);
 		}
 
+		/// <summary>The surface opens its menus itself (ShowMenu): the context-menu message does not go on to the menus of its parents.</summary>
+		protected override void WndProc(ref Message m)
+		{
+			if (m.Msg != 0x007B) // WM_CONTEXTMENU
+				base.WndProc(ref m);
+		}
+
 		#endregion
 
 		#region Painting
