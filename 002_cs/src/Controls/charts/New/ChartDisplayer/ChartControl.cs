@@ -1306,8 +1306,10 @@ namespace App.Charting
 			{
 				if (selectedWidget == null)
 					return false;
-				Message message = new Message();
-				return HandleCommandKey(ref message, Keys.Delete);
+				ChartHost owner = FindHost(selectedWidget);
+				if (owner == null)
+					return false;
+				DeleteWidget(owner, selectedWidget);
 			}
 			else if (action == StringDecryptor.DecryptString237())
 				DeleteAllDrawings(null);
