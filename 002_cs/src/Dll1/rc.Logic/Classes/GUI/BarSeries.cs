@@ -161,7 +161,7 @@ namespace App.Charting
       ChartPanel panel = this.dataModel.Panel;
       this.barDistance = panel.BarDistance;
       float tick = System.Math.Max(1f, this.barDistance * this.barDistanceScale);
-      if (this.lineColor != painter.BuyColor || this.linePen == null)
+      if (this.lineColor != painter.BuyColor || this.linePen == null || this.linePen.Color != painter.SellColor || this.highlightPen.Color != painter.LineColor)
       {
         this.lineColor = painter.BuyColor;
         if (this.linePen != null)
