@@ -410,7 +410,7 @@ namespace App.Charting
       {
         ICloneable[] copy = new ICloneable[series.Length];
         for (int i = 0; i < series.Length; i++)
-          copy[i] = series[i];
+          copy[i] = series[i] == null ? null : (ICloneable)series[i].Clone();
         clone.series = copy;
       }
       return clone;
