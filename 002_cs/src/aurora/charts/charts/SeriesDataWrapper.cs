@@ -250,7 +250,9 @@ namespace App.Charting
 
 		public double GetLastSeriesValue(int indexSeries, out int indexDateTime)
 		{
-			return dataProvider.GetLastSeriesValue(indexSeries, out indexDateTime);
+			double value = dataProvider.GetLastSeriesValue(indexSeries, out indexDateTime);
+			indexDateTime -= indexStartingFrom;
+			return value;
 		}
 
 		public void Recalculate()
