@@ -43,6 +43,7 @@ namespace App.Charting
 				isSorted = true;
 			times.Add(time);
 			count++;
+			lastKey = Int32.MinValue;
 			if (count > capacity)
 				capacity = count;
 		}
