@@ -118,6 +118,9 @@ namespace App.Charting
                     buffer.Add(values);
                     _busyPercent = 100.0 * (n + 1) / lines.Length;
                 }
+                _times = times;
+                _buffer = buffer;
+                SortByTime();
                 if (times.Count > _maxLength)
                 {
                     int skip = times.Count - (int)_maxLength;
