@@ -174,9 +174,9 @@ namespace App.Charting
         public object Clone()
         {
             ChartItemSettings copy = (ChartItemSettings)MemberwiseClone();
-            System.ICloneable clonedSettings = (System.ICloneable)settings.Clone();
+            System.ICloneable clonedSettings = settings == null ? null : (System.ICloneable)settings.Clone();
             copy.settings = clonedSettings;
-            System.ICloneable clonedVisualSettings = (System.ICloneable)visualSettings.Clone();
+            System.ICloneable clonedVisualSettings = visualSettings == null ? null : (System.ICloneable)visualSettings.Clone();
             copy.visualSettings = clonedVisualSettings;
             if (children != null && children.Length > 0)
             {
