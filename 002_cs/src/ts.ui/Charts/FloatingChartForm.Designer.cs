@@ -14,6 +14,7 @@ namespace App.Charting
         private Point dragOffset;
         private bool dragging;
         private bool autoHide = true;
+        private bool autoHidden;
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
@@ -146,6 +147,12 @@ namespace App.Charting
                 if (autoHide && Visible && lastWindowState == FormWindowState.Minimized)
                 {
                     Hide();
+                    autoHidden = true;
+                }
+                else if (autoHidden && lastWindowState != FormWindowState.Minimized)
+                {
+                    autoHidden = false;
+                    Show();
                 }
             }
             UpdateLayout();
