@@ -2489,6 +2489,8 @@ namespace core.data
 			{
 				news = nMess;
 				latestNews = news;
+				if (news.NewsId == "" || news.NewsId == null)
+					news.NewsId = Guid.NewGuid().ToString();
 
 				this.news[news.NewsId] = news;
 				this.newsIds.Enqueue(news.NewsId);
