@@ -88,6 +88,9 @@ namespace core.interfaces
         public virtual Object Clone()
         {
             GetReportArgs args = new GetReportArgs(reportKey, from, to, CallBack);
+            args.vendorName = vendorName;
+            args.users = users == null ? null : new List<User>(users);
+            args.loadProgressInfo = loadProgressInfo;
             foreach (string key in additionalParameters.Keys)
                 args.additionalParameters[key] = additionalParameters[key];
             return args;
