@@ -124,6 +124,7 @@ namespace core.data {
 
         private void InternalAdd(Quote2Message qMsg) {
             InternalRemove(qMsg.MMID);
+            InternalInsert(qMsg);
         }
 
         private bool InternalIsContains(string MMID) {
@@ -150,6 +151,8 @@ namespace core.data {
                         }
                         next.Previous.SetDepth();
                     }
+                    if (next == last)
+                        last = next.Previous;
                     count--;
                     break;
                 }
@@ -170,6 +173,7 @@ namespace core.data {
                 if (next.Next == null && qMsg.Price < next.Quote.Price) {
                     next.Next = new Level2Item(qMsg);
                     next.Next.Previous = next;
+                    last = next.Next;
                     next.SetDepth();
                     return;
                 }
@@ -184,7 +188,6 @@ namespace core.data {
                 if (item.Previous == null) {
                     first = item;
                 }
-                last = item;
                 item.SetDepth();
             } else if (l2Type == 0) {
                 while (qMsg.Price > next.Quote.Price && next.Next != null)
@@ -192,6 +195,7 @@ namespace core.data {
                 if (next.Next == null && qMsg.Price > next.Quote.Price) {
                     next.Next = new Level2Item(qMsg);
                     next.Next.Previous = next;
+                    last = next.Next;
                     next.SetDepth();
                     return;
                 }
@@ -206,7 +210,6 @@ namespace core.data {
                 if (item.Previous == null) {
                     first = item;
                 }
-                last = item;
                 item.SetDepth();
             }
         }
@@ -214,6 +217,7 @@ namespace core.data {
         private void InternalClear() {
             first = null;
             last = null;
+            count = 0;
         }
 
         private float priceInc = 0.01f;
