@@ -55,7 +55,7 @@ namespace App.Collections
         {
             long open = BarOpenTime(baseTime, period, timeZone);
             if (period == Periods.MONTH)
-                return new DateTime(open).AddMonths(count).Ticks;
+                return new DateTime(open + ZoneOffset(open, timeZone)).AddMonths(count).Ticks - ZoneOffset(open, timeZone);
             if (period == Periods.YEAR)
                 return new DateTime(open).AddYears(count).Ticks;
             return open + count * BarLengthTick(period);
