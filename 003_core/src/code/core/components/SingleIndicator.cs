@@ -728,7 +728,7 @@ namespace core.components
 
             lock (this)
             {
-                Recalculate();
+                OnRecalc();
                 CreateMinMaxArray();
                 CalculateMinMaxForAllPoints();
             }
