@@ -54,7 +54,7 @@ namespace core {
     public const int MODE_SEVEN = 6;
     public const int MODE_EIGHT = 7;
     public const int MODE_NINE = 8;
-    public const int MODE_TEN = 8;
+    public const int MODE_TEN = 9;
 
     public const int MODE_RSI_SIMPLE = 0;
     public const int MODE_RSI_EXPONENTIAL = 1;
