@@ -184,6 +184,7 @@ namespace App.Settings
             settings.workSpaceSaveDirectory = workSpaceSaveDirectory;
             settings.loadWorkspaceMode = loadWorkspaceMode;
             settings.newPanelState = newPanelState;
+            settings.fillInformer = fillInformer;
             settings.confirmClosePosition = confirmClosePosition;
             settings.confirmOrderCreate = confirmOrderCreate;
             settings.confirmOpenPosition = confirmOpenPosition;
@@ -206,6 +207,8 @@ namespace App.Settings
             settings.showLots = showLots;
             settings.showLocalTime = showLocalTime;
             settings.showExcelColoring = showExcelColoring;
+            settings.printAlignColumnWidth = printAlignColumnWidth;
+            settings.printPreviewBefore = printPreviewBefore;
             settings.useExternalBrowser = useExternalBrowser;
             settings.checkForUpdates = checkForUpdates;
             if (defaultPeriod != null)
