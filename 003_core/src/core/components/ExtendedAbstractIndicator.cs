@@ -150,7 +150,7 @@ namespace core.components
                     return base.GetIndexOfDateTime(ref dateTime, alignLeft);
                 else if (userTime > lastBarTime)
                 {
-                    int shift = seriesLength;
+                    int shift = seriesLength - 1;
                     shift += Placeholder.GetBarsCountBetweenTicks(
                         lastBarTime, userTime, this.Period, this.TimeZone);
 
@@ -264,7 +264,6 @@ namespace core.components
 
         public override void OnNewSeriesData(IDataCacheAccessProvider sender, long timePoint)
         {
-            base.OnNewSeriesData(sender, timePoint);
             base.OnNewSeriesData(sender, timePoint);
         }
 
