@@ -103,14 +103,14 @@ namespace core.components
 							if (index1 < len1)
 							{
 								openTimeLine.Add(UTCBarOpenTime1);
-								closeTimeLine.Add(UTCBarOpenTime1);
+								closeTimeLine.Add(UTCBarCloseTime1);
 								diff = CalcDiff( provider1, correctedIndex1, ind1, provider2, correctedIndex2 - 1, ind2 );
 								index1++;
 							}
 							else if (index2 < len2)
 							{
 								openTimeLine.Add(UTCBarOpenTime2);
-								closeTimeLine.Add(UTCBarOpenTime2);
+								closeTimeLine.Add(UTCBarCloseTime2);
 								diff = CalcDiff( provider1, correctedIndex1, ind1, provider2, correctedIndex2, ind2 );
 								index2++;
 							}
@@ -120,14 +120,14 @@ namespace core.components
 							if (index2 < len2)
 							{
 								openTimeLine.Add(UTCBarOpenTime2);
-								closeTimeLine.Add(UTCBarOpenTime2);
+								closeTimeLine.Add(UTCBarCloseTime2);
 								diff = CalcDiff( provider1, correctedIndex1 - 1, ind1, provider2, correctedIndex2, ind2 );
 								index2++;
 							}
 							else if (index1 < len1)
 							{
 								openTimeLine.Add(UTCBarOpenTime1);
-								closeTimeLine.Add(UTCBarOpenTime1);
+								closeTimeLine.Add(UTCBarCloseTime1);
 								diff = CalcDiff( provider1, correctedIndex1, ind1, provider2, correctedIndex2, ind2 );
 								index1++;
 							}
