@@ -367,7 +367,9 @@ namespace core.connection
 			if(conn != null)
 			{
 				CallOnBeforeConnecting(conn);
-				if(conn.Connect() != CONNECTED_STATE.CONNECTED)
+				string connectResult = conn.Connect();
+				CallOnAfterConnecting(conn);
+				if(connectResult != CONNECTED_STATE.CONNECTED)
 				{
 					BeginConnect();
 					return null;
