@@ -139,6 +139,12 @@ namespace core.connection
             result._ordersUseLoginPwd = this._ordersUseLoginPwd;
             result._ordersVendor = this._ordersVendor;
             result._password = this._password;
+            result._timeOut = this._timeOut;
+            result._proxyEnabled = this._proxyEnabled;
+            result._proxyAddress = this._proxyAddress;
+            result._proxyAuth = this._proxyAuth;
+            result._proxyUser = this._proxyUser;
+            result._proxyPassword = this._proxyPassword;
             return result;
         }
 
