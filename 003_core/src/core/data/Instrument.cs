@@ -990,7 +990,7 @@ namespace core.data
 		{
 			try
 			{
-				marginLock.AcquireWriterLock(0);
+				marginLock.AcquireWriterLock(Timeout.Infinite);
 
 				marginIntervals.Clear();
 
@@ -1017,7 +1017,7 @@ namespace core.data
 		{
 			try
 			{
-				marginLock.AcquireReaderLock(0);
+				marginLock.AcquireReaderLock(Timeout.Infinite);
 
 				for (int i = 0; i < marginIntervals.Count; i++)
 				{
