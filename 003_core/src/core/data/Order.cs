@@ -221,6 +221,7 @@ namespace core.data
 			{
 				if (sltpOrder != null)
 				{
+					sltpOrder.m_orderType = orderType;
 					if (sltpOrder.OrderNumber == orderNumber)
 					{
 						FillCloseOrder(sltpOrder, orderNumber, price, utcDateTime);
@@ -239,6 +240,7 @@ namespace core.data
 				{
 					Order order = new Order(this.DataCache, orderNumber);
 					this.FillCloseOrder(order, orderNumber, price, utcDateTime);
+					order.m_orderType = orderType;
 					DataCache.AddOrderToCache(order);
 					sltpOrder = order;
 					DataCache.RaiseAddedOrder(sltpOrder);
