@@ -31,7 +31,7 @@ namespace core.data
 
 
 
-		public int TrailStep { get { return trailStep; } set { if (trailStep >= 10) trailStep = value; } }
+		public int TrailStep { get { return trailStep; } set { if (value >= 10) trailStep = value; } }
 		public double TrailOffset { get { return trailOffset; } }
 
 		private double GetDistance(Order order)
