@@ -21,7 +21,7 @@ namespace core.utils
         // a >= b
         public static bool IsMoreEqual(double val1, double val2)
         {
-            return val1 >= val2 || IsLess(Math.Abs(val1 - val2), 0.00001);
+            return val1 >= val2 || Math.Abs(val1 - val2) < 0.00001;
         }
 
         public static bool IsMore(double val1, double val2)
@@ -31,7 +31,7 @@ namespace core.utils
 
         public static bool IsLessEqual(double val1, double val2)
         {
-            return val1 <= val2 || IsLess(Math.Abs(val1 - val2), 0.00001);
+            return val1 <= val2 || Math.Abs(val1 - val2) < 0.00001;
         }
 
         public static bool IsLess(double val1, double val2)
@@ -156,7 +156,7 @@ namespace core.utils
         public static void AMA(IDataVector dataVector, int from, int to, int period1, int period2, int effectivePeriod,
             List<double> buffer, List<long> openTimeLine, List<long> closeTimeLine)
         {
-            double prevValue = 0;
+            double prevValue = from > 0 ? buffer[from - 1] : 0;
             for (int i = from; i <= to; i++)
             {
                 int idx = i;
@@ -170,7 +170,7 @@ namespace core.utils
         public static void AMA(List<double> source, int from, int to, int period1, int period2, int effectivePeriod,
             List<double> buffer, List<long> openTimeLine, List<long> closeTimeLine)
         {
-            double prevValue = 0;
+            double prevValue = from > 0 ? buffer[from - 1] : 0;
             for (int i = from; i <= to; i++)
             {
                 int idx = i;
@@ -182,7 +182,7 @@ namespace core.utils
         public static void AMA(IDataCacheAccessProvider dataProvider, int dataProviderIndex, int from, int to, int period1, int period2, int effectivePeriod,
             List<double> buffer, List<long> openTimeLine, List<long> closeTimeLine)
         {
-            double prevValue = 0;
+            double prevValue = from > 0 ? buffer[from - 1] : 0;
             for (int i = from; i <= to; i++)
             {
                 int idx = i;
@@ -195,7 +195,7 @@ namespace core.utils
         public static void EMA(IDataVector dataVector, int from, int to, int period,
             List<double> buffer, List<long> openTimeLine, List<long> closeTimeLine)
         {
-            double prevValue = 0;
+            double prevValue = from > 0 ? buffer[from - 1] : 0;
             for (int i = from; i <= to; i++)
             {
                 int idx = i;
@@ -209,7 +209,7 @@ namespace core.utils
         public static void EMA(List<double> source, int from, int to, int period,
             List<double> buffer, List<long> openTimeLine, List<long> closeTimeLine)
         {
-            double prevValue = 0;
+            double prevValue = from > 0 ? buffer[from - 1] : 0;
             for (int i = from; i <= to; i++)
             {
                 int idx = i;
@@ -221,7 +221,7 @@ namespace core.utils
         public static void EMA(IDataCacheAccessProvider dataProvider, int dataProviderIndex, int from, int to, int period,
             List<double> buffer, List<long> openTimeLine, List<long> closeTimeLine)
         {
-            double prevValue = 0;
+            double prevValue = from > 0 ? buffer[from - 1] : 0;
             for (int i = from; i <= to; i++)
             {
                 int idx = i;
@@ -234,7 +234,7 @@ namespace core.utils
         public static void SMMA(IDataVector dataVector, int from, int to, int period,
             List<double> buffer, List<long> openTimeLine, List<long> closeTimeLine)
         {
-            double prevValue = 0;
+            double prevValue = from > 0 ? buffer[from - 1] : 0;
             for (int i = from; i <= to; i++)
             {
                 int idx = i;
@@ -248,7 +248,7 @@ namespace core.utils
         public static void SMMA(List<double> source, int from, int to, int period,
             List<double> buffer, List<long> openTimeLine, List<long> closeTimeLine)
         {
-            double prevValue = 0;
+            double prevValue = from > 0 ? buffer[from - 1] : 0;
             for (int i = from; i <= to; i++)
             {
                 int idx = i;
@@ -260,7 +260,7 @@ namespace core.utils
         public static void SMMA(IDataCacheAccessProvider dataProvider, int dataProviderIndex, int from, int to, int period,
             List<double> buffer, List<long> openTimeLine, List<long> closeTimeLine)
         {
-            double prevValue = 0;
+            double prevValue = from > 0 ? buffer[from - 1] : 0;
             for (int i = from; i <= to; i++)
             {
                 int idx = i;
@@ -339,7 +339,7 @@ namespace core.utils
         public static void MA(IDataVector dataVector, int from, int to, int period, int maMethod,
             List<double> buffer, List<long> openTimeLine, List<long> closeTimeLine)
         {
-            double prevValue = 0;
+            double prevValue = from > 0 ? buffer[from - 1] : 0;
             for (int i = from; i <= to; i++)
             {
                 int idx = i;
@@ -353,7 +353,7 @@ namespace core.utils
         public static void MA(List<double> dataList, int from, int to, int period, int maMethod,
             List<double> buffer, List<long> openTimeLine, List<long> closeTimeLine)
         {
-            double prevValue = 0;
+            double prevValue = from > 0 ? buffer[from - 1] : 0;
             for (int i = from; i <= to; i++)
             {
                 int idx = i;
@@ -365,7 +365,7 @@ namespace core.utils
         public static void MA(IDataCacheAccessProvider dataProvider, int dataProviderIndex, int from, int to, int period, int maMethod,
             List<double> buffer, List<long> openTimeLine, List<long> closeTimeLine)
         {
-            double prevValue = 0;
+            double prevValue = from > 0 ? buffer[from - 1] : 0;
             for (int i = from; i <= to; i++)
             {
                 int idx = i;
@@ -411,7 +411,7 @@ namespace core.utils
         public static void WWMA(IDataVector dataVector, int from, int to, int period,
             List<double> buffer, List<long> openTimeLine, List<long> closeTimeLine)
         {
-            double prevValue = 0;
+            double prevValue = from > 0 ? buffer[from - 1] : 0;
             for (int i = from; i <= to; i++)
             {
                 int idx = i;
@@ -425,7 +425,7 @@ namespace core.utils
         public static void WWMA(List<double> source, int from, int to, int period,
             List<double> buffer, List<long> openTimeLine, List<long> closeTimeLine)
         {
-            double prevValue = 0;
+            double prevValue = from > 0 ? buffer[from - 1] : 0;
             for (int i = from; i <= to; i++)
             {
                 int idx = i;
@@ -437,7 +437,7 @@ namespace core.utils
         public static void WWMA(IDataCacheAccessProvider dataProvider, int dataProviderIndex, int from, int to, int period,
             List<double> buffer, List<long> openTimeLine, List<long> closeTimeLine)
         {
-            double prevValue = 0;
+            double prevValue = from > 0 ? buffer[from - 1] : 0;
             for (int i = from; i <= to; i++)
             {
                 int idx = i;
@@ -497,6 +497,8 @@ namespace core.utils
                     return WMA(dataArray, index, period);
                 case MAMethods.TMA:
                     return TMA(dataArray, index, period);
+                case MAMethods.WWMA:
+                    return WWMA(dataArray, index, period, prevValue);
                 default:
                     return dataArray[index];
             }
