@@ -71,7 +71,10 @@ namespace App.Collections {
 
         internal override void ProcessRange(int index, T e)
         {
+            bool full = count == ring.Length;
             ProcessItem(e);
+            if (full && index > 0)
+                index--;
             for (int i = count - 1; i > index; i--)
                 this[i] = this[i - 1];
             this[index] = e;
