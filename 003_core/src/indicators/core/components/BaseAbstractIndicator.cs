@@ -527,7 +527,7 @@ namespace core.components
 		{
 			int lastIndex = sender.RealSeriesLength - 1;
 			long barRecvecTime = sender.GetBarOpenTime(lastIndex);
-			long barOpenTime = sender.GetBarOpenTime(lastIndex);
+			long barOpenTime = sender.GetBarCloseTime(lastIndex);
 			long lastRecvTime = openTime.LastValue;
 			if(barRecvecTime < lastRecvTime)
 			{
