@@ -57,7 +57,7 @@ namespace Caching
 		/// <summary>Quotes are no more wanted.</summary>
 		internal void agx()
 		{
-			if (state == StateRunning || state == StateStopped)
+			if (state == StateRunning || state == StateStopped || (state == StateStarted && busy))
 				state = StateStopped;
 			else
 				state = StateNone;
