@@ -50,7 +50,7 @@ namespace core.data
 		{
 			try
 			{
-				m_lock.AcquireWriterLock(0);
+				m_lock.AcquireWriterLock(Timeout.Infinite);
 			}
 			finally
 			{
@@ -61,7 +61,7 @@ namespace core.data
 		{
 			try
 			{
-				m_lock.AcquireWriterLock(0);
+				m_lock.AcquireWriterLock(Timeout.Infinite);
 			}
 			finally
 			{
@@ -72,7 +72,7 @@ namespace core.data
 		{
 			try
 			{
-				m_lock.AcquireWriterLock(0);
+				m_lock.AcquireWriterLock(Timeout.Infinite);
 			}
 			finally
 			{
@@ -84,7 +84,7 @@ namespace core.data
 			DataCacheBusinessObject[] disposeList = null;
 			try
 			{
-				m_lock.AcquireWriterLock(0);
+				m_lock.AcquireWriterLock(Timeout.Infinite);
 				if (dispose)
 				{
 					disposeList = new DataCacheBusinessObject[this.m_table.Count];
@@ -113,7 +113,7 @@ namespace core.data
 			{
 				try
 				{
-					m_lock.AcquireReaderLock(0);
+					m_lock.AcquireReaderLock(Timeout.Infinite);
 					DataCacheBusinessObject retVal = null;
 					if (this.m_table.TryGetValue(key, out retVal))
 					{
@@ -130,7 +130,7 @@ namespace core.data
 			{
 				try
 				{
-					m_lock.AcquireWriterLock(0);
+					m_lock.AcquireWriterLock(Timeout.Infinite);
 					this.m_table[key] = value;
 				}
 				finally
@@ -143,7 +143,7 @@ namespace core.data
 		{
 			try
 			{
-				m_lock.AcquireReaderLock(0);
+				m_lock.AcquireReaderLock(Timeout.Infinite);
 				return this.m_table.ContainsKey(key);
 			}
 			finally
@@ -155,7 +155,7 @@ namespace core.data
 		{
 			try
 			{
-				m_lock.AcquireReaderLock(0);
+				m_lock.AcquireReaderLock(Timeout.Infinite);
 				return this.m_table.ContainsValue(value);
 			}
 			finally
@@ -167,7 +167,7 @@ namespace core.data
 		{
 			try
 			{
-				m_lock.AcquireReaderLock(0);
+				m_lock.AcquireReaderLock(Timeout.Infinite);
 				return this.m_table.TryGetValue(key, out value);
 			}
 			finally
@@ -181,7 +181,7 @@ namespace core.data
 			{
 				try
 				{
-					m_lock.AcquireReaderLock(0);
+					m_lock.AcquireReaderLock(Timeout.Infinite);
 					return this.m_table.Count;
 				}
 				finally
@@ -196,7 +196,7 @@ namespace core.data
 			{
 				try
 				{
-					m_lock.AcquireReaderLock(0);
+					m_lock.AcquireReaderLock(Timeout.Infinite);
 					DataCacheBusinessObjectTablePair[] retVal = new DataCacheBusinessObjectTablePair[this.m_table.Count];
 					int index = 0;
 					foreach (object key in this.m_table.Keys)
@@ -217,7 +217,7 @@ namespace core.data
 			{
 				try
 				{
-					m_lock.AcquireReaderLock(0);
+					m_lock.AcquireReaderLock(Timeout.Infinite);
 					DataCacheBusinessObject[] retVal = new DataCacheBusinessObject[this.m_table.Count];
 					this.m_table.Values.CopyTo(retVal, 0);
 					return retVal;
