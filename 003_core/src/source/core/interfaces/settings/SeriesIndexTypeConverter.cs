@@ -30,7 +30,7 @@ namespace interfaces.settings
 			{
 				string seriesName = (string)value;
 				SeriesObject series = GetSeriesObject(context);
-				for (int i = 0; i < series.DataProvider.SeriesCount; i++)
+				for (int i = 0; series != null && series.DataProvider != null && i < series.DataProvider.SeriesCount; i++)
 				{
 					if (series.DataProvider.GetSeriesName(i) == seriesName)
 					{
