@@ -31,7 +31,8 @@ namespace App.Forms
 			string recipients = copy.Length > 0 ? to + ";" + copy : to;
 			string subject = deviceso.Text;
 			string message = comments.Text;
-			Bitmap picture = tabControl1.TabPages.Contains(tabPage1) ? this.image.Image as Bitmap : null;
+			Bitmap shown = tabControl1.TabPages.Contains(tabPage1) ? this.image.Image as Bitmap : null;
+			Bitmap picture = shown != null ? new Bitmap(shown) : null;
 			Mailer mailer = new Mailer(settings.SmtpMailFrom, settings.SmtpServer, settings.SmtpPort, settings.SmtpAutenticate,
 				settings.SmtpLogin, settings.SmtpPassword, settings.SmtpSSL, settings.SmtpSendTimeOut, settings.SmtpPictureFormat);
 
@@ -49,6 +50,13 @@ namespace App.Forms
 				catch (Exception ex)
 				{
 					result = ex.Message;
+				}
+				finally
+				{
+					if (picture != null)
+					{
+						picture.Dispose();
+					}
 				}
 				SetStatus(result, sent);
 			});
