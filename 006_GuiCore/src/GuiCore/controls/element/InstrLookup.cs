@@ -161,7 +161,7 @@ namespace guicore.controls.element
 
         public Instrument SelectedObject
         {
-            get { return treeView1.SelectedNode.Tag as Instrument; }
+            get { return treeView1.SelectedNode == null ? null : treeView1.SelectedNode.Tag as Instrument; }
             set
             {
                 if (value != null)
@@ -273,8 +273,7 @@ namespace guicore.controls.element
             {
                 Node n = nodeColl[i];
                 InstrumentType type = n.Tag as InstrumentType;
-                if (type != null)
-                    if (type == insType)
+                    if (type != null && type == insType)
                     {
                         nodeColl.RemoveAt(i);
                         return true;
@@ -297,8 +296,7 @@ namespace guicore.controls.element
             {
                 Node n = nodeColl[i];
                 InstrumentType type = n.Tag as InstrumentType;
-                if (type != null)
-                    if (type == instType.BaseInstrumentType)
+                    if (type != null && type == instType.BaseInstrumentType)
                     {
                         Node newNode = new Node();
                         newNode.ReadOnly = true;
@@ -332,8 +330,7 @@ namespace guicore.controls.element
             {
                 Node n = nodeColl[i];
                 InstrumentType type = n.Tag as InstrumentType;
-                if (type != null)
-                    if (type == instr.InstrumentType)
+                    if (type != null && type == instr.InstrumentType)
                     {
                         Node newNode = new Node();
                         newNode.ReadOnly = true;
@@ -361,8 +358,7 @@ namespace guicore.controls.element
             {
                 Node n = nodeColl[i];
                 Instrument instrum = n.Tag as Instrument;
-                if (instrum != null)
-                    if (instrum == instr)
+                    if (instrum != null && instrum == instr)
                     {
                         nodeColl.RemoveAt(i);
                         return true;
