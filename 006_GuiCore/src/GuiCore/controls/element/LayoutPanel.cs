@@ -275,8 +275,10 @@ namespace guicore.controls.element
 				{
 						info.Item.Dispose();
 						info.Item.removeItemListener(info);
+						info.Dispose();
 				}
 				cells.Clear();
+                cellEditing = null;
                 selected.Clear();
                 this.Controls.Clear();
                 lineList.Clear();
