@@ -45,6 +45,7 @@ namespace guicore.controls.element
     private ContextMenuStrip titleMenu;
     private ContextMenuStrip linkMenu;
     private bool pressed;
+    private bool editing;
 
     [DllImport("user32.dll")]
     public static extern int SendMessage(
@@ -414,6 +415,8 @@ namespace guicore.controls.element
     
     private void ToTitle (bool ok)
     {
+      if (!editing) return;
+      editing = false;
       if (ok)
       {
         panel.VisName = captionEditor.Text;
@@ -431,6 +434,7 @@ namespace guicore.controls.element
     {
       if ((VisibleButtons&0x0080)>0)
       {
+        editing = true;
         captionLabel.Visible = false;
         captionEditor.Visible = true;
         captionEditor.Text = panel.VisName;
