@@ -1786,6 +1786,11 @@ namespace guicore.controls.panels
     {
         OnDisconnectFromCore();
 
+        if (atxt == this && ftxt != null)
+        {
+            ftxt.Close();
+        }
+
         if (LayoutPanel != null)
         {
             LayoutPanel.Dispose();
