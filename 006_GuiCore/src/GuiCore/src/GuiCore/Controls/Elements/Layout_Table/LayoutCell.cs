@@ -405,7 +405,7 @@ namespace guicore.controls.element
                 System.Drawing.Size ParentSize = this.Parent.Size;
                 System.Drawing.Point NewCellFinalLocation = this.Location;
                 if (NewCellFinalLocation.X + mouseX >= ParentSize.Width - 10 || this.Location.Y + mouseY >= ParentSize.Height - 10)
-                    return false;
+                    return this._isResizing;
             }
 
             if (this._isResizingSetting)
