@@ -59,6 +59,7 @@ namespace App.Panels
 			this.mtw = basePanel.mtw;
 			this.browser = basePanel.browser;
 			this.connection = basePanel.connection;
+			this.basepanel = basePanel.basepanel;
 		}
 
 
