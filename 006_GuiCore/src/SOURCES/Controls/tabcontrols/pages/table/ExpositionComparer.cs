@@ -13,6 +13,10 @@ namespace guicore.dataview
             {
                 return exposition.CompareTo(exposition2);
             }
+            if ((exposition == null) && (exposition2 == null))
+            {
+                return 0;
+            }
             if (exposition == null)
             {
                 return -1;
