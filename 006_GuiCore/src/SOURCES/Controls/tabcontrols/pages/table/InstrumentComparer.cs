@@ -15,7 +15,7 @@ namespace guicore.dataview
             }
             if (i1 == null)
             {
-                return -1;
+                return (i2 == null) ? 0 : -1;
             }
             if (i2 == null)
             {
