@@ -82,6 +82,10 @@ namespace guicore.controls.element
 		/// <summary>Show the filter settings of the table</summary>
 		public void ShowFilter(object sender, EventArgs e)
 		{
+			if (this.filterCollection == null)
+			{
+				this.filterCollection = new LayoutFilterCollection(this);
+			}
 			OptionsDialog dialog = new OptionsDialog(this, this.filterCollection);
 			if (dialog.ShowDialog() == DialogResult.OK)
 			{
@@ -92,6 +96,10 @@ namespace guicore.controls.element
 		/// <summary>Switch the filters off, keeping them</summary>
 		public void CancelFilter(object sender, EventArgs e)
 		{
+			if (this.filterCollection == null)
+			{
+				this.filterCollection = new LayoutFilterCollection(this);
+			}
 			ApplyFilters(false, this.filterCollection.Filters);
 		}
 
