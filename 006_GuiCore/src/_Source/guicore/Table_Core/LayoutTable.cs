@@ -538,19 +538,21 @@ namespace guicore.controls.element
 		#region Items
 		public void Clear()
 		{
-			LayoutRowList oldRows;
+			List<LayoutRow> oldRows;
 			lock (layoutRows)
 			{
-				oldRows = layoutRows;
-				layoutRows = new LayoutRowList();
+				oldRows = layoutRows.toList();
+				while (layoutRows.Count > 0) layoutRows.removeAt(layoutRows.Count - 1);
 				this.groupRows.Clear();
 				if (this.totalRow != null)
 				{
+					oldRows.Remove(this.totalRow);
 					layoutRows.add(this.totalRow);
 					totalRow.SetClearFlag(true);
 				}
+				layoutRows.rebuildArray();
 			}
-			RemoveRows(oldRows.toList());
+			RemoveRows(oldRows);
 		}
 
 		public void UpdateAllItems()
@@ -2721,7 +2723,10 @@ namespace guicore.controls.element
 						if ((this.paintSuspended == false) && (this.bufferedGraphics != null))
 						{
 							this.DoPaint(bufferedGraphics.Graphics, true);
-							bufferedGraphics.Render(Graphics.FromHwnd(this.Handle));
+							using (Graphics hwndGraphics = Graphics.FromHwnd(this.Handle))
+							{
+								bufferedGraphics.Render(hwndGraphics);
+							}
 						}
 				}
 			}
