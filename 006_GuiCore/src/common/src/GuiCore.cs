@@ -1088,7 +1088,7 @@ namespace guicore
 					}
 				}
 
-				if( insType != "" )
+				if( insType != "" && subMenuItem != null )
 				{
 					menuItem.DropDownItems.Add( subMenuItem );
 				}
@@ -1284,7 +1284,7 @@ namespace guicore
 
 				if( orderList != null )
 				{
-					foreach( Order o in order.Account.OrderList )
+					foreach( Order o in orderList )
 					{
 						if (o != order)
 							bindtoCombobox.Items.Add(o);
