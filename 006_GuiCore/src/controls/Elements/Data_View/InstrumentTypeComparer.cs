@@ -16,11 +16,11 @@ namespace guicore.dataview
             {
                 return valueX.CompareTo(valueY);
             }
-            else if (valueX == null)
+            else if (valueX == null && valueY != null)
             {
                 return -1;
             }
-            else if (valueY == null)
+            else if (valueX != null)
             {
                 return 1;
             }
