@@ -242,9 +242,9 @@ namespace guicore.controls.panels
         if (set != null)
         {
           BottomPanelExpanded = set.BottomPanelExpanded;
-          TopPanelExpanded = set.LeftPanelExpanded;
-          LeftPanelExpanded = set.RightPanelExpanded;
-          RightPanelExpanded = set.TopPanelExpanded;
+          TopPanelExpanded = set.TopPanelExpanded;
+          LeftPanelExpanded = set.LeftPanelExpanded;
+          RightPanelExpanded = set.RightPanelExpanded;
         }
 
         base.Settings = value;
