@@ -18,7 +18,7 @@ namespace guicore.dataview
 			}
 			if (left == null)
 			{
-				return -1;
+				return right == null ? 0 : -1;
 			}
 			if (right == null)
 			{
