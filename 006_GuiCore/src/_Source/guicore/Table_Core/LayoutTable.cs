@@ -850,6 +850,7 @@ namespace guicore.controls.element
 		{
 			PrintDocument doc = new PrintDocument();
 			pageSettings = doc.DefaultPageSettings;
+			pageSettings.Landscape = true;
 			printerSettings = doc.PrinterSettings;
 			doc.Dispose();
 		}

@@ -27,7 +27,7 @@ namespace App.Layout
 		{
 			printRows = rows;
 			columnWidths = widths;
-			PrinterSettings.DefaultPageSettings.Landscape = true;
+			DefaultPageSettings.Landscape = true;
 			this.image = image;
 			this.title = title;
 			this.fitToPage = fitToPage;
