@@ -36,11 +36,12 @@ namespace guicore.controls.element
 			get
 			{
 				ColumnFilterSettings v = new ColumnFilterSettings();
-				v.agn(Column.TableItemIndex);
+				v.agn(ColumnIndex);
 				v.agp(Operation);
 				v.agr(What);
 				v.agr(Enabled);
-				v.Range = Column.Collection;
+				if (Column != null)
+					v.Range = Column.Collection;
 				return v;
 			}
 			set
