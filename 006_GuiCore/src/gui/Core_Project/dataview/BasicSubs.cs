@@ -145,8 +145,8 @@ namespace guicore.dataview
 		public override int Compare(object x, object y)
 		{
 			long l, ly;
-			l = ((DateTime)x).Date.Ticks;
-			ly = ((DateTime)y).Date.Ticks;
+			l = ((bool)x) ? 1 : 0;
+			ly = ((bool)y) ? 1 : 0;
 
 			if (l > ly)
 				return 1;
@@ -174,10 +174,10 @@ namespace guicore.dataview
 			object objToCompare;
 			if (value != null && TryParse(strValue, out objToCompare))
 			{
-				DateTime d1 = ((DateTime)value).Date;
-				DateTime d2 = ((DateTime)objToCompare).Date;
-				long l = d1.Ticks;
-				long l2 = d2.Ticks;
+				bool d1 = (bool)value;
+				bool d2 = (bool)objToCompare;
+				long l = d1 ? 1 : 0;
+				long l2 = d2 ? 1 : 0;
 				if (compareRule == 0)
 				{
 					return l == l2;
@@ -227,7 +227,8 @@ namespace guicore.dataview
 		/// <returns>Успешно ли распарсенно</returns>
 		public override bool TryParse(string strValue, out object value)
 		{
-			return (bool)(value = this.Parse(strValue));
+			value = this.Parse(strValue);
+			return (bool)value || strValue.Trim().ToLower() == bool.FalseString.ToLower();
 		}
 	}
 }
