@@ -311,6 +311,10 @@ namespace App.Forms
 					{
 						result.Append(ex.Message);
 					}
+					catch (ArgumentOutOfRangeException ex)
+					{
+						result.Append(ex.Message);
+					}
 				}
 				result.Append(StringTable.LoadText224());
 			}
