@@ -164,6 +164,7 @@ namespace App.Layout
 		{
 			LayoutColumnSettings fcsl = new LayoutColumnSettings();
 			fcsl.ColumnCollection = ColumnCollection;
+			fcsl.FColIndex = FColIndex;
 			fcsl.FColumnWidth = FColumnWidth;
 			fcsl.FResizeWeight = FResizeWeight;
 			fcsl.FDisplayIndex = FDisplayIndex;
