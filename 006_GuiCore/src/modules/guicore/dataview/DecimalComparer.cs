@@ -10,6 +10,10 @@ namespace guicore.dataview
     {
         public override int Compare(object x, object y)
         {
+            if (x == null)
+                return (y == null) ? 0 : -1;
+            if (y == null)
+                return 1;
             decimal dx = (decimal)x;
             decimal dy = (decimal)y;
             if (dx > dy)
@@ -92,7 +96,9 @@ namespace guicore.dataview
 
         public override string ToString(object value)
         {
-            double d = (double)value;
+            if (value == null)
+                return string.Empty;
+            double d = (double)(decimal)value;
             int di = (int)d;
             if (System.Math.Abs(d - di) > 0)
                 n3i.NumberDecimalDigits = 2;
