@@ -37,6 +37,8 @@ namespace Indicators
             double variance1 = 0.0;
             double variance2 = 0.0;
             int remaining = this.period;
+            index1 += this.firstShift;
+            index2 += this.secondShift;
             while ((index1 > 0) && ((index2 > 0) && (remaining > 0)))
             {
                 double value1 = SeriesMath.Calculate(dataProvider1, seriesIndex1, ref index1);
