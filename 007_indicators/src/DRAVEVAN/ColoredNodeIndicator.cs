@@ -225,14 +225,14 @@ namespace Indicators
                 double valueO = sourceIndicator.GetSeriesValue(lastIndex + shift, 0);
                 double valueD = sourceIndicator.GetSeriesValue(lastIndex + shift, 1);
                 double courentP = Math.Abs(valueO - valueD);
-                double lastP = SeriesMath.GetValue(this, 0, lastIndex - shift - 1);
+                double lastP = GetSeriesValue(lastIndex + shift - 1, 0);
                 SetData(lastIndex, 0, courentP);
 
                 shift = GetShift(1);
                 valueD = sourceIndicator.GetSeriesValue(lastIndex + shift, 1);
                 double valueC = sourceIndicator.GetSeriesValue(lastIndex + shift, 2);
                 double valueDC = -Math.Abs(valueD - valueC);
-                double lastValueDC = SeriesMath.GetValue(this, 1, lastIndex - shift - 1);
+                double lastValueDC = GetSeriesValue(lastIndex + shift - 1, 1);
                 SetData(lastIndex, 1, valueDC);
 
                 if (courentP > lastP)                
