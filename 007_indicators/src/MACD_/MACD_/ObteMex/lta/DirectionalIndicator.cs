@@ -178,11 +178,10 @@ namespace Indicators
 					UpMove = 0;
 					DownMove = 0;
 				}
-				DIPlus[ii]     = UpMove;
-				DIMinus[ii]    = DownMove;
-				
 				UpMove = UpMove * (1.0f/iDI) + DIPlus[ii-1  ] * (1.0f - 1.0f/iDI);
 				DownMove = DownMove * (1.0f/iDI) + DIMinus[ii-1  ] * (1.0f - 1.0f/iDI);
+				DIPlus[ii]     = UpMove;
+				DIMinus[ii]    = DownMove;
 				
 				double sum = UpMove + DownMove;
 				if(Math.Abs(sum) > 0)
@@ -193,7 +192,7 @@ namespace Indicators
 				{
 					ADX[ii] = double.NaN;
 				}
-				double result = ADX[ii] * (1.0f/iADX) + ADX[ii-1 ] * (1.0f - 1.0f/iADX);
+				double result = ADX[ii] * (1.0f/iADX) + GetSeriesValue(ii-1, 0) * (1.0f - 1.0f/iADX);
 				SetData(ii,0, result);
 				SetData(ii,1, DownMove);
 				SetData(ii,2, UpMove);
@@ -297,9 +296,9 @@ namespace Indicators
 				ADX.Clear();
 				ADX.AddRange( volume );
 				DIMinus.Clear();
-				DIMinus.AddRange( volBuy );
+				DIMinus.AddRange( low );
 				DIPlus.Clear();
-				DIPlus.AddRange( open);
+				DIPlus.AddRange( high);
 				SetSeries( result, datetime, endTimes );
 			}
 			
