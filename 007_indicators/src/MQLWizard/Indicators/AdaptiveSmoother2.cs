@@ -322,7 +322,7 @@ namespace Indicators
 
 					if (i > 5)
 					{
-						double prevDeNmrVal = MstValues[0];
+						double prevDeNmrVal = MstValues[1];
 
 						AhiRawValues.Add(ReadSourceValue(inData, index, i));
 						PlusDmRaw.Add(getDataArray(AhiRawValues, prevDeNmrVal));
