@@ -119,7 +119,7 @@ namespace Indicators
 
                 double open, close, vol;
 
-                for (int i = 0; i < m_LevelCount; i++)
+                for (int i = 0; i < m_LevelCount && i < count; i++)
                 {
                     OpenTimeOut.Add(s.GetBarOpenTime(i));
                     CloseTimeOut.Add(s.GetBarCloseTime(i));
