@@ -109,7 +109,7 @@ namespace Indicators {
                     SetData(last, 1, 0);
                 }
                 else {
-                    double prev = SeriesMath.GetValue(this, 10, last - 1);
+                    double prev = SeriesMath.GetValue(this, 1, last - 1);
                     double l0 = ds.GetSeriesValue(last, 10);
                     double o = SeriesMath.CalcMin(ds, 10, last, shortPeriod, longPeriod, prev);
 
