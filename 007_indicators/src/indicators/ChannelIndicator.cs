@@ -78,9 +78,10 @@ namespace Indicators{
 				IDataCacheAccessProvider dcap = CheckDataProvider(sender,TextStore.ReadText2814x30()) as IDataCacheAccessProvider;
 				Int32 calcIndex = sender.SeriesLength-1;
 
-				Double MIN;
-				Double MAX;
-				dcap.GetMinMax(out MIN, out MAX, calcIndex-TIMEWParam, TIMEWParam);
+				Double MIN = Double.NaN;
+				Double MAX = Double.NaN;
+				if (calcIndex >= TIMEWParam)
+					dcap.GetMinMax(out MIN, out MAX, calcIndex-TIMEWParam, TIMEWParam);
 
 				Int32 offset = (dcap.DataType == DataType.NONE)? (1) : ((Int32)dcap.DataType);
 
