@@ -129,13 +129,13 @@ namespace Indicators
 					int indexMin = -1; // min index
 					FindMaxMin(sender, index-1, period, ref indexMax, ref indexMin);
 					if (indexMax != -1)
-						if (sender.DataType == DataType.Close)
-							SetData(indexMax, 1, sender.GetSeriesValue(indexMax, 3));
+						if (sender.DataType != DataType.Close)
+							SetData(indexMax, 1, sender.GetSeriesValue(indexMax, 2));
 						else
 							SetData(indexMax, 1, sender.GetSeriesValue(indexMax, (int)sender.DataType));
 					if (indexMin != -1)
-						if (sender.DataType == DataType.Close)
-							SetData(indexMin, 0, sender.GetSeriesValue(indexMin, 2));
+						if (sender.DataType != DataType.Close)
+							SetData(indexMin, 0, sender.GetSeriesValue(indexMin, 3));
 						else
 							SetData(indexMin, 0, sender.GetSeriesValue(indexMin, (int)sender.DataType));
 				} // if()
@@ -164,12 +164,12 @@ namespace Indicators
 						int indexMax = -1; // max index
 						int indexMin = -1; // min index
 						FindMaxMin(p, index-1, period, ref indexMax, ref indexMin);
-						if (p.DataType == DataType.Close)
+						if (p.DataType != DataType.Close)
 						{
 							if(indexMax != -1)
-								vals1[indexMax] = p.GetSeriesValue(indexMax, 3);
+								vals1[indexMax] = p.GetSeriesValue(indexMax, 2);
 							if(indexMin != -1)
-								vals0[indexMin] = p.GetSeriesValue(indexMin, 2);
+								vals0[indexMin] = p.GetSeriesValue(indexMin, 3);
 						} else {
 							if (indexMax != -1)
 								vals1[indexMax] = p.GetSeriesValue(indexMax, (int)p.DataType);
