@@ -81,7 +81,7 @@ namespace Indicators{
 				List<Double> data = new List<Double>(lenSource);
 				List<Double> source = new List<Double>(lenSource);
 
-				for (Int32 i = 0; i < TIMEWParam; i++) {
+				for (Int32 i = 0; i < TIMEWParam && i < lenSource; i++) {
 					times.Add(sender.GetBarOpenTime(i));
 					ends.Add(sender.GetBarCloseTime(i));
 					source.Add(SeriesMath.ov(sender, i));
