@@ -88,7 +88,6 @@ namespace Indicators
 				else
 				{
 					SetData   (   i   ,   0   ,   double   .   NaN   )   ;
-					SetData   (   i   ,   1   ,   double   .   NaN   )   ;
 				}
 			}
 			base.OnNewSeriesData(sender,timePoint);
