@@ -169,7 +169,7 @@ namespace Trading
         {
             base.OnLoadCache(dataCache);
             if (_waitingSettings != null && dataCache.Loaded && IsHandleCreated)
-                BeginInvoke(new MethodInvoker(delegate { SpecialSettings = _waitingSettings; }));
+                BeginInvoke(new MethodInvoker(delegate { SpecialSettings = SpecialSettings; }));
         }
 
         protected override void OnRemoveCache(BaseDataCache dataCache)
@@ -224,8 +224,6 @@ namespace Trading
         {
             get
             {
-                if (_waitingSettings != null)
-                    return _waitingSettings;
                 ItemListSettings2 Settings = new ItemListSettings2();
                 List<ITableItem> items = _layoutTable.Items;
                 List<InstrumentOrderSettings> orderSettingsList = new List<InstrumentOrderSettings>();
@@ -233,6 +231,8 @@ namespace Trading
                 {
                     orderSettingsList.Add(new InstrumentOrderSettings(order));
                 }
+                if (_waitingSettings != null)
+                    orderSettingsList.AddRange(_waitingSettings.Orders);
                 Settings.Orders = orderSettingsList.ToArray();
                 return Settings;
             }
@@ -243,6 +243,7 @@ namespace Trading
                 if (Settings != null)
                 {
                     List<object> itemList = new List<object>();
+                    List<InstrumentOrderSettings> waitingList = new List<InstrumentOrderSettings>();
                     InstrumentOrderSettings[] orderSettingsList = Settings.Orders;
                     if (orderSettingsList != null)
                     {
@@ -254,7 +255,7 @@ namespace Trading
                                 Instrument instr = ControlPoint.GetInstrument(symbol);
                                 if (instr == null)
                                 {
-                                    _waitingSettings = Settings;
+                                    waitingList.Add(orderSettings);
                                     continue;
                                 }
                                 InstrumentItem order = new InstrumentItem(instr, ControlPoint);
@@ -271,6 +272,11 @@ namespace Trading
                     }
                     _layoutTable.Clear();
                     _layoutTable.AddItemList(itemList);
+                    if (waitingList.Count > 0)
+                    {
+                        _waitingSettings = new ItemListSettings2();
+                        _waitingSettings.Orders = waitingList.ToArray();
+                    }
                 }
             }
         }
