@@ -45,8 +45,11 @@ namespace Trading
 
         protected override void OnClosing(CancelEventArgs e)
         {
-            settings.AutoNetting = autoNettingCheckBox.Checked;
-            settings.WarnsAutonetting = warnAutoNettingCheckBox.Checked;
+            if (DialogResult == DialogResult.OK)
+            {
+                settings.AutoNetting = autoNettingCheckBox.Checked;
+                settings.WarnsAutonetting = warnAutoNettingCheckBox.Checked;
+            }
             base.OnClosing(e);
         }
 
