@@ -88,9 +88,9 @@ namespace Trading
 		public override bool Compare(object value, string strValue, int compareRule)
 		{
 			object obj = default(object);
-			if (value != null && TryParse(strValue, out obj))
+			int num = default(int);
+			if (value != null && int.TryParse((string)value, out num) && TryParse(strValue, out obj))
 			{
-				int num = (int)value;
 				int num2 = (int)obj;
 				switch (compareRule)
 				{
