@@ -103,6 +103,7 @@ internal partial class InstrumentPanel2 {
   /// </summary>
   private void ee(string symbol, int period) {
     core.data.Instrument instrument = string.IsNullOrEmpty(symbol) ? null : base.ControlPoint.GetInstrument(symbol);
+    this.mainPeriod = period;
     if (instrument != this.currentInstrument) this.bfa = instrument;
     else this.ee(period, this.basePeriod);
   }
