@@ -129,6 +129,10 @@ namespace App
 			copy.name = name;
 			copy.notesUrl = notesUrl;
 			copy.downloadUrl = downloadUrl;
+			copy.fileName = fileName;
+			copy.fileSize = fileSize;
+			copy.downloaded = downloaded;
+			copy.enabled = enabled;
 			if (locales != null)
 			{
 				copy.locales = new string[locales.Length];
