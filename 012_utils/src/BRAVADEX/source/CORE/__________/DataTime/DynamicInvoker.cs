@@ -201,12 +201,18 @@ namespace utils
 				if (needCallMethods())
 				{
 					busy = true;
+					try
+					{
 					Invocation.DelegateInvoker[] invokes = GetMethodInvokes();
                     if (invokes != null && invokes.Length > 0)
 						foreach (Invocation.DelegateInvoker invoke in invokes)
 							invoke.Invoke();
+					}
+					finally
+					{
 				
 					busy = false;
+					}
 
 				}
 			}
