@@ -412,7 +412,7 @@ namespace utils {
 		public static unsafe string StringFromPointer( byte* pByte, int offset, int length ) {
 			string tString = "";
 			if ( length <= 0 ) {
-				for ( int i = 0; ( i < length && pByte[offset] != 0 ); i++ ) {
+				for ( int i = 0; pByte[offset] != 0; i++ ) {
 					tString = tString + (char)pByte[offset++];
 				}
 			}
@@ -977,7 +977,7 @@ namespace utils {
 
 		public static double Ratio( double number, double ratio, bool toLowerLimit ) {
 			double halfRatio = ratio / 2;
-			double modul = Math.Abs( number ) % ratio;
+			double modul = number - Math.Floor( number / ratio ) * ratio;
 			double lowerBound = number - modul;
 			if ( toLowerLimit ) {
 				return lowerBound;
@@ -995,9 +995,9 @@ namespace utils {
 			decimal round, relative;
 			decimal p = 1.0m;
 			for ( int i = 1 ; i <= b ; i++ ) p *= 10.0m;
-			round = (decimal)( (int)( p * a ) );
+			round = Math.Floor( p * a );
 			round /= p;
-			relative = p * a - (decimal)( (int)( p * a ) );
+			relative = p * a - Math.Floor( p * a );
 			round += ( relative < 0.5m ) ? 0.0m : ( 1.0m / p );
 			return round;
 		}
