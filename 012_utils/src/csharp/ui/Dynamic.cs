@@ -172,6 +172,7 @@ namespace utils.win32
 		public virtual void Dispose()
 		{
 			System.Runtime.InteropServices.Marshal.FreeHGlobal(dc);
+			dc = IntPtr.Zero;
 		}
 	}
 }
