@@ -87,14 +87,19 @@ namespace utils.dde
 				return;
 			}
 			IntPtr hsz = CreateStringHandle(itemId);
+			IntPtr hPokeResult;
 			try
 			{
 				uint result = 0;
-				i.DdeNative.DdeClientTransaction(data, (uint)data.Length, topic.ConversationHandle, hsz, format, i.DdeNative.XTYP_POKE, TransactionTimeout, ref result);
+				hPokeResult = i.DdeNative.DdeClientTransaction(data, (uint)data.Length, topic.ConversationHandle, hsz, format, i.DdeNative.XTYP_POKE, TransactionTimeout, ref result);
 			}
 			finally
 			{
 				i.DdeNative.DdeFreeStringHandle(instanceId, hsz);
+			}
+			if (hPokeResult == IntPtr.Zero)
+			{
+				return;
 			}
 			ItemDescriptor item = topic[itemId];
 			if (item != null)
