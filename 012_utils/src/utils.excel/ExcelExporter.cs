@@ -532,7 +532,7 @@ namespace utils.excel
 			try
 			{
 				object[] paramsTime         = new object[1];
-				paramsTime[0]               = System.Convert.ToChar(col + 65) + StringTable.RNG_SEP() + System.Convert.ToChar(col + 65);
+				paramsTime[0]               = System.Convert.ToChar(col + 64) + StringTable.RNG_SEP() + System.Convert.ToChar(col + 64);
 				object cellColumn           = xlWS.GetType().InvokeMember(StringTable.COLUMN_AUTO_FIT(), BindingFlags.GetProperty, null, xlWS, paramsTime);
 				paramsTime[0]               = width;
 				cellColumn.GetType().InvokeMember(StringTable.COLUMN_WIDTH(), BindingFlags.SetProperty, null, cellColumn, paramsTime);
@@ -639,6 +639,8 @@ namespace utils.excel
 			DDEDisconnect();
 			CleanUp();
 			NullObj();
+			CellsObjects.Clear();
+			CellsTypes.Clear();
 			GC.GetTotalMemory(true);
 
 			return true;
@@ -710,7 +712,7 @@ namespace utils.excel
 		/// <returns>True if succeeded, else false.</returns>
 		public bool ClearRow(int row, int col, int length)
 		{
-			return ClearData(row, col, row, col + length);
+			return ClearData(row, col, row, col + length - 1);
 		}
 
 		/// <summary>
@@ -820,7 +822,7 @@ namespace utils.excel
 		private void WorkbookCloseBeforeHandler(object workbook, ref bool cancel) 
 		{
 			string closeFileName=(string)workbook.GetType().InvokeMember(StringTable.NAME(), BindingFlags.GetProperty, null, workbook, null);
-			if(closeFileName==this.fileName) 
+			if(closeFileName==Path.GetFileName(this.fileName)) 
 				Disconnect();
 		}
 		
