@@ -85,11 +85,11 @@ namespace utils
 			if(this.queue.Count > 0)
 				foreach (var item in queue)
 				{
-					if(queueCount - index < maxSize)
+					if(queueCount - index <= maxSize)
 						tmpArr.Add(item);
 					index++;
 				}
-			if(lastItem != null && queueCount - index < maxSize)
+			if(lastItem != null && queueCount - index <= maxSize)
 				tmpArr.Add(this.lastItem);
 
 			return tmpArr;
