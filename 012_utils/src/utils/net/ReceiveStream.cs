@@ -134,7 +134,7 @@ namespace utils.net{
 				FSocket = null;
 			}
 			FReceiveThread = null;
-			if ( !FBreakReceive )
+			if ( !FBreakReceive && FState != ConnectState.Disconnecting )
 				CallOnConnectionLost();
 			FState = ConnectState.Disconnected;
 		} 
