@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Security;
@@ -14,6 +15,9 @@ namespace App.Encryption
     internal partial class FrameReader
     {
         private TcpClient client;
+
+        // host names given to ParseEndPoint, by the end point they were resolved to
+        private static readonly Dictionary<IPEndPoint, string> hostNames = new Dictionary<IPEndPoint, string>();
 
         internal FrameReader(IBufferedProcessor processor)
         {
@@ -38,7 +42,8 @@ namespace App.Encryption
             if (colon <= 0 || !int.TryParse(address.Substring(colon + 1), out port) || port <= 0 || port > 65535) return null;
             string host = address.Substring(0, colon).Trim('[', ']');
             IPAddress ip;
-            if (!IPAddress.TryParse(host, out ip))
+            bool named = !IPAddress.TryParse(host, out ip);
+            if (named)
             {
                 try
                 {
@@ -50,7 +55,13 @@ namespace App.Encryption
                     ip = null;
                 }
             }
-            return ip == null ? null : new IPEndPoint(ip, port);
+            if (ip == null) return null;
+            IPEndPoint endPoint = new IPEndPoint(ip, port);
+            if (named)
+            {
+                lock (hostNames) hostNames[endPoint] = host;
+            }
+            return endPoint;
         }
 
         internal bool Connected
@@ -81,7 +92,12 @@ namespace App.Encryption
                     if (secure)
                     {
                         SslStream ssl = new SslStream(stream, false);
-                        ssl.AuthenticateAsClient(endPoint.Address.ToString());
+                        string targetHost;
+                        lock (hostNames)
+                        {
+                            if (!hostNames.TryGetValue(endPoint, out targetHost)) targetHost = endPoint.Address.ToString();
+                        }
+                        ssl.AuthenticateAsClient(targetHost);
                         stream = ssl;
                     }
                     client = tcp;
