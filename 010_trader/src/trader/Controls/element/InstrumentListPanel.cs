@@ -87,7 +87,7 @@ namespace Trading
 			if(FirstLoad)
 				SetAutoPanelSize();
 			if(mWaitingSettings != null && dataCache.Loaded && IsHandleCreated)
-				BeginInvoke(new MethodInvoker(delegate { SpecialSettings = mWaitingSettings; }));
+				BeginInvoke(new MethodInvoker(delegate { SpecialSettings = SpecialSettings; }));
 		}
 
 		/// <summary>
@@ -214,14 +214,14 @@ namespace Trading
 		{
 			get
 			{
-				if(mWaitingSettings != null)
-					return mWaitingSettings;
 				ItemListSettings settings = new ItemListSettings();
 				settings.Settings = mLayoutPanel.Settings;
 				List<ITableItem> itemList = mLayoutPanel.Items;
 				List<InstrumentOrderSettings> saveItems = new List<InstrumentOrderSettings>();
 				foreach(ITableItem item in itemList)
 					saveItems.Add(new InstrumentOrderSettings((InstrumentItem)item));
+				if(mWaitingSettings != null)
+					saveItems.AddRange(mWaitingSettings.NewIList);
 				settings.NewIList = saveItems.ToArray();
 				return settings;
 			}
@@ -232,6 +232,7 @@ namespace Trading
 				if(settings != null)
 				{
 					List<Object> iList = new List<Object>();
+					List<InstrumentOrderSettings> waiting = new List<InstrumentOrderSettings>();
 					if(settings.NewIList != null)
 					{
 						foreach(InstrumentOrderSettings instrument in settings.NewIList)
@@ -242,7 +243,7 @@ namespace Trading
 								Instrument currentInstrument = ControlPoint.GetInstrument(name);
 								if(currentInstrument == null)
 								{
-									mWaitingSettings = settings;
+									waiting.Add(instrument);
 									continue;
 								}
 								InstrumentItem instrumentItem = new InstrumentItem(currentInstrument, ControlPoint);
@@ -263,6 +264,11 @@ namespace Trading
 					mLayoutPanel.Settings = settings.Settings;
 					mLayoutPanel.AddItemList(iList);
 					mLayoutPanel.SelectCell(null);
+					if(waiting.Count > 0)
+					{
+						mWaitingSettings = new ItemListSettings();
+						mWaitingSettings.NewIList = waiting.ToArray();
+					}
 				}
 			}
 		}
