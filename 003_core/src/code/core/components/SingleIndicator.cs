@@ -1000,7 +1000,7 @@ namespace core.components
                 
                 if (periodTicks > lastTime)
                 {
-                    int indexDateTime = length + Placeholder.SessionsBetween(
+                    int indexDateTime = length - 1 + Placeholder.SessionsBetween(
                         lastTime, periodTicks, Period, TimeZone);
                     return GetSeriesValue(indexDateTime, indexSeries);
                 }
@@ -1026,7 +1026,7 @@ namespace core.components
                 if (periodTicks > lastTime)
                 {
                     int openMarket = Placeholder.SessionsBetween(lastTime, periodTicks, Period, TimeZone);
-                    int indexDateTime = length + openMarket;
+                    int indexDateTime = length - 1 + openMarket;
                     return alignLeft ? indexDateTime : indexDateTime + 1;
                 }
             }
