@@ -18,7 +18,7 @@ namespace interfaces.settings {
             if ( value is string ) {
                 string str = ( string ) value;
                 SeriesObject so = this.getSeries( context );
-                for ( int i=0; i < so.DataProvider.SeriesCount; i++ ) {
+                for ( int i=0; so != null && so.DataProvider != null && i < so.DataProvider.SeriesCount; i++ ) {
                     if ( so.DataProvider.GetSeriesName( i ) == str ) {
                         so.setSeriesIndex( i );
                     }
