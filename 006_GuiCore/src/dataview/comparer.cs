@@ -43,6 +43,10 @@ namespace guicore.dataview
 		/// <returns></returns>
 		public override int Compare(object x, object y)
 		{
+			if (x == null)
+				return (y == null) ? 0 : -1;
+			if (y == null)
+				return 1;
 			long timeX, timeY;
 			DateTime dateTimeX = GetTime(x);
 			timeX = dateTimeX.Ticks;

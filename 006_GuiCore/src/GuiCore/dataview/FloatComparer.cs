@@ -30,6 +30,10 @@ namespace guicore.dataview
         }
         public override int Compare(object x, object y)
         {
+            if (x == null)
+                return (y == null) ? 0 : -1;
+            if (y == null)
+                return 1;
             float floatX = (float)x;
             float floatY = (float)y;
             if (floatX > floatY) return 1;

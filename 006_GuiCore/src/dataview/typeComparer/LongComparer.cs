@@ -10,6 +10,10 @@ namespace guicore.dataview
 	{
 		public override int Compare(object x, object y)
 		{
+			if (x == null)
+				return (y == null) ? 0 : -1;
+			if (y == null)
+				return 1;
 			long valueX = (long) x;
 			long valueY = (long) y;
 			if (valueX > valueY)

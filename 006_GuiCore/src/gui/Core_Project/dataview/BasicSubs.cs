@@ -26,6 +26,10 @@ namespace guicore.dataview
 		/// <remarks>ключ сравнения - первое значение</remarks>
 		public override int Compare(object x, object y)
 		{
+			if (x == null)
+				return (y == null) ? 0 : -1;
+			if (y == null)
+				return 1;
 			long l, ly;
 			l = ((DateTime)x).Date.Ticks;
 			ly = ((DateTime)y).Date.Ticks;
@@ -144,6 +148,10 @@ namespace guicore.dataview
 		/// <remarks>ключ сравнения - первое значение</remarks>
 		public override int Compare(object x, object y)
 		{
+			if (x == null)
+				return (y == null) ? 0 : -1;
+			if (y == null)
+				return 1;
 			long l, ly;
 			l = ((bool)x) ? 1 : 0;
 			ly = ((bool)y) ? 1 : 0;

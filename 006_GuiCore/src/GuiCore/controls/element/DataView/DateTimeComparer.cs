@@ -17,6 +17,10 @@ namespace guicore.@dataview
 
         public override int Compare(object x, object y)
         {
+            if (x == null)
+                return (y == null) ? 0 : -1;
+            if (y == null)
+                return 1;
             long nx;
             long ny;
             
