@@ -167,17 +167,17 @@ namespace Indicators
 				int num = SeriesLength - 1;
 				SeriesObject seriesObject = SourceSeries[0];
 				int num2 = num - 1 + GetShift(0);
-				double value = SeriesMath.ov(this, 0, num2);
+				double value = GetSeriesValue(num2, 0);
 				double data = SeriesMath.ov(seriesObject, num, Period1, Shift1, value);
 				SetData(num, 0, data);
 
 				int num3 = num - 1 + GetShift(1);
-				double value2 = SeriesMath.ov(this, 1, num3);
+				double value2 = GetSeriesValue(num3, 1);
 				double data2 = SeriesMath.ov(seriesObject, num, Period2, Shift2, value2);
 				SetData(num, 1, data2);
 
 				int num4 = num - 1 + GetShift(2);
-				double value3 = SeriesMath.ov(this, 2, num4);
+				double value3 = GetSeriesValue(num4, 2);
 				double data3 = SeriesMath.ov(seriesObject, num, Period3, Shift3, value3);
 				SetData(num, 2, data3);
 			}
