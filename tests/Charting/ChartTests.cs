@@ -10,6 +10,7 @@ using utils.settings;
 using Xunit;
 using ChartControl = charting::App.Charting.ChartControl;
 using ChartDataModel = charting::App.Charting.ChartDataModel;
+using ChartHost = charting::App.Charting.ChartHost;
 using IInteractiveWidget = charting::App.Charting.IInteractiveWidget;
 using PricePoint = charting::App.Charting.PricePoint;
 using SeriesOptions = charting::App.Charting.SeriesOptions;
@@ -137,6 +138,21 @@ namespace ProTrader.Tests.Charting
 				Assert.True(line.HitTest(Point.Round(new PointF((a.X + b.X) / 2, (a.Y + b.Y) / 2))));
 				Assert.False(line.HitTest(Point.Round(new PointF((a.X + b.X) / 2, (a.Y + b.Y) / 2 + 30))));
 				Assert.Same(line, model.HitTest(Point.Round(b)));
+			}
+		}
+
+		/// <summary>Delete, with the selected drawing's pane closed, does nothing: it no longer hands the key back to the chart's Delete command.</summary>
+		[Fact]
+		public void DeleteOfADrawingWhosePaneWasClosedDoesNothing()
+		{
+			using (ChartControl chart = CreateChart())
+			{
+				ChartHost pane = chart.AddPane();
+				chart.DoCommand("ToolTrendLine");
+				IInteractiveWidget line = chart.DrawState.CreateWidget(pane);
+				chart.SelectWidget(line);
+				chart.RemovePane(pane);
+				Assert.False(chart.DoCommand("ChartDelete"));
 			}
 		}
 

@@ -9,6 +9,22 @@ namespace ProTrader.Tests.Core
 	[Collection("ResourceConverter")]
 	public class ProgramSettingsTests
 	{
+		/// <summary>The settings editor edits a copy of the terminal settings and applies another copy on OK.</summary>
+		[Fact]
+		public void ACopyOfTheTerminalSettingsKeepsTheInformerAndPrintChoices()
+		{
+			SessionSettings session = new SessionSettings();
+			session.FillInformer = false;
+			session.PrintAlignColumnWidth = false;
+			session.PrintPreviewBefore = false;
+
+			SessionSettings applied = new SessionSettings();
+			applied.Settings = (ICloneable)session.Settings.Clone();
+			Assert.False(applied.FillInformer);
+			Assert.False(applied.PrintAlignColumnWidth);
+			Assert.False(applied.PrintPreviewBefore);
+		}
+
 		[Fact]
 		public void ConnectionsAndTerminalSettingsComeBackFromProgramIni()
 		{

@@ -224,6 +224,30 @@ namespace ProTrader.Tests.GuiCore
 			}
 		}
 
+		/// <summary>The instrument lookup with nothing chosen has no instrument: its panel asks for it when its menu opens.</summary>
+		[Fact]
+		public void InstrumentLookupWithoutSelectionHasNoInstrument()
+		{
+			using (InstrLookup lookup = new InstrLookup())
+			{
+				Assert.Null(lookup.SelectedObject);
+			}
+		}
+
+		/// <summary>A saved filter of a column the table no longer has keeps its settings, so the workspace can still be saved.</summary>
+		[Fact]
+		public void FilterOfAMissingColumnKeepsItsSettings()
+		{
+			global::App.Layout.ColumnFilterSettings saved = new global::App.Layout.ColumnFilterSettings();
+			saved.agn(7);
+			saved.agr("Buy");
+			LayoutFilterComparer filter = new LayoutFilterComparer();
+			filter.Settings = saved;
+			global::App.Layout.ColumnFilterSettings again = (global::App.Layout.ColumnFilterSettings)filter.Settings;
+			Assert.Equal(7, again.Column);
+			Assert.Equal("Buy", again.Value);
+		}
+
 		private static string[] Names(LayoutTable table, bool visibleOnly)
 		{
 			List<string> names = new List<string>();

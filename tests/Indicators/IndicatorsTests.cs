@@ -186,6 +186,78 @@ namespace ProTrader.Tests.Indicators
 			Assert.Equal(100 * (Bars.Close(N - 1) - high) / (high - low), williams.GetSeriesValue(N - 1, 0), 9);
 		}
 
+		[Theory]
+		[InlineData("Aroon Oscillator")]
+		[InlineData("Typical Price Average")]
+		[InlineData("Volume Pressure")]
+		[InlineData("Pivot Points")]
+		public void AShortHistoryLoadsAndTakesANewBar(string name)
+		{
+			IndicatorsPlugin plugin = new IndicatorsPlugin();
+			plugin.Init(null, null);
+			Bars bars = new Bars(3);
+			IDataCacheAccessProvider indicator = Create(plugin, name, bars);
+			bars.Load(4);
+			indicator.OnNextBar(bars);
+			indicator.OnNewSeriesData(bars, bars.GetBarOpenTime(3));
+			Assert.Equal(4, indicator.SeriesLength);
+		}
+
+		/// <summary>A new bar gets the value that the full calculation gives it when the chart is opened again.</summary>
+		[Fact]
+		public void ANewBarOfTheDirectionalIndexGetsTheValueAReloadGives()
+		{
+			IndicatorsPlugin plugin = new IndicatorsPlugin();
+			plugin.Init(null, null);
+			Bars bars = new Bars(N);
+			IDataCacheAccessProvider live = Create(plugin, "Average Directional Index", bars);
+			bars.Load(N + 1);
+			live.OnNextBar(bars);
+			live.OnNewSeriesData(bars, bars.GetBarOpenTime(N));
+			IDataCacheAccessProvider loaded = Create(plugin, "Average Directional Index", new Bars(N + 1));
+			Assert.False(double.IsNaN(loaded.GetSeriesValue(N, 2)));
+			Assert.Equal(loaded.GetSeriesValue(N, 2), live.GetSeriesValue(N, 2), 6);
+		}
+
+		[Fact]
+		public void GatorColoursANewBarAsAReloadDoes()
+		{
+			IndicatorsPlugin plugin = new IndicatorsPlugin();
+			plugin.Init(null, null);
+			for (int n = 20; n < N; n++)
+			{
+				Bars bars = new Bars(n);
+				IDataCacheAccessProvider live = Create(plugin, "Gator Oscillator", bars);
+				bars.Load(n + 1);
+				live.OnNextBar(bars);
+				live.OnNewSeriesData(bars, bars.GetBarOpenTime(n));
+				IDataCacheAccessProvider loaded = Create(plugin, "Gator Oscillator", new Bars(n + 1));
+				Assert.Equal(loaded.GetSeriesNodeColor(n + 5, 0), live.GetSeriesNodeColor(n + 5, 0));
+				Assert.Equal(loaded.GetSeriesNodeColor(n + 3, 1), live.GetSeriesNodeColor(n + 3, 1));
+			}
+		}
+
+		[Fact]
+		public void FractalsMarkTheHighOfAnUpperAndTheLowOfALowerFractal()
+		{
+			IDataCacheAccessProvider fractals = Compute("Fractals");
+			int upper = 0, lower = 0;
+			for (int i = 0; i < N; i++)
+			{
+				if (!double.IsNaN(fractals.GetSeriesValue(i, 1)))
+				{
+					Assert.Equal(Bars.High(i), fractals.GetSeriesValue(i, 1), 9);
+					upper++;
+				}
+				if (!double.IsNaN(fractals.GetSeriesValue(i, 0)))
+				{
+					Assert.Equal(Bars.Low(i), fractals.GetSeriesValue(i, 0), 9);
+					lower++;
+				}
+			}
+			Assert.True(upper > 0 && lower > 0);
+		}
+
 		[Fact]
 		public void DiffRestoredFromItsSavedSettingsKeepsItsSecondSeries()
 		{

@@ -253,6 +253,8 @@ namespace ProTrader.Tests.Trading
 			Until(() => position.TPOrder != null);
 			Assert.Equal(stopLoss, position.SLOrder.Price, 5);
 			Assert.Equal(takeProfit, position.TPOrder.Price, 5);
+			Assert.Equal(Const.VALUE_STOP, position.SLOrder.OrderType);
+			Assert.Equal(Const.VALUE_LIMIT, position.TPOrder.OrderType);
 			Send("close_position", new ClosePositionArgs(position, null));
 		}
 
@@ -307,6 +309,20 @@ namespace ProTrader.Tests.Trading
 			panel.ContextMenuStrip.Close();
 			panel.Dispose();
 			global::guicore.GuiCore.Dispose();
+		}
+
+		[Fact]
+		public void CancelInTheNettingSettingsKeepsTheNettingAsItWas()
+		{
+			app.Settings.AutoNetting = false;
+			Type formType = typeof(trading::plugin.Plugin).Assembly.GetType("Trading.NettingSettingsForm");
+			using (Form form = (Form)Activator.CreateInstance(formType, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { app.Settings, null }, null))
+			{
+				((CheckBox)formType.GetField("autoNettingCheckBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Checked = true;
+				form.DialogResult = DialogResult.Cancel;
+				typeof(Form).GetMethod("OnClosing", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { new System.ComponentModel.CancelEventArgs() });
+			}
+			Assert.False(app.Settings.AutoNetting);
 		}
 
 		[Fact]
