@@ -13,20 +13,20 @@ namespace App.Charting
   internal class SeriesOptions : ICloneable
   {
     #region Data members.
-    private bool autoScale;
+    private bool autoScroll;
     private int selectedPeriod;
     private bool showVolume;
-    private int leftMargin;
+    private int barDistance;
     private int topMargin;
     private int rightMargin;
     private int bottomMargin;
     private ICloneable mainSeries;
-    private bool logScale;
+    private bool scaleLeft;
     private bool invertScale;
-    private int seriesCount;
-    private ICloneable[] series;
+    private int barCount;
+    private ICloneable[] panes;
     private ICloneable[] studies;
-    private bool showToolbar = true;
+    private bool showInfoBox = true;
     private int selectedTemplate = -1;
     private bool showCrosshair = true;
     private Font font = new Font(StringDecryptor.DecryptString330(), 8f);
@@ -34,8 +34,8 @@ namespace App.Charting
     private Color backColor = Color.White;
     private Color gridColor = ChartDefaults.GridColor;
     private int gridWidth = 1;
-    private bool showDateAxis = true;
-    private bool showValueAxis = true;
+    private bool showGrid = true;
+    private bool showLastPrice = true;
     #endregion
 
     #region Accessors.
@@ -56,13 +56,13 @@ namespace App.Charting
     [XmlValueCoverter("chc", typeof(int), XmlValueCoverterAttribute.GET_METHOD)]
     public int GetBarCount()
     {
-      return seriesCount;
+      return barCount;
     }
 
     [XmlValueCoverter("chc", typeof(int), XmlValueCoverterAttribute.SET_METHOD)]
     public void SetBarCount(int value)
     {
-      seriesCount = value;
+      barCount = value;
     }
 
     [HiddenProperty]
@@ -82,13 +82,13 @@ namespace App.Charting
     [XmlValueCoverter("chas", typeof(bool), XmlValueCoverterAttribute.GET_METHOD)]
     public bool GetAutoScroll()
     {
-      return autoScale;
+      return autoScroll;
     }
 
     [XmlValueCoverter("chas", typeof(bool), XmlValueCoverterAttribute.SET_METHOD)]
     public void SetAutoScroll(bool value)
     {
-      autoScale = value;
+      autoScroll = value;
     }
 
     [HiddenProperty]
@@ -108,13 +108,13 @@ namespace App.Charting
     [XmlValueCoverter("chtb", typeof(bool), XmlValueCoverterAttribute.GET_METHOD)]
     public bool GetInfoBox()
     {
-      return showToolbar;
+      return showInfoBox;
     }
 
     [XmlValueCoverter("chtb", typeof(bool), XmlValueCoverterAttribute.SET_METHOD)]
     public void SetInfoBox(bool value)
     {
-      showToolbar = value;
+      showInfoBox = value;
     }
 
     [HiddenProperty]
@@ -134,39 +134,39 @@ namespace App.Charting
     [XmlValueCoverter("chg", typeof(bool), XmlValueCoverterAttribute.GET_METHOD)]
     public bool GetGrid()
     {
-      return showDateAxis;
+      return showGrid;
     }
 
     [XmlValueCoverter("chg", typeof(bool), XmlValueCoverterAttribute.SET_METHOD)]
     public void SetGrid(bool value)
     {
-      showDateAxis = value;
+      showGrid = value;
     }
 
     [HiddenProperty]
     [XmlValueCoverter("chl", typeof(bool), XmlValueCoverterAttribute.GET_METHOD)]
     public bool GetLastPrice()
     {
-      return showValueAxis;
+      return showLastPrice;
     }
 
     [XmlValueCoverter("chl", typeof(bool), XmlValueCoverterAttribute.SET_METHOD)]
     public void SetLastPrice(bool value)
     {
-      showValueAxis = value;
+      showLastPrice = value;
     }
 
     [HiddenProperty]
     [XmlValueCoverter("chls", typeof(bool), XmlValueCoverterAttribute.GET_METHOD)]
     public bool GetScaleLeft()
     {
-      return logScale;
+      return scaleLeft;
     }
 
     [XmlValueCoverter("chls", typeof(bool), XmlValueCoverterAttribute.SET_METHOD)]
     public void SetScaleLeft(bool value)
     {
-      logScale = value;
+      scaleLeft = value;
     }
 
     [HiddenProperty]
@@ -186,13 +186,13 @@ namespace App.Charting
     [XmlValueCoverter("chbd", typeof(int), XmlValueCoverterAttribute.GET_METHOD)]
     public int GetBarDistance()
     {
-      return leftMargin;
+      return barDistance;
     }
 
     [XmlValueCoverter("chbd", typeof(int), XmlValueCoverterAttribute.SET_METHOD)]
     public void SetBarDistance(int value)
     {
-      leftMargin = value;
+      barDistance = value;
     }
 
     [HiddenProperty]
@@ -277,13 +277,13 @@ namespace App.Charting
     [ObjectArrayConverter("chps", typeof(ICloneable), XmlValueCoverterAttribute.GET_METHOD)]
     public ICloneable[] GetPanes()
     {
-      return series;
+      return panes;
     }
 
     [ObjectArrayConverter("chps", typeof(ICloneable), XmlValueCoverterAttribute.SET_METHOD)]
     public void SetPanes(ICloneable[] value)
     {
-      series = value;
+      panes = value;
     }
 
     internal int Period
@@ -294,8 +294,8 @@ namespace App.Charting
 
     internal int BarCount
     {
-      get { return seriesCount; }
-      set { seriesCount = value; }
+      get { return barCount; }
+      set { barCount = value; }
     }
 
     internal int Template
@@ -306,8 +306,8 @@ namespace App.Charting
 
     internal bool AutoScroll
     {
-      get { return autoScale; }
-      set { autoScale = value; }
+      get { return autoScroll; }
+      set { autoScroll = value; }
     }
 
     internal bool ShowVolume
@@ -318,8 +318,8 @@ namespace App.Charting
 
     internal bool ShowInfoBox
     {
-      get { return showToolbar; }
-      set { showToolbar = value; }
+      get { return showInfoBox; }
+      set { showInfoBox = value; }
     }
 
     internal bool ShowCrosshair
@@ -330,26 +330,26 @@ namespace App.Charting
 
     internal bool ShowGrid
     {
-      get { return showDateAxis; }
-      set { showDateAxis = value; }
+      get { return showGrid; }
+      set { showGrid = value; }
     }
 
     internal bool ShowLastPrice
     {
-      get { return showValueAxis; }
-      set { showValueAxis = value; }
+      get { return showLastPrice; }
+      set { showLastPrice = value; }
     }
 
     internal bool ScaleLeft
     {
-      get { return logScale; }
-      set { logScale = value; }
+      get { return scaleLeft; }
+      set { scaleLeft = value; }
     }
 
     internal int BarDistance
     {
-      get { return leftMargin; }
-      set { leftMargin = value; }
+      get { return barDistance; }
+      set { barDistance = value; }
     }
 
     internal Font Font
@@ -390,8 +390,8 @@ namespace App.Charting
 
     internal ICloneable[] Panes
     {
-      get { return series; }
-      set { series = value; }
+      get { return panes; }
+      set { panes = value; }
     }
 
     #endregion
@@ -406,12 +406,12 @@ namespace App.Charting
     public object Clone()
     {
       SeriesOptions clone = (SeriesOptions)MemberwiseClone();
-      if (series != null && series.Length > 0)
+      if (panes != null && panes.Length > 0)
       {
-        ICloneable[] copy = new ICloneable[series.Length];
-        for (int i = 0; i < series.Length; i++)
-          copy[i] = series[i] == null ? null : (ICloneable)series[i].Clone();
-        clone.series = copy;
+        ICloneable[] copy = new ICloneable[panes.Length];
+        for (int i = 0; i < panes.Length; i++)
+          copy[i] = panes[i] == null ? null : (ICloneable)panes[i].Clone();
+        clone.panes = copy;
       }
       return clone;
     }
