@@ -8,148 +8,148 @@ namespace App.Charting
     [ClassConverter("LayerSettings", typeof(ChartLayerSettings))]
     internal class ChartLayerSettings : System.ICloneable
     {
-        private int width;
+        private int height;
         private string[] graphAdditionalNames;
-        private double graphAnalysisSi;
-        private double graphPriceSi;
-        private int graphPriceDs;
+        private double scaleMax;
+        private double scaleMin;
+        private int chartType;
         private Color borderColor = Color.Black;
-        private bool axisVisible = true;
+        private bool autoScale = true;
         private Color textColor = Color.LightGray;
-        private bool graphDisableLine;
+        private bool inverted;
         private bool graphPriceMoveThrottleFlag;
-        private System.ICloneable[] graphSeries;
+        private System.ICloneable[] items;
         [HiddenProperty]
         [XmlValueCoverter("lsw", typeof(int), XmlValueCoverterAttribute.GET_METHOD)]
         public int GetPaneHeight()
         {
-            return width;
+            return height;
         }
 
         [XmlValueCoverter("lsw", typeof(int), XmlValueCoverterAttribute.SET_METHOD)]
         public void SetPaneHeight(int value)
         {
-            width = value;
+            height = value;
         }
 
         [HiddenProperty]
         [XmlValueCoverter("lsds", typeof(int), XmlValueCoverterAttribute.GET_METHOD)]
         public int GetPaneChartType()
         {
-            return graphPriceDs;
+            return chartType;
         }
 
         [XmlValueCoverter("lsds", typeof(int), XmlValueCoverterAttribute.SET_METHOD)]
         public void SetPaneChartType(int value)
         {
-            graphPriceDs = value;
+            chartType = value;
         }
 
         [HiddenProperty]
         [XmlValueCoverter("lsmin", typeof(double), XmlValueCoverterAttribute.GET_METHOD)]
         public double GetPaneMin()
         {
-            return graphPriceSi;
+            return scaleMin;
         }
 
         [XmlValueCoverter("lsmin", typeof(double), XmlValueCoverterAttribute.SET_METHOD)]
         public void SetPaneMin(double value)
         {
-            graphPriceSi = value;
+            scaleMin = value;
         }
 
         [HiddenProperty]
         [XmlValueCoverter("lsmax", typeof(double), XmlValueCoverterAttribute.GET_METHOD)]
         public double GetPaneMax()
         {
-            return graphAnalysisSi;
+            return scaleMax;
         }
 
         [XmlValueCoverter("lsmax", typeof(double), XmlValueCoverterAttribute.SET_METHOD)]
         public void SetPaneMax(double value)
         {
-            graphAnalysisSi = value;
+            scaleMax = value;
         }
 
         [HiddenProperty]
         [XmlValueCoverter("lsauto", typeof(bool), XmlValueCoverterAttribute.GET_METHOD)]
         public bool GetPaneAutoScale()
         {
-            return axisVisible;
+            return autoScale;
         }
 
         [XmlValueCoverter("lsauto", typeof(bool), XmlValueCoverterAttribute.SET_METHOD)]
         public void SetPaneAutoScale(bool value)
         {
-            axisVisible = value;
+            autoScale = value;
         }
 
         [HiddenProperty]
         [XmlValueCoverter("lsinv", typeof(bool), XmlValueCoverterAttribute.GET_METHOD)]
         public bool GetPaneInverted()
         {
-            return graphDisableLine;
+            return inverted;
         }
 
         [XmlValueCoverter("lsinv", typeof(bool), XmlValueCoverterAttribute.SET_METHOD)]
         public void SetPaneInverted(bool value)
         {
-            graphDisableLine = value;
+            inverted = value;
         }
 
         [HiddenProperty]
         [ObjectArrayConverter("lsitems", typeof(ICloneable), XmlValueCoverterAttribute.GET_METHOD)]
         public ICloneable[] GetPaneItems()
         {
-            return graphSeries;
+            return items;
         }
 
         [ObjectArrayConverter("lsitems", typeof(ICloneable), XmlValueCoverterAttribute.SET_METHOD)]
         public void SetPaneItems(ICloneable[] value)
         {
-            graphSeries = value;
+            items = value;
         }
 
         internal int Height
         {
-            get { return width; }
-            set { width = value; }
+            get { return height; }
+            set { height = value; }
         }
 
         internal int ChartType
         {
-            get { return graphPriceDs; }
-            set { graphPriceDs = value; }
+            get { return chartType; }
+            set { chartType = value; }
         }
 
         internal double ScaleMin
         {
-            get { return graphPriceSi; }
-            set { graphPriceSi = value; }
+            get { return scaleMin; }
+            set { scaleMin = value; }
         }
 
         internal double ScaleMax
         {
-            get { return graphAnalysisSi; }
-            set { graphAnalysisSi = value; }
+            get { return scaleMax; }
+            set { scaleMax = value; }
         }
 
         internal bool AutoScale
         {
-            get { return axisVisible; }
-            set { axisVisible = value; }
+            get { return autoScale; }
+            set { autoScale = value; }
         }
 
         internal bool Inverted
         {
-            get { return graphDisableLine; }
-            set { graphDisableLine = value; }
+            get { return inverted; }
+            set { inverted = value; }
         }
 
         internal System.ICloneable[] Items
         {
-            get { return graphSeries; }
-            set { graphSeries = value; }
+            get { return items; }
+            set { items = value; }
         }
 
         public ChartLayerSettings() { }
