@@ -11,8 +11,8 @@ namespace App.Charting
 	{
 		internal static object[] Images;
 
-		private double listDouble;
-		private int listInt;
+		private double markerPrice;
+		private int imageIndex;
 
 		static ColorSwatchSettings()
 		{
@@ -32,26 +32,26 @@ namespace App.Charting
 		[XmlValueCoverter("MarkerImage", typeof(int), XmlValueCoverterAttribute.GET_METHOD)]
 		public int GetMarkerImage()
 		{
-			return listInt;
+			return imageIndex;
 		}
 
 		[XmlValueCoverter("MarkerImage", typeof(int), XmlValueCoverterAttribute.SET_METHOD)]
 		public void SetMarkerImage(int value)
 		{
-			listInt = Math.Max(0, Math.Min(Images.Length - 1, value));
+			imageIndex = Math.Max(0, Math.Min(Images.Length - 1, value));
 		}
 
 		[HiddenProperty]
 		[XmlValueCoverter("smbp", typeof(double), XmlValueCoverterAttribute.GET_METHOD)]
 		public double GetMarkerPrice()
 		{
-			return listDouble;
+			return markerPrice;
 		}
 
 		[XmlValueCoverter("smbp", typeof(double), XmlValueCoverterAttribute.SET_METHOD)]
 		public void SetMarkerPrice(double value)
 		{
-			listDouble = value;
+			markerPrice = value;
 		}
 
 		[HiddenProperty]
@@ -80,15 +80,15 @@ namespace App.Charting
 
 		internal PricePoint Anchor
 		{
-			get { return new PricePoint(time, listDouble); }
-			set { time = value.DateTime; listDouble = value.Price; }
+			get { return new PricePoint(time, markerPrice); }
+			set { time = value.DateTime; markerPrice = value.Price; }
 		}
 
 		/// <summary>0: the arrow up (buy), 1: the arrow down (sell).</summary>
 		internal int ImageIndex
 		{
-			get { return listInt; }
-			set { listInt = value; }
+			get { return imageIndex; }
+			set { imageIndex = value; }
 		}
 	}
 }

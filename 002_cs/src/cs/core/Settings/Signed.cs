@@ -7,26 +7,26 @@ namespace App.Charting
 	[ClassConverter("lhs", typeof(ScaleSettings))]
 	internal class ScaleSettings : SettingsBase
 	{
-		private double scaleFactor;
+		private double price;
 
 		[LocalizedDisplayName(7, "LevelPrice")]
 		[LocalizedCategory(1, "ToolCategory")]
 		[XmlValueCoverter("LevelPrice", typeof(double), XmlValueCoverterAttribute.GET_METHOD)]
 		public double GetLevelPrice()
 		{
-			return scaleFactor;
+			return price;
 		}
 
 		[XmlValueCoverter("LevelPrice", typeof(double), XmlValueCoverterAttribute.SET_METHOD)]
 		public void SetLevelPrice(double value)
 		{
-			scaleFactor = value;
+			price = value;
 		}
 
 		internal double Price
 		{
-			get { return scaleFactor; }
-			set { scaleFactor = value; }
+			get { return price; }
+			set { price = value; }
 		}
 	}
 }
