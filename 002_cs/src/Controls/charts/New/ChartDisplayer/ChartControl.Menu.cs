@@ -107,9 +107,9 @@ namespace App.Charting
 		{
 			menuHost = MainHost;
 			chartMenuItem1.Enabled = !innerPanel.AutoScroll;
-			chartMenuItem2.Checked = optionFlag1;
-			chartMenuItem4.Checked = optionFlag2;
-			chartMenuItem6.Checked = optionFlag9;
+			chartMenuItem2.Checked = showGrid;
+			chartMenuItem4.Checked = showCrosshair;
+			chartMenuItem6.Checked = showVolume;
 			chartMenuItem6.Enabled = provider != null && provider.DataType == interfaces.DataType.OHLC;
 			chartMenuItem7.Checked = FloatingChartVisible;
 			chartMenuItem19.Enabled = selectedWidget != null;
@@ -117,7 +117,7 @@ namespace App.Charting
 			ToolStripMenuItem[] types = new ToolStripMenuItem[] { chartMenuItem8, chartMenuItem9, chartMenuItem10, chartMenuItem11, chartMenuItem12, chartMenuItem13 };
 			for (int i = 0; i < types.Length; i++)
 			{
-				types[i].Checked = i == selectedIndex;
+				types[i].Checked = i == chartType;
 				types[i].Enabled = i >= ChartTypeLine || provider == null || provider.DataType == interfaces.DataType.OHLC;
 			}
 			foreach (ToolStripItem item in chartMenuItem14.DropDownItems)
@@ -140,7 +140,7 @@ namespace App.Charting
 			ToolStripMenuItem root = (ToolStripMenuItem)sender;
 			root.DropDownItems.Clear();
 			root.DropDownItems.AddRange(GuiCore.CreateMultilevelPeriodsMenu(dataCacheControl, new EventHandler(OnPeriodClick)).ToArray());
-			GuiCore.ProcessMultilevelPeriodMenu(root.DropDownItems, new core.data.Period(storedValue1, storedValue2));
+			GuiCore.ProcessMultilevelPeriodMenu(root.DropDownItems, new core.data.Period(chartPeriod, chartBasePeriod));
 		}
 
 		/// <summary>A period chosen; the item without a period asks for one.</summary>
@@ -153,8 +153,8 @@ namespace App.Charting
 					SetPeriod(period.MainPeriod, period.BasePeriod);
 				return;
 			}
-			int main = storedValue1;
-			int basePeriod = storedValue2;
+			int main = chartPeriod;
+			int basePeriod = chartBasePeriod;
 			if (hostPanel != null && hostPanel.WorkSpace != null && GuiCore.ShowSelectPeriod(hostPanel.WorkSpace, ref main, ref basePeriod))
 				SetPeriod(main, basePeriod);
 		}

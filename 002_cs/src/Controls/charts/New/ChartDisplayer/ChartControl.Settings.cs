@@ -29,7 +29,7 @@ namespace App.Charting
 		internal SeriesOptions GetSettings()
 		{
 			SeriesOptions options = new SeriesOptions();
-			options.Period = storedValue1;
+			options.Period = chartPeriod;
 			options.BarCount = barCount;
 			options.Template = -1;
 			for (int i = 0; i < StyleRegistry.Styles.Count; i++)
@@ -39,12 +39,12 @@ namespace App.Charting
 					options.Template = i;
 			}
 			options.AutoScroll = innerPanel.AutoScroll;
-			options.ShowVolume = optionFlag9;
+			options.ShowVolume = showVolume;
 			options.ShowInfoBox = secondaryPanel.Enabled;
-			options.ShowCrosshair = optionFlag2;
-			options.ShowGrid = optionFlag1;
-			options.ShowLastPrice = pricePainter != null ? pricePainter.ShowLabels : optionFlag3;
-			options.ScaleLeft = optionFlag10;
+			options.ShowCrosshair = showCrosshair;
+			options.ShowGrid = showGrid;
+			options.ShowLastPrice = pricePainter != null ? pricePainter.ShowLabels : showLastPrice;
+			options.ScaleLeft = scaleOnLeft;
 			options.BarDistance = innerPanel.BarDistance;
 			options.Font = textSettings.Font;
 			options.ForeColor = textSettings.FontColor;
@@ -59,7 +59,7 @@ namespace App.Charting
 				ChartHost host = hosts[i];
 				ChartLayerSettings pane = new ChartLayerSettings();
 				pane.Height = host.Height;
-				pane.ChartType = selectedIndex;
+				pane.ChartType = chartType;
 				pane.AutoScale = host.Model.Scale.AutoScale;
 				pane.Inverted = host.Model.Scale.Inverted;
 				pane.ScaleMin = host.Model.Scale.MinValue;
@@ -126,12 +126,12 @@ namespace App.Charting
 		{
 			if (options == null)
 				return;
-			optionFlag9 = options.ShowVolume;
-			optionFlag2 = options.ShowCrosshair;
-			optionFlag1 = options.ShowGrid;
-			optionFlag3 = options.ShowLastPrice;
-			optionFlag10 = options.ScaleLeft;
-			optionFlag7 = options.AutoScroll;
+			showVolume = options.ShowVolume;
+			showCrosshair = options.ShowCrosshair;
+			showGrid = options.ShowGrid;
+			showLastPrice = options.ShowLastPrice;
+			scaleOnLeft = options.ScaleLeft;
+			autoScroll = options.AutoScroll;
 			secondaryPanel.Enabled = options.ShowInfoBox;
 			innerPanel.AutoScroll = options.AutoScroll;
 			if (options.BarDistance > 0)
@@ -150,10 +150,10 @@ namespace App.Charting
 				visualSettings = visual;
 			if (options.BarCount > 0)
 				barCount = options.BarCount;
-			if (options.Period != 0 || storedValue1 != 0)
+			if (options.Period != 0 || chartPeriod != 0)
 			{
-				storedValue1 = options.Period;
-				storedValue2 = TimeUnits.GetBasePeriod(options.Period);
+				chartPeriod = options.Period;
+				chartBasePeriod = TimeUnits.GetBasePeriod(options.Period);
 			}
 			// panes, indicators and drawings
 			List<ChartItemSettings> indicators = new List<ChartItemSettings>();

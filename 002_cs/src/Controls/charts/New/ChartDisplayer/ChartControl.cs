@@ -55,9 +55,9 @@ namespace App.Charting
 			painters = new List<ChartPainter>(4);
 			invoker = new utils.DynamicInvoker(1, -1, false);
 			textSettings = (ChartTextSettings)defaultStyle.Clone();
-			storedValue1 = TimeUnits.OneMinute;
-			storedValue2 = TimeUnits.GetBasePeriod(TimeUnits.OneMinute);
-			selectedIndex = ChartTypeCandles;
+			chartPeriod = TimeUnits.OneMinute;
+			chartBasePeriod = TimeUnits.GetBasePeriod(TimeUnits.OneMinute);
+			chartType = ChartTypeCandles;
 			innerPanel = new ChartPanel(this);
 		}
 
@@ -111,9 +111,9 @@ namespace App.Charting
 		{
 			ChartHost host = AddPane();
 			host.ContextMenuStrip = chartMenu;
-			seriesRenderer = CreateSeriesRenderer(selectedIndex);
+			seriesRenderer = CreateSeriesRenderer(chartType);
 			host.Model.AddInteractive(seriesRenderer);
-			secondaryPanel.Enabled = optionFlag4;
+			secondaryPanel.Enabled = showInfoBox;
 			ApplyTextSettings();
 			LayoutPanes();
 		}
@@ -181,18 +181,18 @@ namespace App.Charting
 
 		internal int Period
 		{
-			get { return storedValue1; }
+			get { return chartPeriod; }
 		}
 
 		internal int BasePeriod
 		{
-			get { return storedValue2; }
+			get { return chartBasePeriod; }
 		}
 
 		/// <summary>0 bars, 1 candles, 2 line, 3 area, 4 dots, 5 steps.</summary>
 		internal int ChartType
 		{
-			get { return selectedIndex; }
+			get { return chartType; }
 		}
 
 		/// <summary>Bars to load and show.</summary>
@@ -219,10 +219,10 @@ namespace App.Charting
 
 		internal bool ScaleOnLeft
 		{
-			get { return optionFlag10; }
+			get { return scaleOnLeft; }
 			set
 			{
-				optionFlag10 = value;
+				scaleOnLeft = value;
 				if (pricePainter != null)
 					pricePainter.Stance = value ? Stance.Left : Stance.Right;
 				LayoutPanes();
@@ -235,7 +235,7 @@ namespace App.Charting
 			get { return innerPanel.AutoScroll; }
 			set
 			{
-				optionFlag7 = value;
+				autoScroll = value;
 				innerPanel.AutoScroll = value;
 				RefreshChart();
 			}
@@ -243,10 +243,10 @@ namespace App.Charting
 
 		internal bool ShowGrid
 		{
-			get { return optionFlag1; }
+			get { return showGrid; }
 			set
 			{
-				optionFlag1 = value;
+				showGrid = value;
 				if (pricePainter != null)
 					pricePainter.ShowGrid = value;
 				innerPanel.Renderer.DrawGrid = value;
@@ -257,10 +257,10 @@ namespace App.Charting
 
 		internal bool ShowCrosshair
 		{
-			get { return optionFlag2; }
+			get { return showCrosshair; }
 			set
 			{
-				optionFlag2 = value;
+				showCrosshair = value;
 				foreach (ChartHost host in hosts)
 					host.Crosshair.Active = value;
 				RefreshChart();
@@ -270,10 +270,10 @@ namespace App.Charting
 
 		internal bool ShowVolume
 		{
-			get { return optionFlag9; }
+			get { return showVolume; }
 			set
 			{
-				optionFlag9 = value;
+				showVolume = value;
 				if (pricePainter != null)
 					pricePainter.ShowVolume = value;
 				RefreshChart();
@@ -283,7 +283,7 @@ namespace App.Charting
 
 		internal bool AntiAlias
 		{
-			get { return optionFlag8; }
+			get { return antiAlias; }
 		}
 
 		internal Color ChartBackColor
@@ -332,7 +332,7 @@ namespace App.Charting
 		internal ChartHost AddPane()
 		{
 			ChartHost host = new ChartHost(this);
-			host.Crosshair.Active = optionFlag2;
+			host.Crosshair.Active = showCrosshair;
 			host.Localize(currentLocale);
 			hosts.Add(host);
 			if (hosts.Count > 1)
@@ -465,7 +465,7 @@ namespace App.Charting
 				width = Math.Max(width, host.Model.Scale.MeasureWidth(Font));
 			scaleWidth = width;
 			int plotWidth = Math.Max(1, ClientSize.Width - scaleWidth);
-			innerPanel.SetPlotArea(optionFlag10 ? scaleWidth : 0, plotWidth);
+			innerPanel.SetPlotArea(scaleOnLeft ? scaleWidth : 0, plotWidth);
 			foreach (ChartHost host in hosts)
 				host.RefreshPane();
 			innerPanel.Invalidate();
@@ -515,7 +515,7 @@ namespace App.Charting
 				return;
 			}
 			crosshairHost = host;
-			crosshairX = optionFlag2 ? x : -1;
+			crosshairX = showCrosshair ? x : -1;
 			innerPanel.SetCursor(crosshairX, 0);
 			foreach (ChartHost pane in hosts)
 				pane.Surface.Invalidate();
@@ -631,10 +631,10 @@ namespace App.Charting
 		/// <summary>Another period: the instrument's data of that period, the indicators computed anew.</summary>
 		internal void SetPeriod(int period, int basePeriod)
 		{
-			if (period == storedValue1 && basePeriod == storedValue2 && provider != null)
+			if (period == chartPeriod && basePeriod == chartBasePeriod && provider != null)
 				return;
-			storedValue1 = period;
-			storedValue2 = basePeriod;
+			chartPeriod = period;
+			chartBasePeriod = basePeriod;
 			ConnectProvider();
 			OnSettingsChanged();
 		}
@@ -690,7 +690,7 @@ namespace App.Charting
 				// the chart follows its instrument's quotes: the data cache subscribes them while someone does
 				if (instrument != null)
 					instrument.NewQuoteSecondary += new EventHandler(refreshScheduler.OnCacheChanged);
-				provider = instrument != null ? dataCacheControl.GetDataProvider(symbol, storedValue1, storedValue2) : null;
+				provider = instrument != null ? dataCacheControl.GetDataProvider(symbol, chartPeriod, chartBasePeriod) : null;
 			}
 			if (provider == null)
 			{
@@ -701,14 +701,14 @@ namespace App.Charting
 				RefreshChart();
 				return;
 			}
-			if (provider.DataType != DataType.OHLC && selectedIndex < ChartTypeLine)
+			if (provider.DataType != DataType.OHLC && chartType < ChartTypeLine)
 				SetSeriesRenderer(ChartTypeLine);
 			SeriesDataWrapper data = new SeriesDataWrapper(provider, startDate == DateTime.MinValue ? barCount : int.MaxValue);
 			pricePainter = new ChartPainter(data, true);
-			pricePainter.ShowGrid = optionFlag1;
-			pricePainter.ShowVolume = optionFlag9;
-			pricePainter.ShowLabels = optionFlag3;
-			pricePainter.Stance = optionFlag10 ? Stance.Left : Stance.Right;
+			pricePainter.ShowGrid = showGrid;
+			pricePainter.ShowVolume = showVolume;
+			pricePainter.ShowLabels = showLastPrice;
+			pricePainter.Stance = scaleOnLeft ? Stance.Left : Stance.Right;
 			ApplyVisualSettings(visualSettings);
 			painters.Insert(0, pricePainter);
 			MainHost.Model.Widgets.Insert(0, pricePainter);
@@ -838,14 +838,14 @@ namespace App.Charting
 			pricePainter.ClearTrading();
 			foreach (Order order in instrument.DataCache.OrderList)
 			{
-				if (IsChartInstrument(order) && optionFlag5)
+				if (IsChartInstrument(order) && showOrders)
 					pricePainter.AddOrder(order);
 			}
 			foreach (Account account in instrument.DataCache.AccountList)
 			{
 				foreach (Position position in instrument.DataCache.GetPositionList(account, instrument))
 				{
-					if (optionFlag6)
+					if (showPositions)
 						pricePainter.AddPosition(position);
 				}
 			}
@@ -853,7 +853,7 @@ namespace App.Charting
 
 		private void OnAddOrder(BaseDataCache sender, Order order)
 		{
-			if (IsChartInstrument(order) && optionFlag5)
+			if (IsChartInstrument(order) && showOrders)
 				DynamicInvoker.Invoke(new ActionHandler(delegate { if (pricePainter != null) { pricePainter.AddOrder(order); RefreshChart(); } }), new object[0]);
 		}
 
@@ -865,7 +865,7 @@ namespace App.Charting
 
 		private void OnAddPosition(BaseDataCache sender, Position position)
 		{
-			if (IsChartInstrument(position) && optionFlag6)
+			if (IsChartInstrument(position) && showPositions)
 				DynamicInvoker.Invoke(new ActionHandler(delegate { if (pricePainter != null) { pricePainter.AddPosition(position); RefreshChart(); } }), new object[0]);
 		}
 
@@ -900,7 +900,7 @@ namespace App.Charting
 
 		private void SetSeriesRenderer(int type)
 		{
-			selectedIndex = type;
+			chartType = type;
 			if (MainHost == null)
 				return;
 			if (seriesRenderer != null)
@@ -944,7 +944,7 @@ namespace App.Charting
 			}
 			foreach (ChartHost host in hosts)
 				host.Crosshair.SetColor(settings.CrosshairColor);
-			optionFlag8 = settings.AntiAlias;
+			antiAlias = settings.AntiAlias;
 			RefreshChart();
 		}
 
@@ -974,10 +974,10 @@ namespace App.Charting
 				host.Surface.Font = textSettings.Font;
 			}
 			innerPanel.Font = textSettings.Font;
-			optionFlag2 = textSettings.TimeCursor;
+			showCrosshair = textSettings.TimeCursor;
 			foreach (ChartHost host in hosts)
-				host.Crosshair.Active = optionFlag2;
-			optionFlag5 = textSettings.OrderCursor;
+				host.Crosshair.Active = showCrosshair;
+			showOrders = textSettings.OrderCursor;
 			ApplyVisualSettings(visualSettings);
 			LayoutPanes();
 		}
@@ -1050,7 +1050,7 @@ namespace App.Charting
 			int length = pricePainter.SeriesData.OriginalSeriesLength;
 			SeriesDataWrapper data = new SeriesDataWrapper(indicator, length);
 			ChartPainter painter = new ChartPainter(data, false);
-			painter.ShowGrid = host != MainHost && optionFlag1;
+			painter.ShowGrid = host != MainHost && showGrid;
 			host.Model.AddWidget(painter);
 			painters.Add(painter);
 			pricePainter.ChildWidgets.Add(painter);
@@ -1357,7 +1357,7 @@ namespace App.Charting
 		{
 			if (hostPanel == null)
 				return;
-			using (PeriodPickerForm form = new PeriodPickerForm(hostPanel, storedValue1, barCount, startDate != DateTime.MinValue ? startDate : DateTime.Today.AddDays(-7), currentLocale))
+			using (PeriodPickerForm form = new PeriodPickerForm(hostPanel, chartPeriod, barCount, startDate != DateTime.MinValue ? startDate : DateTime.Today.AddDays(-7), currentLocale))
 			{
 				form.StartDateChosen = startDate != DateTime.MinValue;
 				if (form.ShowDialog(this) == DialogResult.OK)

@@ -53,7 +53,7 @@ namespace App.Charting
 	    private ToolStripMenuItem menuRootItem;
 	    private ToolStripMenuItem chartMenuItem1, chartMenuItem2, chartMenuItem3, chartMenuItem4, chartMenuItem6, chartMenuItem7, chartMenuItem8, chartMenuItem9, chartMenuItem10, chartMenuItem11, chartMenuItem12, chartMenuItem13, chartMenuItem14, chartMenuItem15, chartMenuItem16, chartMenuItem17, chartMenuItem18, chartMenuItem19, chartMenuItem20, chartMenuItem21, chartMenuItem22, chartMenuItem23, chartMenuItem24, chartMenuItem25, chartMenuItem26, chartMenuItem27, chartMenuItem28, chartMenuItem5;
 	    private ToolStripSeparator panelMenuSeparator1, panelMenuSeparator2, chartMenuSeparator1, chartMenuSeparator2, chartMenuSeparator3, chartMenuSeparator4;
-	    private bool optionFlag1 = true, optionFlag2 = true, optionFlag3 = true, optionFlag4 = true, optionFlag9, optionFlag10;
+	    private bool showGrid = true, showCrosshair = true, showLastPrice = true, showInfoBox = true, showVolume, scaleOnLeft;
 
 		private Image image1, image2, image3, image4, image5, image6;
 		private static int instanceCount = 0;
@@ -79,21 +79,21 @@ namespace App.Charting
 		private Hashtable lookupTable = new Hashtable();
 
 		private string currentLocale;
-		private bool optionFlag7 = true;
-		private bool optionFlag5 = true;
-		private bool optionFlag6 = true;
+		private bool autoScroll = true;
+		private bool showOrders = true;
+		private bool showPositions = true;
 		private List<ChartPainter> painters;
 
-		private int storedValue1 = int.MinValue;
-		private int storedValue2 = int.MinValue;
+		private int chartPeriod = int.MinValue;
+		private int chartBasePeriod = int.MinValue;
 
 		private System.Collections.Specialized.OrderedDictionary auxTable = new System.Collections.Specialized.OrderedDictionary(2);
 		internal int gridSpacing = 2;
 
-		private bool optionFlag8 = true;
+		private bool antiAlias = true;
 		public static ChartTextSettings defaultStyle = new ChartTextSettings();
 		FloatingChartForm floatingForm;
-		private int selectedIndex = -1;
+		private int chartType = -1;
 
 		private EventHandler attachedHandler;
 		private ChartDrawState drawState;
