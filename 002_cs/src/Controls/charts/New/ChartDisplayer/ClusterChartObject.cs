@@ -30,16 +30,16 @@ namespace App.Charting
 
 		private ChartDataModel dataModel;
 
-		private bool stateFlag1,stateFlag2;
+		private bool creating,selected;
 
 		private PricePoint currentPoint;
 
-		private bool stateFlag3 = false;
-		private bool stateFlag4 = false;
+		private bool dragging = false;
+		private bool hidden = false;
 		private Point lastPoint = Point.Empty;
 		private TimeRangeSettings3 settings;
 
-		/// <summary>A triangle: three clicks (or a drag and a click) set its corners. stateFlag1: being drawn, stateFlag2: selected, stateFlag3: being dragged, stateFlag4: hidden.</summary>
+		/// <summary>A triangle: three clicks (or a drag and a click) set its corners.</summary>
 		internal LineSeries2()
 		{
 			settings = new TimeRangeSettings3();
@@ -64,19 +64,19 @@ namespace App.Charting
 
 		public bool Visible
 		{
-			get { return !stateFlag4 && settings.GetVisible(); }
-			set { stateFlag4 = !value; }
+			get { return !hidden && settings.GetVisible(); }
+			set { hidden = !value; }
 		}
 
 		public bool Selected
 		{
-			get { return stateFlag2; }
-			set { stateFlag2 = value; }
+			get { return selected; }
+			set { selected = value; }
 		}
 
 		public bool IsCreating
 		{
-			get { return stateFlag1; }
+			get { return creating; }
 		}
 
 		public System.ICloneable Settings
@@ -95,7 +95,7 @@ namespace App.Charting
 
 		internal void BeginCreation()
 		{
-			stateFlag1 = true;
+			creating = true;
 			count = 0;
 		}
 
@@ -123,7 +123,7 @@ namespace App.Charting
 
 		public bool HitTest(Point point)
 		{
-			if (dataModel == null || settings.GetPoint(0).IsEmpty || stateFlag1)
+			if (dataModel == null || settings.GetPoint(0).IsEmpty || creating)
 				return false;
 			PointF[] corners = Corners();
 			for (int i = 0; i < 3; i++)
@@ -141,7 +141,7 @@ namespace App.Charting
 		public bool OnMouseDown(MouseEventArgs e)
 		{
 			PricePoint point = dataModel.ToPricePoint(e.Location);
-			if (stateFlag1)
+			if (creating)
 			{
 				count++;
 				for (int i = count - 1; i < 3; i++)
@@ -149,7 +149,7 @@ namespace App.Charting
 				if (count == 1)
 					lastPoint = e.Location;
 				if (count >= 3)
-					stateFlag1 = false;
+					creating = false;
 				return true;
 			}
 			mode = -1;
@@ -160,13 +160,13 @@ namespace App.Charting
 			}
 			currentPoint = point;
 			lastPoint = e.Location;
-			stateFlag3 = true;
+			dragging = true;
 			return true;
 		}
 
 		public void OnMouseMove(MouseEventArgs e)
 		{
-			if (stateFlag1)
+			if (creating)
 			{
 				if (count > 0)
 				{
@@ -176,7 +176,7 @@ namespace App.Charting
 				}
 				return;
 			}
-			if (!stateFlag3)
+			if (!dragging)
 				return;
 			if (mode >= 0)
 				settings.SetPoint(mode, dataModel.ToPricePoint(e.Location));
@@ -190,7 +190,7 @@ namespace App.Charting
 
 		public void OnMouseUp(MouseEventArgs e)
 		{
-			if (stateFlag1)
+			if (creating)
 			{
 				if (count == 1 && (System.Math.Abs(e.X - lastPoint.X) > MarginSize || System.Math.Abs(e.Y - lastPoint.Y) > MarginSize))
 				{
@@ -199,7 +199,7 @@ namespace App.Charting
 				}
 				return;
 			}
-			stateFlag3 = false;
+			dragging = false;
 			mode = -1;
 		}
 
@@ -213,13 +213,13 @@ namespace App.Charting
 			PointF[] corners = Corners();
 			using (SolidBrush fill = new SolidBrush(settings.FillColor))
 				g.FillPolygon(fill, corners);
-			if (stateFlag2)
+			if (selected)
 				g.DrawPolygon(secondaryPen, corners);
-			g.DrawPolygon(stateFlag1 ? tertiaryPen : primaryPen, corners);
+			g.DrawPolygon(creating ? tertiaryPen : primaryPen, corners);
 			points.Clear();
 			for (int i = 0; i < 3; i++)
 				points.Add(settings.GetPoint(i));
-			if (stateFlag2 || stateFlag1)
+			if (selected || creating)
 				dataModel.PaintHandles(g, lineColor, points.ToArray());
 		}
 	}
