@@ -12,13 +12,13 @@ namespace App.Charting
 			RegisterHotKeys();
 		}
 
-		private HotKey hotKey01;
+		private HotKey chartCategory;
 
-		private HotKey hotKey02;
+		private HotKey chartTypeCategory;
 
 		internal HotKey HotKey03;
 
-		private HotKey hotKey04;
+		private HotKey drawingToolsCategory;
 
 		internal HotKey HotKey05;
 

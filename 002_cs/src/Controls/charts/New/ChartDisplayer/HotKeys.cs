@@ -25,9 +25,9 @@ namespace App.Charting
 
 		private void CreateHotKeys()
 		{
-			hotKey01 = new HotKey(StringDecryptor.DecryptString048());
-			hotKey02 = new HotKey(StringDecryptor.DecryptString220());
-			hotKey04 = new HotKey(StringDecryptor.DecryptString227());
+			chartCategory = new HotKey(StringDecryptor.DecryptString048());
+			chartTypeCategory = new HotKey(StringDecryptor.DecryptString220());
+			drawingToolsCategory = new HotKey(StringDecryptor.DecryptString227());
 			HotKey03 = new HotKey(Shortcut.CtrlShiftS, StringDecryptor.DecryptString006());
 			HotKey05 = new HotKey(Shortcut.CtrlShiftI, StringDecryptor.DecryptString304());
 			HotKey06 = new HotKey(Shortcut.CtrlShiftO, StringDecryptor.DecryptString305());
@@ -63,48 +63,48 @@ namespace App.Charting
 			HotKey36 = new HotKey(Shortcut.CtrlShiftU, StringDecryptor.DecryptString009());
 			HotKey37 = new HotKey(Shortcut.CtrlShiftQ, StringDecryptor.DecryptString010());
 
-			hotKey01.Items.Add(HotKey03);
-			hotKey01.Items.Add(HotKey05);
-			hotKey01.Items.Add(HotKey06);
-			hotKey01.Items.Add(HotKey07);
-			hotKey01.Items.Add(HotKey08);
-			hotKey01.Items.Add(HotKey09);
-			hotKey01.Items.Add(HotKey10);
-			hotKey01.Items.Add(HotKey11);
-			hotKey01.Items.Add(HotKey12);
-			hotKey01.Items.Add(HotKey13);
-			hotKey01.Items.Add(HotKey14);
-			hotKey01.Items.Add(HotKey15);
-			hotKey01.Items.Add(HotKey16);
-			hotKey01.Items.Add(HotKey17);
-			hotKey01.Items.Add(HotKey18);
-			hotKey01.Items.Add(HotKey19);
-			hotKey01.Items.Add(HotKey20);
-			hotKey01.Items.Add(HotKey21);
-			hotKey02.Items.Add(HotKey22);
-			hotKey02.Items.Add(HotKey23);
-			hotKey02.Items.Add(HotKey24);
-			hotKey02.Items.Add(HotKey25);
-			hotKey02.Items.Add(HotKey26);
-			hotKey02.Items.Add(HotKey27);
-			hotKey04.Items.Add(HotKey28);
-			hotKey04.Items.Add(HotKey29);
-			hotKey04.Items.Add(HotKey30);
-			hotKey04.Items.Add(HotKey31);
-			hotKey04.Items.Add(HotKey32);
-			hotKey04.Items.Add(HotKey33);
-			hotKey04.Items.Add(HotKey34);
-			hotKey04.Items.Add(HotKey35);
-			hotKey04.Items.Add(HotKey36);
-			hotKey04.Items.Add(HotKey37);
-			hotKey01.Items.Add(hotKey02);
-			hotKey01.Items.Add(hotKey04);
+			chartCategory.Items.Add(HotKey03);
+			chartCategory.Items.Add(HotKey05);
+			chartCategory.Items.Add(HotKey06);
+			chartCategory.Items.Add(HotKey07);
+			chartCategory.Items.Add(HotKey08);
+			chartCategory.Items.Add(HotKey09);
+			chartCategory.Items.Add(HotKey10);
+			chartCategory.Items.Add(HotKey11);
+			chartCategory.Items.Add(HotKey12);
+			chartCategory.Items.Add(HotKey13);
+			chartCategory.Items.Add(HotKey14);
+			chartCategory.Items.Add(HotKey15);
+			chartCategory.Items.Add(HotKey16);
+			chartCategory.Items.Add(HotKey17);
+			chartCategory.Items.Add(HotKey18);
+			chartCategory.Items.Add(HotKey19);
+			chartCategory.Items.Add(HotKey20);
+			chartCategory.Items.Add(HotKey21);
+			chartTypeCategory.Items.Add(HotKey22);
+			chartTypeCategory.Items.Add(HotKey23);
+			chartTypeCategory.Items.Add(HotKey24);
+			chartTypeCategory.Items.Add(HotKey25);
+			chartTypeCategory.Items.Add(HotKey26);
+			chartTypeCategory.Items.Add(HotKey27);
+			drawingToolsCategory.Items.Add(HotKey28);
+			drawingToolsCategory.Items.Add(HotKey29);
+			drawingToolsCategory.Items.Add(HotKey30);
+			drawingToolsCategory.Items.Add(HotKey31);
+			drawingToolsCategory.Items.Add(HotKey32);
+			drawingToolsCategory.Items.Add(HotKey33);
+			drawingToolsCategory.Items.Add(HotKey34);
+			drawingToolsCategory.Items.Add(HotKey35);
+			drawingToolsCategory.Items.Add(HotKey36);
+			drawingToolsCategory.Items.Add(HotKey37);
+			chartCategory.Items.Add(chartTypeCategory);
+			chartCategory.Items.Add(drawingToolsCategory);
 		}
 
 		/// <summary>The chart category goes into the program's hot key manager (its editor shows and changes the keys).</summary>
 		private void RegisterHotKeys()
 		{
-			HotKeysManager.Instance.AddCategory(hotKey01);
+			HotKeysManager.Instance.AddCategory(chartCategory);
 		}
 
 		/// <summary>All keys with an action.</summary>
@@ -113,7 +113,7 @@ namespace App.Charting
 			get
 			{
 				List<HotKey> keys = new List<HotKey>();
-				Collect(hotKey01, keys);
+				Collect(chartCategory, keys);
 				return keys;
 			}
 		}
@@ -145,7 +145,7 @@ namespace App.Charting
 
 		internal void Localize(string locale)
 		{
-			hotKey01.Localize(locale);
+			chartCategory.Localize(locale);
 		}
 	}
 }
