@@ -13,7 +13,7 @@ namespace App.Charting
 		{
 			chart = chartControl;
 			InitializeComponent();
-			CreateToolbar();
+			CreateSurface();
 			this.Font = ChartDefaults.LabelFont;
 			this.Resize += new EventHandler(HandleResize);
 			this.ContextMenuStripChanged += new EventHandler(HandleContextMenuStripChanged);
@@ -24,7 +24,7 @@ namespace App.Charting
 		public void Localize(string locale)
 		{
 			crosshair.Localize(locale);
-			toolbar.Localize(locale);
+			surface.Localize(locale);
 		}
 
 		private void InitializeComponent()
@@ -41,11 +41,11 @@ namespace App.Charting
 		}
 
 		/// <summary>The drawing surface of the pane (it paints the pane and takes the mouse).</summary>
-		private void CreateToolbar()
+		private void CreateSurface()
 		{
-			toolbar = new ChartToolbarPanel(this);
-			toolbar.Dock = DockStyle.Fill;
-			this.Controls.Add(toolbar);
+			surface = new ChartToolbarPanel(this);
+			surface.Dock = DockStyle.Fill;
+			this.Controls.Add(surface);
 		}
 
 		private void HandleResize(object sender, EventArgs e)
@@ -53,14 +53,14 @@ namespace App.Charting
 			if (!layoutSuspended)
 			{
 				activeModel.IsDirty = true;
-				toolbar.Invalidate();
+				surface.Invalidate();
 			}
 		}
 
 		/// <summary>A pane's menu is the menu of its surface.</summary>
 		private void HandleContextMenuStripChanged(object sender, EventArgs e)
 		{
-			toolbar.ContextMenuStrip = this.ContextMenuStrip;
+			surface.ContextMenuStrip = this.ContextMenuStrip;
 		}
 
 		#region Properties
@@ -83,12 +83,12 @@ namespace App.Charting
 
 		internal Control Canvas
 		{
-			get { return toolbar; }
+			get { return surface; }
 		}
 
 		internal ChartToolbarPanel Surface
 		{
-			get { return toolbar; }
+			get { return surface; }
 		}
 
 		internal CrosshairRenderer Crosshair
@@ -138,7 +138,7 @@ namespace App.Charting
 		internal void RefreshPane()
 		{
 			activeModel.IsDirty = true;
-			toolbar.Invalidate();
+			surface.Invalidate();
 		}
 
 		protected override void Dispose(bool disposing)
@@ -152,7 +152,7 @@ namespace App.Charting
 
 		private IContainer components;
 		private ChartControl chart;
-		private ChartToolbarPanel toolbar;
+		private ChartToolbarPanel surface;
 		private CrosshairRenderer crosshair;
 		private ChartDataModel activeModel;
 		private bool layoutSuspended;
