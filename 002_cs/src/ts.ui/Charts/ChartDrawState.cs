@@ -13,7 +13,7 @@ namespace App.Charting
         private System.Collections.Hashtable itemBounds;
         private System.Drawing.Color lineColor;
         private System.Drawing.Pen linePen;
-        private bool isDragging;
+        private bool isDrawing;
         private System.Drawing.Point lastPoint;
         /// <summary>Id of the regression channel (put over the bars in view, not drawn with the mouse).</summary>
         internal static readonly string RegressionTool = StringDecryptor.DecryptString014();
@@ -78,7 +78,7 @@ namespace App.Charting
         internal void Disarm()
         {
             itemStates.Clear();
-            isDragging = false;
+            isDrawing = false;
         }
         /// <summary>A new drawing object of a tool, in the pane (not yet placed).</summary>
         internal static IInteractiveWidget CreateWidget(string toolId)
@@ -106,7 +106,7 @@ namespace App.Charting
             }
             host.Model.AddInteractive(widget);
             BeginCreation(widget);
-            isDragging = true;
+            isDrawing = true;
             return widget;
         }
         private static void BeginCreation(IInteractiveWidget widget)
@@ -145,7 +145,7 @@ namespace App.Charting
         }
         internal bool IsDrawing
         {
-            get { return isDragging; }
+            get { return isDrawing; }
         }
     }
 }

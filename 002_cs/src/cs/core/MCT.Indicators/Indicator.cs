@@ -16,7 +16,7 @@ namespace App.Charting
 		internal const int LowIndex = 3;
 		internal const int VolumeIndex = 10;
 
-		private bool isActive;
+		private bool isMain;
 		private Color lineColor;
 		private bool showLabels;
 		private Color labelColor;
@@ -81,7 +81,7 @@ namespace App.Charting
 		internal ChartPainter(SeriesDataWrapper data, bool main)
 		{
 			seriesData = data;
-			isActive = main;
+			isMain = main;
 			isVisible = true;
 			showLabels = true;
 			showGrid = main;
@@ -121,7 +121,7 @@ namespace App.Charting
 			{
 				if (seriesData == null)
 					return string.Empty;
-				if (isActive)
+				if (isMain)
 					return seriesData.ToString() + ", " + TimeUnits.GetDisplayName(seriesData.Period, seriesData.BasePeriod);
 				return seriesData.ToString();
 			}
@@ -140,7 +140,7 @@ namespace App.Charting
 		/// <summary>The chart's instrument series (not an indicator).</summary>
 		internal bool IsMain
 		{
-			get { return isActive; }
+			get { return isMain; }
 		}
 
 		public ChartDataModel DataModel
@@ -377,7 +377,7 @@ namespace App.Charting
 		/// <summary>The series has open, high, low and close (an instrument's bars, not ticks or an indicator).</summary>
 		internal bool IsBars
 		{
-			get { return seriesData != null && isActive && seriesData.DataType == interfaces.DataType.OHLC; }
+			get { return seriesData != null && isMain && seriesData.DataType == interfaces.DataType.OHLC; }
 		}
 
 		/// <summary>Index of the main series: the close of bars, the median of ticks ((int)DataType), series 0 of an indicator.</summary>
@@ -440,7 +440,7 @@ namespace App.Charting
 					g.DrawLine(lowPen, plot.Left, dataModel.PriceToY(low), plot.Right, dataModel.PriceToY(low));
 				}
 			}
-			if (isActive)
+			if (isMain)
 			{
 				bool up;
 				double last = GetLastValue(out up);

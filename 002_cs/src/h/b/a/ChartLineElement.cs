@@ -25,7 +25,7 @@ namespace App.Charting
         ChartDataModel _dataModel;
         PricePoint _anchor;
 
-        bool _createOrDelete;
+        bool _creating;
         bool _dragging = false;
 
         bool _extended = false;
@@ -71,7 +71,7 @@ namespace App.Charting
 
         public bool IsCreating
         {
-            get { return _createOrDelete; }
+            get { return _creating; }
         }
 
         public System.ICloneable Settings
@@ -93,7 +93,7 @@ namespace App.Charting
         /// <summary>Starts a line drawn by the user: the first click sets its start.</summary>
         internal void BeginCreation()
         {
-            _createOrDelete = true;
+            _creating = true;
             _shortenValue = 0;
         }
 
@@ -151,7 +151,7 @@ namespace App.Charting
         public bool OnMouseDown(MouseEventArgs e)
         {
             PricePoint point = _dataModel.ToPricePoint(e.Location);
-            if (_createOrDelete)
+            if (_creating)
             {
                 if (_shortenValue == 0)
                 {
@@ -163,7 +163,7 @@ namespace App.Charting
                 else
                 {
                     _settings.End = point;
-                    _createOrDelete = false;
+                    _creating = false;
                 }
                 return true;
             }
@@ -176,7 +176,7 @@ namespace App.Charting
 
         public void OnMouseMove(MouseEventArgs e)
         {
-            if (_createOrDelete)
+            if (_creating)
             {
                 if (_shortenValue > 0)
                 {
@@ -206,13 +206,13 @@ namespace App.Charting
 
         public void OnMouseUp(MouseEventArgs e)
         {
-            if (_createOrDelete)
+            if (_creating)
             {
                 // a drag sets both points; a click waits for the second click
                 if (_shortenValue > 0 && (System.Math.Abs(e.X - _dragStart.X) > HitTolerance || System.Math.Abs(e.Y - _dragStart.Y) > HitTolerance))
                 {
                     _settings.End = _dataModel.ToPricePoint(e.Location);
-                    _createOrDelete = false;
+                    _creating = false;
                 }
                 return;
             }
@@ -238,7 +238,7 @@ namespace App.Charting
                 g.DrawLine(_pen2, a, b);
             }
             g.DrawLine(_pen, a, b);
-            if (_selected || _createOrDelete)
+            if (_selected || _creating)
             {
                 _dataModel.PaintHandles(g, _color, _settings.Begin, _settings.End);
             }

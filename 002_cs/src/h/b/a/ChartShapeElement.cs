@@ -34,7 +34,7 @@ namespace App.Charting
         PricePoint _endPoint;
         List<PricePoint> _items;
 
-        bool _createOrDelete;
+        bool _creating;
         int _hoverIndex;
         bool _readyToDelete;
         bool _dragging;
@@ -85,7 +85,7 @@ namespace App.Charting
 
         public bool IsCreating
         {
-            get { return _createOrDelete; }
+            get { return _creating; }
         }
 
         public System.ICloneable Settings
@@ -106,7 +106,7 @@ namespace App.Charting
         /// <summary>Starts an extension drawn by the user over a move; the levels project the move beyond its end.</summary>
         internal void BeginCreation()
         {
-            _createOrDelete = true;
+            _creating = true;
             _userCreation = true;
             _pointCount = 0;
         }
@@ -159,7 +159,7 @@ namespace App.Charting
         public bool OnMouseDown(System.Windows.Forms.MouseEventArgs e)
         {
             PricePoint point = _dataModel.ToPricePoint(e.Location);
-            if (_createOrDelete)
+            if (_creating)
             {
                 if (_pointCount == 0)
                 {
@@ -171,7 +171,7 @@ namespace App.Charting
                 else
                 {
                     _settings.End = point;
-                    _createOrDelete = false;
+                    _creating = false;
                     _userCreation = false;
                 }
                 return true;
@@ -184,7 +184,7 @@ namespace App.Charting
 
         public void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
         {
-            if (_createOrDelete)
+            if (_creating)
             {
                 if (_pointCount > 0)
                 {
@@ -214,12 +214,12 @@ namespace App.Charting
 
         public void OnMouseUp(System.Windows.Forms.MouseEventArgs e)
         {
-            if (_createOrDelete)
+            if (_creating)
             {
                 if (_pointCount > 0 && (System.Math.Abs(e.X - _dragStart.X) > MarkerSize || System.Math.Abs(e.Y - _dragStart.Y) > MarkerSize))
                 {
                     _settings.End = _dataModel.ToPricePoint(e.Location);
-                    _createOrDelete = false;
+                    _creating = false;
                     _userCreation = false;
                 }
                 return;
@@ -261,7 +261,7 @@ namespace App.Charting
                     g.DrawString(_valueText, ChartDefaults.LabelFont, text, left + 2, y - ChartDefaults.LabelFont.Height);
                 }
             }
-            if (_selected || _createOrDelete)
+            if (_selected || _creating)
             {
                 _dataModel.PaintHandles(g, _color, _startPoint, _endPoint);
             }

@@ -28,7 +28,7 @@ namespace App.Charting
         List<PricePoint> _items;
         PricePoint _anchor;
 
-        bool _createOrDelete;
+        bool _creating;
         bool _notifyReadyToDelete;
         bool _readyToDelete = false;
         bool _dragging = false;
@@ -78,7 +78,7 @@ namespace App.Charting
 
         public bool IsCreating
         {
-            get { return _createOrDelete; }
+            get { return _creating; }
         }
 
         public System.ICloneable Settings
@@ -100,7 +100,7 @@ namespace App.Charting
         /// <summary>Starts a retracement drawn by the user from the start of a move to its end.</summary>
         internal void BeginCreation()
         {
-            _createOrDelete = true;
+            _creating = true;
             _userCreation = true;
         }
 
@@ -162,7 +162,7 @@ namespace App.Charting
         public bool OnMouseDown(MouseEventArgs e)
         {
             PricePoint point = _dataModel.ToPricePoint(e.Location);
-            if (_createOrDelete)
+            if (_creating)
             {
                 if (_items.Count == 0)
                 {
@@ -174,7 +174,7 @@ namespace App.Charting
                 else
                 {
                     _settings.End = point;
-                    _createOrDelete = false;
+                    _creating = false;
                     _userCreation = false;
                 }
                 return true;
@@ -188,7 +188,7 @@ namespace App.Charting
 
         public void OnMouseMove(MouseEventArgs e)
         {
-            if (_createOrDelete)
+            if (_creating)
             {
                 if (_items.Count > 0)
                 {
@@ -218,12 +218,12 @@ namespace App.Charting
 
         public void OnMouseUp(MouseEventArgs e)
         {
-            if (_createOrDelete)
+            if (_creating)
             {
                 if (_items.Count > 0 && (System.Math.Abs(e.X - _dragStart.X) > HandleSize || System.Math.Abs(e.Y - _dragStart.Y) > HandleSize))
                 {
                     _settings.End = _dataModel.ToPricePoint(e.Location);
-                    _createOrDelete = false;
+                    _creating = false;
                     _userCreation = false;
                 }
                 return;
@@ -258,7 +258,7 @@ namespace App.Charting
                     g.DrawString(_descrText, ChartDefaults.LabelFont, text, left + 2, y - ChartDefaults.LabelFont.Height);
                 }
             }
-            if (_selected || _createOrDelete)
+            if (_selected || _creating)
             {
                 _dataModel.PaintHandles(g, _color, _settings.Start, _settings.End);
             }
