@@ -11,7 +11,7 @@ namespace App.Charting
     internal class ChartItemCollection : IWidget, IPlaceable, IPaintable
     {
         internal const int MaxItems = 5;
-        SeriesDataWrapper _anaLogic;
+        SeriesDataWrapper _seriesData;
         List<Color> _colors;
         List<int> _widths;
         List<int> _lineStyles;
@@ -43,7 +43,7 @@ namespace App.Charting
         /// </summary>
         internal ChartItemCollection(SeriesDataWrapper data)
         {
-            _anaLogic = data;
+            _seriesData = data;
             _settings = new SeriesSettings();
             _settings.SetLineColor(Color.SteelBlue);
             _settings.SetName(utils.resources.ResourceConverter.GetString(StringDecryptor.DecryptString014()));
@@ -68,7 +68,7 @@ namespace App.Charting
 
         public interfaces.IDataCacheAccessProvider DataProvider
         {
-            get { return _anaLogic; }
+            get { return _seriesData; }
         }
 
         public ChartDataModel DataModel
@@ -106,7 +106,7 @@ namespace App.Charting
 
         public override string ToString()
         {
-            return _anaLogic.ToString();
+            return _seriesData.ToString();
         }
         #endregion
 
@@ -115,7 +115,7 @@ namespace App.Charting
         {
             slope = intercept = deviation = 0;
             from = to = -1;
-            if (_anaLogic == null || _dataModel == null)
+            if (_seriesData == null || _dataModel == null)
             {
                 return false;
             }
@@ -124,12 +124,12 @@ namespace App.Charting
             from = (int)System.Math.Ceiling(_dataModel.Panel.TimeToIndex(start));
             to = (int)System.Math.Floor(_dataModel.Panel.TimeToIndex(end));
             from = System.Math.Max(0, from);
-            to = System.Math.Min(_anaLogic.SeriesLength - 1, to);
-            int close = _anaLogic.DataType == interfaces.DataType.OHLC ? ChartPainter.BarCloseIndex : 0;
+            to = System.Math.Min(_seriesData.SeriesLength - 1, to);
+            int close = _seriesData.DataType == interfaces.DataType.OHLC ? ChartPainter.BarCloseIndex : 0;
             double n = 0, sx = 0, sy = 0, sxx = 0, sxy = 0;
             for (int i = from; i <= to; i++)
             {
-                double y = _anaLogic.GetSeriesValue(i, close);
+                double y = _seriesData.GetSeriesValue(i, close);
                 if (!ChartPainter.IsValue(y))
                 {
                     continue;
@@ -149,7 +149,7 @@ namespace App.Charting
             double sum = 0;
             for (int i = from; i <= to; i++)
             {
-                double y = _anaLogic.GetSeriesValue(i, close);
+                double y = _seriesData.GetSeriesValue(i, close);
                 if (ChartPainter.IsValue(y))
                 {
                     double d = y - (intercept + slope * i);
