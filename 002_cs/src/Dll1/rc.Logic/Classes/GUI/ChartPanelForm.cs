@@ -32,9 +32,9 @@ namespace App.Charting
     private Splitter splitter;
     // Navigator.
     private TreeControl treeControl;
-    private System.Collections.Hashtable m_treeViews;
+    private System.Collections.Hashtable settingsByNode;
     private Node nodeSettings;
-    private Node nodeDateTimeRanges;
+    private Node nodeDrawings;
     // Templates.
     private Node nodeTemplates;
     private Node nodeUserTemplates;
@@ -44,8 +44,8 @@ namespace App.Charting
     private MyButton buttonCancel;
     private MyButton buttonOK;
     // Other.
-    private ChartControl MainForm;
-    private object m_settings;
+    private ChartControl chartControl;
+    private object selectedObject;
     private System.ComponentModel.IContainer components;
     #endregion
 

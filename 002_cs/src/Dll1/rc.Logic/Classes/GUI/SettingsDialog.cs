@@ -27,9 +27,9 @@ namespace App.Charting
     #region Constructor.
     internal SettingsDialog(ChartControl chart, object selected)
     {
-      this.MainForm = chart;
-      this.m_settings = selected;
-      this.m_treeViews = new Hashtable();
+      this.chartControl = chart;
+      this.selectedObject = selected;
+      this.settingsByNode = new Hashtable();
       InitializeComponent();
       FillTree();
     }
@@ -90,14 +90,14 @@ namespace App.Charting
     /// <summary>Nodes: the chart (with its indicators), the drawings, the templates. Each node keeps copies of the settings it shows.</summary>
     private void FillTree()
     {
-      ChartControl chart = this.MainForm;
+      ChartControl chart = this.chartControl;
       this.treeControl.Nodes.Clear();
-      this.m_treeViews.Clear();
+      this.settingsByNode.Clear();
       this.nodeSettings = AddNode(this.treeControl.Nodes, ResourceConverter.GetString("ChartSettingsChart"), chart, (ICloneable)chart.TextSettings.Clone());
       Node colorsNode = AddNode(this.nodeSettings.Nodes, ResourceConverter.GetString("isfs"), chart.GetVisualSettings(), (ICloneable)chart.GetVisualSettings().Clone());
-      Node selectedNode = this.m_settings == null ? this.nodeSettings : (IsSeries(this.m_settings) ? colorsNode : null);
+      Node selectedNode = this.selectedObject == null ? this.nodeSettings : (IsSeries(this.selectedObject) ? colorsNode : null);
       Dictionary<ChartPainter, Node> indicatorNodes = new Dictionary<ChartPainter, Node>();
-      this.nodeDateTimeRanges = AddNode(this.treeControl.Nodes, ResourceConverter.GetString("ChartSettingsDrawings"), null);
+      this.nodeDrawings = AddNode(this.treeControl.Nodes, ResourceConverter.GetString("ChartSettingsDrawings"), null);
       foreach (IInteractiveWidget widget in chart.GetAllWidgets())
       {
         ChartIndicatorView view = widget as ChartIndicatorView;
@@ -113,14 +113,14 @@ namespace App.Charting
             indicatorNodes[view.Painter] = indicatorNode;
           }
           Node lineNode = AddNode(indicatorNode.Nodes, view.Caption, view, view.StyleSettings);
-          if (widget == this.m_settings)
+          if (widget == this.selectedObject)
             selectedNode = lineNode;
           continue;
         }
         if (widget.Settings is SettingsBase && !widget.IsCreating)
         {
-          Node drawingNode = AddNode(this.nodeDateTimeRanges.Nodes, widget.Caption, widget, (ICloneable)widget.Settings.Clone());
-          if (widget == this.m_settings)
+          Node drawingNode = AddNode(this.nodeDrawings.Nodes, widget.Caption, widget, (ICloneable)widget.Settings.Clone());
+          if (widget == this.selectedObject)
             selectedNode = drawingNode;
         }
       }
@@ -129,7 +129,7 @@ namespace App.Charting
         AddNode(this.nodeTemplates.Nodes, ResourceConverter.GetString(style.Name), style, style.TextSettings);
       this.nodeUserTemplates = AddNode(this.nodeTemplates.Nodes, ResourceConverter.GetString("ChartTemplate"), chart.TextSettings, (ICloneable)chart.TextSettings.Clone());
       this.nodeSettings.Expand();
-      this.nodeDateTimeRanges.Expand();
+      this.nodeDrawings.Expand();
       foreach (Node node in this.nodeSettings.Nodes)
         node.Expand();
       if (selectedNode != null)
@@ -148,7 +148,7 @@ namespace App.Charting
       node.Tag = owner;
       node.ReadOnly = true;
       parent.Add(node);
-      this.m_treeViews[node] = new List<ICloneable>(settings);
+      this.settingsByNode[node] = new List<ICloneable>(settings);
       return node;
     }
     #endregion
@@ -161,7 +161,7 @@ namespace App.Charting
       if (node == this.shownNode)
         return;
       this.shownNode = node;
-      List<ICloneable> settings = node != null ? this.m_treeViews[node] as List<ICloneable> : null;
+      List<ICloneable> settings = node != null ? this.settingsByNode[node] as List<ICloneable> : null;
       this.propertyGrid.Settings = settings != null && settings.Count > 0 ? settings[0] : null;
       if (node != null && node.Tag is StyleRegistry)
         this.chosenTemplate = (StyleRegistry)node.Tag;
@@ -173,16 +173,16 @@ namespace App.Charting
     private void OnOkClick(object sender, EventArgs e)
     {
       this.selectionTimer.Stop();
-      ChartControl chart = this.MainForm;
-      List<ICloneable> chartSettings = (List<ICloneable>)this.m_treeViews[this.nodeSettings];
+      ChartControl chart = this.chartControl;
+      List<ICloneable> chartSettings = (List<ICloneable>)this.settingsByNode[this.nodeSettings];
       ChartTextSettings text = (ChartTextSettings)chartSettings[0];
       if (this.chosenTemplate != null)
         text = (ChartTextSettings)((List<ICloneable>)FindSettings(this.chosenTemplate))[0];
       else if (this.shownNode == this.nodeUserTemplates)
-        text = (ChartTextSettings)((List<ICloneable>)this.m_treeViews[this.nodeUserTemplates])[0];
+        text = (ChartTextSettings)((List<ICloneable>)this.settingsByNode[this.nodeUserTemplates])[0];
       chart.TextSettings = text;
       chart.ApplyVisualSettings((ChartVisualSettings2)((List<ICloneable>)FindSettings(chart.GetVisualSettings()))[0]);
-      foreach (DictionaryEntry entry in this.m_treeViews)
+      foreach (DictionaryEntry entry in this.settingsByNode)
       {
         Node node = (Node)entry.Key;
         List<ICloneable> settings = (List<ICloneable>)entry.Value;
@@ -215,7 +215,7 @@ namespace App.Charting
 
     private object FindSettings(object owner)
     {
-      foreach (DictionaryEntry entry in this.m_treeViews)
+      foreach (DictionaryEntry entry in this.settingsByNode)
       {
         if (((Node)entry.Key).Tag == owner)
           return entry.Value;
