@@ -26,7 +26,7 @@ namespace App.Charting
 			lblCaption = new Label();
 			lblName = new Label();
 			txtName = new TextBox();
-			btnBrowse = new Button();
+			btnExport = new Button();
 			grpRange = new GroupBox();
 			rbLastBars = new RadioButton();
 			numBars = new NumericUpDown();
@@ -38,7 +38,7 @@ namespace App.Charting
 			lblTo = new Label();
 			grpStyle = new GroupBox();
 			lblStyle = new Label();
-			cmbGreenstyle = new ComboBox();
+			cmbChartType = new ComboBox();
 			lblTemplate = new Label();
 			cmbTemplate = new ComboBox();
 			chkShowPriceLabels = new CheckBox();
@@ -54,9 +54,9 @@ namespace App.Charting
 			lblName.Size = new Size(80, 20);
 			txtName.Location = new Point(95, 32);
 			txtName.Size = new Size(170, 20);
-			btnBrowse.Location = new Point(272, 31);
-			btnBrowse.Size = new Size(118, 23);
-			btnBrowse.Click += new EventHandler(OnBrowseClick);
+			btnExport.Location = new Point(272, 31);
+			btnExport.Size = new Size(118, 23);
+			btnExport.Click += new EventHandler(OnExportClick);
 			grpRange.Location = new Point(10, 62);
 			grpRange.Size = new Size(380, 118);
 			rbLastBars.Location = new Point(10, 18);
@@ -84,9 +84,9 @@ namespace App.Charting
 			grpStyle.Size = new Size(380, 96);
 			lblStyle.Location = new Point(10, 20);
 			lblStyle.Size = new Size(100, 20);
-			cmbGreenstyle.Location = new Point(115, 18);
-			cmbGreenstyle.Size = new Size(150, 21);
-			cmbGreenstyle.DropDownStyle = ComboBoxStyle.DropDownList;
+			cmbChartType.Location = new Point(115, 18);
+			cmbChartType.Size = new Size(150, 21);
+			cmbChartType.DropDownStyle = ComboBoxStyle.DropDownList;
 			lblTemplate.Location = new Point(10, 46);
 			lblTemplate.Size = new Size(100, 20);
 			cmbTemplate.Location = new Point(115, 44);
@@ -94,7 +94,7 @@ namespace App.Charting
 			cmbTemplate.DropDownStyle = ComboBoxStyle.DropDownList;
 			chkShowPriceLabels.Location = new Point(10, 70);
 			chkShowPriceLabels.Size = new Size(250, 20);
-			grpStyle.Controls.AddRange(new Control[] { lblStyle, cmbGreenstyle, lblTemplate, cmbTemplate, chkShowPriceLabels });
+			grpStyle.Controls.AddRange(new Control[] { lblStyle, cmbChartType, lblTemplate, cmbTemplate, chkShowPriceLabels });
 			lstIndicators.Location = new Point(10, 290);
 			lstIndicators.Size = new Size(380, 80);
 			lstIndicators.CheckOnClick = true;
@@ -118,7 +118,7 @@ namespace App.Charting
 			MinimizeBox = false;
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterParent;
-			Controls.AddRange(new Control[] { lblCaption, lblName, txtName, btnBrowse, grpRange, grpStyle, lstIndicators, btnOk, btnCancel });
+			Controls.AddRange(new Control[] { lblCaption, lblName, txtName, btnExport, grpRange, grpStyle, lstIndicators, btnOk, btnCancel });
 			((System.ComponentModel.ISupportInitialize)numBars).EndInit();
 			ResumeLayout(false);
 		}
@@ -129,7 +129,7 @@ namespace App.Charting
 			set
 			{
 				chart = value;
-				SelectionBrands();
+				ShowChartChoices();
 			}
 		}
 
@@ -140,12 +140,12 @@ namespace App.Charting
 		}
 
 		/// <summary>Chart types the series can be drawn as (bars and candles need open, high, low, close).</summary>
-		private void FillCmbGreenstyle(IDataCacheAccessProvider source)
+		private void FillLists(IDataCacheAccessProvider source)
 		{
-			cmbGreenstyle.Items.Clear();
+			cmbChartType.Items.Clear();
 			string[] types = new string[] { StringDecryptor.DecryptString221(), StringDecryptor.DecryptString222(), StringDecryptor.DecryptString223(), StringDecryptor.DecryptString224(), StringDecryptor.DecryptString225(), StringDecryptor.DecryptString226() };
 			for (int i = 0; i < types.Length; i++)
-				cmbGreenstyle.Items.Add(ResourceConverter.GetString(types[i]));
+				cmbChartType.Items.Add(ResourceConverter.GetString(types[i]));
 			cmbTemplate.Items.Clear();
 			foreach (StyleRegistry style in StyleRegistry.Styles)
 				cmbTemplate.Items.Add(ResourceConverter.GetString(style.Name));
@@ -158,7 +158,7 @@ namespace App.Charting
 		}
 
 		/// <summary>Shows the chart's current choices.</summary>
-		private void SelectionBrands()
+		private void ShowChartChoices()
 		{
 			txtName.Text = provider.Instrument != null ? provider.Instrument.Name : provider.ToString();
 			if (chart == null)
@@ -173,7 +173,7 @@ namespace App.Charting
 				rbToday.Checked = true;
 			else
 				rbCustom.Checked = true;
-			cmbGreenstyle.SelectedIndex = Math.Max(0, Math.Min(cmbGreenstyle.Items.Count - 1, chart.ChartType));
+			cmbChartType.SelectedIndex = Math.Max(0, Math.Min(cmbChartType.Items.Count - 1, chart.ChartType));
 			cmbTemplate.SelectedIndex = cmbTemplate.Items.Count - 1;
 			chkShowPriceLabels.Checked = chart.PricePainter != null && chart.PricePainter.ShowLabels;
 			lstIndicators.Items.Clear();
@@ -186,10 +186,10 @@ namespace App.Charting
 		}
 
 		/// <summary>The first and last bar loaded, and the range texts.</summary>
-		private void SetTranslators()
+		private void SetTexts()
 		{
 			lblName.Text = ResourceConverter.GetString(StringDecryptor.DecryptString414());
-			btnBrowse.Text = ResourceConverter.GetString("ChartExportBars");
+			btnExport.Text = ResourceConverter.GetString("ChartExportBars");
 			rbLastBars.Text = ResourceConverter.GetString("ChartRangeBars");
 			rbToday.Text = ResourceConverter.GetString("ChartRangeToday");
 			rbAll.Text = ResourceConverter.GetString("ChartRangeAll");
@@ -215,7 +215,7 @@ namespace App.Charting
 		}
 
 		/// <summary>Saves the bars of the series to a text file: time;open;high;low;close;volume, one bar a line.</summary>
-		private void OnBrowseClick(object sender, EventArgs e)
+		private void OnExportClick(object sender, EventArgs e)
 		{
 			saveFileDialog.Filter = ResourceConverter.GetString("ChartFileFilter");
 			saveFileDialog.FileName = txtName.Text + ".csv";
@@ -267,8 +267,8 @@ namespace App.Charting
 				chart.SetBarRange(ChartPanel.MaxBarCount, DateTime.MinValue);
 			else if (rbCustom.Checked)
 				chart.SetBarRange(chart.BarCount, DateTime.Today.AddDays(-RangeDays[Math.Max(0, cmbRange.SelectedIndex)]));
-			if (cmbGreenstyle.SelectedIndex >= 0 && cmbGreenstyle.SelectedIndex != chart.ChartType)
-				chart.SetChartType(cmbGreenstyle.SelectedIndex);
+			if (cmbChartType.SelectedIndex >= 0 && cmbChartType.SelectedIndex != chart.ChartType)
+				chart.SetChartType(cmbChartType.SelectedIndex);
 			if (cmbTemplate.SelectedIndex >= 0 && cmbTemplate.SelectedIndex < StyleRegistry.Styles.Count)
 				chart.TextSettings = StyleRegistry.Styles[cmbTemplate.SelectedIndex].TextSettings;
 			if (chart.PricePainter != null)

@@ -14,7 +14,7 @@ namespace App.Charting
 		private Label lblCaption;
 		private Label lblName;
 		private TextBox txtName;
-		private Button btnBrowse;
+		private Button btnExport;
 		private GroupBox grpRange;
 		private RadioButton rbLastBars;
 		private NumericUpDown numBars;
@@ -24,7 +24,7 @@ namespace App.Charting
 		private ComboBox cmbRange;
 		private GroupBox grpStyle;
 		private Label lblStyle;
-		private ComboBox cmbGreenstyle;
+		private ComboBox cmbChartType;
 		private Label lblTemplate;
 		private MyButton btnOk;
 		private MyButton btnCancel;
@@ -59,9 +59,9 @@ namespace App.Charting
 			ApplyFonts();
 
 			Localize(locale);
-			FillCmbGreenstyle(provider);
-			SelectionBrands();
-			SetTranslators();
+			FillLists(provider);
+			ShowChartChoices();
+			SetTexts();
 
 			this.Text = StringDecryptor.DecryptString418() + provider.Instrument.ToString() + StringDecryptor.DecryptString049() + TimeUnits.GetDisplayName(provider.Period, provider.BasePeriod);
 		}
