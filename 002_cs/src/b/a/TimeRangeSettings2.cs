@@ -16,7 +16,7 @@ namespace App.Charting
 
         public override object Clone()
         {
-            return (TimeRangeSettings2)MemberwiseClone();
+            return MemberwiseClone();
         }
 
         #endregion

@@ -163,7 +163,7 @@ namespace App.Charting
 
         public override object Clone()
         {
-            return (ChartVisualSettings2)MemberwiseClone();
+            return MemberwiseClone();
         }
     }
 }

@@ -15,7 +15,7 @@ namespace App.Charting
 
         public override object Clone()
         {
-            return (ChartStyleSettings)MemberwiseClone();
+            return MemberwiseClone();
         }
 
         private Color lineColor;

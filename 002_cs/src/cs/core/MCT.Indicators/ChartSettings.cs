@@ -11,7 +11,7 @@ namespace App.Charting
 	{
 		public object Clone()
 		{
-			return (ChartTextSettings)MemberwiseClone();
+			return MemberwiseClone();
 		}
 
 		private bool isClustered;

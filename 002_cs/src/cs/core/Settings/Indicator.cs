@@ -15,7 +15,7 @@ namespace App.Charting
 
 		public override object Clone()
 		{
-			return (PriceIndicatorSettings)MemberwiseClone();
+			return MemberwiseClone();
 		}
 
 		private Color color = Color.FromArgb(128, Color.SteelBlue);

@@ -12,7 +12,7 @@ namespace App.Charting
 	{
 		public object Clone()
 		{
-			return (VisualSettings)MemberwiseClone();
+			return MemberwiseClone();
 		}
 
 		private int gridStep;

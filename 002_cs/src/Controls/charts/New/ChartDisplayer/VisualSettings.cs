@@ -24,7 +24,7 @@ namespace App.Charting
 
 		public override object Clone()
 		{
-			return (ChartVisualSettings)this.MemberwiseClone();
+			return this.MemberwiseClone();
 		}
 
 		internal Color Color

@@ -141,7 +141,7 @@ namespace App.Charting
     #region Overrides.
     public override object Clone()
     {
-      return (SeriesStyleSettings)MemberwiseClone();
+      return MemberwiseClone();
     }
     #endregion
   }

@@ -133,7 +133,7 @@ namespace App.Charting
         private bool has_log_attr = true;
         public override object Clone()
         {
-            return (ChartVisualSettings3)MemberwiseClone();
+            return MemberwiseClone();
         }
         internal Color Color
         {
