@@ -54,27 +54,27 @@ namespace plugin
 
 		public BoolState GetEnabled(string stringId)
 		{
-			return (BoolState)host.GetValueEnabled(stringId);
+			return host.GetValueEnabled(stringId);
 		}
 
 		public string[] AvailableActions
 		{
 			get
 			{
-				return (string[])host.AvailableValueActions;
+				return host.AvailableValueActions;
 			}
 		}
 
 		public ActionResult DoAction(object sender, string actionId, EventArgs args)
 		{
-			return (ActionResult)host.ValueOverride(actionId, args);
+			return host.ValueOverride(actionId, args);
 		}
 
 		public string PluginDescription
 		{
 			get
 			{
-				return (string)host.AvailableValueDescription;
+				return host.AvailableValueDescription;
 			}
 		}
 
@@ -119,7 +119,7 @@ namespace plugin
 		{
 			get
 			{
-				return (Type[])host.AvailableValueTypes;
+				return host.AvailableValueTypes;
 			}
 		}
 
