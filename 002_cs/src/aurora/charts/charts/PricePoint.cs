@@ -32,8 +32,7 @@ namespace App.Charting
 
 		public object Clone()
 		{
-			PricePoint cloned = new PricePoint(dateTime, price);
-			return cloned;
+			return new PricePoint(dateTime, price);
 		}
 
 		internal DateTime DateTime

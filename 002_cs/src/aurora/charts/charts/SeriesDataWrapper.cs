@@ -50,8 +50,7 @@ namespace App.Charting
 			DateTime dt = dataProvider.GetSeriesDateTime(indexStartingFrom + indexDateTime);
 			if (dt == DateTime.MinValue)
 				return dt;
-			DateTime userTime = dataProvider.ToUserTime(dt);
-			return userTime;
+			return dataProvider.ToUserTime(dt);
 		}
 
 		public int OriginalSeriesLength { get { return seriesLength;} }
