@@ -64,7 +64,7 @@ namespace App.Charting
       // Set Penstyle.
       OptionLists.SetPenStyle(linedraw, linestyle);
       // Update pen-attribs.
-      linedraw.Width = (float)linewidth;
+      linedraw.Width = linewidth;
       linedraw.Color = linecolor;
 
       // Drawing parameters.
