@@ -188,7 +188,7 @@ namespace core.data
 		}
 		internal void SetStopLoss(string orderNumber, double price, DateTime utcDateTime)
 		{
-			this.SetSLTPOrder(ref this.m_slOrder, orderNumber, 10073, price, utcDateTime);
+			this.SetSLTPOrder(ref this.m_slOrder, orderNumber, Const.VALUE_STOP, price, utcDateTime);
 		}
 		public Order TPOrder
 		{
@@ -199,7 +199,7 @@ namespace core.data
 		}
 		internal void SetTakeProfit(string orderNumber, double price, DateTime utcDateTime)
 		{
-			this.SetSLTPOrder(ref this.m_tpOrder, orderNumber, 10030, price, utcDateTime);
+			this.SetSLTPOrder(ref this.m_tpOrder, orderNumber, Const.VALUE_LIMIT, price, utcDateTime);
 		}
 		protected void SetSLTPOrder(ref Order sltpOrder, string orderNumber, int orderType, double price, DateTime utcDateTime)
 		{
@@ -257,8 +257,8 @@ namespace core.data
 			stopOrder.m_unit = m_unit;
 			stopOrder.m_boundTo = this;
 			stopOrder.m_active = false;
-			stopOrder.m_buySell = (this.m_buySell == 10000) ? 10001 : 10000;
-			stopOrder.m_timeInForce = 10008;
+			stopOrder.m_buySell = (this.m_buySell == Const.VALUE_BUY) ? Const.VALUE_SELL : Const.VALUE_BUY;
+			stopOrder.m_timeInForce = Const.VALUE_GTC;
 			if (utcDateTime > Const.MIN_DATETIME)
 			{
 				stopOrder.m_utcDateTime = utcDateTime;
@@ -360,7 +360,7 @@ namespace core.data
 		}
 		virtual protected void OnNewQuote(Instrument instrument)
 		{
-			if (m_buySell == 10000)
+			if (m_buySell == Const.VALUE_BUY)
 			{
 				m_curPriceClose = instrument.Bid;
 				m_curPriceOpen = instrument.Ask;

@@ -212,7 +212,7 @@ namespace core.data
 
 			m_exp1 = Instrument.Exp1;
 			m_exp2 = Instrument.Exp2;
-			if (BuySell == 10000)
+			if (BuySell == Const.VALUE_BUY)
 			{
 				m_amountExp1 = UnitVolume;
 				m_amountExp1Close = -UnitVolume;

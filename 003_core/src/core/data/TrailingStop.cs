@@ -115,7 +115,7 @@ namespace core.data
 
 				if (Double.IsNaN(slPrice))
 				{
-					if (order.BuySell == 10000)
+					if (order.BuySell == Const.VALUE_BUY)
 					{
 						slPrice = curPrice - trailOffset * basePoint;
 					}
@@ -126,7 +126,7 @@ namespace core.data
 				}
 				else
 				{
-					if (order.BuySell == 10000)
+					if (order.BuySell == Const.VALUE_BUY)
 					{
 						slPrice += trailStep * basePoint;
 					}
@@ -153,7 +153,7 @@ namespace core.data
 				double curPrice = GetCurPrice(order);
 				double basePoint = order.Instrument.BasePoint;
 				double newSLPrice;
-				if (order.BuySell == 10000)
+				if (order.BuySell == Const.VALUE_BUY)
 				{
 					newSLPrice = curPrice - trailOffset * basePoint;
 				}

@@ -34,7 +34,7 @@ namespace core.interfaces
 
 				public override string ToString()
 				{
-						if(operation == 10000)
+						if(operation == Const.VALUE_BUY)
 								return "Close long positions";
 						return "Close short positions";
 				}

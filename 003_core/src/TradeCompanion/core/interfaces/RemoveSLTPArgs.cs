@@ -18,10 +18,10 @@ namespace core.interfaces {
 				public RemoveSLTPArgs(Order order, EventHandler callBack) : base(callBack) {
 						if (order.ParentSL != null) {
 								this.order = order.ParentSL;
-								this.sltpType = 10072;
+								this.sltpType = Const.VALUE_SLTP_STOP;
 						} else if (order.ParentTP != null) {
 								this.order = order.ParentTP;
-								this.sltpType = 10071;
+								this.sltpType = Const.VALUE_SLTP_LIMIT;
 						}
 				}
 

@@ -60,7 +60,7 @@ namespace core.data
 					actual = true;
 					profit += pos.ProfitAccount;
 					exposure += pos.ExpositionAccount;				
-					if (pos.BuySell == 10000)
+					if (pos.BuySell == Const.VALUE_BUY)
 					{
 						buyUnitAmount += pos.UnitVolume;
 						buyAmount += pos.Amount;
@@ -91,7 +91,7 @@ namespace core.data
 				{
 					profit += pos.ProfitAccount;
 					exposure += pos.ExpositionAccount;
-					if (pos.BuySell == 10000)
+					if (pos.BuySell == Const.VALUE_BUY)
 					{
 						exposNet += pos.ExpositionAccount;
 					}

@@ -1944,12 +1944,12 @@ namespace core.data
 
 						if (parentOrder != null)
 						{
-							if (mess.OrderType == 10073)
+							if (mess.OrderType == Const.VALUE_STOP)
 								parentOrder.SetStopLoss(
 									mess.OrderNumber,
 									(double)mess.Price,
 									mess.UTCDateTime);
-							else if (mess.OrderType == 10030)
+							else if (mess.OrderType == Const.VALUE_LIMIT)
 								parentOrder.SetTakeProfit(
 									mess.OrderNumber,
 									mess.Price,

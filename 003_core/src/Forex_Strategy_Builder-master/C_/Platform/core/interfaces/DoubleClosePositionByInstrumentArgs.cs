@@ -60,7 +60,7 @@ namespace core.interfaces
         }
         public override string ToString()
         {
-            string xStr = operation == 10000 ? App.Settings.StringTable.DecodeString340() : App.Settings.StringTable.DecodeString339();
+            string xStr = operation == Const.VALUE_BUY ? App.Settings.StringTable.DecodeString340() : App.Settings.StringTable.DecodeString339();
             return xStr + App.Settings.StringTable.DecodeString025() + instrument.Name;
         }
     }
