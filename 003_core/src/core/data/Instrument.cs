@@ -555,14 +555,14 @@ namespace core.data
 				{
 					if(HasQuoteSubscribers == true)
 					{
-						processState.agw();
+						processState.RequestQuotes();
 					}
 				}
 				else
 				{
 					ResetLoaders();
 
-					processState.ags();
+					processState.Forget();
 				}
 			}
 		}
@@ -632,7 +632,7 @@ namespace core.data
 
 			lock(this)
 			{
-				subscribersCnt = processState.agt();
+				subscribersCnt = processState.GetPendingChange();
 			}
 
 			return subscribersCnt;
@@ -642,7 +642,7 @@ namespace core.data
 		{
 			lock(this)
 			{
-				processState.agu();
+				processState.SubscriptionDone();
 			}
 		}
 
@@ -650,7 +650,7 @@ namespace core.data
 		{
 			lock(this)
 			{
-				processState.agv();
+				processState.UnsubscriptionDone();
 			}
 		}
 
@@ -686,7 +686,7 @@ namespace core.data
 
 					if(s == false)
 					{
-						processState.agw();
+						processState.RequestQuotes();
 					}
 				}
 			}
@@ -701,7 +701,7 @@ namespace core.data
 
 						if(HasQuoteSubscribers == false)
 						{
-							processState.agx();
+							processState.ReleaseQuotes();
 						}
 					}
 				}
@@ -722,7 +722,7 @@ namespace core.data
 
 					if(s == false)
 					{
-						processState.agw();
+						processState.RequestQuotes();
 					}
 				}
 			}
@@ -737,7 +737,7 @@ namespace core.data
 
 						if(HasQuoteSubscribers == false)
 						{
-							processState.agx();
+							processState.ReleaseQuotes();
 						}
 					}
 				}

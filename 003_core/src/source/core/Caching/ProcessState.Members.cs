@@ -1,20 +1,20 @@
 namespace Caching
 {
 	/// <summary>
-	/// Quote subscription state of an instrument. The data cache polls it (agt) and subscribes (1)
-	/// or unsubscribes (-1) the instrument, then reports the change done (agu / agv).
+	/// Quote subscription state of an instrument. The data cache polls it (GetPendingChange) and subscribes (1)
+	/// or unsubscribes (-1) the instrument, then reports the change done (SubscriptionDone / UnsubscriptionDone).
 	/// </summary>
 	internal partial class ProcessState
 	{
 		/// <summary>The instrument is no more available: forget the subscription.</summary>
-		internal void ags()
+		internal void Forget()
 		{
 			state = StateNone;
 			busy = false;
 		}
 
 		/// <summary>What the data cache has to do: 1 subscribe, -1 unsubscribe, 0 nothing.</summary>
-		internal int agt()
+		internal int GetPendingChange()
 		{
 			if (busy)
 				return 0;
@@ -32,7 +32,7 @@ namespace Caching
 		}
 
 		/// <summary>The subscription is done.</summary>
-		internal void agu()
+		internal void SubscriptionDone()
 		{
 			busy = false;
 			if (state == StateStarted)
@@ -40,7 +40,7 @@ namespace Caching
 		}
 
 		/// <summary>The unsubscription is done.</summary>
-		internal void agv()
+		internal void UnsubscriptionDone()
 		{
 			busy = false;
 			if (state == StateStopped)
@@ -48,14 +48,14 @@ namespace Caching
 		}
 
 		/// <summary>Quotes are wanted.</summary>
-		internal void agw()
+		internal void RequestQuotes()
 		{
 			if (state != StateRunning)
 				state = StateStarted;
 		}
 
 		/// <summary>Quotes are no more wanted.</summary>
-		internal void agx()
+		internal void ReleaseQuotes()
 		{
 			if (state == StateRunning || state == StateStopped || (state == StateStarted && busy))
 				state = StateStopped;
