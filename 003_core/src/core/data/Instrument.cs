@@ -746,17 +746,17 @@ namespace core.data
 
 		internal void CollectHistoryArgs(List<GetHistoryArgs> argsList)
 		{
-			GetHistoryArgs args = tickCache.ng();
+			GetHistoryArgs args = tickCache.GetPendingHistory();
 
 			if (args != null)
 				argsList.Add(args);
 
-			args = minuteCache.ng();
+			args = minuteCache.GetPendingHistory();
 
 			if (args != null)
 				argsList.Add(args);
 
-			args = hourCache.ng();
+			args = hourCache.GetPendingHistory();
 
 			if (args != null)
 				argsList.Add(args);
@@ -764,9 +764,9 @@ namespace core.data
 
 		internal void ResetLoaders()
 		{
-			tickCache.buz();
-			minuteCache.buz();
-			hourCache.buz();
+			tickCache.ResetLoader();
+			minuteCache.ResetLoader();
+			hourCache.ResetLoader();
 		}
 
 		protected virtual void OnNewQuote(QuoteMessage message)
@@ -847,9 +847,9 @@ namespace core.data
 
 			lock(caches)
 			{
-				tickCache.nc();
-				minuteCache.nc();
-				hourCache.nc();
+				tickCache.AddQuote();
+				minuteCache.AddQuote();
+				hourCache.AddQuote();
 			}
 
 			if (newQuotePrimary != null)

@@ -156,7 +156,7 @@ namespace Caching
         /// <summary>
         /// The history request still waiting for its answer (sent again when the instrument is subscribed anew).
         /// </summary>
-        internal core.interfaces.GetHistoryArgs ng()
+        internal core.interfaces.GetHistoryArgs GetPendingHistory()
         {
             lock (this)
                 return this.pendingHistory;
@@ -165,7 +165,7 @@ namespace Caching
         /// <summary>
         /// The instrument is unsubscribed or no more available.
         /// </summary>
-        internal void buz()
+        internal void ResetLoader()
         {
             lock (this)
                 ResetLoading();
@@ -179,7 +179,7 @@ namespace Caching
         /// A new quote of the instrument: the tick cache adds a tick, a bar cache updates its last bar
         /// or opens the next one.
         /// </summary>
-        internal void nc()
+        internal void AddQuote()
         {
             double bid = this.instrument.Bid;
             double ask = this.instrument.Ask;
