@@ -20,7 +20,7 @@ namespace Plugins
 
         public Type[] SettingTypes
         {
-            get { return (Type[])providerHolder.btw; }
+            get { return (Type[])providerHolder.SettingTypes; }
         }
 
         public string[] Locales

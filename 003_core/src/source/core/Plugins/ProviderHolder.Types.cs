@@ -10,11 +10,11 @@ namespace Plugins
 		/// The settings classes of the core (those with a settings converter attribute):
 		/// the core plug-in hands them to the settings serialiser as its SettingTypes.
 		/// </summary>
-		internal object btw
+		internal object SettingTypes
 		{
 			get
 			{
-				if (provider == null)
+				if (settingTypes == null)
 				{
 					List<Type> types = new List<Type>();
 					foreach (Type type in typeof(ProviderHolder).Assembly.GetTypes())
@@ -22,9 +22,9 @@ namespace Plugins
 						if (type.GetCustomAttributes(typeof(XmlValueCoverterAttribute), false).Length > 0)
 							types.Add(type);
 					}
-					provider = types.ToArray();
+					settingTypes = types.ToArray();
 				}
-				return provider;
+				return settingTypes;
 			}
 		}
 	}

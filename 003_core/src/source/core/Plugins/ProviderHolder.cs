@@ -6,7 +6,7 @@ namespace Plugins
 	internal partial class ProviderHolder
 	{
 		private PluginHost host;
-		private object provider;
+		private object settingTypes;
 
 		internal ProviderHolder(PluginHost host)
 		{
