@@ -458,180 +458,180 @@ namespace core {
     }
 
     static Const() {
-      jh = new Dictionary<int, string>();
-      jh[VALUE_LIMIT] = Resources.Limit;
-      jh[VALUE_LIMIT_OPEN] = Resources.LimitOpen;
-      jh[VALUE_LIMIT_CLOSE] = Resources.LimitClose;
-      jh[VALUE_MARKET] = Resources.Market;
-      jh[VALUE_MARKET_OPEN] = Resources.MarketOpen;
-      jh[VALUE_MARKET_CLOSE] = Resources.MarketClose;
-      jh[VALUE_STOP_LIMIT] = Resources.StopLimit;
-      jh[VALUE_STOP_MARKET] = Resources.StopMarket;
-      jh[VALUE_TRAILING_STOP] = Resources.TrailingStop; // 34
-      jh[VALUE_RESERVE] = Resources.Reserve;
-      jh[VALUE_RSV_DISC] = Resources.RsvDisc; // 44
-      jh[VALUE_DISCRETIONARY] = Resources.DiscOrder;
-      jh[VALUE_PEGGED] = Resources.Pegged;
-      jh[VALUE_RSV_PEGGED] = Resources.RsvPegged;
-      jh[VALUE_VWAP] = Resources.Vwap;
-      jh[VALUE_LIMIT_TTO] = Resources.TtoLimit;
-      jh[VALUE_LIMIT_STOPMKT] = Resources.LmtStopMktFull;
-      jh[VALUE_LIMIT_TRAIL] = Resources.LimitTrail;
-      jh[VALUE_MARKET_TTO] = Resources.TtoMarket;
-      jh[VALUE_MARKET_TRAIL] = Resources.MarketTrail;
-      jh[VALUE_STOPLMT_TTO] = Resources.TtoStopLimit;
-      jh[VALUE_STOPLMT_TRAIL] = Resources.StopLimitTrail;
-      jh[VALUE_STOP_TTO] = Resources.TtoStop;
-      jh[VALUE_STOP_TRAIL] = Resources.StopTrail;
-      jh[VALUE_RSV_TTO] = Resources.TtoReserve;
-      jh[VALUE_STRADDLE] = Resources.Straddle;
-      jh[VALUE_STRANGLE] = Resources.Strangle;
-      jh[VALUE_OCO_ORDER] = Resources.OcoOrder;
-      jh[VALUE_OCO_ORDER] = Resources.OcoOrder;
-      jh[VALUE_STOP] = Resources.Stop;
-      jh[VALUE_SLTP_LIMIT] = Resources.SLTPLimit;
-      jh[VALUE_SLTP_STOP] = Resources.SLTPStop;
-      jh[VALUE_MANUAL] = Resources.Manual;
+      orderTypeNames = new Dictionary<int, string>();
+      orderTypeNames[VALUE_LIMIT] = Resources.Limit;
+      orderTypeNames[VALUE_LIMIT_OPEN] = Resources.LimitOpen;
+      orderTypeNames[VALUE_LIMIT_CLOSE] = Resources.LimitClose;
+      orderTypeNames[VALUE_MARKET] = Resources.Market;
+      orderTypeNames[VALUE_MARKET_OPEN] = Resources.MarketOpen;
+      orderTypeNames[VALUE_MARKET_CLOSE] = Resources.MarketClose;
+      orderTypeNames[VALUE_STOP_LIMIT] = Resources.StopLimit;
+      orderTypeNames[VALUE_STOP_MARKET] = Resources.StopMarket;
+      orderTypeNames[VALUE_TRAILING_STOP] = Resources.TrailingStop; // 34
+      orderTypeNames[VALUE_RESERVE] = Resources.Reserve;
+      orderTypeNames[VALUE_RSV_DISC] = Resources.RsvDisc; // 44
+      orderTypeNames[VALUE_DISCRETIONARY] = Resources.DiscOrder;
+      orderTypeNames[VALUE_PEGGED] = Resources.Pegged;
+      orderTypeNames[VALUE_RSV_PEGGED] = Resources.RsvPegged;
+      orderTypeNames[VALUE_VWAP] = Resources.Vwap;
+      orderTypeNames[VALUE_LIMIT_TTO] = Resources.TtoLimit;
+      orderTypeNames[VALUE_LIMIT_STOPMKT] = Resources.LmtStopMktFull;
+      orderTypeNames[VALUE_LIMIT_TRAIL] = Resources.LimitTrail;
+      orderTypeNames[VALUE_MARKET_TTO] = Resources.TtoMarket;
+      orderTypeNames[VALUE_MARKET_TRAIL] = Resources.MarketTrail;
+      orderTypeNames[VALUE_STOPLMT_TTO] = Resources.TtoStopLimit;
+      orderTypeNames[VALUE_STOPLMT_TRAIL] = Resources.StopLimitTrail;
+      orderTypeNames[VALUE_STOP_TTO] = Resources.TtoStop;
+      orderTypeNames[VALUE_STOP_TRAIL] = Resources.StopTrail;
+      orderTypeNames[VALUE_RSV_TTO] = Resources.TtoReserve;
+      orderTypeNames[VALUE_STRADDLE] = Resources.Straddle;
+      orderTypeNames[VALUE_STRANGLE] = Resources.Strangle;
+      orderTypeNames[VALUE_OCO_ORDER] = Resources.OcoOrder;
+      orderTypeNames[VALUE_OCO_ORDER] = Resources.OcoOrder;
+      orderTypeNames[VALUE_STOP] = Resources.Stop;
+      orderTypeNames[VALUE_SLTP_LIMIT] = Resources.SLTPLimit;
+      orderTypeNames[VALUE_SLTP_STOP] = Resources.SLTPStop;
+      orderTypeNames[VALUE_MANUAL] = Resources.Manual;
 
-      jg = new Dictionary<string, int>();
-      foreach (int id in jh.Keys) {
-        jg.Add(jh[id], id);
+      orderTypesByName = new Dictionary<string, int>();
+      foreach (int id in orderTypeNames.Keys) {
+        orderTypesByName.Add(orderTypeNames[id], id);
       }
 
-      jj = new Dictionary<int, string>();
-      jj[VALUE_LIMIT] = Resources.Limit;
-      jj[VALUE_LIMIT_OPEN] = Resources.LimitOpenFull;
-      jj[VALUE_LIMIT_CLOSE] = Resources.Limit_CloseFull;
-      jj[VALUE_MARKET] = Resources.Market;
-      jj[VALUE_MARKET_OPEN] = Resources.Market_OpenFull;
-      jj[VALUE_MARKET_CLOSE] = Resources.Market_CloseFull;
-      jj[VALUE_STOP_LIMIT] = Resources.StopLimit;
-      jj[VALUE_STOP_MARKET] = Resources.StopMarket;
-      jj[VALUE_TRAILING_STOP] = Resources.TrlStop;
-      jj[VALUE_RESERVE] = Resources.Reserve;
-      jj[VALUE_RSV_DISC] = Resources.RsvDiscrFull;
-      jj[VALUE_DISCRETIONARY] = Resources.DiscOrderFull;
-      jj[VALUE_PEGGED] = Resources.Pegged;
-      jj[VALUE_RSV_PEGGED] = Resources.RsvPeggedFull;
-      jj[VALUE_VWAP] = Resources.Vwap;
-      jj[VALUE_LIMIT_TTO] = Resources.TtoLimit;
-      jj[VALUE_LIMIT_STOPMKT] = Resources.LmtStopMktFull;
-      jj[VALUE_LIMIT_TRAIL] = Resources.LimitTrail;
-      jj[VALUE_MARKET_TTO] = Resources.TtoMarket;
-      jj[VALUE_MARKET_TRAIL] = Resources.MktTrlFull;
-      jj[VALUE_STOPLMT_TTO] = Resources.TtoStopLimit;
-      jj[VALUE_STOPLMT_TRAIL] = Resources.StopLimitTrlFull;
-      jj[VALUE_STOP_TTO] = Resources.TtoStop;
-      jj[VALUE_STOP_TRAIL] = Resources.StopTrlFull;
-      jj[VALUE_RSV_TTO] = Resources.TtoReserveFull;
-      jj[VALUE_STRADDLE] = Resources.Straddle;
-      jj[VALUE_STRANGLE] = Resources.Strangle;
-      jj[VALUE_OCO_ORDER] = Resources.OcoOrder;
-      jj[VALUE_OCO_ORDER] = Resources.OcoOrder;
-      jj[VALUE_STOP] = Resources.Stop;
-      jj[VALUE_SLTP_LIMIT] = Resources.SLTPLimit;
-      jj[VALUE_SLTP_STOP] = Resources.SLTPStop;
-      jj[VALUE_MANUAL] = Resources.Manual;
+      orderTypeFullNames = new Dictionary<int, string>();
+      orderTypeFullNames[VALUE_LIMIT] = Resources.Limit;
+      orderTypeFullNames[VALUE_LIMIT_OPEN] = Resources.LimitOpenFull;
+      orderTypeFullNames[VALUE_LIMIT_CLOSE] = Resources.Limit_CloseFull;
+      orderTypeFullNames[VALUE_MARKET] = Resources.Market;
+      orderTypeFullNames[VALUE_MARKET_OPEN] = Resources.Market_OpenFull;
+      orderTypeFullNames[VALUE_MARKET_CLOSE] = Resources.Market_CloseFull;
+      orderTypeFullNames[VALUE_STOP_LIMIT] = Resources.StopLimit;
+      orderTypeFullNames[VALUE_STOP_MARKET] = Resources.StopMarket;
+      orderTypeFullNames[VALUE_TRAILING_STOP] = Resources.TrlStop;
+      orderTypeFullNames[VALUE_RESERVE] = Resources.Reserve;
+      orderTypeFullNames[VALUE_RSV_DISC] = Resources.RsvDiscrFull;
+      orderTypeFullNames[VALUE_DISCRETIONARY] = Resources.DiscOrderFull;
+      orderTypeFullNames[VALUE_PEGGED] = Resources.Pegged;
+      orderTypeFullNames[VALUE_RSV_PEGGED] = Resources.RsvPeggedFull;
+      orderTypeFullNames[VALUE_VWAP] = Resources.Vwap;
+      orderTypeFullNames[VALUE_LIMIT_TTO] = Resources.TtoLimit;
+      orderTypeFullNames[VALUE_LIMIT_STOPMKT] = Resources.LmtStopMktFull;
+      orderTypeFullNames[VALUE_LIMIT_TRAIL] = Resources.LimitTrail;
+      orderTypeFullNames[VALUE_MARKET_TTO] = Resources.TtoMarket;
+      orderTypeFullNames[VALUE_MARKET_TRAIL] = Resources.MktTrlFull;
+      orderTypeFullNames[VALUE_STOPLMT_TTO] = Resources.TtoStopLimit;
+      orderTypeFullNames[VALUE_STOPLMT_TRAIL] = Resources.StopLimitTrlFull;
+      orderTypeFullNames[VALUE_STOP_TTO] = Resources.TtoStop;
+      orderTypeFullNames[VALUE_STOP_TRAIL] = Resources.StopTrlFull;
+      orderTypeFullNames[VALUE_RSV_TTO] = Resources.TtoReserveFull;
+      orderTypeFullNames[VALUE_STRADDLE] = Resources.Straddle;
+      orderTypeFullNames[VALUE_STRANGLE] = Resources.Strangle;
+      orderTypeFullNames[VALUE_OCO_ORDER] = Resources.OcoOrder;
+      orderTypeFullNames[VALUE_OCO_ORDER] = Resources.OcoOrder;
+      orderTypeFullNames[VALUE_STOP] = Resources.Stop;
+      orderTypeFullNames[VALUE_SLTP_LIMIT] = Resources.SLTPLimit;
+      orderTypeFullNames[VALUE_SLTP_STOP] = Resources.SLTPStop;
+      orderTypeFullNames[VALUE_MANUAL] = Resources.Manual;
 
-      ji = new Dictionary<string, int>();
-      foreach (int id in jj.Keys) {
-        ji.Add(jj[id], id);
+      orderTypesByFullName = new Dictionary<string, int>();
+      foreach (int id in orderTypeFullNames.Keys) {
+        orderTypesByFullName.Add(orderTypeFullNames[id], id);
       }
 
-      jl = new Dictionary<int, string>();
-      jl[VALUE_DAY] = Resources.ValueDay;
-      jl[VALUE_DAYPLUS] = Resources.ReqDayPlus;
-      jl[VALUE_DAYNB] = Resources.ValueDayNB;
-      jl[VALUE_GTX] = Resources.ValueArca;
-      jl[VALUE_GTC] = Resources.ValueGTC;
-      jl[VALUE_IOC] = Resources.ValueIOC;
+      tifNames = new Dictionary<int, string>();
+      tifNames[VALUE_DAY] = Resources.ValueDay;
+      tifNames[VALUE_DAYPLUS] = Resources.ReqDayPlus;
+      tifNames[VALUE_DAYNB] = Resources.ValueDayNB;
+      tifNames[VALUE_GTX] = Resources.ValueArca;
+      tifNames[VALUE_GTC] = Resources.ValueGTC;
+      tifNames[VALUE_IOC] = Resources.ValueIOC;
 
-      jk = new Dictionary<string, int>();
-      foreach (int id in jl.Keys) {
-        jk[jl[id]] = id;
+      tifsByName = new Dictionary<string, int>();
+      foreach (int id in tifNames.Keys) {
+        tifsByName[tifNames[id]] = id;
       }
 
-      jn = new Dictionary<int, string>();
-      jn[0] = Resources.StrSpreadNotFixed;
-      jn[1] = Resources.StrSpreadByBid;
-      jn[2] = Resources.StrSpreadByAsk;
-      jn[3] = Resources.StrSpreadBidAskDiv2;
+      spreadModeNames = new Dictionary<int, string>();
+      spreadModeNames[0] = Resources.StrSpreadNotFixed;
+      spreadModeNames[1] = Resources.StrSpreadByBid;
+      spreadModeNames[2] = Resources.StrSpreadByAsk;
+      spreadModeNames[3] = Resources.StrSpreadBidAskDiv2;
 
-      jm = new Dictionary<string, int>();
-      foreach (int id in jn.Keys) {
-        jm[jn[id]] = id;
+      spreadModesByName = new Dictionary<string, int>();
+      foreach (int id in spreadModeNames.Keys) {
+        spreadModesByName[spreadModeNames[id]] = id;
       }
     }
 
-    private static Dictionary<string, int> jg = null;
-    private static Dictionary<int, string> jh = null;
-    private static Dictionary<string, int> ji = null;
-    private static Dictionary<int, string> jj = null;
-    private static Dictionary<string, int> jk = null;
-    private static Dictionary<int, string> jl = null;
-    private static Dictionary<string, int> jm = null;
-    private static Dictionary<int, string> jn = null;
+    private static Dictionary<string, int> orderTypesByName = null;
+    private static Dictionary<int, string> orderTypeNames = null;
+    private static Dictionary<string, int> orderTypesByFullName = null;
+    private static Dictionary<int, string> orderTypeFullNames = null;
+    private static Dictionary<string, int> tifsByName = null;
+    private static Dictionary<int, string> tifNames = null;
+    private static Dictionary<string, int> spreadModesByName = null;
+    private static Dictionary<int, string> spreadModeNames = null;
 
     public static int OrderTypeFullName(string fullName) {
-      if (ji.ContainsKey(fullName)) {
-        return ji[fullName];
+      if (orderTypesByFullName.ContainsKey(fullName)) {
+        return orderTypesByFullName[fullName];
       }
       return -1;
     }
 
     public static int OrderTypeName(string name) {
-      if (jg.ContainsKey(name)) {
-        return jg[name];
+      if (orderTypesByName.ContainsKey(name)) {
+        return orderTypesByName[name];
       }
       return -1;
     }
 
     public static string OrderTypeFullName(int orderType) {
-      if (jj.ContainsKey(orderType)) {
-        return jj[orderType];
+      if (orderTypeFullNames.ContainsKey(orderType)) {
+        return orderTypeFullNames[orderType];
       }
       return null;
     }
 
     public static string OrderTypeName(int orderType) {
-      if (jh.ContainsKey(orderType)) {
-        return jh[orderType];
+      if (orderTypeNames.ContainsKey(orderType)) {
+        return orderTypeNames[orderType];
       }
       return null;
     }
 
     public static int TIFName(string tifName) {
-      if (jk.ContainsKey(tifName)) {
-        return jk[tifName];
+      if (tifsByName.ContainsKey(tifName)) {
+        return tifsByName[tifName];
       }
       return -1;
     }
 
     public static string TIFName(int tifType) {
-      if (jl.ContainsKey(tifType)) {
-        return jl[tifType];
+      if (tifNames.ContainsKey(tifType)) {
+        return tifNames[tifType];
       }
       return null;
     }
 
     public static int SpreadMode(string tifName) {
-      if (jm.ContainsKey(tifName)) {
-        return jm[tifName];
+      if (spreadModesByName.ContainsKey(tifName)) {
+        return spreadModesByName[tifName];
       }
       return -1;
     }
 
     public static string SpreadMode(int tifType) {
-      if (jn.ContainsKey(tifType)) {
-        return jn[tifType];
+      if (spreadModeNames.ContainsKey(tifType)) {
+        return spreadModeNames[tifType];
       }
       return null;
     }
 
     public static string[] SpreadModes {
       get {
-        string[] modes = new string[jn.Count];
-        jn.Values.CopyTo(modes, 0);
+        string[] modes = new string[spreadModeNames.Count];
+        spreadModeNames.Values.CopyTo(modes, 0);
         return modes;
       }
     }
