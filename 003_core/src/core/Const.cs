@@ -614,16 +614,16 @@ namespace core {
       return null;
     }
 
-    public static int SpreadMode(string tifName) {
-      if (spreadModesByName.ContainsKey(tifName)) {
-        return spreadModesByName[tifName];
+    public static int SpreadMode(string modeName) {
+      if (spreadModesByName.ContainsKey(modeName)) {
+        return spreadModesByName[modeName];
       }
       return -1;
     }
 
-    public static string SpreadMode(int tifType) {
-      if (spreadModeNames.ContainsKey(tifType)) {
-        return spreadModeNames[tifType];
+    public static string SpreadMode(int mode) {
+      if (spreadModeNames.ContainsKey(mode)) {
+        return spreadModeNames[mode];
       }
       return null;
     }
