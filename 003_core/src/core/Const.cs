@@ -552,10 +552,10 @@ namespace core {
       }
 
       spreadModeNames = new Dictionary<int, string>();
-      spreadModeNames[0] = Resources.StrSpreadNotFixed;
-      spreadModeNames[1] = Resources.StrSpreadByBid;
-      spreadModeNames[2] = Resources.StrSpreadByAsk;
-      spreadModeNames[3] = Resources.StrSpreadBidAskDiv2;
+      spreadModeNames[VALUE_SPREAD_NOTFIXED] = Resources.StrSpreadNotFixed;
+      spreadModeNames[VALUE_SPREAD_BYBID] = Resources.StrSpreadByBid;
+      spreadModeNames[VALUE_SPREAD_BYASK] = Resources.StrSpreadByAsk;
+      spreadModeNames[VALUE_SPREAD_BIDPLUSASKDIV2] = Resources.StrSpreadBidAskDiv2;
 
       spreadModesByName = new Dictionary<string, int>();
       foreach (int id in spreadModeNames.Keys) {
