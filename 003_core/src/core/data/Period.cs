@@ -51,7 +51,7 @@ namespace core.data
             IntPair period = periobj as IntPair;
             if (period != null)
             {
-                return new Period(period.VariantValue(), period.BaseType());
+                return new Period(period.Period(), period.BasePeriod());
             }
             else
             {
@@ -64,8 +64,8 @@ namespace core.data
             get
             {
                 IntPair pObj = new IntPair();
-            	pObj.VariantValue(_period);
-                pObj.BaseType(_basePeriod);
+            	pObj.Period(_period);
+                pObj.BasePeriod(_basePeriod);
                 return pObj;
             }
         }

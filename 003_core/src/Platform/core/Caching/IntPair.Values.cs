@@ -6,26 +6,26 @@ namespace Caching
     {
         /// <summary>The period (first value).</summary>
         [XmlValueCoverter("v", typeof(int), 1)]
-        public int VariantValue()
+        public int Period()
         {
             return first;
         }
 
         [XmlValueCoverter("v", typeof(int), 2)]
-        public void VariantValue(int value)
+        public void Period(int value)
         {
             first = value;
         }
 
         /// <summary>The base period (second value).</summary>
         [XmlValueCoverter("b", typeof(int), 1)]
-        public int BaseType()
+        public int BasePeriod()
         {
             return second;
         }
 
         [XmlValueCoverter("b", typeof(int), 2)]
-        public void BaseType(int value)
+        public void BasePeriod(int value)
         {
             second = value;
         }
