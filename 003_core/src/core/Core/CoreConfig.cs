@@ -71,8 +71,8 @@ namespace App.Settings
         string proxyAddress = "";
         int proxyPort;
         bool proxyAuthorization;
-        string proxyUserGame = "";
-        string proxyPasswordGame = "";
+        string proxyUser = "";
+        string proxyPassword = "";
 
         private int loadWorkspaceMode = 1;
         private string workSpaceSaveDirectory = "";
@@ -161,8 +161,8 @@ namespace App.Settings
             }            
 
             proxyAuthorization = core.ProxyAuthorization;
-            proxyUserGame = core.ProxyUser;
-            proxyPasswordGame = core.ProxyPassword;
+            proxyUser = core.ProxyUser;
+            proxyPassword = core.ProxyPassword;
             proxyEnable = core.ProxyEnabled;
 
             emptyInterval = core.EmptyInterval;
@@ -231,8 +231,8 @@ namespace App.Settings
             settings.ProxyAddress = proxyAddress;
             settings.ProxyPort = proxyPort;
             settings.ProxyAuthorization = proxyAuthorization;
-            settings.ProxyUser = proxyUserGame;
-            settings.ProxyPassword = proxyPasswordGame;
+            settings.ProxyUser = proxyUser;
+            settings.ProxyPassword = proxyPassword;
             settings.EmptyInterval = emptyInterval;
             settings.DefaultPeriodsCount = defaultPeriodsCount;
             settings.tradingEnabled = tradingEnabled;

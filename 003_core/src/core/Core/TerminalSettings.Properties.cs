@@ -318,14 +318,14 @@ namespace App.Settings
 
         public string ProxyUser
         {
-            get { return proxyUserGame; }
-            set { proxyUserGame = value; }
+            get { return proxyUser; }
+            set { proxyUser = value; }
         }
 
         public string ProxyPassword
         {
-            get { return proxyPasswordGame; }
-            set { proxyPasswordGame = value; }
+            get { return proxyPassword; }
+            set { proxyPassword = value; }
         }
 
         #endregion
@@ -386,8 +386,8 @@ namespace App.Settings
             else
                 core.ProxyAddress = "";
             core.ProxyAuthorization = proxyAuthorization;
-            core.ProxyUser = proxyUserGame;
-            core.ProxyPassword = proxyPasswordGame;
+            core.ProxyUser = proxyUser;
+            core.ProxyPassword = proxyPassword;
             core.ProxyEnabled = proxyEnable;
 
             core.EmptyInterval = emptyInterval;
