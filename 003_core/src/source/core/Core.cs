@@ -4,12 +4,12 @@ namespace core {
     //Summary description for Core.
     public class Core {
         #region Private implementation variables
-        static object ady;
+        static object currentControlPoint;
         #endregion
         #region Public methods
         public static IDataCacheAccessControl ControlPoint {
             get {
-                return (IDataCacheAccessControl)ady;
+                return (IDataCacheAccessControl)currentControlPoint;
             }
         }
         public static void Init() {
@@ -22,12 +22,12 @@ namespace core {
             ReservedHelper.LoadPlugins();
         }
         public static void CompleteInit(object controlPoint, object workSpace) {
-            ady = controlPoint;
+            currentControlPoint = controlPoint;
             ReservedHelper.Initialize(controlPoint, workSpace);
         }
         public static void Dispose() {
             ReservedHelper.Shutdown();
-            ady = null;
+            currentControlPoint = null;
         }
         #endregion
     }

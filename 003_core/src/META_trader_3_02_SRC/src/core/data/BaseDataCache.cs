@@ -771,7 +771,7 @@ namespace core.data
 			{
 				try
 				{
-					accs = getUootedAccounts(accs);
+					accs = getUpdatedAccounts(accs);
 
 					foreach (Account acc in accs)
 					{
@@ -791,7 +791,7 @@ namespace core.data
 		}
 
 		private List<Account>
-			getUootedAccounts(List<Account> accsList)
+			getUpdatedAccounts(List<Account> accsList)
 		{
 			if (accsList == null)
 				accsList = new List<Account>();
