@@ -344,18 +344,18 @@ namespace core
       }
 
       #region send trading infomation
-      internal void RouteSLOrder(string vendorName, Message order)
+      internal void RouteQuote(string vendorName, Message message)
       {
          BaseDataCache dc = GetDataCache(vendorName);
          if (dc != null)
-            dc.PushToOutgoingQueue(order);
+            dc.PushToQuoteQueue(message);
       }
 
-      internal void RouteTPOrder(string vendorName, Message order)
+      internal void RouteMessage(string vendorName, Message message)
       {
          BaseDataCache dc = GetDataCache(vendorName);
          if (dc != null)
-            dc.PushToTrailingQueue(order);
+            dc.PushToMessageQueue(message);
       }
       #endregion
 

@@ -151,8 +151,8 @@ namespace core
 			cache.OnAskForInstrumentEvent += new InstrumentDelegate(CacheAsForInstrument);
 			cache.OnHistoryReloadEvent += new HistoryReloadDelegate(CacheAskForHistory);
 			cache.OnAddEventHistoryEvent += new EventDelegate(CacheEventHistory);
-			connectionList.OnMessage += new NewMessageDelegate(cache.RouteTPOrder);
-			connectionList.OnQuote += new NewMessageDelegate(cache.RouteSLOrder);
+			connectionList.OnMessage += new NewMessageDelegate(cache.RouteMessage);
+			connectionList.OnQuote += new NewMessageDelegate(cache.RouteQuote);
 		}
 		public MultiDataCache MultiDataCache
 		{

@@ -2804,7 +2804,7 @@ namespace core.data
 		}
 
 		internal void
-			PushToOutgoingQueue(core.messages.Message mess)
+			PushToQuoteQueue(core.messages.Message mess)
 		{
 			bufferedProcessor.Push(mess);
 		}
@@ -2816,7 +2816,7 @@ namespace core.data
 		}
 
 		internal void
-			PushToTrailingQueue(core.messages.Message mess)
+			PushToMessageQueue(core.messages.Message mess)
 		{
 			this.tslProcessor.Push(mess);
 		}
