@@ -55,7 +55,7 @@ namespace core
 				connection.Subscribe(cache, list);
 			}
 		}
-		private void CacheAsForInstrument(BaseDataCache cache, InstrumentArgs instrument)
+		private void CacheAskForInstrument(BaseDataCache cache, InstrumentArgs instrument)
 		{
 			Connection connection = this.connectionList[cache.VendorName];
 			if (connection != null)
@@ -148,7 +148,7 @@ namespace core
 			cache = new MultiDataCache(settings, connectionList);
 			cache.OnUnsubscribeEvent += new SubsribeDelegate(CacheUnsubscribe);
 			cache.OnSubscribeEvent += new SubsribeDelegate(CacheSubscribe);
-			cache.OnAskForInstrumentEvent += new InstrumentDelegate(CacheAsForInstrument);
+			cache.OnAskForInstrumentEvent += new InstrumentDelegate(CacheAskForInstrument);
 			cache.OnHistoryReloadEvent += new HistoryReloadDelegate(CacheAskForHistory);
 			cache.OnAddEventHistoryEvent += new EventDelegate(CacheEventHistory);
 			connectionList.OnMessage += new NewMessageDelegate(cache.RouteMessage);
