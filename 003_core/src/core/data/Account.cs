@@ -132,7 +132,7 @@ namespace core.data
             if (_expositions.ContainsKey(pos.Exp1))
                 _expositions[pos.Exp1] = _expositions[pos.Exp1] + pos.AmountExp1;
             else
-                _expositions[pos.Exp1] = (double)pos.AmountExp1;
+                _expositions[pos.Exp1] = pos.AmountExp1;
             // значения обновления по 2-ой валюте позиции
             if (_expositions.ContainsKey(pos.Exp2))
                 _expositions[pos.Exp2] = _expositions[pos.Exp2] + pos.AmountExp2;
@@ -256,7 +256,7 @@ namespace core.data
         /// </summary>
         internal void AddPosition(Position pos)
         {
-            if ((object)pos.Account == (object)this)
+            if (pos.Account == this)
             {
                 lock (_positions)
                 {
@@ -322,7 +322,7 @@ namespace core.data
         /// </summary> 
         internal void AddOrder(Order order)
         {
-            if ((object)order.Account == (object)this)
+            if (order.Account == this)
             {
                 lock (_orders)
                 {
@@ -340,7 +340,7 @@ namespace core.data
         /// </summary>
         internal void RemoveOrder(Order order)
         {
-            if ((object)order.Account == (object)this)
+            if (order.Account == this)
             {
                 lock (_orders)
                 {

@@ -159,7 +159,7 @@ namespace core.data
 		{
 			get
 			{
-				Order order = (Order)this.BindTo;
+				Order order = this.BindTo;
 				if (((order != null) && (order.m_slOrder != null)) && (order.m_slOrder == this))
 				{
 					return order;
@@ -171,7 +171,7 @@ namespace core.data
 		{
 			get
 			{
-				Order order = (Order)this.BindTo;
+				Order order = this.BindTo;
 				if (((order != null) && (order.m_tpOrder != null)) && (order.m_tpOrder == this))
 				{
 					return order;
@@ -321,7 +321,7 @@ namespace core.data
 
 			m_orderNumber = message.OrderNumber;
 			m_orderType = message.OrderType;
-			m_amount = Math.Round((Double)message.Quantity, 2);
+			m_amount = Math.Round(message.Quantity, 2);
 			m_price = Instrument.RoundValue(message.Price, m_instrument);
 			m_buySell = message.BuySell;
 			m_timeInForce = message.TimeInForce;

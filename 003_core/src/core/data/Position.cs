@@ -230,7 +230,7 @@ namespace core.data
 			m_amountExp2Str = Instrument.FormatExp2(m_amountExp2, Instrument);
 
 			m_swaps = message.Swaps;
-			m_swapStr = Account.FormatValue((double)m_swaps, Account);
+			m_swapStr = Account.FormatValue(m_swaps, Account);
 
 			OnNewQuote(this.Instrument);
 		}
@@ -245,10 +245,10 @@ namespace core.data
 			m_profitExp2Str = Instrument.FormatExp2(m_profitExp2, instrument);
 
 			m_profitAccount = CalcToAccount(m_profitExp2);
-			m_profitAccountStr = Account.FormatValue((double)m_profitAccount, Account);
+			m_profitAccountStr = Account.FormatValue(m_profitAccount, Account);
 
 			m_expositionAccount = CalcToAccount(this.CurPriceClose * Math.Abs(m_amountExp1));
-			m_expositionAccountStr = Account.FormatValue((double)m_expositionAccount, Account);
+			m_expositionAccountStr = Account.FormatValue(m_expositionAccount, Account);
 		}
 		private void SetExp2AccountInstrument(string name)
 		{

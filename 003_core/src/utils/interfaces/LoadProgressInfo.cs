@@ -185,7 +185,7 @@ namespace interfaces
                 {
                     if (bytesLoaded != 0)
                     {
-                        return ((double)bytesLoaded / (double)totalBytesToLoad) * 100;
+                        return ((double)bytesLoaded / totalBytesToLoad) * 100;
                     }
                     return 0;
                 }

@@ -968,7 +968,7 @@ namespace core.data
 			get
 			{
 				List<Object> list = new List<Object>();
-				list.AddRange((Object[])users.Values);
+				list.AddRange(users.Values);
 				return list;
 			}
 		}
@@ -1947,7 +1947,7 @@ namespace core.data
 							if (mess.OrderType == Const.VALUE_STOP)
 								parentOrder.SetStopLoss(
 									mess.OrderNumber,
-									(double)mess.Price,
+									mess.Price,
 									mess.UTCDateTime);
 							else if (mess.OrderType == Const.VALUE_LIMIT)
 								parentOrder.SetTakeProfit(
@@ -2225,7 +2225,7 @@ namespace core.data
 				object[] p_positions = positions.Values;
 				foreach (Position position in p_positions)
 
-					if (position.Instrument == (object)instrument)
+					if (position.Instrument == instrument)
 					{
 						list.Add(position);
 					}
@@ -2252,7 +2252,7 @@ namespace core.data
 			get
 			{
 				List<Object> list = new List<Object>();
-				list.AddRange((Object[])positions.Values);
+				list.AddRange(positions.Values);
 				return list;
 			}
 		}
@@ -2306,7 +2306,7 @@ namespace core.data
 
 				position.SetStopLoss(
 					mess.StopLossOrderId,
-					(double)mess.StopLossLimit,
+					mess.StopLossLimit,
 					mess.StopLossOrderTime);
 
 				position.SetTakeProfit(
@@ -2343,7 +2343,7 @@ namespace core.data
 
 				position.SetStopLoss(
 					mess.StopLossOrderId,
-					(double)mess.StopLossLimit,
+					mess.StopLossLimit,
 					mess.StopLossOrderTime);
 
 				position.SetTakeProfit(
@@ -2548,7 +2548,7 @@ namespace core.data
 			get
 			{
 				List<Object> list = new List<Object>(news.Count);
-				list.AddRange((Object[])news.Values);
+				list.AddRange(news.Values);
 				list.Sort();
 				return list;
 			}

@@ -225,7 +225,7 @@ namespace core.utils
 					return lo;
 				return -1;
 			}
-			int middle = lo + (int) ((hi-lo) / 2);
+			int middle = lo + ((hi-lo) / 2);
 			long middleTime = dataProvider.GetBarOpenTime(middle);
             if (middleTime == 0) return -1;
 			if (t == middleTime)
@@ -266,7 +266,7 @@ namespace core.utils
 					return lo - 1;
 				return -1;
 			}
-			int middle = lo + (int) ((hi-lo) / 2);
+			int middle = lo + ((hi-lo) / 2);
 			long middleTime = dataProvider.GetBarOpenTime(middle);
             if (middleTime == 0) return -1;
 			if (t == middleTime)
@@ -327,7 +327,7 @@ namespace core.utils
 					return lo;
 				return -1;
 			}
-			int middle = lo + (int) ((hi-lo) / 2);
+			int middle = lo + ((hi-lo) / 2);
 			long middleTime = dataProvider.GetBarOpenTime(middle);
             if (middleTime == 0) return -1;
 			if (t == middleTime)
@@ -369,7 +369,7 @@ namespace core.utils
 					return lo - 1;
 				return -1;
 			}
-			int middle = lo + (int) ((hi-lo) / 2);
+			int middle = lo + ((hi-lo) / 2);
 			long middleTime = dataProvider.GetBarOpenTime(middle);
             if (middleTime == 0) return -1;
 			if (t == middleTime)
