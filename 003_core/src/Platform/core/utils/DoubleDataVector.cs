@@ -10,7 +10,7 @@ namespace core.utils
         private const int MAX_COUNT = 5000;
         private IDoubleArray vT;
         private List<double> v;
-        private IDataCacheAccessProvider controlPoint;
+        private IDataCacheAccessProvider dataProvider;
         private int dataEvaluatingID;
 
         internal static DoubleDataVector FromList(List<double> v)
@@ -21,7 +21,7 @@ namespace core.utils
                     return new DoubleDataVector(v);
                 DoubleDataVector res = queue.Dequeue();
                 res.v = v;
-                res.controlPoint = null;
+                res.dataProvider = null;
                 res.dataEvaluatingID = -1;
                 res.vT = null;
                 return res;
@@ -36,7 +36,7 @@ namespace core.utils
                     return new DoubleDataVector(dataProvider, dataEvaluatingID);
                 DoubleDataVector res = queue.Dequeue();
                 res.v = null;
-                res.controlPoint = dataProvider;
+                res.dataProvider = dataProvider;
                 res.dataEvaluatingID = dataEvaluatingID;
                 res.vT = null;
                 return res;
@@ -52,7 +52,7 @@ namespace core.utils
 
                 DoubleDataVector res = queue.Dequeue();
                 res.v = null;
-                res.controlPoint = null;
+                res.dataProvider = null;
                 res.dataEvaluatingID = -1;
                 res.vT = vT;
                 return res;                
@@ -83,7 +83,7 @@ namespace core.utils
 
         private DoubleDataVector(IDataCacheAccessProvider dataProvider, int dataEvaluatingID)
         {
-            this.controlPoint = dataProvider;
+            this.dataProvider = dataProvider;
             this.dataEvaluatingID = dataEvaluatingID;
         }
         
@@ -99,9 +99,9 @@ namespace core.utils
                 return v[index];
             }
 
-            if (controlPoint != null)
+            if (dataProvider != null)
             {
-                return controlPoint.GetSeriesValue(index, dataEvaluatingID);
+                return dataProvider.GetSeriesValue(index, dataEvaluatingID);
             }
 
             return double.NaN;
@@ -117,8 +117,8 @@ namespace core.utils
                 if (v != null)
                     return v.Count;
 
-                if(controlPoint != null)
-                    return controlPoint.SeriesLength;
+                if(dataProvider != null)
+                    return dataProvider.SeriesLength;
 
                 return 0;
             }
@@ -126,22 +126,22 @@ namespace core.utils
 
         public long GetOpenTime(int index)
         {
-            return controlPoint != null ? controlPoint.GetBarOpenTime(index) : 0;
+            return dataProvider != null ? dataProvider.GetBarOpenTime(index) : 0;
         }
 
         public long GetCloseTime(int index)
         {
-            return controlPoint != null ? controlPoint.GetBarCloseTime(index) : 0;
+            return dataProvider != null ? dataProvider.GetBarCloseTime(index) : 0;
         }
 
         public void AddOpenCloseTime(int index, List<long> openTimeSeries, List<long> closeTimeSeries)
         {
-            if(controlPoint != null)
+            if(dataProvider != null)
             {
                 if (openTimeSeries != null)
-                    openTimeSeries.Add(controlPoint.GetBarOpenTime(index));
+                    openTimeSeries.Add(dataProvider.GetBarOpenTime(index));
                 if (closeTimeSeries != null)
-                    closeTimeSeries.Add(controlPoint.GetBarCloseTime(index));
+                    closeTimeSeries.Add(dataProvider.GetBarCloseTime(index));
             }
         }
     }
