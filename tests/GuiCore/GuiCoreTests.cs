@@ -239,8 +239,8 @@ namespace ProTrader.Tests.GuiCore
 		public void FilterOfAMissingColumnKeepsItsSettings()
 		{
 			global::App.Layout.ColumnFilterSettings saved = new global::App.Layout.ColumnFilterSettings();
-			saved.agn(7);
-			saved.agr("Buy");
+			saved.SetColumn(7);
+			saved.SetValue("Buy");
 			LayoutFilterComparer filter = new LayoutFilterComparer();
 			filter.Settings = saved;
 			global::App.Layout.ColumnFilterSettings again = (global::App.Layout.ColumnFilterSettings)filter.Settings;

@@ -13,22 +13,22 @@ namespace App.Layout
 	{
 		#region Setters
 
-		internal void agn(int columnIndex)
+		internal void SetColumn(int columnIndex)
 		{
 			this.filtreringsAV = columnIndex;
 		}
 
-		internal void agp(int operation)
+		internal void SetRule(int operation)
 		{
 			this.filtreringsAVhelp = operation;
 		}
 
-		internal void agr(string what)
+		internal void SetValue(string what)
 		{
 			this.filtreringsAVsign = what;
 		}
 
-		internal void agr(bool isEnabled)
+		internal void SetEnabled(bool isEnabled)
 		{
 			this.enabled = isEnabled;
 		}

@@ -36,10 +36,10 @@ namespace guicore.controls.element
 			get
 			{
 				ColumnFilterSettings v = new ColumnFilterSettings();
-				v.agn(ColumnIndex);
-				v.agp(Operation);
-				v.agr(What);
-				v.agr(Enabled);
+				v.SetColumn(ColumnIndex);
+				v.SetRule(Operation);
+				v.SetValue(What);
+				v.SetEnabled(Enabled);
 				if (Column != null)
 					v.Range = Column.Collection;
 				return v;
