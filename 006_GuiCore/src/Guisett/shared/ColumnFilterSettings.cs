@@ -15,17 +15,17 @@ namespace App.Layout
 
 		internal void SetColumn(int columnIndex)
 		{
-			this.filtreringsAV = columnIndex;
+			this.columnIndex = columnIndex;
 		}
 
 		internal void SetRule(int operation)
 		{
-			this.filtreringsAVhelp = operation;
+			this.rule = operation;
 		}
 
 		internal void SetValue(string what)
 		{
-			this.filtreringsAVsign = what;
+			this.what = what;
 		}
 
 		internal void SetEnabled(bool isEnabled)
@@ -50,27 +50,27 @@ namespace App.Layout
 		public int Column
 		{
 			[XmlValueCoverter("fsc1", typeof(int), 1)]
-			get { return this.filtreringsAV; }
+			get { return this.columnIndex; }
 			[XmlValueCoverter("fsc1", typeof(int), 2)]
-			set { this.filtreringsAV = value; }
+			set { this.columnIndex = value; }
 		}
 
 		[TypeConverter(typeof(FilterRuleConverter))]
 		public int Rule
 		{
 			[XmlValueCoverter("fsc2", typeof(int), 1)]
-			get { return this.filtreringsAVhelp; }
+			get { return this.rule; }
 			[XmlValueCoverter("fsc2", typeof(int), 2)]
-			set { this.filtreringsAVhelp = value; }
+			set { this.rule = value; }
 		}
 
 		[TypeConverter(typeof(ColumnNameConverter))]
 		public string Value
 		{
 			[XmlValueCoverter("fsc3", typeof(string), 1)]
-			get { return this.filtreringsAVsign; }
+			get { return this.what; }
 			[XmlValueCoverter("fsc3", typeof(string), 2)]
-			set { this.filtreringsAVsign = value; }
+			set { this.what = value; }
 		}
 
 		public bool Enabled
@@ -104,7 +104,7 @@ namespace App.Layout
 		internal static LayoutColumn GetFilter(ITypeDescriptorContext context)
 		{
 			ColumnFilterSettings settings = GetSettings(context);
-			return settings.range.GetColumnByItemIndex(settings.filtreringsAV);
+			return settings.range.GetColumnByItemIndex(settings.columnIndex);
 		}
 
 		#endregion

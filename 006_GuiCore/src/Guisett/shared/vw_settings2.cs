@@ -126,9 +126,9 @@ namespace App.Layout
 		}
 
 		private LayoutColumnCollection range; //reference
-		private int filtreringsAVhelp;
-		private int filtreringsAV;
-		private string filtreringsAVsign = "";
+		private int rule;
+		private int columnIndex;
+		private string what = "";
 		private bool enabled = true;
 		private FilterRuleConverter ruleConverter = new FilterRuleConverter();
 
@@ -141,10 +141,10 @@ namespace App.Layout
 		{
 			ColumnFilterSettings newSettings = new ColumnFilterSettings();
 
-			newSettings.filtreringsAVhelp = this.filtreringsAVhelp;
-			newSettings.filtreringsAV = this.filtreringsAV;
+			newSettings.rule = this.rule;
+			newSettings.columnIndex = this.columnIndex;
 			newSettings.enabled = this.enabled;
-			newSettings.filtreringsAVsign = this.filtreringsAVsign;
+			newSettings.what = this.what;
 			newSettings.range = this.range;
 
 			return newSettings;
@@ -153,13 +153,13 @@ namespace App.Layout
 
 		public override string ToString()
 		{
-			string range = this.range.GetColumnByItemIndex(this.filtreringsAV).Text;
-			string sign = this.ruleConverter.ConvertToString(this.filtreringsAVhelp);
+			string range = this.range.GetColumnByItemIndex(this.columnIndex).Text;
+			string sign = this.ruleConverter.ConvertToString(this.rule);
 			string sEnabled = "";
 			if (!this.enabled)
 				sEnabled = StringTable.DecodeText288Len2() + ResourceConverter.GetString(StringTable.DecodeText27154Len36()) + StringTable.DecodeText290Len2();
 
-			return range + StringTable.LoadText110() + sign + StringTable.DecodeText3578Len4() + filtreringsAVsign + StringTable.DecodeText26824Len4() + sEnabled;
+			return range + StringTable.LoadText110() + sign + StringTable.DecodeText3578Len4() + what + StringTable.DecodeText26824Len4() + sEnabled;
 		}
 	}
 }
