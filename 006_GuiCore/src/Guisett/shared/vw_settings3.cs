@@ -14,81 +14,81 @@ namespace App.Layout
 	{
 		#region Variables
 
-		private bool pressed;
-		private bool price;
-		private bool lookback;
-		private bool profit;
-		private bool cost;
-		private bool point;
+		private bool mainConnectionVisible;
+		private bool newsTickerVisible;
+		private bool cacheVisible;
+		private bool summaryVisible;
+		private bool rateVisible;
+		private bool serverTimeVisible;
 
 		#endregion
 
 		#region Serialization helpers
 
 		[utils.settings.XmlValueCoverter("mv1", typeof(bool), 1)]
-		public bool aha()
+		public bool MainConnectionVisible()
 		{
-			return this.pressed;
+			return this.mainConnectionVisible;
 		}
 		[utils.settings.XmlValueCoverter("mv1", typeof(bool), 2)]
-		public void aha(bool value)
+		public void MainConnectionVisible(bool value)
 		{
-			this.pressed = value;
+			this.mainConnectionVisible = value;
 		}
 
 		[utils.settings.XmlValueCoverter("mv2", typeof(bool), 1)]
-		public bool ahc()
+		public bool NewsTickerVisible()
 		{
-			return this.price;
+			return this.newsTickerVisible;
 		}
 		[utils.settings.XmlValueCoverter("mv2", typeof(bool), 2)]
-		public void ahc(bool value)
+		public void NewsTickerVisible(bool value)
 		{
-			this.price = value;
+			this.newsTickerVisible = value;
 		}
 
 		[utils.settings.XmlValueCoverter("mv3", typeof(bool), 1)]
-		public bool ahe()
+		public bool CacheVisible()
 		{
-			return this.lookback;
+			return this.cacheVisible;
 		}
 		[utils.settings.XmlValueCoverter("mv3", typeof(bool), 2)]
-		public void ahe(bool value)
+		public void CacheVisible(bool value)
 		{
-			this.lookback = value;
+			this.cacheVisible = value;
 		}
 
 		[utils.settings.XmlValueCoverter("mv4", typeof(bool), 1)]
-		public bool ahf()
+		public bool SummaryVisible()
 		{
-			return this.profit;
+			return this.summaryVisible;
 		}
 		[utils.settings.XmlValueCoverter("mv4", typeof(bool), 2)]
-		public void ahf(bool value)
+		public void SummaryVisible(bool value)
 		{
-			this.profit = value;
+			this.summaryVisible = value;
 		}
 
 		[utils.settings.XmlValueCoverter("mv5", typeof(bool), 1)]
-		public bool ahg()
+		public bool RateVisible()
 		{
-			return this.cost;
+			return this.rateVisible;
 		}
 		[utils.settings.XmlValueCoverter("mv5", typeof(bool), 2)]
-		public void ahg(bool value)
+		public void RateVisible(bool value)
 		{
-			this.cost = value;
+			this.rateVisible = value;
 		}
 
 		[utils.settings.XmlValueCoverter("mv6", typeof(bool), 1)]
-		public bool ahh()
+		public bool ServerTimeVisible()
 		{
-			return this.point;
+			return this.serverTimeVisible;
 		}
 		[utils.settings.XmlValueCoverter("mv6", typeof(bool), 2)]
-		public void ahh(bool value)
+		public void ServerTimeVisible(bool value)
 		{
-			this.point = value;
+			this.serverTimeVisible = value;
 		}
 
 		#endregion
@@ -98,12 +98,12 @@ namespace App.Layout
 		{
 			ViewFlagSettings newSettings = new ViewFlagSettings();
 
-			newSettings.pressed = this.pressed;
-			newSettings.price = this.price;
-			newSettings.lookback = this.lookback;
-			newSettings.profit = this.profit;
-			newSettings.cost = this.cost;
-			newSettings.point = this.point;
+			newSettings.mainConnectionVisible = this.mainConnectionVisible;
+			newSettings.newsTickerVisible = this.newsTickerVisible;
+			newSettings.cacheVisible = this.cacheVisible;
+			newSettings.summaryVisible = this.summaryVisible;
+			newSettings.rateVisible = this.rateVisible;
+			newSettings.serverTimeVisible = this.serverTimeVisible;
 
 			return newSettings;
 		}

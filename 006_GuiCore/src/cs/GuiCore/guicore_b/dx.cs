@@ -204,12 +204,12 @@ namespace App.Layout
 			get
 			{
 				ViewFlagSettings res = new ViewFlagSettings();
-				res.aha(mainConnectionPanel.Visible);
-				res.ahc(newsTickerPanel.Visible);
-				res.ahe(cachePanel.Visible);
-				res.ahf(summaryPanel.Visible);
-				res.ahg(connectionPanel.Visible);
-				res.ahh(serverTimePanel.Visible);
+				res.MainConnectionVisible(mainConnectionPanel.Visible);
+				res.NewsTickerVisible(newsTickerPanel.Visible);
+				res.CacheVisible(cachePanel.Visible);
+				res.SummaryVisible(summaryPanel.Visible);
+				res.RateVisible(connectionPanel.Visible);
+				res.ServerTimeVisible(serverTimePanel.Visible);
 				return res;
 			}
 			set
@@ -217,12 +217,12 @@ namespace App.Layout
 				ViewFlagSettings val = value as ViewFlagSettings;
 				if (val != null)
 				{
-					mainConnectionPanel.Visible = val.aha();
-					newsTickerPanel.Visible = val.ahc();
-					cachePanel.Visible = val.ahe();
-					summaryPanel.Visible = val.ahf();
-					connectionPanel.Visible = val.ahg();
-					serverTimePanel.Visible = val.ahh();
+					mainConnectionPanel.Visible = val.MainConnectionVisible();
+					newsTickerPanel.Visible = val.NewsTickerVisible();
+					cachePanel.Visible = val.CacheVisible();
+					summaryPanel.Visible = val.SummaryVisible();
+					connectionPanel.Visible = val.RateVisible();
+					serverTimePanel.Visible = val.ServerTimeVisible();
 				}
 			}
 		}
