@@ -16,21 +16,21 @@ namespace App.Panels
 	{
 		#region Variables
 
-		private string connection;
-		private bool visible;
-		private string browser;
-		private string con;
-		private int cprum;
-		private int mcp;
-		private int pmcp1;
-		private int pmcp2;
-		private int pmcp3;
-		private int locsys;
-		private string style;
-		private bool mtw;
-		private string enabled;
-		private ICloneable basepanel;
-		private ICloneable pane;
+		private string instanceId;
+		private bool renamed;
+		private string visName;
+		private string linkCode;
+		private int top;
+		private int left;
+		private int width;
+		private int height;
+		private int windowState;
+		private int panelState;
+		private string symbol;
+		private bool thinHeader;
+		private string panelId;
+		private ICloneable layoutSettings;
+		private ICloneable specialSettings;
 
 		#endregion
 
@@ -45,21 +45,21 @@ namespace App.Panels
 
 		protected virtual void CopyFrom(PanelSettings basePanel)
 		{
-			this.cprum = basePanel.cprum;
-			this.mcp = basePanel.mcp;
-			this.pmcp1 = basePanel.pmcp1;
-			this.pmcp2 = basePanel.pmcp2;
-			this.pmcp3 = basePanel.pmcp3;
-			this.con = basePanel.con;
-			this.style = basePanel.style;
-			this.locsys = basePanel.locsys;
-			this.visible = basePanel.visible;
-			this.enabled = basePanel.enabled;
-			this.pane = (basePanel.pane != null) ? (ICloneable)basePanel.pane.Clone() : null;
-			this.mtw = basePanel.mtw;
-			this.browser = basePanel.browser;
-			this.connection = basePanel.connection;
-			this.basepanel = basePanel.basepanel;
+			this.top = basePanel.top;
+			this.left = basePanel.left;
+			this.width = basePanel.width;
+			this.height = basePanel.height;
+			this.windowState = basePanel.windowState;
+			this.linkCode = basePanel.linkCode;
+			this.symbol = basePanel.symbol;
+			this.panelState = basePanel.panelState;
+			this.renamed = basePanel.renamed;
+			this.panelId = basePanel.panelId;
+			this.specialSettings = (basePanel.specialSettings != null) ? (ICloneable)basePanel.specialSettings.Clone() : null;
+			this.thinHeader = basePanel.thinHeader;
+			this.visName = basePanel.visName;
+			this.instanceId = basePanel.instanceId;
+			this.layoutSettings = basePanel.layoutSettings;
 		}
 
 
@@ -68,21 +68,21 @@ namespace App.Panels
 		public virtual object Clone()
 		{
 			PanelSettings s = new PanelSettings();
-			s.cprum = this.cprum;
-			s.mcp = this.mcp;
-			s.pmcp1 = this.pmcp1;
-			s.pmcp2 = this.pmcp2;
-			s.pmcp3 = this.pmcp3;
-			s.con = this.con;
-			s.style = this.style;
-			s.locsys = this.locsys;
-			s.visible = this.visible;
-			s.enabled = this.enabled;
-			s.pane = (this.pane != null) ? (ICloneable)this.pane.Clone() : null;
-			s.mtw = this.mtw;
-			s.browser = this.browser;
-			s.connection = this.connection;
-			s.basepanel = (this.basepanel != null) ? this.basepanel : null;
+			s.top = this.top;
+			s.left = this.left;
+			s.width = this.width;
+			s.height = this.height;
+			s.windowState = this.windowState;
+			s.linkCode = this.linkCode;
+			s.symbol = this.symbol;
+			s.panelState = this.panelState;
+			s.renamed = this.renamed;
+			s.panelId = this.panelId;
+			s.specialSettings = (this.specialSettings != null) ? (ICloneable)this.specialSettings.Clone() : null;
+			s.thinHeader = this.thinHeader;
+			s.visName = this.visName;
+			s.instanceId = this.instanceId;
+			s.layoutSettings = (this.layoutSettings != null) ? this.layoutSettings : null;
 			return s;
 		}
 
@@ -93,166 +93,166 @@ namespace App.Panels
 		[utils.settings.XmlValueCoverter("ap1", typeof(string), 1)]
 		public string GetInstanceId()
 		{
-			return this.connection;
+			return this.instanceId;
 		}
 		[utils.settings.XmlValueCoverter("ap1", typeof(string), 2)]
 		public void SetInstanceId(string value)
 		{
-			this.connection = value;
+			this.instanceId = value;
 		}
 
 		[utils.settings.XmlValueCoverter("ap2", typeof(string), 1)]
 		public string GetVisName()
 		{
-			return this.browser;
+			return this.visName;
 		}
 		[utils.settings.XmlValueCoverter("ap2", typeof(string), 2)]
 		public void SetVisName(string value)
 		{
-			this.browser = value;
+			this.visName = value;
 		}
 
 		[utils.settings.XmlValueCoverter("ap3", typeof(bool), 1)]
 		public bool GetRenamed()
 		{
-			return this.visible;
+			return this.renamed;
 		}
 		[utils.settings.XmlValueCoverter("ap3", typeof(bool), 2)]
 		public void SetRenamed(bool value)
 		{
-			this.visible = value;
+			this.renamed = value;
 		}
 
 		[utils.settings.XmlValueCoverter("ap4", typeof(string), 1)]
 		public string GetLinkCode()
 		{
-			return this.con;
+			return this.linkCode;
 		}
 		[utils.settings.XmlValueCoverter("ap4", typeof(string), 2)]
 		public void SetLinkCode(string value)
 		{
-			this.con = value;
+			this.linkCode = value;
 		}
 
 		[utils.settings.XmlValueCoverter("ap5", typeof(string), 1)]
 		public string GetSymbol()
 		{
-			return this.style;
+			return this.symbol;
 		}
 		[utils.settings.XmlValueCoverter("ap5", typeof(string), 2)]
 		public void SetSymbol(string value)
 		{
-			this.style = value;
+			this.symbol = value;
 		}
 
 		[utils.settings.XmlValueCoverter("ap6", typeof(string), 1)]
 		public string GetPanelId()
 		{
-			return this.enabled;
+			return this.panelId;
 		}
 		[utils.settings.XmlValueCoverter("ap6", typeof(string), 2)]
 		public void SetPanelId(string value)
 		{
-			this.enabled = value;
+			this.panelId = value;
 		}
 
 		[utils.settings.XmlValueCoverter("ap7", typeof(int), 1)]
 		public int GetTop()
 		{
-			return this.cprum;
+			return this.top;
 		}
 		[utils.settings.XmlValueCoverter("ap7", typeof(int), 2)]
 		public void SetTop(int value)
 		{
-			this.cprum = value;
+			this.top = value;
 		}
 
 		[utils.settings.XmlValueCoverter("ap8", typeof(int), 1)]
 		public int GetLeft()
 		{
-			return this.mcp;
+			return this.left;
 		}
 		[utils.settings.XmlValueCoverter("ap8", typeof(int), 2)]
 		public void SetLeft(int value)
 		{
-			this.mcp = value;
+			this.left = value;
 		}
 
 		[utils.settings.XmlValueCoverter("ap9", typeof(int), 1)]
 		public int GetWidth()
 		{
-			return this.pmcp1;
+			return this.width;
 		}
 		[utils.settings.XmlValueCoverter("ap9", typeof(int), 2)]
 		public void SetWidth(int value)
 		{
-			this.pmcp1 = value;
+			this.width = value;
 		}
 
 		[utils.settings.XmlValueCoverter("ap10", typeof(int), 1)]
 		public int GetHeight()
 		{
-			return this.pmcp2;
+			return this.height;
 		}
 		[utils.settings.XmlValueCoverter("ap10", typeof(int), 2)]
 		public void SetHeight(int value)
 		{
-			this.pmcp2 = value;
+			this.height = value;
 		}
 
 		[utils.settings.XmlValueCoverter("ap11", typeof(int), 1)]
 		public int GetWindowState()
 		{
-			return this.pmcp3;
+			return this.windowState;
 		}
 		[utils.settings.XmlValueCoverter("ap11", typeof(int), 2)]
 		public void SetWindowState(int value)
 		{
-			this.pmcp3 = value;
+			this.windowState = value;
 		}
 
 		[utils.settings.XmlValueCoverter("ap12", typeof(int), 1)]
 		public int GetPanelState()
 		{
-			return this.locsys;
+			return this.panelState;
 		}
 		[utils.settings.XmlValueCoverter("ap12", typeof(int), 2)]
 		public void SetPanelState(int value)
 		{
-			this.locsys = value;
+			this.panelState = value;
 		}
 
 		[utils.settings.XmlValueCoverter("ap13", typeof(bool), 1)]
 		public bool GetThinHeader()
 		{
-			return this.mtw;
+			return this.thinHeader;
 		}
 		[utils.settings.XmlValueCoverter("ap13", typeof(bool), 2)]
 		public void SetThinHeader(bool value)
 		{
-			this.mtw = value;
+			this.thinHeader = value;
 		}
 
 		[utils.settings.ObjectConverter("ap14", 1)]
 		public ICloneable GetSpecialSettings()
 		{
-			return this.pane;
+			return this.specialSettings;
 		}
 		[utils.settings.ObjectConverter("ap14", 2)]
 		public void SetSpecialSettings(ICloneable value)
 		{
-			this.pane = value;
+			this.specialSettings = value;
 		}
 
 		[utils.settings.ObjectConverter("ap15", 1)]
 		public ICloneable GetLayoutSettings()
 		{
-			return this.basepanel;
+			return this.layoutSettings;
 		}
 		[utils.settings.ObjectConverter("ap15", 2)]
 		public void SetLayoutSettings(ICloneable value)
 		{
-			this.basepanel = value;
+			this.layoutSettings = value;
 		}
 
 		#endregion
@@ -263,10 +263,10 @@ namespace App.Panels
 	{
 		#region Variables
 
-		private bool cdv;
-		private bool cpd;
-		private bool cpdrk;
-		private bool cepst;
+		private bool rightPanelExpanded;
+		private bool bottomPanelExpanded;
+		private bool leftPanelExpanded;
+		private bool topPanelExpanded;
 
 		#endregion
 
@@ -291,33 +291,33 @@ namespace App.Panels
 		public bool TopPanelExpanded
 		{
 			[utils.settings.XmlValueCoverter("lcp1", typeof(bool), 1)]
-			get { return this.cepst; }
+			get { return this.topPanelExpanded; }
 			[utils.settings.XmlValueCoverter("lcp1", typeof(bool), 2)]
-			set { this.cepst = value; }
+			set { this.topPanelExpanded = value; }
 		}
 
 		public bool BottomPanelExpanded
 		{
 			[utils.settings.XmlValueCoverter("lcp2", typeof(bool), 1)]
-			get { return this.cpd; }
+			get { return this.bottomPanelExpanded; }
 			[utils.settings.XmlValueCoverter("lcp2", typeof(bool), 2)]
-			set { this.cpd = value; }
+			set { this.bottomPanelExpanded = value; }
 		}
 
 		public bool LeftPanelExpanded
 		{
 			[utils.settings.XmlValueCoverter("lcp3", typeof(bool), 1)]
-			get { return this.cpdrk; }
+			get { return this.leftPanelExpanded; }
 			[utils.settings.XmlValueCoverter("lcp3", typeof(bool), 2)]
-			set { this.cpdrk = value; }
+			set { this.leftPanelExpanded = value; }
 		}
 
 		public bool RightPanelExpanded
 		{
 			[utils.settings.XmlValueCoverter("lcp4", typeof(bool), 1)]
-			get { return this.cdv; }
+			get { return this.rightPanelExpanded; }
 			[utils.settings.XmlValueCoverter("lcp4", typeof(bool), 2)]
-			set { this.cdv = value; }
+			set { this.rightPanelExpanded = value; }
 		}
 
 		#endregion
@@ -325,20 +325,20 @@ namespace App.Panels
 		public override object Clone()
 		{
 			LayoutPanelSettings s = new LayoutPanelSettings((PanelSettings)base.Clone());
-			s.cepst = this.cepst;
-			s.cdv = this.cdv;
-			s.cpdrk = this.cpdrk;
-			s.cpd = this.cpd;
+			s.topPanelExpanded = this.topPanelExpanded;
+			s.rightPanelExpanded = this.rightPanelExpanded;
+			s.leftPanelExpanded = this.leftPanelExpanded;
+			s.bottomPanelExpanded = this.bottomPanelExpanded;
 			return s;
 		}
 
 		protected virtual void CopyFrom(LayoutPanelSettings basePanel)
 		{
 			base.CopyFrom(basePanel);
-			this.cdv = basePanel.cdv;
-			this.cpd = basePanel.cpd;
-			this.cpdrk = basePanel.cpdrk;
-			this.cepst = basePanel.cepst;
+			this.rightPanelExpanded = basePanel.rightPanelExpanded;
+			this.bottomPanelExpanded = basePanel.bottomPanelExpanded;
+			this.leftPanelExpanded = basePanel.leftPanelExpanded;
+			this.topPanelExpanded = basePanel.topPanelExpanded;
 		}
 	}
 }
