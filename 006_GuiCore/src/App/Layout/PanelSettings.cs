@@ -12,24 +12,24 @@ namespace App.Layout
   class PanelSettings: ICloneable
   {
     /// <summary>
-    /// Settings for top panel
+    /// Colors of the cells
     /// </summary>
-    private ICloneable FTopArgs;
+    private ICloneable FColors;
 
     /// <summary>
-    /// Settings for bottom panel
+    /// Visual settings of the cells
     /// </summary>
-    private ICloneable FBottomArgs;
+    private ICloneable FVisual;
 
     /// <summary>
-    /// Top panel is expanded
+    /// Width of the cells
     /// </summary>
-    private int FTopPanelExpanded;
+    private int FCellSizeWidth;
 
     /// <summary>
-    /// Bottom panel is expanded
+    /// Height of the cells
     /// </summary>
-    private int FBottomPanelExpanded;
+    private int FCellSizeHeight;
 
     public PanelSettings()
     {
@@ -42,9 +42,9 @@ namespace App.Layout
     public ICloneable Colors
     {
       [utils.settings.ObjectConverter("lps1", 1)]
-      get { return FTopArgs; }
+      get { return FColors; }
       [utils.settings.ObjectConverter("lps1", 2)]
-      set { FTopArgs = value; }
+      set { FColors = value; }
     }
 
     /// <summary>
@@ -53,25 +53,25 @@ namespace App.Layout
     public ICloneable Visual
     {
       [utils.settings.ObjectConverter("lps2", 1)]
-      get { return FBottomArgs; }
+      get { return FVisual; }
       [utils.settings.ObjectConverter("lps2", 2)]
-      set { FBottomArgs = value; }
+      set { FVisual = value; }
     }
 
     public int CellSizeWidth
     {
       [utils.settings.XmlValueCoverter("lps3", typeof(int), 1)]
-      get { return FTopPanelExpanded; }
+      get { return FCellSizeWidth; }
       [utils.settings.XmlValueCoverter("lps3", typeof(int), 2)]
-      set { FTopPanelExpanded = value; }
+      set { FCellSizeWidth = value; }
     }
 
     public int CellSizeHeight
     {
       [utils.settings.XmlValueCoverter("lps4", typeof(int), 1)]
-      get { return FBottomPanelExpanded; }
+      get { return FCellSizeHeight; }
       [utils.settings.XmlValueCoverter("lps4", typeof(int), 2)]
-      set { FBottomPanelExpanded = value; }
+      set { FCellSizeHeight = value; }
     }
 
     #region ICloneable Members
@@ -82,24 +82,24 @@ namespace App.Layout
     public object Clone()
     {
       PanelSettings set = new PanelSettings();
-      set.FTopPanelExpanded = FTopPanelExpanded;
-      set.FBottomPanelExpanded = FBottomPanelExpanded;
-      if (FTopArgs != null)
+      set.FCellSizeWidth = FCellSizeWidth;
+      set.FCellSizeHeight = FCellSizeHeight;
+      if (FColors != null)
       {
-        set.FTopArgs = (ICloneable)FTopArgs.Clone();
+        set.FColors = (ICloneable)FColors.Clone();
       }
       else
       {
-        set.FTopArgs = null;
+        set.FColors = null;
       }
 
-      if (FBottomArgs != null)
+      if (FVisual != null)
       {
-        set.FBottomArgs = (ICloneable)FBottomArgs.Clone();
+        set.FVisual = (ICloneable)FVisual.Clone();
       }
       else
       {
-        set.FBottomArgs = null;
+        set.FVisual = null;
       }
       return set;
     }
