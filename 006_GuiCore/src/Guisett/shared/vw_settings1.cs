@@ -18,26 +18,26 @@ namespace App.Layout
 	{
 		#region Variables
 
-		private Color primaryColor = Color.Blue;
-		private Color primaryShadowColor = Color.FromArgb(128, Color.Black);
-		private Color secondaryColor = Color.Red;
-		private Color secondaryShadowColor = Color.FromArgb(128, Color.Black);
-		private Color positiveColor = Color.Green;
-		private Color selectionColor = Color.LightBlue;
-		private Color alertColor = Color.Tomato;
-		private Color alertTextColor = Color.Black;
-		private Color activeColor = Color.LawnGreen;
-		private Color activeTextColor = Color.Black;
-		private Color warningColor = Color.Red;
-		private Color warningTextColor = Color.Black;
-		private Color backgroundColor = Color.White;
-		private Color upColor = Color.FromArgb(0, 0, 192);
-		private Color downColor = Color.FromArgb(250, 0, 0);
-		private Color customColor1;
-		private Color customColor2;
-		private Color customColor3;
-		private Color customColor4;
-		private Color customColor5;
+		private Color negativeBarColor = Color.Blue;
+		private Color totalBackColor = Color.FromArgb(128, Color.Black);
+		private Color totalForeColor = Color.Red;
+		private Color valueNoChangeBackColor = Color.FromArgb(128, Color.Black);
+		private Color positiveBarColor = Color.Green;
+		private Color selectionBackColor = Color.LightBlue;
+		private Color overflowBarColor = Color.Tomato;
+		private Color cellForeColor = Color.Black;
+		private Color valueUpBackColor = Color.LawnGreen;
+		private Color valueUpForeColor = Color.Black;
+		private Color valueDownBackColor = Color.Red;
+		private Color valueDownForeColor = Color.Black;
+		private Color cellBackColor = Color.White;
+		private Color priceFracColor = Color.FromArgb(0, 0, 192);
+		private Color valueNoChangeForeColor = Color.FromArgb(250, 0, 0);
+		private Color pricePointColor;
+		private Color tableBackColor;
+		private Color tableGridColor;
+		private Color headerForeColor;
+		private Color headerBackColor;
 
 
 		#endregion
@@ -56,161 +56,161 @@ namespace App.Layout
 		public Color PriceFracColor
 		{
 			[utils.settings.ColorConverter("clr1", 1)]
-			get { return this.upColor; }
+			get { return this.priceFracColor; }
 			[utils.settings.ColorConverter("clr1", 2)]
-			set { this.upColor = value; }
+			set { this.priceFracColor = value; }
 		}
 
 		public Color PricePointColor
 		{
 			[utils.settings.ColorConverter("clr2", 1)]
-			get { return this.customColor1; }
+			get { return this.pricePointColor; }
 			[utils.settings.ColorConverter("clr2", 2)]
-			set { this.customColor1 = value; }
+			set { this.pricePointColor = value; }
 		}
 
 		public Color OverflowBarColor
 		{
 			[utils.settings.ColorConverter("clr3", 1)]
-			get { return this.alertColor; }
+			get { return this.overflowBarColor; }
 			[utils.settings.ColorConverter("clr3", 2)]
-			set { this.alertColor = value; }
+			set { this.overflowBarColor = value; }
 		}
 
 		public Color PositiveBarColor
 		{
 			[utils.settings.ColorConverter("clr4", 1)]
-			get { return this.positiveColor; }
+			get { return this.positiveBarColor; }
 			[utils.settings.ColorConverter("clr4", 2)]
-			set { this.positiveColor = value; }
+			set { this.positiveBarColor = value; }
 		}
 
 		public Color NegativeBarColor
 		{
 			[utils.settings.ColorConverter("clr5", 1)]
-			get { return this.primaryColor; }
+			get { return this.negativeBarColor; }
 			[utils.settings.ColorConverter("clr5", 2)]
-			set { this.primaryColor = value; }
+			set { this.negativeBarColor = value; }
 		}
 
 		public Color CellBackColor
 		{
 			[utils.settings.ColorConverter("clr6", 1)]
-			get { return this.backgroundColor; }
+			get { return this.cellBackColor; }
 			[utils.settings.ColorConverter("clr6", 2)]
-			set { this.backgroundColor = value; }
+			set { this.cellBackColor = value; }
 		}
 
 		public Color CellForeColor
 		{
 			[utils.settings.ColorConverter("clr7", 1)]
-			get { return this.alertTextColor; }
+			get { return this.cellForeColor; }
 			[utils.settings.ColorConverter("clr7", 2)]
-			set { this.alertTextColor = value; }
+			set { this.cellForeColor = value; }
 		}
 
 		public Color SelectionBackColor
 		{
 			[utils.settings.ColorConverter("clr8", 1)]
-			get { return this.selectionColor; }
+			get { return this.selectionBackColor; }
 			[utils.settings.ColorConverter("clr8", 2)]
-			set { this.selectionColor = value; }
+			set { this.selectionBackColor = value; }
 		}
 
 		public Color TableBackColor
 		{
 			[utils.settings.ColorConverter("clr9", 1)]
-			get { return this.customColor2; }
+			get { return this.tableBackColor; }
 			[utils.settings.ColorConverter("clr9", 2)]
-			set { this.customColor2 = value; }
+			set { this.tableBackColor = value; }
 		}
 
 		public Color TableGridColor
 		{
 			[utils.settings.ColorConverter("clr10", 1)]
-			get { return this.customColor3; }
+			get { return this.tableGridColor; }
 			[utils.settings.ColorConverter("clr10", 2)]
-			set { this.customColor3 = value; }
+			set { this.tableGridColor = value; }
 		}
 
 		public Color ValueUpForeCollor
 		{
 			[utils.settings.ColorConverter("clr11", 1)]
-			get { return this.activeTextColor; }
+			get { return this.valueUpForeColor; }
 			[utils.settings.ColorConverter("clr11", 2)]
-			set { this.activeTextColor = value; }
+			set { this.valueUpForeColor = value; }
 		}
 
 		public Color ValueDownForeCollor
 		{
 			[utils.settings.ColorConverter("clr12", 1)]
-			get { return this.warningTextColor; }
+			get { return this.valueDownForeColor; }
 			[utils.settings.ColorConverter("clr12", 2)]
-			set { this.warningTextColor = value; }
+			set { this.valueDownForeColor = value; }
 		}
 
 		public Color ValueNoChangeForeCollor
 		{
 			[utils.settings.ColorConverter("clr13", 1)]
-			get { return this.downColor; }
+			get { return this.valueNoChangeForeColor; }
 			[utils.settings.ColorConverter("clr13", 2)]
-			set { this.downColor = value; }
+			set { this.valueNoChangeForeColor = value; }
 		}
 
 		public Color ValueUpBackColor
 		{
 			[utils.settings.ColorConverter("clr14", 1)]
-			get { return this.activeColor; }
+			get { return this.valueUpBackColor; }
 			[utils.settings.ColorConverter("clr14", 2)]
-			set { this.activeColor = value; }
+			set { this.valueUpBackColor = value; }
 		}
 
 		public Color ValueDownBackColor
 		{
 			[utils.settings.ColorConverter("clr15", 1)]
-			get { return this.warningColor; }
+			get { return this.valueDownBackColor; }
 			[utils.settings.ColorConverter("clr15", 2)]
-			set { this.warningColor = value; }
+			set { this.valueDownBackColor = value; }
 		}
 
 		public Color ValueNoChangeBackColor
 		{
 			[utils.settings.ColorConverter("clr16", 1)]
-			get { return this.secondaryShadowColor; }
+			get { return this.valueNoChangeBackColor; }
 			[utils.settings.ColorConverter("clr16", 2)]
-			set { this.secondaryShadowColor = value; }
+			set { this.valueNoChangeBackColor = value; }
 		}
 
 		public Color TotalBackColor
 		{
 			[utils.settings.ColorConverter("clr17", 1)]
-			get { return this.primaryShadowColor; }
+			get { return this.totalBackColor; }
 			[utils.settings.ColorConverter("clr17", 2)]
-			set { this.primaryShadowColor = value; }
+			set { this.totalBackColor = value; }
 		}
 
 		public Color TotalForeColor
 		{
 			[utils.settings.ColorConverter("clr18", 1)]
-			get { return this.secondaryColor; }
+			get { return this.totalForeColor; }
 			[utils.settings.ColorConverter("clr18", 2)]
-			set { this.secondaryColor = value; }
+			set { this.totalForeColor = value; }
 		}
 
 		public Color HeaderForeColor
 		{
 			[utils.settings.ColorConverter("clr19", 1)]
-			get { return this.customColor4; }
+			get { return this.headerForeColor; }
 			[utils.settings.ColorConverter("clr19", 2)]
-			set { this.customColor4 = value; }
+			set { this.headerForeColor = value; }
 		}
 
 		public Color HeaderBackColor
 		{
 			[utils.settings.ColorConverter("clr20", 1)]
-			get { return this.customColor5; }
+			get { return this.headerBackColor; }
 			[utils.settings.ColorConverter("clr20", 2)]
-			set { this.customColor5 = value; }
+			set { this.headerBackColor = value; }
 		}
 
 		#endregion
@@ -221,27 +221,27 @@ namespace App.Layout
 		{
 			ColorSettings newSettings = new ColorSettings();
 
-			newSettings.customColor2 = this.customColor2;
-			newSettings.customColor1 = this.customColor1;
-			newSettings.customColor3 = this.customColor3;
+			newSettings.tableBackColor = this.tableBackColor;
+			newSettings.pricePointColor = this.pricePointColor;
+			newSettings.tableGridColor = this.tableGridColor;
 
-			newSettings.selectionColor = this.selectionColor;
-			newSettings.alertColor = this.alertColor;
-			newSettings.positiveColor = this.positiveColor;
-			newSettings.upColor = this.upColor;
-			newSettings.downColor = this.downColor;
-			newSettings.secondaryShadowColor = this.secondaryShadowColor;
-			newSettings.secondaryColor = this.secondaryColor;
-			newSettings.primaryShadowColor = this.primaryShadowColor;
-			newSettings.primaryColor = this.primaryColor;
-			newSettings.customColor4 = this.customColor4;
-			newSettings.customColor5 = this.customColor5;
-			newSettings.warningColor = this.warningColor;
-			newSettings.activeTextColor = this.activeTextColor;
-			newSettings.warningTextColor = this.warningTextColor;
-			newSettings.activeColor = this.activeColor;
-			newSettings.alertTextColor = this.alertTextColor;
-			newSettings.backgroundColor = this.backgroundColor;
+			newSettings.selectionBackColor = this.selectionBackColor;
+			newSettings.overflowBarColor = this.overflowBarColor;
+			newSettings.positiveBarColor = this.positiveBarColor;
+			newSettings.priceFracColor = this.priceFracColor;
+			newSettings.valueNoChangeForeColor = this.valueNoChangeForeColor;
+			newSettings.valueNoChangeBackColor = this.valueNoChangeBackColor;
+			newSettings.totalForeColor = this.totalForeColor;
+			newSettings.totalBackColor = this.totalBackColor;
+			newSettings.negativeBarColor = this.negativeBarColor;
+			newSettings.headerForeColor = this.headerForeColor;
+			newSettings.headerBackColor = this.headerBackColor;
+			newSettings.valueDownBackColor = this.valueDownBackColor;
+			newSettings.valueUpForeColor = this.valueUpForeColor;
+			newSettings.valueDownForeColor = this.valueDownForeColor;
+			newSettings.valueUpBackColor = this.valueUpBackColor;
+			newSettings.cellForeColor = this.cellForeColor;
+			newSettings.cellBackColor = this.cellBackColor;
 
 			return newSettings;
 		}
