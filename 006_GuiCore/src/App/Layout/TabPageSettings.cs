@@ -12,28 +12,28 @@ namespace App.Layout
     [SConverter("setv001", typeof(TabPageSettings))]
     internal class TabPageSettings : ICloneable
     {
-        private int _topTableLeft;
-        private Font _topTableFont;
-        private int _bottomTableLeft;
-        private Font _bottomTableFont;
-        private int _toolColumnTop;
-        private Font _toolColumnFont;
-        private bool _winAutoCreate;
-        private bool _showHint;
-        private bool _showToolHint;
-        private bool _showToolBar;
-        private bool _showToolColumn;
-        private bool _showToolWin;
-        private bool _showToolTooltip;
-        private bool _showMainStatusBar;
-        private bool _showPanelTreeView;
-        private bool _saveColumnWidth;
-        private bool _isTitleBarVisible;
-        private bool _isBoundsSaved;
-        private int _setting1;
-        private int _setting2;
-        private int _setting3;
-        private int _setting4 = 30;
+        private int _cellAlignment;
+        private Font _cellFont;
+        private int _headerAlignment;
+        private Font _headerFont;
+        private int _totalAlignment;
+        private Font _totalFont;
+        private bool _enableEditing;
+        private bool _showPrices;
+        private bool _showColoring;
+        private bool _showBars;
+        private bool _showGrid;
+        private bool _enableSorting;
+        private bool _enableSelecting;
+        private bool _showTotal;
+        private bool _enableDragDrop;
+        private bool _enableColumnFiltering;
+        private bool _showHeader;
+        private bool _autoShrink;
+        private int _headerHeight;
+        private int _itemHeight;
+        private int _slippedShowBars;
+        private int _slippedShowPrices = 30;
 
         public TabPageSettings()
         {
@@ -43,206 +43,206 @@ namespace App.Layout
         public int CellAlignment
         {
         	[utils.settings.XmlValueCoverter("tp1", typeof(int), 1)]
-        	get { return this._topTableLeft; }
+        	get { return this._cellAlignment; }
         	[utils.settings.XmlValueCoverter("tp1", typeof(int), 2)]
-        	set { this._topTableLeft = value; }
+        	set { this._cellAlignment = value; }
         }
 
         [System.ComponentModel.TypeConverter(typeof(guicore.controls.element.ContentAlignmentTypeConverter))]
         public int HeaderAlignment
         {
         	[utils.settings.XmlValueCoverter("tp2", typeof(int), 1)]
-        	get { return this._bottomTableLeft; }
+        	get { return this._headerAlignment; }
         	[utils.settings.XmlValueCoverter("tp2", typeof(int), 2)]
-        	set { this._bottomTableLeft = value; }
+        	set { this._headerAlignment = value; }
         }
 
         [System.ComponentModel.TypeConverter(typeof(guicore.controls.element.ContentAlignmentTypeConverter))]
         public int TotalAlignment
         {
         	[utils.settings.XmlValueCoverter("tp3", typeof(int), 1)]
-        	get { return this._toolColumnTop; }
+        	get { return this._totalAlignment; }
         	[utils.settings.XmlValueCoverter("tp3", typeof(int), 2)]
-        	set { this._toolColumnTop = value; }
+        	set { this._totalAlignment = value; }
         }
 
         public Font CellFont
         {
         	[utils.settings.FontConverter("tp4", 1)]
-        	get { return this._topTableFont; }
+        	get { return this._cellFont; }
         	[utils.settings.FontConverter("tp4", 2)]
-        	set { this._topTableFont = value; }
+        	set { this._cellFont = value; }
         }
 
         public Font HeaderFont
         {
         	[utils.settings.FontConverter("tp5", 1)]
-        	get { return this._bottomTableFont; }
+        	get { return this._headerFont; }
         	[utils.settings.FontConverter("tp5", 2)]
-        	set { this._bottomTableFont = value; }
+        	set { this._headerFont = value; }
         }
 
         public Font TotalFont
         {
         	[utils.settings.FontConverter("tp6", 1)]
-        	get { return this._toolColumnFont; }
+        	get { return this._totalFont; }
         	[utils.settings.FontConverter("tp6", 2)]
-        	set { this._toolColumnFont = value; }
+        	set { this._totalFont = value; }
         }
 
         public bool ShowPrices
         {
         	[utils.settings.XmlValueCoverter("tp7", typeof(bool), 1)]
-        	get { return this._showHint; }
+        	get { return this._showPrices; }
         	[utils.settings.XmlValueCoverter("tp7", typeof(bool), 2)]
-        	set { this._showHint = value; }
+        	set { this._showPrices = value; }
         }
 
         public bool ShowBars
         {
         	[utils.settings.XmlValueCoverter("tp8", typeof(bool), 1)]
-        	get { return this._showToolBar; }
+        	get { return this._showBars; }
         	[utils.settings.XmlValueCoverter("tp8", typeof(bool), 2)]
-        	set { this._showToolBar = value; }
+        	set { this._showBars = value; }
         }
 
         public bool ShowColoring
         {
         	[utils.settings.XmlValueCoverter("tp9", typeof(bool), 1)]
-        	get { return this._showToolHint; }
+        	get { return this._showColoring; }
         	[utils.settings.XmlValueCoverter("tp9", typeof(bool), 2)]
-        	set { this._showToolHint = value; }
+        	set { this._showColoring = value; }
         }
 
         public bool ShowHeader
         {
         	[utils.settings.XmlValueCoverter("tp10", typeof(bool), 1)]
-        	get { return this._isTitleBarVisible; }
+        	get { return this._showHeader; }
         	[utils.settings.XmlValueCoverter("tp10", typeof(bool), 2)]
-        	set { this._isTitleBarVisible = value; }
+        	set { this._showHeader = value; }
         }
 
         public bool ShowTotal
         {
         	[utils.settings.XmlValueCoverter("tp11", typeof(bool), 1)]
-        	get { return this._showMainStatusBar; }
+        	get { return this._showTotal; }
         	[utils.settings.XmlValueCoverter("tp11", typeof(bool), 2)]
-        	set { this._showMainStatusBar = value; }
+        	set { this._showTotal = value; }
         }
 
         public bool ShowGrid
         {
         	[utils.settings.XmlValueCoverter("tp12", typeof(bool), 1)]
-        	get { return this._showToolColumn; }
+        	get { return this._showGrid; }
         	[utils.settings.XmlValueCoverter("tp12", typeof(bool), 2)]
-        	set { this._showToolColumn = value; }
+        	set { this._showGrid = value; }
         }
 
         public bool EnableSorting
         {
         	[utils.settings.XmlValueCoverter("tp13", typeof(bool), 1)]
-        	get { return this._showToolWin; }
+        	get { return this._enableSorting; }
         	[utils.settings.XmlValueCoverter("tp13", typeof(bool), 2)]
-        	set { this._showToolWin = value; }
+        	set { this._enableSorting = value; }
         }
 
         public bool EnableEditing
         {
         	[utils.settings.XmlValueCoverter("tp14", typeof(bool), 1)]
-        	get { return this._winAutoCreate; }
+        	get { return this._enableEditing; }
         	[utils.settings.XmlValueCoverter("tp14", typeof(bool), 2)]
-        	set { this._winAutoCreate = value; }
+        	set { this._enableEditing = value; }
         }
 
         public bool EnableSelecting
         {
         	[utils.settings.XmlValueCoverter("tp15", typeof(bool), 1)]
-        	get { return this._showToolTooltip; }
+        	get { return this._enableSelecting; }
         	[utils.settings.XmlValueCoverter("tp15", typeof(bool), 2)]
-        	set { this._showToolTooltip = value; }
+        	set { this._enableSelecting = value; }
         }
 
         public bool EnableDragDrop
         {
         	[utils.settings.XmlValueCoverter("tp16", typeof(bool), 1)]
-        	get { return this._showPanelTreeView; }
+        	get { return this._enableDragDrop; }
         	[utils.settings.XmlValueCoverter("tp16", typeof(bool), 2)]
-        	set { this._showPanelTreeView = value; }
+        	set { this._enableDragDrop = value; }
         }
 
         public bool EnableColumnFiltering
         {
         	[utils.settings.XmlValueCoverter("tp17", typeof(bool), 1)]
-        	get { return this._saveColumnWidth; }
+        	get { return this._enableColumnFiltering; }
         	[utils.settings.XmlValueCoverter("tp17", typeof(bool), 2)]
-        	set { this._saveColumnWidth = value; }
+        	set { this._enableColumnFiltering = value; }
         }
 
         public bool AutoShrink
         {
         	[utils.settings.XmlValueCoverter("tp18", typeof(bool), 1)]
-        	get { return this._isBoundsSaved; }
+        	get { return this._autoShrink; }
         	[utils.settings.XmlValueCoverter("tp18", typeof(bool), 2)]
-        	set { this._isBoundsSaved = value; }
+        	set { this._autoShrink = value; }
         }
 
         public int HeaderHeight
         {
         	[utils.settings.XmlValueCoverter("tp19", typeof(int), 1)]
-        	get { return this._setting1; }
+        	get { return this._headerHeight; }
         	[utils.settings.XmlValueCoverter("tp19", typeof(int), 2)]
-        	set { this._setting1 = value; }
+        	set { this._headerHeight = value; }
         }
 
         public int ItemHeight
         {
         	[utils.settings.XmlValueCoverter("tp20", typeof(int), 1)]
-        	get { return this._setting2; }
+        	get { return this._itemHeight; }
         	[utils.settings.XmlValueCoverter("tp20", typeof(int), 2)]
-        	set { this._setting2 = value; }
+        	set { this._itemHeight = value; }
         }
 
         public int SlippedShowBars
         {
         	[utils.settings.XmlValueCoverter("tp21", typeof(int), 1)]
-        	get { return this._setting3; }
+        	get { return this._slippedShowBars; }
         	[utils.settings.XmlValueCoverter("tp21", typeof(int), 2)]
-        	set { this._setting3 = value; }
+        	set { this._slippedShowBars = value; }
         }
 
         public int SlippedShowPrices
         {
         	[utils.settings.XmlValueCoverter("tp22", typeof(int), 1)]
-        	get { return this._setting4; }
+        	get { return this._slippedShowPrices; }
         	[utils.settings.XmlValueCoverter("tp22", typeof(int), 2)]
-        	set { this._setting4 = value; }
+        	set { this._slippedShowPrices = value; }
         }
         public object Clone()
         {
             var copy = new TabPageSettings
             {
-                _topTableLeft = _topTableLeft,
-                _bottomTableLeft = _bottomTableLeft,
-                _toolColumnTop = _toolColumnTop,
-                _isBoundsSaved = _isBoundsSaved,
-                _showMainStatusBar = _showMainStatusBar,
-                _saveColumnWidth = _saveColumnWidth,
-                _showToolTooltip = _showToolTooltip,
-                _showPanelTreeView = _showPanelTreeView,
-                _topTableFont = _topTableFont != null ? (Font)_topTableFont.Clone() : null,
-                _isTitleBarVisible = _isTitleBarVisible,
-                _bottomTableFont = _bottomTableFont != null ? (Font)_bottomTableFont.Clone() : null,
-                _setting1 = _setting1,
-                _setting2 = _setting2,
-                _showHint = _showHint,
-                _showToolHint = _showToolHint,
-                _showToolWin = _showToolWin,
-                _showToolBar = _showToolBar,
-                _winAutoCreate = _winAutoCreate,
-                _showToolColumn = _showToolColumn,
-                _toolColumnFont = _toolColumnFont != null ? (Font)_toolColumnFont.Clone() : null,
-                _setting4 = _setting4,
-                _setting3 = _setting3,
+                _cellAlignment = _cellAlignment,
+                _headerAlignment = _headerAlignment,
+                _totalAlignment = _totalAlignment,
+                _autoShrink = _autoShrink,
+                _showTotal = _showTotal,
+                _enableColumnFiltering = _enableColumnFiltering,
+                _enableSelecting = _enableSelecting,
+                _enableDragDrop = _enableDragDrop,
+                _cellFont = _cellFont != null ? (Font)_cellFont.Clone() : null,
+                _showHeader = _showHeader,
+                _headerFont = _headerFont != null ? (Font)_headerFont.Clone() : null,
+                _headerHeight = _headerHeight,
+                _itemHeight = _itemHeight,
+                _showPrices = _showPrices,
+                _showColoring = _showColoring,
+                _enableSorting = _enableSorting,
+                _showBars = _showBars,
+                _enableEditing = _enableEditing,
+                _showGrid = _showGrid,
+                _totalFont = _totalFont != null ? (Font)_totalFont.Clone() : null,
+                _slippedShowPrices = _slippedShowPrices,
+                _slippedShowBars = _slippedShowBars,
             };
             return copy;
         }
