@@ -54,7 +54,7 @@ namespace App.Layout
 					TextLayoutCell item = list[i];
 					if (item != null)
 					{
-						h = item.edx;
+						h = item.Height;
 						Rectangle rect = new Rectangle(x, y, columnWidths[i], h);
 						item.PaintContent(e.Graphics, rect, 0);
 					}

@@ -6,39 +6,39 @@ namespace App.Layout
 {
     class TextLayoutCell : LayoutCellBase
     {
-        int FLeft;
-        int FTop;
+        int FWidth;
+        int FHeight;
         string FText;
         ContentAlignment FAling;
         Font FFont;
         int FGap;
 
-        internal TextLayoutCell(int left, int top, string text, ContentAlignment aling, Font font, int gap)
+        internal TextLayoutCell(int width, int height, string text, ContentAlignment aling, Font font, int gap)
         {
             FText = text;
             FAling = aling;
             FFont = font;
             FGap = gap;
-            FLeft = left;
-            FTop = top;
+            FWidth = width;
+            FHeight = height;
         }
 
         /// <summary>
         /// Height of the cell
         /// </summary>
-        internal int edx
+        internal int Height
         {
-            get { return FTop; }
+            get { return FHeight; }
         }
 
         internal override int MeasureWidth(Graphics gr)
         {
-            return FLeft;
+            return FWidth;
         }
 
         internal override int MeasureHeight(Graphics gr)
         {
-            return FTop;
+            return FHeight;
         }
 
         internal override TextLayoutCell CellMetrics
