@@ -7,7 +7,7 @@ namespace App.Layout
 		/// <summary>
 		/// Width of the whole printed table: the sum of the column widths
 		/// </summary>
-		private int eht
+		private int TableWidth
 		{
 			get
 			{
@@ -23,9 +23,9 @@ namespace App.Layout
 		/// <summary>
 		/// Narrows the columns in proportion so that the table is <paramref name="width"/> wide
 		/// </summary>
-		private void bmq(int width)
+		private void FitToWidth(int width)
 		{
-			int total = eht;
+			int total = TableWidth;
 			if (total <= 0 || width <= 0)
 			{
 				return;

@@ -37,9 +37,9 @@ namespace App.Layout
 		{
 			if (isFirstPage && fitToPage)
 			{
-				if (eht > e.MarginBounds.Width)
+				if (TableWidth > e.MarginBounds.Width)
 				{
-					bmq(e.MarginBounds.Width);
+					FitToWidth(e.MarginBounds.Width);
 				}
 				isFirstPage = false;
 			}
