@@ -8,7 +8,7 @@ namespace App.Layout
 		/// <summary>
 		/// Adds a sort key (the constructor sorts the keys by their compare order afterwards)
 		/// </summary>
-		internal void bqa(LayoutComparerItem item)
+		internal void Add(LayoutComparerItem item)
 		{
 			comparerItems.Add(item);
 		}

@@ -19,7 +19,7 @@ namespace App.Layout
 			{
 				if (!column.Hidden && column.SortOrder != System.Windows.Forms.SortOrder.None)
 				{
-					this.bqa(new LayoutComparerItem(column.CompareOrder, column.TableItemIndex, column.Comparer, column.SortOrder));
+					this.Add(new LayoutComparerItem(column.CompareOrder, column.TableItemIndex, column.Comparer, column.SortOrder));
 				}
 			}
 			comparerItems.Sort();
