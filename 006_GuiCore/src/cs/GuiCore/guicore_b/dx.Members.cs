@@ -36,7 +36,7 @@ namespace App.Layout
 		/// <summary>
 		/// Builds the context menu: one check item per panel (its Tag), a separator and "Hide status bar"
 		/// </summary>
-		private void bnm()
+		private void CreateContextMenu()
 		{
 			contextMenu = new controls.element.MultyClickContextMenuStrip();
 			AddPanelItem(MainConnectionItemId, mainConnectionPanel);
@@ -108,7 +108,7 @@ namespace App.Layout
 		/// <summary>
 		/// Adds the panels of the connections and starts the update timer
 		/// </summary>
-		private void bnh()
+		private void StartUpdates()
 		{
 			UpdateConnectionPanels();
 			updateTimer = new Timer();
@@ -120,7 +120,7 @@ namespace App.Layout
 		/// <summary>
 		/// Stops the update timer and lets the connection panels go
 		/// </summary>
-		private void bnj()
+		private void StopUpdates()
 		{
 			if (updateTimer != null)
 			{
@@ -140,7 +140,7 @@ namespace App.Layout
 		/// <summary>
 		/// Localizes the menu items: the Name of an item is the id of its label
 		/// </summary>
-		private void bnq(ToolStripItemCollection items, string locale)
+		private void LocalizeMenuItems(ToolStripItemCollection items, string locale)
 		{
 			foreach (ToolStripItem item in items)
 			{
@@ -152,7 +152,7 @@ namespace App.Layout
 				ToolStripMenuItem menu = item as ToolStripMenuItem;
 				if (menu != null && menu.DropDownItems.Count > 0)
 				{
-					bnq(menu.DropDownItems, locale);
+					LocalizeMenuItems(menu.DropDownItems, locale);
 				}
 			}
 		}

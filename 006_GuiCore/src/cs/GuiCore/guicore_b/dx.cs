@@ -144,7 +144,7 @@ namespace App.Layout
 			connectionPanel.Font = new Font(StringTable.LoadText211(), 11, GraphicsUnit.Pixel);
 			StatusPanels.AddRange(new StatusPanel[] {this.mainConnectionPanel, this.spacerPanel, this.newsTickerPanel, this.cachePanel, this.summaryPanel, connectionPanel, serverTimePanel});
 
-			bnm();
+			CreateContextMenu();
 
 			tickablePanels.Add(mainConnectionPanel);
 			tickablePanels.Add(summaryPanel);
@@ -153,7 +153,7 @@ namespace App.Layout
 			tickablePanels.Add(cachePanel);
 			tickablePanels.Add(newsTickerPanel);
 
-			bnh();
+			StartUpdates();
 		}
 
 		/// <summary>
@@ -162,7 +162,7 @@ namespace App.Layout
 		/// <param name="disposing"></param>
 		protected override void Dispose(bool disposing)
 		{
-			bnj();
+			StopUpdates();
 			base.Dispose(disposing);
 		}
 
@@ -180,7 +180,7 @@ namespace App.Layout
 					localizable.Localize(locale);
 				}
 			}
-			bnq(contextMenu.Items, locale);
+			LocalizeMenuItems(contextMenu.Items, locale);
 		}
 
 		/// <summary>
