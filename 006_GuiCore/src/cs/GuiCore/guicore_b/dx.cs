@@ -231,11 +231,11 @@ namespace App.Layout
 	[ClassConverter("tgdv", typeof(CompositeSettings))]
 	internal class CompositeSettings : ICloneable
 	{
-		private System.ICloneable bns;
-		private System.ICloneable bnt;
-		private LayoutColumnSettings[] bnu;
-		private string bnv;
-		private System.ICloneable bnw;
+		private System.ICloneable colors;
+		private System.ICloneable visual;
+		private LayoutColumnSettings[] columnSettings;
+		private string groupKey;
+		private System.ICloneable filterOptions;
 
 		public CompositeSettings()
 		{ 
@@ -244,41 +244,41 @@ namespace App.Layout
 		public System.ICloneable ColorsCloneCopier
 		{
 			[ObjectConverter("tg1", 1)]
-			get { return this.bns; }
+			get { return this.colors; }
 			[ObjectConverter("tg1", 2)]
-			set { this.bns = value; }
+			set { this.colors = value; }
 		}
 
 		public System.ICloneable VisualCloneCopier
 		{
 			[ObjectConverter("tg2", 1)]
-			get { return this.bnt; }
+			get { return this.visual; }
 			[ObjectConverter("tg2", 2)]
-			set { this.bnt = value; }
+			set { this.visual = value; }
 		}
 
 		public LayoutColumnSettings[] LayoutColumnCopierArr
 		{
 			[ArrayConverter("tg3", typeof(LayoutColumnSettings), 1)]
-			get { return this.bnu; }
+			get { return this.columnSettings; }
 			[ArrayConverter("tg3", typeof(LayoutColumnSettings), 2)]
-			set { this.bnu = value; }
+			set { this.columnSettings = value; }
 		}
 
 		public string GroupKey
 		{
 			[XmlValueCoverter("tg4", typeof(string), 1)]
-			get { return this.bnv; }
+			get { return this.groupKey; }
 			[XmlValueCoverter("tg4", typeof(string), 2)]
-			set { this.bnv = value; }
+			set { this.groupKey = value; }
 		}
 
 		public System.ICloneable FilterSettings
 		{
 			[ObjectConverter("tg5", 1)]
-			get { return this.bnw; }
+			get { return this.filterOptions; }
 			[ObjectConverter("tg5", 2)]
-			set { this.bnw = value; }
+			set { this.filterOptions = value; }
 		}
 
 		/// <summary>
@@ -288,7 +288,7 @@ namespace App.Layout
 		{
 			get
 			{
-				ConnectionOptions options = this.bnw as ConnectionOptions;
+				ConnectionOptions options = this.filterOptions as ConnectionOptions;
 				return options != null && options.GetStatus();
 			}
 		}
@@ -301,7 +301,7 @@ namespace App.Layout
 			get
 			{
 				List<guicore.controls.element.LayoutFilterComparer> filters = new List<guicore.controls.element.LayoutFilterComparer>();
-				ConnectionOptions options = this.bnw as ConnectionOptions;
+				ConnectionOptions options = this.filterOptions as ConnectionOptions;
 				if (options != null && options.GetFilters() != null)
 				{
 					foreach (ColumnFilterSettings filterSettings in options.GetFilters())
@@ -318,23 +318,23 @@ namespace App.Layout
 		public object Clone()
 		{
 			CompositeSettings result = new CompositeSettings();
-			result.bns = this.bns != null ? (ICloneable)this.bns.Clone() : null;
-			result.bnt = this.bnt != null ? (ICloneable)this.bnt.Clone() : null;
-			result.bnw = this.bnw != null ? (ICloneable)this.bnw.Clone() : null;
-			if (this.bnu != null)
+			result.colors = this.colors != null ? (ICloneable)this.colors.Clone() : null;
+			result.visual = this.visual != null ? (ICloneable)this.visual.Clone() : null;
+			result.filterOptions = this.filterOptions != null ? (ICloneable)this.filterOptions.Clone() : null;
+			if (this.columnSettings != null)
 			{
 				List<LayoutColumnSettings> tmpLst = new List<LayoutColumnSettings>();
-				for (int i = 0; i < this.bnu.Length; i++)
+				for (int i = 0; i < this.columnSettings.Length; i++)
 				{
-					tmpLst.Add((LayoutColumnSettings)this.bnu[i].Clone());
+					tmpLst.Add((LayoutColumnSettings)this.columnSettings[i].Clone());
 				}
-				result.bnu = tmpLst.ToArray();
+				result.columnSettings = tmpLst.ToArray();
 			}
 			else
 			{
-				result.bnu = null;
+				result.columnSettings = null;
 			}
-			result.bnv = this.bnv;
+			result.groupKey = this.groupKey;
 			return result;
 		}
 	}
