@@ -107,7 +107,7 @@ namespace guicore.hotkeys
 			get
 			{
 				HotKeySettings settings = new HotKeySettings();
-				settings.kr(this.rootHotKey);
+				settings.StoreShortcuts(this.rootHotKey);
 				return settings;
 			}
 			set
@@ -115,7 +115,7 @@ namespace guicore.hotkeys
 				HotKeySettings settings = value as HotKeySettings;
 				if (settings != null)
 				{
-					settings.ks(this.rootHotKey);
+					settings.ApplyShortcuts(this.rootHotKey);
 				}
 			}
 		}

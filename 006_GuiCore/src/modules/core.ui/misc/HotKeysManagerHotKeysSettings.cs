@@ -20,7 +20,7 @@ namespace Dialogs
 		/// <summary>
 		/// Keeps the shortcut of every hot key of the tree
 		/// </summary>
-		internal void kr(guicore.hotkeys.HotKey root)
+		internal void StoreShortcuts(guicore.hotkeys.HotKey root)
 		{
 			FHKsC.Clear();
 			Collect(root);
@@ -41,7 +41,7 @@ namespace Dialogs
 		/// <summary>
 		/// Gives the kept shortcuts to the hot keys of the tree
 		/// </summary>
-		internal void ks(guicore.hotkeys.HotKey root)
+		internal void ApplyShortcuts(guicore.hotkeys.HotKey root)
 		{
 			if (root.Action != null && FHKsC.ContainsKey(root.Action))
 			{
@@ -49,7 +49,7 @@ namespace Dialogs
 			}
 			foreach (guicore.hotkeys.HotKey item in root.Items)
 			{
-				ks(item);
+				ApplyShortcuts(item);
 			}
 		}
 
