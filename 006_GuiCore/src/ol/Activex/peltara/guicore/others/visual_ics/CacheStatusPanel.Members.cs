@@ -12,19 +12,19 @@ namespace App.Layout
 	internal partial class CacheStatusPanel
 	{
 		/// <summary>A cache loaded: the instruments are read again on the next tick</summary>
-		private void vk(object sender, EventArgs e)
+		private void CacheLoaded(object sender, EventArgs e)
 		{
 			this.rebuildRequired = true;
 		}
 
 		/// <summary>Caches removed: the instruments are read again on the next tick</summary>
-		private void vj(List<BaseDataCache> dataCaches)
+		private void CachesRemoved(List<BaseDataCache> dataCaches)
 		{
 			this.rebuildRequired = true;
 		}
 
 		/// <summary>The connection state of a cache changed</summary>
-		private void vi(BaseDataCache sender, core.interfaces.ConnectionStateArgs args)
+		private void ConnectionStateChanged(BaseDataCache sender, core.interfaces.ConnectionStateArgs args)
 		{
 			this.rebuildRequired = true;
 		}
@@ -32,7 +32,7 @@ namespace App.Layout
 		/// <summary>
 		/// (Re)creates the drawing buffer at the panel's size
 		/// </summary>
-		private void vl()
+		private void CreateBuffer()
 		{
 			lock (this)
 			{
@@ -50,20 +50,20 @@ namespace App.Layout
 				this.bufferGraphics = Graphics.FromImage(this.buffer);
 				this.bufferGraphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 				this.rebuildRequired = true;
-				this.vj(this.bufferGraphics);
+				this.DrawItems(this.bufferGraphics);
 			}
 		}
 
 		/// <summary>
 		/// Reads the quotes of the items; when a text changed its width, the content is measured again
 		/// </summary>
-		private void vm()
+		private void UpdateItems()
 		{
 			bool resized = false;
 			foreach (InstrumentItem item in this.items)
 			{
 				int width = item.ItemWidth;
-				item.vy(this.bufferGraphics, this.smallFont, this.largeFont);
+				item.ReadQuote(this.bufferGraphics, this.smallFont, this.largeFont);
 				if (item.ItemWidth != width)
 				{
 					resized = true;
@@ -72,14 +72,14 @@ namespace App.Layout
 			}
 			if (resized)
 			{
-				this.vi(this.bufferGraphics);
+				this.MeasureItems(this.bufferGraphics);
 			}
 		}
 
 		/// <summary>
 		/// Takes the instruments with a quote from the caches and starts the ticker again at the right edge
 		/// </summary>
-		private void vn()
+		private void LoadItems()
 		{
 			List<InstrumentItem> list = new List<InstrumentItem>();
 			if (this.dataCache.Connected)
@@ -99,12 +99,12 @@ namespace App.Layout
 		/// <summary>
 		/// Measures every item; contentWidth is the sum of their widths
 		/// </summary>
-		private void vi(Graphics graphics)
+		private void MeasureItems(Graphics graphics)
 		{
 			int width = 0;
 			foreach (InstrumentItem item in this.items)
 			{
-				item.vy(graphics, this.smallFont, this.largeFont);
+				item.ReadQuote(graphics, this.smallFont, this.largeFont);
 				width += item.ItemWidth;
 			}
 			this.contentWidth = width;
@@ -113,7 +113,7 @@ namespace App.Layout
 		/// <summary>
 		/// Draws the items into the buffer from scrollOffset
 		/// </summary>
-		private void vj(Graphics graphics)
+		private void DrawItems(Graphics graphics)
 		{
 			if (graphics == null)
 			{
@@ -142,7 +142,7 @@ namespace App.Layout
 		/// <summary>
 		/// The item under the mouse, null when none
 		/// </summary>
-		private InstrumentItem vi(MouseEventArgs e)
+		private InstrumentItem ItemAt(MouseEventArgs e)
 		{
 			int x = this.scrollOffset;
 			foreach (InstrumentItem item in this.items)

@@ -38,22 +38,22 @@ namespace App.Layout
       		this.upPen = new Pen(Color.FromArgb(14, 205, 50), 6f);
       		this.upPen.StartCap = System.Drawing.Drawing2D.LineCap.ArrowAnchor;
       		this.dataCache = multiDataCache;
-      		this.dataCache.OnLoadEvent += new EventHandler(this.vk);
-      		this.dataCache.OnRemoveDataCacheEvent += new DataCacheListDelegate(this.vj);
-      		this.dataCache.ConnectionStateEvent += new OnConnectionDelegate(this.vi);
-      		this.vl();
+      		this.dataCache.OnLoadEvent += new EventHandler(this.CacheLoaded);
+      		this.dataCache.OnRemoveDataCacheEvent += new DataCacheListDelegate(this.CachesRemoved);
+      		this.dataCache.ConnectionStateEvent += new OnConnectionDelegate(this.ConnectionStateChanged);
+      		this.CreateBuffer();
       		BaseDataCache[] baseDataCaches = this.dataCache.ActiveCaches;
       		if (baseDataCaches != null && baseDataCaches.Length > 0)
       		{
-        		this.vk(baseDataCaches[0], EventArgs.Empty);
+        		this.CacheLoaded(baseDataCaches[0], EventArgs.Empty);
       		}
 		}
 
 		protected override void Dispose(bool disposing)
 		{
-			this.dataCache.OnLoadEvent -= new EventHandler(this.vk);
-      		this.dataCache.OnRemoveDataCacheEvent -= new DataCacheListDelegate(this.vj);
-      		this.dataCache.ConnectionStateEvent -= new OnConnectionDelegate(this.vi);
+			this.dataCache.OnLoadEvent -= new EventHandler(this.CacheLoaded);
+      		this.dataCache.OnRemoveDataCacheEvent -= new DataCacheListDelegate(this.CachesRemoved);
+      		this.dataCache.ConnectionStateEvent -= new OnConnectionDelegate(this.ConnectionStateChanged);
       		base.Dispose(disposing);
 		}
 
@@ -69,7 +69,7 @@ namespace App.Layout
           			Monitor.Enter(obj = this);
           			try
           			{
-            			this.vm();
+            			this.UpdateItems();
             			if (this.dataCache.Connected)
 						{
 							this.scrollOffset -= this.scrollStep;
@@ -77,10 +77,10 @@ namespace App.Layout
             			if (-this.scrollOffset > this.contentWidth || this.rebuildRequired)
             			{
               				this.rebuildRequired = false;
-              				this.vn();
-              				this.vi(this.bufferGraphics);
+              				this.LoadItems();
+              				this.MeasureItems(this.bufferGraphics);
             			}
-            			this.vj(this.bufferGraphics);
+            			this.DrawItems(this.bufferGraphics);
             			this.Invalidate();
           			}
           			finally
@@ -104,7 +104,7 @@ namespace App.Layout
       		Monitor.Enter(obj = this);
       		try
       		{
-        		this.dragItem = this.vi(e);
+        		this.dragItem = this.ItemAt(e);
       		}
       		finally
       		{
@@ -144,7 +144,7 @@ namespace App.Layout
           			{
             			this.scrollOffset = base.ClientRectangle.Width + 2;
           			}
-          			this.vj(this.bufferGraphics);
+          			this.DrawItems(this.bufferGraphics);
           			this.Refresh();
         		}
       		}
@@ -154,7 +154,7 @@ namespace App.Layout
 		protected override void OnResize(EventArgs e)
 		{
 			base.OnResize(e);
-      		this.vl();
+      		this.CreateBuffer();
 		}
 
 		public void Localize(string locale)

@@ -21,7 +21,7 @@ namespace App.Layout
 		/// Reads the quote of the instrument into the price and change texts (changed is set when a text differs)
 		/// and, given a Graphics, measures the parts of the item.
 		/// </summary>
-		internal void vy(Graphics graphics, Font nameFont, Font priceFont)
+		internal void ReadQuote(Graphics graphics, Font nameFont, Font priceFont)
 		{
 			double price = instrument.LastPrice;
 			if (price <= 0 || double.IsNaN(price))
@@ -57,7 +57,7 @@ namespace App.Layout
 			}
 		}
 
-		/// <summary>Width of the item measured by the last vy with a Graphics</summary>
+		/// <summary>Width of the item measured by the last ReadQuote with a Graphics</summary>
 		internal int ItemWidth
 		{
 			get { return itemWidth; }

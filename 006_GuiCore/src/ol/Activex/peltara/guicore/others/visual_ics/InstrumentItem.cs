@@ -23,7 +23,7 @@ namespace App.Layout
 		{
 			this.instrument = instrument;
 			this.instrumentName = instrument.ToString();
-			this.vy(null, null, null);
+			this.ReadQuote(null, null, null);
 			this.changed = false;
 		}
 
