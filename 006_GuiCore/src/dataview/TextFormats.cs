@@ -133,7 +133,7 @@ namespace App.Layout
 		/// <summary>
 		/// Закраска фона ячейки по изменению значения
 		/// </summary>
-		internal static void DrawText(Graphics gr, Rectangle rect, ViewFormatOptions options, LayoutTable table)
+		internal static void PaintChangeBackground(Graphics gr, Rectangle rect, ViewFormatOptions options, LayoutTable table)
 		{
 			Brush brush = GetBackBrush(options, table);
 			if (brush != null)
@@ -144,12 +144,12 @@ namespace App.Layout
 
 		internal static void PaintBackgrownd(Graphics gr, Rectangle rect, ViewFormatOptions options, LayoutTable table)
 		{
-			DrawText(gr, rect, options, table);
+			PaintChangeBackground(gr, rect, options, table);
 		}
 
-		internal static void ayo(Graphics gr, Rectangle rect, ViewFormatOptions options, LayoutTable table)
+		internal static void PaintPriceBackground(Graphics gr, Rectangle rect, ViewFormatOptions options, LayoutTable table)
 		{
-			DrawText(gr, rect, options, table);
+			PaintChangeBackground(gr, rect, options, table);
 		}
 
 		private static Brush GetBackBrush(ViewFormatOptions options, LayoutTable table)
@@ -200,7 +200,7 @@ namespace App.Layout
 		/// <summary>
 		/// Вывод цены: старшие разряды, пункты крупнее, дробная часть пункта
 		/// </summary>
-		internal static void ayo(Graphics gr, Rectangle rect, LayoutTable table, string[] parts, ContentAlignment align, Font font, Brush brush, StringFormat format, StringFormat partFormat, int padding)
+		internal static void DrawPrice(Graphics gr, Rectangle rect, LayoutTable table, string[] parts, ContentAlignment align, Font font, Brush brush, StringFormat format, StringFormat partFormat, int padding)
 		{
 			Font pointFont = table.PricePointFont;
 			Font fracFont = table.PriceFracFont;
@@ -236,7 +236,7 @@ namespace App.Layout
 		/// <summary>
 		/// Вывод ячейки-кнопки: рамка, подсветка под мышью, нажатие
 		/// </summary>
-		internal static void ayo(Graphics gr, Rectangle rect, LayoutTable table, string text, ContentAlignment align, Font font, Brush brush, int padding, bool active, bool highlight, bool pressed)
+		internal static void DrawButton(Graphics gr, Rectangle rect, LayoutTable table, string text, ContentAlignment align, Font font, Brush brush, int padding, bool active, bool highlight, bool pressed)
 		{
 			Rectangle button = Rectangle.Inflate(rect, -1, -1);
 			if (active)

@@ -272,7 +272,7 @@ namespace guicore.controls.element
             ITableItem tableItem = TableItem;
             if (tableItem != null && FTable.ShowColoring)
             {
-                TextFormats.DrawText(gr, rect, tableItem.Difference(ItemIndex), FTable);
+                TextFormats.PaintChangeBackground(gr, rect, tableItem.Difference(ItemIndex), FTable);
             }
         }
     }

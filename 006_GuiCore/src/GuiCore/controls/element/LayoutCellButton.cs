@@ -41,7 +41,7 @@ namespace guicore.controls.element
             int padding = Table.CellPaddingSize;
             Brush br = Column.CellForeBrush;
 
-            TextFormats.ayo(gr, rect, Table, FFormattedValue, alignment, ft, br, padding, Active, highlight, pressed);
+            TextFormats.DrawButton(gr, rect, Table, FFormattedValue, alignment, ft, br, padding, Active, highlight, pressed);
         }
 
         /// <summary>

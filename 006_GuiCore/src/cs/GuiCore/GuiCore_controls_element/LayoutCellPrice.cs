@@ -20,7 +20,7 @@ namespace guicore.controls.element
 			ITableItem item = this.TableItem;
 			if (item != null && this.FTable.ShowColoring)
 			{
-				App.Layout.TextFormats.ayo(
+				App.Layout.TextFormats.PaintPriceBackground(
 					gr,
 					rect,
 					item.Difference(this.ItemIndex),
@@ -42,7 +42,7 @@ namespace guicore.controls.element
 					System.Drawing.Font font = this.Column.CellFont;
 					int paddingSize = this.FTable.CellPaddingSize;
 					System.Drawing.Brush forcholor = this.Column.CellForeBrush;
-					App.Layout.TextFormats.ayo(gr, rect, this.FTable, valueParts, alignment, font, forcholor, stringFormat, stringFormatWithoutAligmets, paddingSize);
+					App.Layout.TextFormats.DrawPrice(gr, rect, this.FTable, valueParts, alignment, font, forcholor, stringFormat, stringFormatWithoutAligmets, paddingSize);
 					return;
 				}
 			}
