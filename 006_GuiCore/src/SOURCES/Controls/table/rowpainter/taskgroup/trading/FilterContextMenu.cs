@@ -26,12 +26,12 @@ namespace App.Layout
                     else if (filter.Operation == CompareRules.NOTPRESENT)
                         notContains = filter.What;
                 }
-                this.firstTextBox.TextChanged -= new EventHandler(this.buf);
-                this.secondTextBox.TextChanged -= new EventHandler(this.buf);
+                this.firstTextBox.TextChanged -= new EventHandler(this.textBox_TextChanged);
+                this.secondTextBox.TextChanged -= new EventHandler(this.textBox_TextChanged);
                 this.firstTextBox.Text = contains;
                 this.secondTextBox.Text = notContains;
-                this.firstTextBox.TextChanged += new EventHandler(this.buf);
-                this.secondTextBox.TextChanged += new EventHandler(this.buf);
+                this.firstTextBox.TextChanged += new EventHandler(this.textBox_TextChanged);
+                this.secondTextBox.TextChanged += new EventHandler(this.textBox_TextChanged);
             }
             base.OnOpening(e);
         }
@@ -39,7 +39,7 @@ namespace App.Layout
         /// <summary>
         /// Enter closes the menu, Tab moves to the other text box
         /// </summary>
-        private void bug(object sender, KeyEventArgs e)
+        private void textBox_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape)
             {
@@ -56,7 +56,7 @@ namespace App.Layout
         /// <summary>
         /// The typed texts filter the column at once
         /// </summary>
-        private void buf(object sender, EventArgs e)
+        private void textBox_TextChanged(object sender, EventArgs e)
         {
             LayoutColumn column = Column;
             if (column == null)
@@ -74,7 +74,7 @@ namespace App.Layout
         /// <summary>
         /// Sort ascending by the column
         /// </summary>
-        private void buj(object sender, EventArgs e)
+        private void sortAscendingItem_Click(object sender, EventArgs e)
         {
             SortBy(SortOrder.Ascending);
         }
@@ -82,7 +82,7 @@ namespace App.Layout
         /// <summary>
         /// Sort descending by the column
         /// </summary>
-        private void bui(object sender, EventArgs e)
+        private void sortDescendingItem_Click(object sender, EventArgs e)
         {
             SortBy(SortOrder.Descending);
         }
@@ -105,7 +105,7 @@ namespace App.Layout
         /// <summary>
         /// Hide the column
         /// </summary>
-        private void buh(object sender, EventArgs e)
+        private void hideColumnItem_Click(object sender, EventArgs e)
         {
             LayoutColumn column = Column;
             if (column != null)
@@ -122,14 +122,14 @@ namespace App.Layout
         /// <summary>
         /// The column's filter was removed: empty the text boxes
         /// </summary>
-        private void bue(object sender, EventArgs e)
+        private void removeFilterItem_Click(object sender, EventArgs e)
         {
-            this.firstTextBox.TextChanged -= new EventHandler(this.buf);
-            this.secondTextBox.TextChanged -= new EventHandler(this.buf);
+            this.firstTextBox.TextChanged -= new EventHandler(this.textBox_TextChanged);
+            this.secondTextBox.TextChanged -= new EventHandler(this.textBox_TextChanged);
             this.firstTextBox.Text = "";
             this.secondTextBox.Text = "";
-            this.firstTextBox.TextChanged += new EventHandler(this.buf);
-            this.secondTextBox.TextChanged += new EventHandler(this.buf);
+            this.firstTextBox.TextChanged += new EventHandler(this.textBox_TextChanged);
+            this.secondTextBox.TextChanged += new EventHandler(this.textBox_TextChanged);
         }
     }
 

@@ -28,21 +28,21 @@ namespace App.Layout
             this.secondLabelItem.ForeColor = System.Drawing.Color.Gray;
             this.firstTextBox = new ToolStripTextBox();
             this.firstTextBox.BorderStyle = BorderStyle.FixedSingle;
-            this.firstTextBox.KeyDown += new KeyEventHandler(this.bug);
-            this.firstTextBox.TextChanged += new EventHandler(this.buf);
+            this.firstTextBox.KeyDown += new KeyEventHandler(this.textBox_KeyDown);
+            this.firstTextBox.TextChanged += new EventHandler(this.textBox_TextChanged);
             this.secondTextBox = new ToolStripTextBox();
             this.secondTextBox.BorderStyle = BorderStyle.FixedSingle;
-            this.secondTextBox.KeyDown += new KeyEventHandler(this.bug);
-            this.secondTextBox.TextChanged += new EventHandler(this.buf);
+            this.secondTextBox.KeyDown += new KeyEventHandler(this.textBox_KeyDown);
+            this.secondTextBox.TextChanged += new EventHandler(this.textBox_TextChanged);
             this.firstActionItem = new ToolStripMenuItem();
             this.firstActionItem.Tag = StringTable.LoadText104();
-            this.firstActionItem.Click += new EventHandler(this.buj);
+            this.firstActionItem.Click += new EventHandler(this.sortAscendingItem_Click);
             this.secondActionItem = new ToolStripMenuItem();
             this.secondActionItem.Tag = StringTable.LoadText105();
-            this.secondActionItem.Click += new EventHandler(this.bui);
+            this.secondActionItem.Click += new EventHandler(this.sortDescendingItem_Click);
             this.thirdActionItem = new ToolStripMenuItem();
             this.thirdActionItem.Tag = StringTable.LoadText106();
-            this.thirdActionItem.Click += new EventHandler(this.buh);
+            this.thirdActionItem.Click += new EventHandler(this.hideColumnItem_Click);
             Items.Add(new ToolStripMenuItem());
             Items[0].Font = Utils.SetFontStyle(Items[0].Font, System.Drawing.FontStyle.Bold);
             base.Items.Add(new ToolStripSeparator());
@@ -57,7 +57,7 @@ namespace App.Layout
                 Tag = StringTable.LoadText107()
             };
             toolStripItem.Click += new EventHandler(FilterCommands.RemoveFilter);
-            toolStripItem.Click += new EventHandler(this.bue);
+            toolStripItem.Click += new EventHandler(this.removeFilterItem_Click);
             Items.Add(toolStripItem);
             base.Items.Add(new ToolStripSeparator());
             toolStripItem = new ToolStripMenuItem {
