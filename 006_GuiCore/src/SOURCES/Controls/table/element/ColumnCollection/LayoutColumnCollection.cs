@@ -41,7 +41,7 @@ namespace guicore.controls.element
             this.Add(new LayoutColumn(colParams.Name, this.columns.Count, colParams));
         }
 
-        internal void bwx(int fromIndex, int toIndex)
+        internal void Move(int fromIndex, int toIndex)
         {
             LayoutColumn column = this.columns[fromIndex];
             int index = fromIndex;
