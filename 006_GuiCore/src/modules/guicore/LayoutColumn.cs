@@ -18,18 +18,18 @@ namespace guicore.controls.element
 			int padding = FTable.CellPaddingSize;
 			Image sortImage = null;
 			if( FSortOrder == SortOrder.Ascending )
-				sortImage = FCollection.eim;
+				sortImage = FCollection.SortAscendingImage;
 			else if( FSortOrder == SortOrder.Descending )
-				sortImage = FCollection.ein;
+				sortImage = FCollection.SortDescendingImage;
 			if( sortImage != null )
 			{
 				Rectangle bounds = GetImageBounds( rect, sortImage, padding );
 				gr.DrawImage( sortImage, bounds );
 				padding += bounds.Width + 1;
 			}
-			if( FIsFilteredBy && FCollection.eio != null )
+			if( FIsFilteredBy && FCollection.FilterImage != null )
 			{
-				gr.DrawImage( FCollection.eio, GetImageBounds( rect, FCollection.eio, padding ) );
+				gr.DrawImage( FCollection.FilterImage, GetImageBounds( rect, FCollection.FilterImage, padding ) );
 			}
 			OnPaintBorder( gr, rect );
 		}

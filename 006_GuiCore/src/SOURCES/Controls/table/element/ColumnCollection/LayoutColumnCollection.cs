@@ -11,9 +11,9 @@ namespace guicore.controls.element
     public class LayoutColumnCollection : IEnumerable<LayoutColumn>, IEnumerable
     {
         private LayoutTable parent;
-        private Image firstImage = ((Image) ResourceConverter.GetResource(StringTable.LoadText077()));
-        private Image secondImage = ((Image) ResourceConverter.GetResource(StringTable.LoadText079()));
-        private Image thirdImage = ((Image) ResourceConverter.GetResource(StringTable.LoadText078()));
+        private Image sortAscendingImage = ((Image) ResourceConverter.GetResource(StringTable.LoadText077()));
+        private Image sortDescendingImage = ((Image) ResourceConverter.GetResource(StringTable.LoadText079()));
+        private Image filterImage = ((Image) ResourceConverter.GetResource(StringTable.LoadText078()));
         private List<LayoutColumn> columns = new List<LayoutColumn>();
         private Dictionary<int, LayoutColumn> columnsByIndex = new Dictionary<int, LayoutColumn>();
         private Dictionary<string, LayoutColumn> columnsByName = new Dictionary<string, LayoutColumn>();
@@ -138,7 +138,7 @@ namespace guicore.controls.element
         public int Width =>
             this.GetColX(this.columns.Count);
 
-        internal bool eip
+        internal bool HasTotals
         {
             get
             {
@@ -153,13 +153,13 @@ namespace guicore.controls.element
             }
         }
 
-        internal Image eim =>
-            this.firstImage;
+        internal Image SortAscendingImage =>
+            this.sortAscendingImage;
 
-        internal Image ein =>
-            this.secondImage;
+        internal Image SortDescendingImage =>
+            this.sortDescendingImage;
 
-        internal Image eio =>
-            this.thirdImage;
+        internal Image FilterImage =>
+            this.filterImage;
     }
 }
