@@ -385,7 +385,7 @@ namespace Configuration
 
         #region Message, menus and toolbars
 
-        private void bzh(string message, string caption, MessageBoxIcon icon)
+        private void ShowMessageBox(string message, string caption, MessageBoxIcon icon)
         {
             AdvancedMessageBox.ShowMessage(message, caption, MessageBoxButtons.OK, icon, Style);
         }
@@ -393,7 +393,7 @@ namespace Configuration
         /// <summary>
         /// Fills the menu of the group with the commands the plug-ins give
         /// </summary>
-        private void bzh(MenuGroup menuGroup)
+        private void FillMenuGroup(MenuGroup menuGroup)
         {
             if (menuGroup == MenuGroup.NotSet)
             {
@@ -535,7 +535,7 @@ namespace Configuration
         /// <summary>
         /// Fills the toolbar of the group with the buttons the plug-ins give
         /// </summary>
-        private void bzh(ToolbarGroup toolbarGroup, bool showTooltips)
+        private void FillToolbarGroup(ToolbarGroup toolbarGroup, bool showTooltips)
         {
             MainToolbar toolbar;
             if (!this.toolbarsByGroup.TryGetValue(toolbarGroup, out toolbar))
@@ -758,7 +758,7 @@ namespace Configuration
         /// <summary>
         /// Opens the workspaces of the node, after asking whether to keep the open ones
         /// </summary>
-        private void bzh(SettingNode node, bool ask)
+        private void OpenWorkSpace(SettingNode node, bool ask)
         {
             if (ask && this.panelManager.TabPages.Count > 0)
             {
@@ -891,7 +891,7 @@ namespace Configuration
             }
             if (node != null && node.Index == DockingWorkspace.DefaultVersion)
             {
-                bzh(node, false);
+                OpenWorkSpace(node, false);
             }
             if (this.panelManager.TabPages.Count == 0)
             {

@@ -75,7 +75,7 @@ namespace Configuration
 
         public void ShowMessage(string message, string caption, MessageBoxIcon icon)
         {
-            this.uiInvoker.Invoke(new ShowMessageHandler(this.bzh), new object[] { message, caption, icon });
+            this.uiInvoker.Invoke(new ShowMessageHandler(this.ShowMessageBox), new object[] { message, caption, icon });
         }
 
         protected override void Dispose(bool disposing)
@@ -195,12 +195,12 @@ namespace Configuration
 
         public void FillMenu(MenuGroup menuGroup)
         {
-            this.bzh(menuGroup);
+            this.FillMenuGroup(menuGroup);
         }
 
         public void FillToolbar(ToolbarGroup toolBarGroup, bool showTooltips)
         {
-            this.bzh(toolBarGroup, showTooltips);
+            this.FillToolbarGroup(toolBarGroup, showTooltips);
         }
 
         public void LoadWorkSpace(ICloneable ws, bool ask)
@@ -208,7 +208,7 @@ namespace Configuration
             SettingNode node = ws as SettingNode;
             if (node != null)
             {
-                this.bzh(node, ask);
+                this.OpenWorkSpace(node, ask);
             }
         }
 
