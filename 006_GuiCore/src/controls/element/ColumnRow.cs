@@ -306,7 +306,7 @@ namespace App.Layout
         /// <summary>
         /// The total of the column of the item index
         /// </summary>
-        internal double __n084fed08b978af4d7d196a74(int itemIndex)
+        internal double GetTotal(int itemIndex)
         {
             double value;
             return FTotalValues.TryGetValue(itemIndex, out value) ? value : 0;

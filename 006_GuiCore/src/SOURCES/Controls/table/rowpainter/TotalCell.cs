@@ -29,7 +29,7 @@ namespace App.Layout
 
         public override bool UpdateCell(string formattedValue)
         {
-            double num = ((ColumnRow) base.Row).__n084fed08b978af4d7d196a74(base.ItemIndex);
+            double num = ((ColumnRow) base.Row).GetTotal(base.ItemIndex);
             formattedValue = utils.resources.ResourceConverter.GetString(this.totalText, new object[0]) + core.data.Account.FormatValue(num, (core.data.Account) null);
             if (base.FFormattedValue == formattedValue)
             {
