@@ -36,7 +36,7 @@ namespace App.Layout
 					LayoutColumnCollection lct = ColumnFilterSettings.GetLayoutTable(context);
 					foreach (LayoutColumn lc in lct)
 						if (lc.Text == (string)value)
-							return (int)lc.TableItemIndex;
+							return lc.TableItemIndex;
 				}
 				return base.ConvertFrom(context, culture, value);
 			}

@@ -319,15 +319,15 @@ namespace guicore.controls.element
             {
                 case MessageBoxButtons.AbortRetryIgnore:
                     buttonButton1.DialogResult = DialogResult.Abort;
-                    buttonButton1.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.DecodeText31564Len24());
+                    buttonButton1.Text = ResourceConverter.GetString(App.Forms.StringTable.DecodeText31564Len24());
                     buttonButton1.Visible = true;
 
                     buttonButton2.DialogResult = DialogResult.Retry;
-                    buttonButton2.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.DecodeText31050Len24());
+                    buttonButton2.Text = ResourceConverter.GetString(App.Forms.StringTable.DecodeText31050Len24());
                     buttonButton2.Visible = true;
 
                     buttonButton3.DialogResult = DialogResult.Ignore;
-                    buttonButton3.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.DecodeText30758Len26());
+                    buttonButton3.Text = ResourceConverter.GetString(App.Forms.StringTable.DecodeText30758Len26());
                     buttonButton3.Visible = true;
 
                     AcceptButton = buttonButton2;
@@ -336,7 +336,7 @@ namespace guicore.controls.element
 
                 case MessageBoxButtons.OK:
                     buttonButton1.DialogResult = DialogResult.OK;
-                    buttonButton1.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.LoadText139());
+                    buttonButton1.Text = ResourceConverter.GetString(App.Forms.StringTable.LoadText139());
                     buttonButton1.Left = 153;
                     buttonButton1.Visible = true;
 
@@ -350,11 +350,11 @@ namespace guicore.controls.element
                     buttonButton1.Visible = false;
 
                     buttonButton2.DialogResult = DialogResult.OK;
-                    buttonButton2.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.LoadText139());
+                    buttonButton2.Text = ResourceConverter.GetString(App.Forms.StringTable.LoadText139());
                     buttonButton2.Visible = true;
 
                     buttonButton3.DialogResult = DialogResult.Cancel;
-                    buttonButton3.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.LoadText159());
+                    buttonButton3.Text = ResourceConverter.GetString(App.Forms.StringTable.LoadText159());
                     buttonButton3.Visible = true;
 
                     AcceptButton = buttonButton2;
@@ -365,11 +365,11 @@ namespace guicore.controls.element
                     buttonButton1.Visible = false;
 
                     buttonButton2.DialogResult = DialogResult.Retry;
-                    buttonButton2.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.DecodeText31050Len24());
+                    buttonButton2.Text = ResourceConverter.GetString(App.Forms.StringTable.DecodeText31050Len24());
                     buttonButton2.Visible = true;
 
                     buttonButton3.DialogResult = DialogResult.Cancel;
-                    buttonButton3.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.LoadText159());
+                    buttonButton3.Text = ResourceConverter.GetString(App.Forms.StringTable.LoadText159());
                     buttonButton3.Visible = true;
 
                     AcceptButton = buttonButton2;
@@ -380,11 +380,11 @@ namespace guicore.controls.element
                     buttonButton1.Visible = false;
 
                     buttonButton2.DialogResult = DialogResult.Yes;
-                    buttonButton2.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.DecodeText30452Len20());
+                    buttonButton2.Text = ResourceConverter.GetString(App.Forms.StringTable.DecodeText30452Len20());
                     buttonButton2.Visible = true;
 
                     buttonButton3.DialogResult = DialogResult.No;
-                    buttonButton3.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.DecodeText30240Len18());
+                    buttonButton3.Text = ResourceConverter.GetString(App.Forms.StringTable.DecodeText30240Len18());
                     buttonButton3.Visible = true;
 
                     AcceptButton = buttonButton2;
@@ -393,15 +393,15 @@ namespace guicore.controls.element
 
                 case MessageBoxButtons.YesNoCancel:
                     buttonButton1.DialogResult = DialogResult.Yes;
-                    buttonButton1.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.DecodeText30452Len20());
+                    buttonButton1.Text = ResourceConverter.GetString(App.Forms.StringTable.DecodeText30452Len20());
                     buttonButton1.Visible = true;
 
                     buttonButton2.DialogResult = DialogResult.No;
-                    buttonButton2.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.DecodeText30240Len18());
+                    buttonButton2.Text = ResourceConverter.GetString(App.Forms.StringTable.DecodeText30240Len18());
                     buttonButton2.Visible = true;
 
                     buttonButton3.DialogResult = DialogResult.Cancel;
-                    buttonButton3.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.LoadText159());
+                    buttonButton3.Text = ResourceConverter.GetString(App.Forms.StringTable.LoadText159());
                     buttonButton3.Visible = true;
 
                     AcceptButton = buttonButton1;
@@ -410,7 +410,7 @@ namespace guicore.controls.element
 
             }
 
-            checkBoxShowNext.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.DecodeText29974Len38());
+            checkBoxShowNext.Text = ResourceConverter.GetString(App.Forms.StringTable.DecodeText29974Len38());
         }
 
         public delegate DialogResult ShowMessageInvokeDelegate1(string message, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, VisualStyle style);

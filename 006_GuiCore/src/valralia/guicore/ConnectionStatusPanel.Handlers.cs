@@ -20,8 +20,8 @@ namespace App.Layout
             RefreshState();
             if (sessionSettings != null && sessionSettings.ShowToolTips)
             {
-                ShowBalloon((String)ResourceConverter.GetString(CONNECTED_STATE.CONNECTION_LOST),
-                    (String)ResourceConverter.GetString(App.Forms.StringTable.LoadText416()) + App.Forms.StringTable.LoadText114() + connection.Name,
+                ShowBalloon(ResourceConverter.GetString(CONNECTED_STATE.CONNECTION_LOST),
+                    ResourceConverter.GetString(App.Forms.StringTable.LoadText416()) + App.Forms.StringTable.LoadText114() + connection.Name,
                     ToolTipIcon.Warning);
             }
         }

@@ -119,10 +119,10 @@ namespace App.Layout
                 toolTip.RemoveAll();
 
                 string tooltip = Helper.GetConnectionHint(connection.Settings as __Connection, sessionSettings);
-                string title = (String)ResourceConverter.GetString(App.Forms.StringTable.LoadText416()) + App.Forms.StringTable.LoadText114() + connection.Name;
+                string title = ResourceConverter.GetString(App.Forms.StringTable.LoadText416()) + App.Forms.StringTable.LoadText114() + connection.Name;
                 if (tooltip != null)
                 {
-                    tooltip = ((String)ResourceConverter.GetString(App.Forms.StringTable.DecodeText22596Len44()) + App.Forms.StringTable.LoadText114() + ((String)ResourceConverter.GetString(connection.Connected, new object[] { sessionSettings.Locale }))) + App.Forms.StringTable.LoadText224() + tooltip;
+                    tooltip = (ResourceConverter.GetString(App.Forms.StringTable.DecodeText22596Len44()) + App.Forms.StringTable.LoadText114() + (ResourceConverter.GetString(connection.Connected, new object[] { sessionSettings.Locale }))) + App.Forms.StringTable.LoadText224() + tooltip;
 
                     // Отображение скорости передачи данных, если есть эти данные
                     string responceTime = "";
@@ -144,7 +144,7 @@ namespace App.Layout
                     }
                     if (responceTime != "")
                     {
-                        tooltip = tooltip + ((String)ResourceConverter.GetString(App.Forms.StringTable.DecodeText21706Len56(), new object[] { responceTime }));
+                        tooltip = tooltip + (ResourceConverter.GetString(App.Forms.StringTable.DecodeText21706Len56(), new object[] { responceTime }));
                     }
 
                     toolTip.ToolTipTitle = title;
@@ -210,12 +210,12 @@ namespace App.Layout
 
         public void Localize(string locale)
         {
-            toolTip.ToolTipTitle = (String)ResourceConverter.GetString(App.Forms.StringTable.LoadText002());
-            titleLabel.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.LoadText416(), locale) + App.Forms.StringTable.LoadText114() + connection.Name;
-            reconnectItem.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.LoadText417());
-            disconnectItem.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.LoadText418());
-            autoReconnectItem.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.LoadText419());
-            propertiesItem.Text = (String)ResourceConverter.GetString(App.Forms.StringTable.LoadText420());
+            toolTip.ToolTipTitle = ResourceConverter.GetString(App.Forms.StringTable.LoadText002());
+            titleLabel.Text = ResourceConverter.GetString(App.Forms.StringTable.LoadText416(), locale) + App.Forms.StringTable.LoadText114() + connection.Name;
+            reconnectItem.Text = ResourceConverter.GetString(App.Forms.StringTable.LoadText417());
+            disconnectItem.Text = ResourceConverter.GetString(App.Forms.StringTable.LoadText418());
+            autoReconnectItem.Text = ResourceConverter.GetString(App.Forms.StringTable.LoadText419());
+            propertiesItem.Text = ResourceConverter.GetString(App.Forms.StringTable.LoadText420());
         }
 
         #endregion

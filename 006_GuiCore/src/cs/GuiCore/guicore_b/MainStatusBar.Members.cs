@@ -148,7 +148,7 @@ namespace App.Layout
 				{
 					continue;
 				}
-				item.Text = (String)ResourceConverter.GetString(item.Name, locale);
+				item.Text = ResourceConverter.GetString(item.Name, locale);
 				ToolStripMenuItem menu = item as ToolStripMenuItem;
 				if (menu != null && menu.DropDownItems.Count > 0)
 				{
