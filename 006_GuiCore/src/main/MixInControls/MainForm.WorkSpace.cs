@@ -19,7 +19,7 @@ namespace Configuration
         private const int MinimizeCommand = 61472;
         private const int MaximizeCommand = 61488;
         private const int RestoreCommand = 61728;
-        private const int NcLeftButtonDown = 163;
+        private const int NcLeftButtonDoubleClick = 163;
         private const int CaptionHitTest = 2;
         private ToolStripPanel topToolbarPanel;
         private ToolStripPanel leftToolbarPanel;
