@@ -24,22 +24,22 @@ namespace Configuration
 			{
 				switch (m.Msg)
 				{
-					case 0x112:
+					case SysCommand:
 						switch ((int)m.WParam)
 						{
-							case 0xf020:
+							case MinimizeCommand:
 								this.HandleMinimize();
 								break;
-							case 0xf030:
+							case MaximizeCommand:
 								this.HandleMaximize();
 								break;
-							case 0xf120:
+							case RestoreCommand:
 								this.HandleRestore();
 								break;
 						}
 						break;
-					case 0xa3:
-						if ((int)m.WParam == 2)
+					case NcLeftButtonDoubleClick:
+						if ((int)m.WParam == CaptionHitTest)
 						{
 							if (this.WindowState == FormWindowState.Maximized)
 							{
