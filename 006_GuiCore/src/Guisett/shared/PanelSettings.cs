@@ -82,7 +82,7 @@ namespace App.Panels
 			s.thinHeader = this.thinHeader;
 			s.visName = this.visName;
 			s.instanceId = this.instanceId;
-			s.layoutSettings = (this.layoutSettings != null) ? this.layoutSettings : null;
+			s.layoutSettings = this.layoutSettings;
 			return s;
 		}
 

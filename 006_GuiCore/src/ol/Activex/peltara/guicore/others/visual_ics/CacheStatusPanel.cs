@@ -61,9 +61,8 @@ namespace App.Layout
 		{
 			if (!this.mouseDown)
       		{
-        		int num = this.tickCount + 1;
-        		this.tickCount = num;
-        		if (num % 2 == 0)
+        		this.tickCount++;
+        		if (this.tickCount % 2 == 0)
         		{
           			CacheStatusPanel obj;
           			Monitor.Enter(obj = this);
