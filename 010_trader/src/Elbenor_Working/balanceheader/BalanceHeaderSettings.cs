@@ -47,24 +47,24 @@ namespace Trading
     
 
         [XmlValueCoverter("qp001", typeof(int), 1)]
-        public int aag() { return layoutMode; }
+        public int MainPeriod() { return layoutMode; }
         [XmlValueCoverter("qp001", typeof(int), 2)]
-        public void aah(int value) { layoutMode = value; }
+        public void MainPeriod(int value) { layoutMode = value; }
         [XmlValueCoverter("qp002", typeof(int), 1)]
-        public int aai() { return hideRow; }
+        public int BasePeriod() { return hideRow; }
         [XmlValueCoverter("qp002", typeof(int), 2)]
-        public void aaj(int value) { hideRow = value; }
+        public void BasePeriod(int value) { hideRow = value; }
         [XmlValueCoverter("qp003", typeof(int), 1)]
-        public int aah() { return maxRowsInCell; }
+        public int BarCount() { return maxRowsInCell; }
         [XmlValueCoverter("qp003", typeof(int), 2)]
-        public void aak(int value) { maxRowsInCell = value; }
+        public void BarCount(int value) { maxRowsInCell = value; }
         [ObjectConverter("qp004", 1)]
-        public ICloneable aal() { return colors; }
+        public ICloneable QuoteTableSettings() { return colors; }
         [ObjectConverter("qp004", 2)]
-        public void aal(ICloneable value) { colors = value; }
+        public void QuoteTableSettings(ICloneable value) { colors = value; }
         [ObjectConverter("qp005", 1)]
-        public ICloneable aam() { return fonts; }
+        public ICloneable BarTableSettings() { return fonts; }
         [ObjectConverter("qp005", 2)]
-        public void aam(ICloneable value) { fonts = value; }
+        public void BarTableSettings(ICloneable value) { fonts = value; }
     }
 }

@@ -79,24 +79,24 @@ internal partial class InstrumentPanel2 : guicore.controls.panels.ApplicationPan
   public override System.ICloneable SpecialSettings {
     get {
       LayoutSettings settings = new LayoutSettings();
-      settings.aah(this.mainPeriod);
-      settings.aaj(this.basePeriod);
-      settings.aak(this.layoutValue);
-      settings.aal(this.secondTable.Settings);
-      settings.aam(this.firstTable.Settings);
+      settings.MainPeriod(this.mainPeriod);
+      settings.BasePeriod(this.basePeriod);
+      settings.BarCount(this.layoutValue);
+      settings.QuoteTableSettings(this.secondTable.Settings);
+      settings.BarTableSettings(this.firstTable.Settings);
       return settings;
     }
     set {
       LayoutSettings settings = value as LayoutSettings;
       if (settings != null) {
-        this.layoutValue = settings.aah();
-        if (settings.aai() == -1) {
-          int per = settings.aag();
+        this.layoutValue = settings.BarCount();
+        if (settings.BasePeriod() == -1) {
+          int per = settings.MainPeriod();
           int offset = core.data.Periods.CorrectPeriod(ref per);
           this.ee(per, offset);
-        } else this.ee(settings.aag(), settings.aai());
-        this.secondTable.Settings = settings.aal();
-        this.firstTable.Settings = settings.aam();
+        } else this.ee(settings.MainPeriod(), settings.BasePeriod());
+        this.secondTable.Settings = settings.QuoteTableSettings();
+        this.firstTable.Settings = settings.BarTableSettings();
       }
     }
   }
