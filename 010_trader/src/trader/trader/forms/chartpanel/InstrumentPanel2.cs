@@ -59,9 +59,9 @@ internal partial class InstrumentPanel2 : guicore.controls.panels.ApplicationPan
   public override System.ICloneable Parameters {
     get {
       QppsSettings parameters = new QppsSettings();
-      if (this.bfa != null) parameters.ajg(this.bfa.ToString());
-      else parameters.ajg(StringTable.GetText390());
-      parameters.aji(this.bez);
+      if (this.bfa != null) parameters.Symbol(this.bfa.ToString());
+      else parameters.Symbol(StringTable.GetText390());
+      parameters.BarCount(this.bez);
       return parameters;
     }
     set {
@@ -69,8 +69,8 @@ internal partial class InstrumentPanel2 : guicore.controls.panels.ApplicationPan
       if (param != null) {
         string symbol = StringTable.GetText390();
         if (param != null) {
-          symbol = param.ajf();
-          this.layoutValue = param.ajh();
+          symbol = param.Symbol();
+          this.layoutValue = param.BarCount();
         }
         this.changeSymbol(symbol, false);
       }

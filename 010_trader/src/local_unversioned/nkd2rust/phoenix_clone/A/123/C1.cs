@@ -598,37 +598,37 @@ namespace Trading {
   [controls.settings.TabPageAttribute("qpps002", "qpps003")]
   [controls.settings.SettingsAttribute("qpps", typeof(QppsSettings))]
   internal class QppsSettings : ICloneable {
-    private string stringValue;
-    private int intValue;
+    private string symbol;
+    private int barCount;
 
     public QppsSettings() {
     }
 
     public object Clone() {
       QppsSettings copy = new QppsSettings();
-      copy.stringValue = stringValue;
-      copy.intValue = intValue;
+      copy.symbol = symbol;
+      copy.barCount = barCount;
       return copy;
     }
 
     [utils.settings.XmlValueCoverter("qpps001", typeof(string), 1)]
-    public string ajf() {
-      return stringValue;
+    public string Symbol() {
+      return symbol;
     }
 
     [utils.settings.XmlValueCoverter("qpps001", typeof(string), 2)]
-    public void ajg(string value) {
-      stringValue = value;
+    public void Symbol(string value) {
+      symbol = value;
     }
 
     [utils.settings.XmlValueCoverter("qpps004", typeof(int), 1)]
-    public int ajh() {
-      return intValue;
+    public int BarCount() {
+      return barCount;
     }
 
     [utils.settings.XmlValueCoverter("qpps004", typeof(int), 2)]
-    public void aji(int value) {
-      intValue = value;
+    public void BarCount(int value) {
+      barCount = value;
     }
   }
 
