@@ -37,10 +37,10 @@ namespace Trading
     internal class PanelToggleSettings : ICloneable
     {
         #region Private members
-        private bool _fillInformer = false;
-        private bool _fillJournal = false;
-        private bool _openProtection = false;
-        private bool _closeProtection = false;
+        private bool _profit = false;
+        private bool _pips = false;
+        private bool _position = false;
+        private bool _allowDrop = false;
         #endregion
         #region IClonable
         /// <summary>
@@ -49,10 +49,10 @@ namespace Trading
         public object Clone()
         {
             PanelToggleSettings clone = new PanelToggleSettings();
-            clone._fillInformer = _fillInformer;
-            clone._fillJournal = _fillJournal;
-            clone._openProtection = _openProtection;
-            clone._closeProtection = _closeProtection;
+            clone._profit = _profit;
+            clone._pips = _pips;
+            clone._position = _position;
+            clone._allowDrop = _allowDrop;
             return clone;
         }
         #endregion
@@ -79,26 +79,26 @@ namespace Trading
         [System.ComponentModel.TypeConverter(typeof(BoolValueConverter))]
         public bool Profit
         {
-            get { return _fillInformer; }
-            set { _fillInformer = value; }
+            get { return _profit; }
+            set { _profit = value; }
         }
         [System.ComponentModel.TypeConverter(typeof(BoolValueConverter))]
         public bool Pips
         {
-            get { return _fillJournal; }
-            set { _fillJournal = value; }
+            get { return _pips; }
+            set { _pips = value; }
         }
         [System.ComponentModel.TypeConverter(typeof(BoolValueConverter))]
         public bool Position
         {
-            get { return _openProtection; }
-            set { _openProtection = value; }
+            get { return _position; }
+            set { _position = value; }
         }
         [System.ComponentModel.TypeConverter(typeof(BoolValueConverter))]
         public bool AllowDrop
         {
-            get { return _closeProtection; }
-            set { _closeProtection = value; }
+            get { return _allowDrop; }
+            set { _allowDrop = value; }
         }
         #endregion
     }
