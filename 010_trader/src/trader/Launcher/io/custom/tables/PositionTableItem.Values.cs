@@ -22,25 +22,25 @@ namespace Trading
 			get { return Helper.GetLocalTime(m_position.UTCDateTime, Helper.GetTimeZone(m_position.DataCache)); }
 		}
 		// 0: account
-		private void GetOrderNumber(object[] values, string[] fValues)
+		private void GetAccount(object[] values, string[] fValues)
 		{
 			values[0] = m_position != null ? m_position.Account : null;
 			fValues[0] = values[0] != null ? values[0].ToString() : "";
 		}
 		// 1: position number
-		private void GetTime(object[] values, string[] fValues)
+		private void GetPositionNumber(object[] values, string[] fValues)
 		{
 			values[1] = m_position != null ? m_position.OrderNumber : "";
 			fValues[1] = (string)values[1];
 		}
 		// 2: instrument
-		private void GetAccount(object[] values, string[] fValues)
+		private void GetInstrument(object[] values, string[] fValues)
 		{
 			values[2] = m_position != null ? m_position.Instrument : null;
 			fValues[2] = values[2] != null ? values[2].ToString() : "";
 		}
 		// 3: amount, in lots or in units
-		private void GetInstrument(object[] values, string[] fValues)
+		private void GetAmount(object[] values, string[] fValues)
 		{
 			double amount = 0;
 			if (m_position != null)
@@ -65,42 +65,42 @@ namespace Trading
 			return GetFormattedValue(5);
 		}
 		// 6: open time
-		private void GetOpenQuantity(object[] values, string[] fValues)
+		private void GetOpenTime(object[] values, string[] fValues)
 		{
 			values[6] = m_position != null ? LocalTime : DateTime.MinValue;
 			fValues[6] = m_position != null ? LocalTime.ToLongTimeString() : "";
 		}
-		private string GetOpenQuantity()
+		private string GetOpenTime()
 		{
 			return GetFormattedValue(6);
 		}
 		// 7: open date
-		private void GetLeverage(object[] values, string[] fValues)
+		private void GetOpenDate(object[] values, string[] fValues)
 		{
 			values[7] = m_position != null ? LocalTime.Date : DateTime.MinValue;
 			fValues[7] = m_position != null ? LocalTime.ToShortDateString() : "";
 		}
-		private string GetLeverage()
+		private string GetOpenDate()
 		{
 			return GetFormattedValue(7);
 		}
 		// 8: amount in the base currency
-		private void GetOpenValue(object[] values, string[] fValues)
+		private void GetBaseAmount(object[] values, string[] fValues)
 		{
 			values[8] = m_position != null ? m_position.AmountExp1 : 0L;
 			fValues[8] = m_position != null ? m_position.AmountExp1Str : "";
 		}
-		private string GetOpenValue()
+		private string GetBaseAmount()
 		{
 			return GetFormattedValue(8);
 		}
 		// 9: amount in the quote currency
-		private void GetPriceOpen(object[] values, string[] fValues)
+		private void GetQuoteAmount(object[] values, string[] fValues)
 		{
 			values[9] = m_position != null ? m_position.AmountExp2 : 0.0;
 			fValues[9] = m_position != null ? m_position.AmountExp2Str : "";
 		}
-		private string GetPriceOpen()
+		private string GetQuoteAmount()
 		{
 			return GetFormattedValue(9);
 		}
@@ -114,19 +114,19 @@ namespace Trading
 		{
 			return GetFormattedValue(10);
 		}
-		private string GetOrderNumber()
+		private string GetAccount()
 		{
 			return GetFormattedValue(0);
 		}
 		// 11: stop loss
-		private void GetReferences(object[] values, string[] fValues)
+		private void GetStopLoss(object[] values, string[] fValues)
 		{
 			Order sl = m_position != null ? m_position.SLOrder : null;
 			values[11] = sl != null ? sl.Price : 0.0;
 			fValues[11] = sl != null ? Instrument.FormatValue(sl.Price, m_position.Instrument) : "";
 		}
 		// 12: take profit
-		private void GetPositionID(object[] values, string[] fValues)
+		private void GetTakeProfit(object[] values, string[] fValues)
 		{
 			Order tp = m_position != null ? m_position.TPOrder : null;
 			values[12] = tp != null ? tp.Price : 0.0;
@@ -153,19 +153,19 @@ namespace Trading
 			fValues[14] = m_position != null ? m_position.ProfitExp2Str : "";
 		}
 		// 15: profit in the account currency
-		private void GetMarginReq(object[] values, string[] fValues)
+		private void GetPLAccount(object[] values, string[] fValues)
 		{
 			values[15] = m_position != null ? m_position.ProfitAccount : 0.0;
 			fValues[15] = m_position != null ? m_position.ProfitAccountStr : "";
 		}
 		// 16: swaps
-		private void GetFloatingPL(object[] values, string[] fValues)
+		private void GetSwaps(object[] values, string[] fValues)
 		{
 			values[16] = m_position != null ? m_position.Swaps : 0.0;
 			fValues[16] = m_position != null ? m_position.SwapStr : "";
 		}
 		// 17: close button
-		private void GetCommissionAmount(object[] values, string[] fValues)
+		private void GetCloseButton(object[] values, string[] fValues)
 		{
 			values[17] = null;
 			fValues[17] = ResourceConverter.GetString(StringTable.GetText012());

@@ -81,34 +81,34 @@ namespace Trading
 		}
         protected override void InitHandlers()
         {
-            SetGetValueMethod(0, GetOrderNumber);
-            SetGetValueMethod(1, GetTime);
-            SetGetValueMethod(2, GetAccount);
-            SetGetValueMethod(3, GetInstrument);
+            SetGetValueMethod(0, GetAccount);
+            SetGetValueMethod(1, GetPositionNumber);
+            SetGetValueMethod(2, GetInstrument);
+            SetGetValueMethod(3, GetAmount);
             SetGetValueMethod(4, GetPrice);
             SetGetValueMethod(5, GetSide);
-            SetGetValueMethod(6, GetOpenQuantity);
-            SetGetValueMethod(7, GetLeverage );
-            SetGetValueMethod(8, GetOpenValue );
-            SetGetValueMethod(9, GetPriceOpen );
+            SetGetValueMethod(6, GetOpenTime);
+            SetGetValueMethod(7, GetOpenDate );
+            SetGetValueMethod(8, GetBaseAmount );
+            SetGetValueMethod(9, GetQuoteAmount );
             SetGetValueMethod(10, GetPriceClose );
-            SetGetValueMethod(11, GetReferences );
-            SetGetValueMethod(12, GetPositionID );
+            SetGetValueMethod(11, GetStopLoss );
+            SetGetValueMethod(12, GetTakeProfit );
             SetGetValueMethod(13, GetPLPips );
             SetGetValueMethod(14, GetPLCcy );
-            SetGetValueMethod(15, GetMarginReq );
-            SetGetValueMethod(16, GetFloatingPL );
-            SetGetValueMethod(17, GetCommissionAmount);
+            SetGetValueMethod(15, GetPLAccount );
+            SetGetValueMethod(16, GetSwaps );
+            SetGetValueMethod(17, GetCloseButton);
         }
 		protected override void InitGroupingHandlers()
 		{
 			SetGetGroupingKeyMethod(StringTable.GetText044(), delegate() { return GetFormattedValue(2); }); // instrument
 			SetGetGroupingKeyMethod(StringTable.GetText106(), GetSide);
-			SetGetGroupingKeyMethod(StringTable.GetText107(), GetOpenQuantity);
-			SetGetGroupingKeyMethod(StringTable.GetText108(), GetLeverage);
-			SetGetGroupingKeyMethod(StringTable.GetText109(), GetOpenValue);
-			SetGetGroupingKeyMethod(StringTable.GetText110(), GetPriceOpen);
-			SetGetGroupingKeyMethod(StringTable.GetText111(), GetOrderNumber);
+			SetGetGroupingKeyMethod(StringTable.GetText107(), GetOpenTime);
+			SetGetGroupingKeyMethod(StringTable.GetText108(), GetOpenDate);
+			SetGetGroupingKeyMethod(StringTable.GetText109(), GetBaseAmount);
+			SetGetGroupingKeyMethod(StringTable.GetText110(), GetQuoteAmount);
+			SetGetGroupingKeyMethod(StringTable.GetText111(), GetAccount);
 			SetGetGroupingKeyMethod(StringTable.GetText112(), GetPriceClose);
 		}
 		public override void SetValue(string bufferKey, object value)
