@@ -22,13 +22,13 @@ namespace Trading
 			return value.ToString("N2");
 		}
 		// 0: инструмент
-		private void GetAccount(object[] values, string[] fValues)
+		private void GetInstrument(object[] values, string[] fValues)
 		{
 			values[0] = balance != null ? balance.Instrument : null;
 			fValues[0] = values[0] != null ? values[0].ToString() : "";
 		}
 		// 1: куплено
-		private void GetInstrument(object[] values, string[] fValues)
+		private void GetBuyAmount(object[] values, string[] fValues)
 		{
 			values[1] = balance != null ? balance.BuyAmount : 0.0;
 			fValues[1] = balance != null ? balance.BuyAmount.ToString() : "";
@@ -38,32 +38,32 @@ namespace Trading
 			return GetFormattedValue(0);
 		}
 		// 2: средняя цена покупки
-		private void OpenPosition(object[] values, string[] fValues)
+		private void GetBuyPrice(object[] values, string[] fValues)
 		{
 			values[2] = balance != null ? balance.BuyPrice : 0.0;
 			fValues[2] = balance != null ? Instrument.FormatValue(balance.BuyPrice, balance.Instrument) : "";
 		}
 		// 3: продано
-		private void Volume(object[] values, string[] fValues)
+		private void GetSellAmount(object[] values, string[] fValues)
 		{
 			values[3] = balance != null ? balance.SellAmount : 0.0;
 			fValues[3] = balance != null ? balance.SellAmount.ToString() : "";
 		}
 		// 4: средняя цена продажи
-		private void ProfitByDay(object[] values, string[] fValues)
+		private void GetSellPrice(object[] values, string[] fValues)
 		{
 			values[4] = balance != null ? balance.SellPrice : 0.0;
 			fValues[4] = balance != null ? Instrument.FormatValue(balance.SellPrice, balance.Instrument) : "";
 		}
 		// 5: чистый объём
-		private void ProfitByWeek(object[] values, string[] fValues)
+		private void GetNetAmount(object[] values, string[] fValues)
 		{
 			double net = balance != null ? balance.BuyAmount - balance.SellAmount : 0.0;
 			values[5] = net;
 			fValues[5] = balance != null ? net.ToString() : "";
 		}
 		// 6: экспозиция в USD
-		private void ProfitByMonth(object[] values, string[] fValues)
+		private void GetExposureUsd(object[] values, string[] fValues)
 		{
 			values[6] = balance != null ? balance.ExpositionUSD : 0.0;
 			fValues[6] = balance != null ? Money(balance.ExpositionUSD) : "";
@@ -75,7 +75,7 @@ namespace Trading
 			fValues[7] = balance != null ? Money(balance.Profit) : "";
 		}
 		// 8: чистая экспозиция
-		private void Cost(object[] values, string[] fValues)
+		private void GetNetExposure(object[] values, string[] fValues)
 		{
 			values[8] = balance != null ? balance.ExposNet : 0.0;
 			fValues[8] = balance != null ? Money(balance.ExposNet) : "";

@@ -85,15 +85,15 @@ namespace Trading
 		/// </summary>
 		protected override void InitHandlers()
 		{
-			SetGetValueMethod(0, GetAccount);
-			SetGetValueMethod(1, GetInstrument);
-			SetGetValueMethod(2, OpenPosition);
-			SetGetValueMethod(3, Volume);
-			SetGetValueMethod(4, ProfitByDay);
-			SetGetValueMethod(5, ProfitByWeek);
-			SetGetValueMethod(6, ProfitByMonth);
+			SetGetValueMethod(0, GetInstrument);
+			SetGetValueMethod(1, GetBuyAmount);
+			SetGetValueMethod(2, GetBuyPrice);
+			SetGetValueMethod(3, GetSellAmount);
+			SetGetValueMethod(4, GetSellPrice);
+			SetGetValueMethod(5, GetNetAmount);
+			SetGetValueMethod(6, GetExposureUsd);
 			SetGetValueMethod(7, Profit);
-			SetGetValueMethod(8, Cost);
+			SetGetValueMethod(8, GetNetExposure);
 		}
 		/// <summary>
 		/// Цвет текста ячейки (зависит от параметров сделки)
