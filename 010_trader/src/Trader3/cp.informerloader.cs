@@ -300,12 +300,12 @@ namespace Trading
             get { return _customSettings; }
             set { _customSettings = value; }
         }
-        public InstrumentOrderSettings[] NewIList
+        public InstrumentOrderSettings[] OrderSettings
         {
             get { return _orderSettings; }
             set { _orderSettings = value; }
         }
-        public string[] InstrumentColl
+        public string[] Symbols
         {
             get { return _symbols; }
             set { _symbols = value; }

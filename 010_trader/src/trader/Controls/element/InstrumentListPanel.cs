@@ -221,8 +221,8 @@ namespace Trading
 				foreach(ITableItem item in itemList)
 					saveItems.Add(new InstrumentOrderSettings((InstrumentItem)item));
 				if(mWaitingSettings != null)
-					saveItems.AddRange(mWaitingSettings.NewIList);
-				settings.NewIList = saveItems.ToArray();
+					saveItems.AddRange(mWaitingSettings.OrderSettings);
+				settings.OrderSettings = saveItems.ToArray();
 				return settings;
 			}
 			set
@@ -233,9 +233,9 @@ namespace Trading
 				{
 					List<Object> iList = new List<Object>();
 					List<InstrumentOrderSettings> waiting = new List<InstrumentOrderSettings>();
-					if(settings.NewIList != null)
+					if(settings.OrderSettings != null)
 					{
-						foreach(InstrumentOrderSettings instrument in settings.NewIList)
+						foreach(InstrumentOrderSettings instrument in settings.OrderSettings)
 						{
 							String name = instrument.Symbol;
 							if(name != null)
@@ -255,9 +255,9 @@ namespace Trading
 							}
 						}
 					}
-					else if(settings.InstrumentColl != null)
+					else if(settings.Symbols != null)
 					{
-						foreach(String instrument in settings.InstrumentColl)
+						foreach(String instrument in settings.Symbols)
 							iList.Add(ControlPoint.GetInstrument(instrument));
 					}
 					mLayoutPanel.Clear();
@@ -267,7 +267,7 @@ namespace Trading
 					if(waiting.Count > 0)
 					{
 						mWaitingSettings = new ItemListSettings();
-						mWaitingSettings.NewIList = waiting.ToArray();
+						mWaitingSettings.OrderSettings = waiting.ToArray();
 					}
 				}
 			}
