@@ -7,7 +7,7 @@ internal partial class InstrumentPanel2 {
   /// <summary>
   /// The instrument of the panel: its bars and its quotes are shown
   /// </summary>
-  private core.data.Instrument bfa {
+  private core.data.Instrument Instrument {
     get {
       return this.currentInstrument;
     }
@@ -15,38 +15,38 @@ internal partial class InstrumentPanel2 {
       if (this.currentInstrument == value) return;
       if (this.currentInstrument != null) this.currentInstrument.NewQuoteSecondary -= new System.EventHandler(this.OnNewQuote);
       this.currentInstrument = value;
-      if (this.secondTable != null) this.secondTable.Clear();
+      if (this.quoteTable != null) this.quoteTable.Clear();
       if (this.currentInstrument != null) this.currentInstrument.NewQuoteSecondary += new System.EventHandler(this.OnNewQuote);
-      if (this.firstTable != null) this.ee(this.mainPeriod, this.basePeriod);
+      if (this.barTable != null) this.ShowBars(this.mainPeriod, this.basePeriod);
     }
   }
 
   /// <summary>
   /// Number of the bars and quotes shown
   /// </summary>
-  private int bez {
+  private int BarCount {
     get {
-      return this.layoutValue;
+      return this.barCount;
     }
   }
 
   /// <summary>
   /// Creates the tables (bars above, quotes below) and the title buttons (period, number of bars)
   /// </summary>
-  private void bit() {
-    this.firstTable = new guicore.controls.element.LayoutTable(new OrderColumns(), base.ControlPoint);
-    this.firstTable.AutoShrink = true;
-    this.firstTable.AddToEnd = false;
-    this.firstTable.Dock = System.Windows.Forms.DockStyle.Fill;
-    this.firstTable.OnCreateItemRequestEvent += new System.EventHandler<guicore.controls.element.LayoutCreateItemArgs>(this.OnCreateRow);
-    this.secondTable = new guicore.controls.element.LayoutTable(new QuoteItemDescriptor(), base.ControlPoint);
-    this.secondTable.AutoShrink = true;
-    this.secondTable.AddToEnd = false;
-    this.secondTable.Dock = System.Windows.Forms.DockStyle.Bottom;
-    this.secondTable.Height = 120;
-    this.secondTable.OnCreateItemRequestEvent += new System.EventHandler<guicore.controls.element.LayoutCreateItemArgs>(this.OnCreateRow);
-    this.Controls.Add(this.secondTable);
-    this.LayoutControl = this.firstTable;
+  private void InitializeComponent() {
+    this.barTable = new guicore.controls.element.LayoutTable(new OrderColumns(), base.ControlPoint);
+    this.barTable.AutoShrink = true;
+    this.barTable.AddToEnd = false;
+    this.barTable.Dock = System.Windows.Forms.DockStyle.Fill;
+    this.barTable.OnCreateItemRequestEvent += new System.EventHandler<guicore.controls.element.LayoutCreateItemArgs>(this.OnCreateRow);
+    this.quoteTable = new guicore.controls.element.LayoutTable(new QuoteItemDescriptor(), base.ControlPoint);
+    this.quoteTable.AutoShrink = true;
+    this.quoteTable.AddToEnd = false;
+    this.quoteTable.Dock = System.Windows.Forms.DockStyle.Bottom;
+    this.quoteTable.Height = 120;
+    this.quoteTable.OnCreateItemRequestEvent += new System.EventHandler<guicore.controls.element.LayoutCreateItemArgs>(this.OnCreateRow);
+    this.Controls.Add(this.quoteTable);
+    this.LayoutControl = this.barTable;
 
     this.firstDropDownButton = new System.Windows.Forms.ToolStripDropDownButton();
     this.firstDropDownButton.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
@@ -82,30 +82,30 @@ internal partial class InstrumentPanel2 {
   /// <summary>
   /// Shows the bars of the period of the panel's instrument
   /// </summary>
-  private void ee(int period, int basePeriod) {
+  private void ShowBars(int period, int basePeriod) {
     if (this.dataProvider != null) this.dataProvider.NextBar -= new System.EventHandler(this.OnNextBar);
     this.mainPeriod = period;
     this.basePeriod = basePeriod;
     this.dataProvider = this.currentInstrument != null ? this.currentInstrument.GetLevel1Item(period, basePeriod) : null;
     if (this.firstDropDownButton != null) this.firstDropDownButton.Text = core.data.Periods.GetPeriodName(this.mainPeriod, this.basePeriod);
-    if (this.secondDropDownButton != null) this.secondDropDownButton.Text = this.layoutValue.ToString();
+    if (this.secondDropDownButton != null) this.secondDropDownButton.Text = this.barCount.ToString();
     if (this.dataProvider == null) {
-      this.firstTable.Clear();
+      this.barTable.Clear();
       return;
     }
     this.dataProvider.NextBar += new System.EventHandler(this.OnNextBar);
     if (this.dataProvider.DataReady) this.FillBars();
-    else this.dataProvider.LoadData(System.DateTime.UtcNow, this.layoutValue, false, new System.EventHandler(this.OnLoadingAccomplished));
+    else this.dataProvider.LoadData(System.DateTime.UtcNow, this.barCount, false, new System.EventHandler(this.OnLoadingAccomplished));
   }
 
   /// <summary>
   /// Shows the bars of a symbol (an empty symbol clears the panel)
   /// </summary>
-  private void ee(string symbol, int period) {
+  private void ShowBars(string symbol, int period) {
     core.data.Instrument instrument = string.IsNullOrEmpty(symbol) ? null : base.ControlPoint.GetInstrument(symbol);
     this.mainPeriod = period;
-    if (instrument != this.currentInstrument) this.bfa = instrument;
-    else this.ee(period, this.basePeriod);
+    if (instrument != this.currentInstrument) this.Instrument = instrument;
+    else this.ShowBars(period, this.basePeriod);
   }
 
   private void OnLoadingAccomplished(object sender, System.EventArgs e) {
@@ -130,12 +130,12 @@ internal partial class InstrumentPanel2 {
   /// </summary>
   private void FillBars() {
     interfaces.IDataCacheAccessProvider provider = this.dataProvider;
-    this.firstTable.Clear();
+    this.barTable.Clear();
     if (provider == null) return;
     System.Collections.Generic.List<object> bars = new System.Collections.Generic.List<object>();
     lock (provider.AccessSync) {
       int length = provider.SeriesLength;
-      for (int i = System.Math.Max(0, length - this.layoutValue); i < length; i++) {
+      for (int i = System.Math.Max(0, length - this.barCount); i < length; i++) {
         // bar series of the provider: 0 open, 1 close, 2 high, 3 low, 10 volume
         double[] ochl = new double[] { provider.GetSeriesValue(i, 0), provider.GetSeriesValue(i, 1), provider.GetSeriesValue(i, 2), provider.GetSeriesValue(i, 3) };
         double volume = provider.GetSeriesValue(i, 10);
@@ -143,7 +143,7 @@ internal partial class InstrumentPanel2 {
         bars.Add(this.priceBarItem);
       }
     }
-    this.firstTable.AddItemList(bars);
+    this.barTable.AddItemList(bars);
   }
 
   /// <summary>
@@ -161,12 +161,12 @@ internal partial class InstrumentPanel2 {
   }
 
   private void AddQuote(QuoteItem quote) {
-    this.secondTable.AddItem(quote);
-    System.Collections.Generic.List<guicore.controls.element.ITableItem> items = this.secondTable.Items;
-    if (items.Count > this.layoutValue) {
+    this.quoteTable.AddItem(quote);
+    System.Collections.Generic.List<guicore.controls.element.ITableItem> items = this.quoteTable.Items;
+    if (items.Count > this.barCount) {
       System.Collections.Generic.List<object> old = new System.Collections.Generic.List<object>();
-      for (int i = this.layoutValue; i < items.Count; i++) old.Add(items[i]);
-      this.secondTable.RemoveItemList(old);
+      for (int i = this.barCount; i < items.Count; i++) old.Add(items[i]);
+      this.quoteTable.RemoveItemList(old);
     }
   }
 
@@ -176,12 +176,12 @@ internal partial class InstrumentPanel2 {
 
   private void OnPeriodClick(object sender, System.EventArgs e) {
     core.data.Period period = ((System.Windows.Forms.ToolStripItem)sender).Tag as core.data.Period;
-    if (period != null) this.ee(period.MainPeriod, period.BasePeriod);
+    if (period != null) this.ShowBars(period.MainPeriod, period.BasePeriod);
   }
 
   private void OnCountClick(object sender, System.EventArgs e) {
-    this.layoutValue = (int)((System.Windows.Forms.ToolStripItem)sender).Tag;
-    this.ee(this.mainPeriod, this.basePeriod);
+    this.barCount = (int)((System.Windows.Forms.ToolStripItem)sender).Tag;
+    this.ShowBars(this.mainPeriod, this.basePeriod);
   }
 }
 }

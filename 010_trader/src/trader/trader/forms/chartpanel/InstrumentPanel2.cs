@@ -3,13 +3,13 @@ namespace Trading
 internal partial class InstrumentPanel2 : guicore.controls.panels.ApplicationPanel {
   private System.Windows.Forms.ToolStripDropDownButton firstDropDownButton;
   private System.Windows.Forms.ToolStripDropDownButton secondDropDownButton;
-  private guicore.controls.element.LayoutTable firstTable;
-  private guicore.controls.element.LayoutTable secondTable;
+  private guicore.controls.element.LayoutTable barTable;
+  private guicore.controls.element.LayoutTable quoteTable;
   private int mainPeriod;
   private int basePeriod;
   private bool firstFlag = true;
   private bool secondFlag;
-  private int layoutValue = 1000;
+  private int barCount = 1000;
   private interfaces.IDataCacheAccessProvider dataProvider;
   private core.data.Instrument currentInstrument;
   private PriceBarItem priceBarItem;
@@ -20,14 +20,14 @@ internal partial class InstrumentPanel2 : guicore.controls.panels.ApplicationPan
     this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
     this.dockState = Crownwood.DotNetMagic.Docking.State.DockLeft;
     this.SetVisibleTitleButtons |= 64;
-    bit();
+    InitializeComponent();
     this.SetAutoPanelSize();
     core.data.Period period = controlPoint.Settings.DefaultPeriod;
-    this.ee(period.MainPeriod, period.BasePeriod);
+    this.ShowBars(period.MainPeriod, period.BasePeriod);
   }
   public override string MenuName {
     get {
-      if (this.bfa != null) return base.MenuName + StringTable.GetText031() + ((string)this.bfa.ToString()) + StringTable.GetText031() + core.data.Periods.GetPeriodName(this.mainPeriod, this.basePeriod);
+      if (this.Instrument != null) return base.MenuName + StringTable.GetText031() + ((string)this.Instrument.ToString()) + StringTable.GetText031() + core.data.Periods.GetPeriodName(this.mainPeriod, this.basePeriod);
       return "";
     }
   }
@@ -37,8 +37,8 @@ internal partial class InstrumentPanel2 : guicore.controls.panels.ApplicationPan
     }
     set {
       base.Style = value;
-      if (this.firstTable != null) this.firstTable.Style = value;
-      if (this.secondTable != null) this.secondTable.Style = value;
+      if (this.barTable != null) this.barTable.Style = value;
+      if (this.quoteTable != null) this.quoteTable.Style = value;
     }
   } 
   protected override void OnConnectToCore() {
@@ -48,9 +48,9 @@ internal partial class InstrumentPanel2 : guicore.controls.panels.ApplicationPan
     base.OnDisconnectFromCore();
   }
   protected override void OnClosed(System.EventArgs e) {
-    this.bfa = (core.data.Instrument)null;
-    this.firstTable.Dispose();
-    this.secondTable.Dispose();
+    this.Instrument = (core.data.Instrument)null;
+    this.barTable.Dispose();
+    this.quoteTable.Dispose();
     base.OnClosed(e);
   }
   public override string ToString() {
@@ -59,9 +59,9 @@ internal partial class InstrumentPanel2 : guicore.controls.panels.ApplicationPan
   public override System.ICloneable Parameters {
     get {
       QppsSettings parameters = new QppsSettings();
-      if (this.bfa != null) parameters.Symbol(this.bfa.ToString());
+      if (this.Instrument != null) parameters.Symbol(this.Instrument.ToString());
       else parameters.Symbol(StringTable.GetText390());
-      parameters.BarCount(this.bez);
+      parameters.BarCount(this.BarCount);
       return parameters;
     }
     set {
@@ -70,7 +70,7 @@ internal partial class InstrumentPanel2 : guicore.controls.panels.ApplicationPan
         string symbol = StringTable.GetText390();
         if (param != null) {
           symbol = param.Symbol();
-          this.layoutValue = param.BarCount();
+          this.barCount = param.BarCount();
         }
         this.changeSymbol(symbol, false);
       }
@@ -81,22 +81,22 @@ internal partial class InstrumentPanel2 : guicore.controls.panels.ApplicationPan
       LayoutSettings settings = new LayoutSettings();
       settings.MainPeriod(this.mainPeriod);
       settings.BasePeriod(this.basePeriod);
-      settings.BarCount(this.layoutValue);
-      settings.QuoteTableSettings(this.secondTable.Settings);
-      settings.BarTableSettings(this.firstTable.Settings);
+      settings.BarCount(this.barCount);
+      settings.QuoteTableSettings(this.quoteTable.Settings);
+      settings.BarTableSettings(this.barTable.Settings);
       return settings;
     }
     set {
       LayoutSettings settings = value as LayoutSettings;
       if (settings != null) {
-        this.layoutValue = settings.BarCount();
+        this.barCount = settings.BarCount();
         if (settings.BasePeriod() == -1) {
           int per = settings.MainPeriod();
           int offset = core.data.Periods.CorrectPeriod(ref per);
-          this.ee(per, offset);
-        } else this.ee(settings.MainPeriod(), settings.BasePeriod());
-        this.secondTable.Settings = settings.QuoteTableSettings();
-        this.firstTable.Settings = settings.BarTableSettings();
+          this.ShowBars(per, offset);
+        } else this.ShowBars(settings.MainPeriod(), settings.BasePeriod());
+        this.quoteTable.Settings = settings.QuoteTableSettings();
+        this.barTable.Settings = settings.BarTableSettings();
       }
     }
   }
@@ -104,7 +104,7 @@ internal partial class InstrumentPanel2 : guicore.controls.panels.ApplicationPan
     core.interfaces.DraggedArgs args = (core.interfaces.DraggedArgs)e.Data.GetData(typeof(core.interfaces.DraggedArgs));
     guicore.controls.element.ITableItem item = guicore.GuiCore.GetFirstItem(args);
     if (item != null && item.Instrument != null) {
-      this.bfa = item.Instrument;
+      this.Instrument = item.Instrument;
     }
   }
   protected override void DragEnterEvent(object sender, System.Windows.Forms.DragEventArgs e) {
@@ -132,8 +132,8 @@ internal partial class InstrumentPanel2 : guicore.controls.panels.ApplicationPan
   }
   public override void Localize(string locale) {
     base.Localize(locale);
-    this.firstTable.Localize(locale);
-    this.secondTable.Localize(locale);
+    this.barTable.Localize(locale);
+    this.quoteTable.Localize(locale);
   }
   public override string Symbol {
     get {
@@ -144,18 +144,18 @@ internal partial class InstrumentPanel2 : guicore.controls.panels.ApplicationPan
   protected override void OnLoadCache(core.data.BaseDataCache dataCache) {
     if (dataCache.Loaded && this.Symbol != StringTable.GetText390()) {
       core.data.Instrument tmpInstrument = base.ControlPoint.GetInstrument(this.Symbol);
-      if (tmpInstrument != null) this.bfa = tmpInstrument;
+      if (tmpInstrument != null) this.Instrument = tmpInstrument;
     }
   }
   public override void changeSymbol(string symbol, bool notifyLinkingPanels) {
-    if (symbol == StringTable.GetText390()) this.bfa = null;
+    if (symbol == StringTable.GetText390()) this.Instrument = null;
     else {
       core.data.Instrument tmpInstrument = base.ControlPoint.GetInstrument(symbol);
-      if (tmpInstrument != null) this.bfa = tmpInstrument;
+      if (tmpInstrument != null) this.Instrument = tmpInstrument;
     }
     if (symbol == StringTable.GetText390()) base.changeSymbol(symbol, false);
     else base.changeSymbol(symbol, notifyLinkingPanels);
-    this.ee(symbol, this.mainPeriod);
+    this.ShowBars(symbol, this.mainPeriod);
   }
 }
 }
