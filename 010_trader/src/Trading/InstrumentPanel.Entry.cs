@@ -85,7 +85,7 @@ namespace Trading
         /// <summary>
         /// Instrument of the panel
         /// </summary>
-        private core.data.Instrument bhm
+        private core.data.Instrument Instrument
         {
             get { return orderCell != null ? orderCell.Instrument : null; }
         }
@@ -94,12 +94,12 @@ namespace Trading
         {
             core.data.Account account = Account;
             guicore.dataview.InstrumentItem item = (guicore.dataview.InstrumentItem)orderCell.Item;
-            if (account != null && bhm != null && bhm.DataCache != account.DataCache)
+            if (account != null && Instrument != null && Instrument.DataCache != account.DataCache)
             {
-                changeSymbol(bhm.Name, true);
+                changeSymbol(Instrument.Name, true);
             }
             item.SetAccount(account);
-            RefreshState(account, bhm);
+            RefreshState(account, Instrument);
         }
 
         private void OnSymbolChanged(object sender, EventArgs e)
@@ -122,7 +122,7 @@ namespace Trading
         /// <summary>
         /// A loaded cache: its accounts and instruments can be chosen
         /// </summary>
-        private void sw(core.data.BaseDataCache dataCache)
+        private void LoadCacheInternal(core.data.BaseDataCache dataCache)
         {
             foreach (core.data.Account account in dataCache.TradableAccounts)
             {
@@ -145,7 +145,7 @@ namespace Trading
                 core.data.Account main = dataCache.MainAccount;
                 accountComboBox.SelectedItem = (main != null && accountComboBox.Items.Contains(main)) ? main : accountComboBox.Items[0];
             }
-            if (bhm == null && Account != null)
+            if (Instrument == null && Account != null)
             {
                 // the instrument the panel was opened for, or the default one
                 string symbol = string.IsNullOrEmpty(Symbol) ? ControlPoint.Settings.DefaultSymbol : Symbol;
@@ -161,7 +161,7 @@ namespace Trading
         /// <summary>
         /// A removed cache: its accounts go, and its instrument
         /// </summary>
-        private void sz(core.data.BaseDataCache dataCache)
+        private void RemoveCacheInternal(core.data.BaseDataCache dataCache)
         {
             List<object> removed = new List<object>();
             foreach (core.data.Account account in accountComboBox.Items)
@@ -175,7 +175,7 @@ namespace Trading
             {
                 accountComboBox.Items.Remove(account);
             }
-            if (bhm != null && bhm.DataCache == dataCache)
+            if (Instrument != null && Instrument.DataCache == dataCache)
             {
                 orderCell.ip(null);
                 changeSymbol(null, false);
@@ -184,22 +184,22 @@ namespace Trading
             SetEnabled(accountComboBox.Items.Count > 0);
         }
 
-        private void sz(core.data.BaseDataCache sender, core.data.Position position)
+        private void OnAddPosition(core.data.BaseDataCache sender, core.data.Position position)
         {
             OnTradeChanged(position);
         }
 
-        private void sv(core.data.BaseDataCache sender, core.data.Position position)
+        private void OnRemovePosition(core.data.BaseDataCache sender, core.data.Position position)
         {
             OnTradeChanged(position);
         }
 
-        private void sy(core.data.BaseDataCache sender, core.data.Order order)
+        private void OnAddOrder(core.data.BaseDataCache sender, core.data.Order order)
         {
             OnTradeChanged(order);
         }
 
-        private void sv(core.data.BaseDataCache sender, core.data.Order order)
+        private void OnRemoveOrder(core.data.BaseDataCache sender, core.data.Order order)
         {
             OnTradeChanged(order);
         }
@@ -209,9 +209,9 @@ namespace Trading
         /// </summary>
         private void OnTradeChanged(core.data.Order order)
         {
-            if (invoker != null && order.Instrument == bhm)
+            if (invoker != null && order.Instrument == Instrument)
             {
-                invoker.Invoke(new AccountInstrumentHandler(RefreshState), new object[] { Account, bhm });
+                invoker.Invoke(new AccountInstrumentHandler(RefreshState), new object[] { Account, Instrument });
             }
         }
 

@@ -94,19 +94,19 @@ namespace Trading
 
         protected override void OnConnectToCore()
         {
-            base.ControlPoint.AddPositionEvent += new core.data.PositionDelegate(sz);
-            base.ControlPoint.RemovePositionEvent += new core.data.PositionDelegate(sv);
-            base.ControlPoint.AddOrderEvent += new core.data.OrderDelegate(sy);
-            base.ControlPoint.RemoveOrderEvent += new core.data.OrderDelegate(sv);
+            base.ControlPoint.AddPositionEvent += new core.data.PositionDelegate(OnAddPosition);
+            base.ControlPoint.RemovePositionEvent += new core.data.PositionDelegate(OnRemovePosition);
+            base.ControlPoint.AddOrderEvent += new core.data.OrderDelegate(OnAddOrder);
+            base.ControlPoint.RemoveOrderEvent += new core.data.OrderDelegate(OnRemoveOrder);
             base.OnConnectToCore();
         }
 
         protected override void OnDisconnectFromCore()
         {
-            base.ControlPoint.AddPositionEvent -= new core.data.PositionDelegate(sz);
-            base.ControlPoint.RemovePositionEvent -= new core.data.PositionDelegate(sv);
-            base.ControlPoint.AddOrderEvent -= new core.data.OrderDelegate(sy);
-            base.ControlPoint.RemoveOrderEvent -= new core.data.OrderDelegate(sv);
+            base.ControlPoint.AddPositionEvent -= new core.data.PositionDelegate(OnAddPosition);
+            base.ControlPoint.RemovePositionEvent -= new core.data.PositionDelegate(OnRemovePosition);
+            base.ControlPoint.AddOrderEvent -= new core.data.OrderDelegate(OnAddOrder);
+            base.ControlPoint.RemoveOrderEvent -= new core.data.OrderDelegate(OnRemoveOrder);
             ((IDisposable)orderCell.Item).Dispose();
             orderCell.Item.removeItemListener(orderCell);
             invoker.Dispose();
@@ -117,7 +117,7 @@ namespace Trading
         {
             if (dataCache.Loaded)
             {
-                invoker.Invoke(new core.DataCacheDelegate(sw), new object[] { dataCache });
+                invoker.Invoke(new core.DataCacheDelegate(LoadCacheInternal), new object[] { dataCache });
             }
             if (base.FirstLoad)
             {
@@ -127,7 +127,7 @@ namespace Trading
 
         protected override void OnRemoveCache(core.data.BaseDataCache dataCache)
         {
-            invoker.Invoke(new core.DataCacheDelegate(sz), new object[] { dataCache });
+            invoker.Invoke(new core.DataCacheDelegate(RemoveCacheInternal), new object[] { dataCache });
         }
 
         public override core.data.Account Account
@@ -187,8 +187,8 @@ namespace Trading
             {
                 base.changeSymbol(newName, notifyLinkingPanels);
             }
-            actionPanel.afb(Account, bhm);
-            orderEntryPanel.ox(Account, bhm);
+            actionPanel.afb(Account, Instrument);
+            orderEntryPanel.ox(Account, Instrument);
         }
 
         private delegate void SetEnabledHandler(bool enabled);
