@@ -177,9 +177,9 @@ namespace Trading
             }
             if (Instrument != null && Instrument.DataCache == dataCache)
             {
-                orderCell.ip(null);
+                orderCell.SetInstrument(null);
                 changeSymbol(null, false);
-                orderEntryPanel.ox(null, null);
+                orderEntryPanel.SetAccountAndInstrument(null, null);
             }
             SetEnabled(accountComboBox.Items.Count > 0);
         }
@@ -217,7 +217,7 @@ namespace Trading
 
         private void RefreshState(core.data.Account account, core.data.Instrument instrument)
         {
-            actionPanel.afb(account, instrument);
+            actionPanel.SetAccountAndInstrument(account, instrument);
             List<string> positions = new List<string>();
             if (account != null && instrument != null)
             {

@@ -165,14 +165,14 @@ namespace Trading
             {
                 if (newName == null)
                 {
-                    actionPanel.afb((core.data.Account)null, (core.data.Instrument)null);
+                    actionPanel.SetAccountAndInstrument((core.data.Account)null, (core.data.Instrument)null);
                     return;
                 }
                 newName = core.utils.Helper.RemoveVendorName(newName);
                 core.data.Instrument instrument = account.DataCache.GetInstrumentByName(newName);
                 if (orderCell != null)
                 {
-                    orderCell.ip(instrument);
+                    orderCell.SetInstrument(instrument);
                 }
                 base.changeSymbol(instrument.ToString(), notifyLinkingPanels);
                 symbolChangeEnabled = false;
@@ -187,8 +187,8 @@ namespace Trading
             {
                 base.changeSymbol(newName, notifyLinkingPanels);
             }
-            actionPanel.afb(Account, Instrument);
-            orderEntryPanel.ox(Account, Instrument);
+            actionPanel.SetAccountAndInstrument(Account, Instrument);
+            orderEntryPanel.SetAccountAndInstrument(Account, Instrument);
         }
 
         private delegate void SetEnabledHandler(bool enabled);

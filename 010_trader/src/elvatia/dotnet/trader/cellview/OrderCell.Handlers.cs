@@ -41,18 +41,18 @@ namespace Trading
 		/// <summary>
 		/// Sets the instrument of the cell
 		/// </summary>
-		internal void ip(Instrument instrument)
+		internal void SetInstrument(Instrument instrument)
 		{
 			InstrumentItem position = (InstrumentItem)Item;
 			Account account = position.Account;
-			LabelInstrument_MouseMove(instrument);
+			SetItemInstrument(instrument);
 			if (account != null && instrument != null && account.DataCache == instrument.DataCache)
 			{
 				position.SetAccount(account);
 			}
 		}
 
-		private void LabelInstrument_MouseMove(Instrument instrument)
+		private void SetItemInstrument(Instrument instrument)
 		{
 			InstrumentItem position = (InstrumentItem)Item;
 			if (instrument != null && position.Instrument != instrument)

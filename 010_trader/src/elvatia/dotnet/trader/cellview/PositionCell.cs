@@ -215,7 +215,7 @@ namespace Trading
 
 			BorderStyle = BorderStyle.FixedSingle;
 
-			LabelInstrument_MouseMove(item.Instrument);
+			SetItemInstrument(item.Instrument);
 
 			PerformCellLayout();
 		}
@@ -535,7 +535,7 @@ namespace Trading
 
 			if (apply)
 			{
-				LabelInstrument_MouseMove(DataControl.GetInstrument(textBoxInstrument.Text));
+				SetItemInstrument(DataControl.GetInstrument(textBoxInstrument.Text));
 			}
 			else
 			{
@@ -804,7 +804,7 @@ namespace Trading
 
 				if (item != null && item.Instrument != null)
 				{
-					LabelInstrument_MouseMove(item.Instrument);
+					SetItemInstrument(item.Instrument);
 				}
 			}
 			else

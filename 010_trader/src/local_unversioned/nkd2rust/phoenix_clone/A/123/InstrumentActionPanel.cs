@@ -65,7 +65,7 @@ namespace Trading {
     /// <summary>
     /// Account and instrument of the commands; the buttons follow their positions and orders
     /// </summary>
-    internal void afb(core.data.Account account, core.data.Instrument instrument) {
+    internal void SetAccountAndInstrument(core.data.Account account, core.data.Instrument instrument) {
       this.account = account;
       this.instrument = instrument;
       int positions = Positions.Count;

@@ -79,7 +79,7 @@ namespace Trading
 		/// <summary>
 		/// Account and instrument of the orders
 		/// </summary>
-		internal void ox(Account account, Instrument instrument)
+		internal void SetAccountAndInstrument(Account account, Instrument instrument)
 		{
 			m_account = account;
 			m_instrument = instrument;
