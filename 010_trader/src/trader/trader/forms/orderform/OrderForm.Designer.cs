@@ -4,7 +4,7 @@ internal partial class OrderForm {
   /// <summary>
   /// Creates the controls: the order's values, its editable fields (type, amount, price, validity, expiration) and the buttons
   /// </summary>
-  private void fx() {
+  private void InitializeComponent() {
     this.components = new System.ComponentModel.Container();
     this.groupBox1 = new System.Windows.Forms.GroupBox();
     System.Windows.Forms.Label[] captions = new System.Windows.Forms.Label[] { this.label20 = new System.Windows.Forms.Label(), this.label1 = new System.Windows.Forms.Label(), this.label17 = new System.Windows.Forms.Label(), this.label3 = new System.Windows.Forms.Label(), this.label5 = new System.Windows.Forms.Label(), this.label7 = new System.Windows.Forms.Label(), this.label8 = new System.Windows.Forms.Label(), this.label9 = new System.Windows.Forms.Label(), this.label11 = new System.Windows.Forms.Label(), this.label12 = new System.Windows.Forms.Label(), this.label14 = new System.Windows.Forms.Label(), this.label15 = new System.Windows.Forms.Label() };
@@ -65,15 +65,15 @@ internal partial class OrderForm {
   /// <summary>
   /// Shows the instrument's market price; null stops it
   /// </summary>
-  private void fx(core.data.Instrument instrument) {
+  private void SetInstrument(core.data.Instrument instrument) {
     this.instrument = instrument;
-    if (instrument != null) this.gd(this, System.EventArgs.Empty);
+    if (instrument != null) this.OnTimerTick(this, System.EventArgs.Empty);
   }
 
   /// <summary>
   /// Shows an order; null lets it go
   /// </summary>
-  private void fy(core.data.Order order) {
+  private void SetOrder(core.data.Order order) {
     this.order = order;
     if (order == null) return;
     bool position = order is core.data.Position;
@@ -115,7 +115,7 @@ internal partial class OrderForm {
   /// <summary>
   /// The order left the cache (filled or cancelled): nothing more can be done with it
   /// </summary>
-  private void fy(core.data.BaseDataCache sender, core.data.Order removed) {
+  private void OnRemoveOrder(core.data.BaseDataCache sender, core.data.Order removed) {
     if (removed != null && removed == this.order) {
       this.invoker.Invoke(new EnabledChangedHandler(this.SetCommandsEnabled), new object[] { false });
     }
@@ -130,7 +130,7 @@ internal partial class OrderForm {
   /// <summary>
   /// Timer of the form: the current market price
   /// </summary>
-  private void gd(object sender, System.EventArgs e) {
+  private void OnTimerTick(object sender, System.EventArgs e) {
     core.data.Instrument current = this.instrument;
     core.data.Order shown = this.order;
     if (current == null || shown == null) return;

@@ -41,7 +41,7 @@ internal partial class OrderForm : controls.element.StyledForm, interfaces.ILoca
   private string stateText;
   private OrderForm() {
     this.Icon = (System.Drawing.Icon)utils.resources.ResourceConverter.GetResource(StringTable.GetText389());
-    this.fx();
+    this.InitializeComponent();
   }
   public override string ToString() {
     return StringTable.GetText336();
@@ -52,15 +52,15 @@ internal partial class OrderForm : controls.element.StyledForm, interfaces.ILoca
     if (this.workSpace != null) workSpace.AddForm((interfaces.ILocalizable)this);
     this.invoker = new utils.DynamicInvoker(1, -1, false);
     this.dataCache = order.DataCache;
-    this.fy(order);
-    this.fx(order.Instrument);
+    this.SetOrder(order);
+    this.SetInstrument(order.Instrument);
     this.Localize(settings.Locale);
-    this.order.DataCache.RemoveOrderEvent += new core.data.OrderDelegate(this.fy);
-    this.invoker.Tick += new System.EventHandler(this.gd);
+    this.order.DataCache.RemoveOrderEvent += new core.data.OrderDelegate(this.OnRemoveOrder);
+    this.invoker.Tick += new System.EventHandler(this.OnTimerTick);
   }
   protected override void OnClosed(System.EventArgs e) {
-    this.fx((core.data.Instrument)null);
-    this.fy((core.data.Order)null);
+    this.SetInstrument((core.data.Instrument)null);
+    this.SetOrder((core.data.Order)null);
     this.invoker.Dispose();
     if (this.workSpace != null) this.workSpace.RemoveForm((interfaces.ILocalizable)this);
     base.OnClosed(e);
