@@ -25,7 +25,7 @@ namespace Trading
         /// <summary>
         /// Print the ticket
         /// </summary>
-        private void rz(object sender, EventArgs e)
+        private void OnPrintClick(object sender, EventArgs e)
         {
             layoutTable.Print(VisName, null);
         }
@@ -33,7 +33,7 @@ namespace Trading
         /// <summary>
         /// Save the ticket to a text file
         /// </summary>
-        private void sa(object sender, EventArgs e)
+        private void OnSaveClick(object sender, EventArgs e)
         {
             using (SaveFileDialog dialog = new SaveFileDialog())
             {
@@ -54,7 +54,7 @@ namespace Trading
         /// <summary>
         /// Copy the ticket to the clipboard
         /// </summary>
-        private void sb(object sender, EventArgs e)
+        private void OnCopyClick(object sender, EventArgs e)
         {
             layoutTable.ExportToClipBoard();
         }

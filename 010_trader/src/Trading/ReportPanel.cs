@@ -8,9 +8,9 @@ namespace Trading
 {
     internal partial class ReportPanel : guicore.controls.panels.ApplicationPanel
     {
-        private ToolStripButton thirdButton;
-        private ToolStripButton secondButton;
-        private ToolStripButton firstButton;
+        private ToolStripButton copyButton;
+        private ToolStripButton saveButton;
+        private ToolStripButton printButton;
         private interfaces.IWorkSpace workSpace;
         private core.data.Report report;
         private LayoutTable layoutTable;
@@ -30,38 +30,38 @@ namespace Trading
             base.Height = 250;
             AutoScroll = true;
 
-            firstButton = new ToolStripButton();
-            firstButton.Tag = StringTable.GetText198();
-            firstButton.Image = (Image)ResourceConverter.GetResource(StringTable.GetText198());
-            firstButton.Click += rz;
-            firstButton.Alignment = ToolStripItemAlignment.Right;
-            firstButton.AutoSize = false;
-            firstButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            firstButton.Size = new Size(17, 17);
-            firstButton.Visible = false;
-            titleToolStrip.Items.Insert(titleToolStrip.Items.Count, firstButton);
+            printButton = new ToolStripButton();
+            printButton.Tag = StringTable.GetText198();
+            printButton.Image = (Image)ResourceConverter.GetResource(StringTable.GetText198());
+            printButton.Click += OnPrintClick;
+            printButton.Alignment = ToolStripItemAlignment.Right;
+            printButton.AutoSize = false;
+            printButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
+            printButton.Size = new Size(17, 17);
+            printButton.Visible = false;
+            titleToolStrip.Items.Insert(titleToolStrip.Items.Count, printButton);
 
-            secondButton = new ToolStripButton();
-            secondButton.Tag = StringTable.GetText199();
-            secondButton.Image = (Image)ResourceConverter.GetResource(StringTable.GetText199());
-            secondButton.Click += sa;
-            secondButton.Alignment = ToolStripItemAlignment.Right;
-            secondButton.AutoSize = false;
-            secondButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            secondButton.Size = new Size(17, 17);
-            secondButton.Visible = false;
-            titleToolStrip.Items.Insert(titleToolStrip.Items.Count, secondButton);
+            saveButton = new ToolStripButton();
+            saveButton.Tag = StringTable.GetText199();
+            saveButton.Image = (Image)ResourceConverter.GetResource(StringTable.GetText199());
+            saveButton.Click += OnSaveClick;
+            saveButton.Alignment = ToolStripItemAlignment.Right;
+            saveButton.AutoSize = false;
+            saveButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
+            saveButton.Size = new Size(17, 17);
+            saveButton.Visible = false;
+            titleToolStrip.Items.Insert(titleToolStrip.Items.Count, saveButton);
 
-            thirdButton = new ToolStripButton();
-            thirdButton.Tag = StringTable.GetText200();
-            thirdButton.Image = (Image)ResourceConverter.GetResource(StringTable.GetText200());
-            thirdButton.Alignment = ToolStripItemAlignment.Right;
-            thirdButton.AutoSize = false;
-            thirdButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            thirdButton.Size = new Size(17, 17);
-            thirdButton.Visible = false;
-            thirdButton.Click += sb;
-            titleToolStrip.Items.Insert(titleToolStrip.Items.Count, thirdButton);
+            copyButton = new ToolStripButton();
+            copyButton.Tag = StringTable.GetText200();
+            copyButton.Image = (Image)ResourceConverter.GetResource(StringTable.GetText200());
+            copyButton.Alignment = ToolStripItemAlignment.Right;
+            copyButton.AutoSize = false;
+            copyButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
+            copyButton.Size = new Size(17, 17);
+            copyButton.Visible = false;
+            copyButton.Click += OnCopyClick;
+            titleToolStrip.Items.Insert(titleToolStrip.Items.Count, copyButton);
 
             base.FixedDialog = false;
             titleToolStrip.SetVisibleButtons &= -63;
@@ -70,7 +70,7 @@ namespace Trading
 
         protected override void OnCreateMainControl(interfaces.IDataCacheAccessControl controlPoint)
         {
-            layoutTable = new LayoutTable((ITableItemDescriptor)TicketItem.bhf, controlPoint);
+            layoutTable = new LayoutTable((ITableItemDescriptor)TicketItem.Descriptor, controlPoint);
             layoutTable.AutoShrink = true;
             layoutTable.Dock = DockStyle.Fill;
             layoutTable.EnableSorting = false;

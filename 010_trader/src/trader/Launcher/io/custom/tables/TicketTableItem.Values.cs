@@ -8,7 +8,7 @@ namespace Trading
 	/////////////////
 	internal partial class TicketItem
 	{
-		public static object bhf { get { return m_tableItemDescriptor; } }
+		public static object Descriptor { get { return m_tableItemDescriptor; } }
 
 		// 0: field name
 		private void GetColumnName(object[] values, string[] fValues)
