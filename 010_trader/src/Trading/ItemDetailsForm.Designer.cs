@@ -9,7 +9,7 @@ namespace Trading
     /// </summary>
     internal partial class ItemDetailsForm
     {
-        private void rg()
+        private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
             itemLabel = new Label();

@@ -37,7 +37,7 @@ namespace Trading
 
         internal ItemDetailsForm(guicore.interfaces.TableItemArgs itemArgs, core.SessionSettings settings, interfaces.IWorkSpace workSpace)
         {
-            rg();
+            InitializeComponent();
             this.itemArgs = itemArgs;
             this.settings = settings;
             this.workSpace = workSpace;

@@ -6,7 +6,7 @@ namespace Trading
 {
     internal partial class NettingSettingsForm
     {
-        private void rr()
+        private void InitializeComponent()
         {
             iconPictureBox = new PictureBox();
             descriptionLabel = new Label();

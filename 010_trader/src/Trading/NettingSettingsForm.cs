@@ -19,7 +19,7 @@ namespace Trading
 
         internal NettingSettingsForm(core.SessionSettings settings, interfaces.IWorkSpace workSpace)
         {
-            rr();
+            InitializeComponent();
             this.settings = settings;
             this.workSpace = workSpace;
             if (this.workSpace != null)
