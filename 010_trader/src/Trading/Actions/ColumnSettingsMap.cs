@@ -119,16 +119,16 @@ namespace Trading
 			}
 		}
 
-		internal override ActionResult Execute(object sender, string e, EventArgs key)
+		internal override ActionResult Execute(object sender, string actionId, EventArgs eventArgs)
 		{
 			IDataCacheAccessControl cp = Host.ControlPoint;
 			if (cp == null)
 			{
 				return ActionResult.Unprocessed;
 			}
-			if (e == StringTable.GetText497())
+			if (actionId == StringTable.GetText497())
 			{
-				NewOrderArgs orderArgs = key as NewOrderArgs;
+				NewOrderArgs orderArgs = eventArgs as NewOrderArgs;
 				InstrumentPanel orderPanel = new InstrumentPanel(cp, true);
 				ShowPanel(orderPanel, Host.WorkSpace);
 				if (orderArgs != null)
@@ -144,9 +144,9 @@ namespace Trading
 				}
 				return Done;
 			}
-			if (e == StringTable.GetText163())
+			if (actionId == StringTable.GetText163())
 			{
-				OpenQuoteHistoryArgs historyArgs = key as OpenQuoteHistoryArgs;
+				OpenQuoteHistoryArgs historyArgs = eventArgs as OpenQuoteHistoryArgs;
 				InstrumentPanel2 historyPanel = new InstrumentPanel2(cp, true);
 				ShowPanel(historyPanel, Host.WorkSpace);
 				if (historyArgs != null && historyArgs.Instrument != null)
@@ -155,9 +155,9 @@ namespace Trading
 				}
 				return Done;
 			}
-			if (e == StringTable.GetText196())
+			if (actionId == StringTable.GetText196())
 			{
-				ShowTicketArgs ticketArgs = key as ShowTicketArgs;
+				ShowTicketArgs ticketArgs = eventArgs as ShowTicketArgs;
 				if (ticketArgs == null || ticketArgs.Ticket == null)
 				{
 					return ActionResult.Unprocessed;
@@ -165,8 +165,8 @@ namespace Trading
 				ReportPanel.ShowTicket(ticketArgs.Ticket, Host.WorkSpace, cp);
 				return Done;
 			}
-			GetPanelArgs getArgs = key as GetPanelArgs;
-			if (e == GetPanelActionId && getArgs != null)
+			GetPanelArgs getArgs = eventArgs as GetPanelArgs;
+			if (actionId == GetPanelActionId && getArgs != null)
 			{
 				ApplicationPanel panel = CreatePanel(getArgs.PanelId, cp, getArgs.NewPanelCreated);
 				if (panel == null)

@@ -43,31 +43,31 @@ namespace Trading
 			get { return Host.Settings; }
 		}
 
-		internal override ActionResult Execute(object sender, string e, EventArgs key)
+		internal override ActionResult Execute(object sender, string actionId, EventArgs eventArgs)
 		{
 			IDataCacheAccessControl cp = Host.ControlPoint;
-			ParamEventArgs args = key as ParamEventArgs;
+			ParamEventArgs args = eventArgs as ParamEventArgs;
 			if (cp == null || args == null)
 			{
 				return ActionResult.Unprocessed;
 			}
-			if (e == StringTable.GetText009())
+			if (actionId == StringTable.GetText009())
 			{
 				return PlaceOrder(cp, sender, args as TradeArgs);
 			}
-			if (e == StringTable.GetText017())
+			if (actionId == StringTable.GetText017())
 			{
 				return ClosePosition(cp, sender, args);
 			}
-			if (e == StringTable.GetText056())
+			if (actionId == StringTable.GetText056())
 			{
 				return CancelOrder(cp, sender, args as CancelOrderArgs);
 			}
-			if (e == SetSltpActionId)
+			if (actionId == SetSltpActionId)
 			{
 				return SetStop(cp, sender, args);
 			}
-			if (e == StringTable.GetText337())
+			if (actionId == StringTable.GetText337())
 			{
 				ModifyOrderArgs modifyArgs = args as ModifyOrderArgs;
 				if (modifyArgs == null || modifyArgs.Order == null)
@@ -81,11 +81,11 @@ namespace Trading
 				Report(args, cp.ReplaceOrder(modifyArgs.Order.DataCache.VendorName, sender, modifyArgs));
 				return Done;
 			}
-			if (e == StringTable.GetText021() || e == StringTable.GetText022())
+			if (actionId == StringTable.GetText021() || actionId == StringTable.GetText022())
 			{
 				return CloseList(cp, sender, args as ClosePositionListArgs);
 			}
-			if (e == StringTable.GetText024())
+			if (actionId == StringTable.GetText024())
 			{
 				ClosePositionListArgs listArgs = args as ClosePositionListArgs;
 				if (listArgs == null || listArgs.PositionList == null || listArgs.PositionList.Count != 2)
@@ -99,15 +99,15 @@ namespace Trading
 			{
 				return ActionResult.Unprocessed;
 			}
-			if (e == StringTable.GetText014() || e == StringTable.GetText016())
+			if (actionId == StringTable.GetText014() || actionId == StringTable.GetText016())
 			{
-				OrderStopEditForm form = new OrderStopEditForm(order, e == StringTable.GetText014() ? 10072 : 10071, Settings, Host.WorkSpace);
+				OrderStopEditForm form = new OrderStopEditForm(order, actionId == StringTable.GetText014() ? 10072 : 10071, Settings, Host.WorkSpace);
 				form.Show();
 				return Done;
 			}
-			if (e == StringTable.GetText018() || e == StringTable.GetText019())
+			if (actionId == StringTable.GetText018() || actionId == StringTable.GetText019())
 			{
-				int type = e == StringTable.GetText018() ? 10072 : 10071;
+				int type = actionId == StringTable.GetText018() ? 10072 : 10071;
 				Order stopOrder = type == 10072 ? order.SLOrder : order.TPOrder;
 				if (stopOrder == null)
 				{
@@ -115,7 +115,7 @@ namespace Trading
 				}
 				return SetStop(cp, sender, new SetSLTPOrderArgs(order, stopOrder, 0, type, type == 10072, null));
 			}
-			if (e == StringTable.GetText023())
+			if (actionId == StringTable.GetText023())
 			{
 				OrderForm form = new OrderForm(order, Settings, Host.WorkSpace);
 				form.Show();

@@ -32,7 +32,7 @@ namespace Trading
 			}
 		}
 
-		internal override ActionResult Execute(object sender, string e, EventArgs key)
+		internal override ActionResult Execute(object sender, string actionId, EventArgs eventArgs)
 		{
 			IDataCacheAccessControl cp = Host.ControlPoint;
 			if (cp == null)
@@ -40,14 +40,14 @@ namespace Trading
 				return ActionResult.Unprocessed;
 			}
 			SessionSettings settings = Host.Settings;
-			if (e == StringTable.GetText214())
+			if (actionId == StringTable.GetText214())
 			{
 				new NettingSettingsForm(settings, Host.WorkSpace).ShowDialog();
 				return Done;
 			}
-			TableItemArgs itemArgs = key as TableItemArgs;
-			Order order = OrderOf(key);
-			if (e == StringTable.GetText336())
+			TableItemArgs itemArgs = eventArgs as TableItemArgs;
+			Order order = OrderOf(eventArgs);
+			if (actionId == StringTable.GetText336())
 			{
 				if (order == null)
 				{
@@ -56,7 +56,7 @@ namespace Trading
 				new OrderForm(order, settings, Host.WorkSpace).Show();
 				return Done;
 			}
-			if (e == StringTable.GetText083())
+			if (actionId == StringTable.GetText083())
 			{
 				if (order == null || itemArgs == null)
 				{
@@ -71,7 +71,7 @@ namespace Trading
 				}
 				return Done;
 			}
-			if (e == StringTable.GetText222())
+			if (actionId == StringTable.GetText222())
 			{
 				BaseDataCache cache = SelectCache(cp, itemArgs != null && itemArgs.TableItem != null ? itemArgs.TableItem.DataCache : null);
 				if (cache == null)
@@ -94,14 +94,14 @@ namespace Trading
 		/// <summary>
 		/// Order an action is about
 		/// </summary>
-		private static Order OrderOf(EventArgs key)
+		private static Order OrderOf(EventArgs args)
 		{
-			OrderArgs orderArgs = key as OrderArgs;
+			OrderArgs orderArgs = args as OrderArgs;
 			if (orderArgs != null)
 			{
 				return orderArgs.Order;
 			}
-			TableItemArgs itemArgs = key as TableItemArgs;
+			TableItemArgs itemArgs = args as TableItemArgs;
 			if (itemArgs != null && itemArgs.TableItem != null)
 			{
 				return itemArgs.TableItem.DataObject as Order;

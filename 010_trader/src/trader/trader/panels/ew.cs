@@ -22,7 +22,7 @@ namespace Trading
 		private object toolStripObject2;
 		private object toolStripObject3;
 		#endregion
-		abstract internal ActionResult Execute(object sender, string e, EventArgs key);
+		abstract internal ActionResult Execute(object sender, string actionId, EventArgs eventArgs);
 		internal ActionHandlerBase(object settings)
 		{
 			_parent = settings;
