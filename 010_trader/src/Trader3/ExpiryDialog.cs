@@ -52,7 +52,7 @@ namespace Trading
         /// </summary>
         internal int TimeInForce
         {
-            get { return ExpirationTime.Date == DateTime.Now.Date ? 10011 : 10012; }
+            get { return ExpirationTime.Date == DateTime.Now.Date ? core.Const.VALUE_DAY : core.Const.VALUE_GTX; }
         }
     }
     #endregion

@@ -101,19 +101,19 @@ namespace Trading
 			}
 			if (actionId == StringTable.GetText014() || actionId == StringTable.GetText016())
 			{
-				OrderStopEditForm form = new OrderStopEditForm(order, actionId == StringTable.GetText014() ? 10072 : 10071, Settings, Host.WorkSpace);
+				OrderStopEditForm form = new OrderStopEditForm(order, actionId == StringTable.GetText014() ? Const.VALUE_SLTP_STOP : Const.VALUE_SLTP_LIMIT, Settings, Host.WorkSpace);
 				form.Show();
 				return Done;
 			}
 			if (actionId == StringTable.GetText018() || actionId == StringTable.GetText019())
 			{
-				int type = actionId == StringTable.GetText018() ? 10072 : 10071;
-				Order stopOrder = type == 10072 ? order.SLOrder : order.TPOrder;
+				int type = actionId == StringTable.GetText018() ? Const.VALUE_SLTP_STOP : Const.VALUE_SLTP_LIMIT;
+				Order stopOrder = type == Const.VALUE_SLTP_STOP ? order.SLOrder : order.TPOrder;
 				if (stopOrder == null)
 				{
 					return Done;
 				}
-				return SetStop(cp, sender, new SetSLTPOrderArgs(order, stopOrder, 0, type, type == 10072, null));
+				return SetStop(cp, sender, new SetSLTPOrderArgs(order, stopOrder, 0, type, type == Const.VALUE_SLTP_STOP, null));
 			}
 			if (actionId == StringTable.GetText023())
 			{
@@ -264,7 +264,7 @@ namespace Trading
 			else if (stopArgs != null)
 			{
 				order = stopArgs.Order;
-				type = 10072;
+				type = Const.VALUE_SLTP_STOP;
 				price = stopArgs.Price;
 				cancelTrailing = stopArgs.CancelTrailing;
 			}
@@ -276,7 +276,7 @@ namespace Trading
 			{
 				return ActionResult.Unprocessed;
 			}
-			if (!args.QuiteMode && Settings.ConfirmOrderChange && !Confirm(ResourceConverter.GetString(price == 0 ? (type == 10072 ? StringTable.GetText018() : StringTable.GetText019()) : (type == 10072 ? StringTable.GetText014() : StringTable.GetText016())) + StringTable.GetText025() + order.OrderNumber + StringTable.GetText026(), StringTable.GetText336()))
+			if (!args.QuiteMode && Settings.ConfirmOrderChange && !Confirm(ResourceConverter.GetString(price == 0 ? (type == Const.VALUE_SLTP_STOP ? StringTable.GetText018() : StringTable.GetText019()) : (type == Const.VALUE_SLTP_STOP ? StringTable.GetText014() : StringTable.GetText016())) + StringTable.GetText025() + order.OrderNumber + StringTable.GetText026(), StringTable.GetText336()))
 			{
 				return Done;
 			}
@@ -285,8 +285,8 @@ namespace Trading
 				order.DataCache.RemoveTralingStop(order.OrderNumber);
 			}
 			// both stops travel together: the one not changed keeps its price (0 = none)
-			double stopLoss = type == 10072 ? price : (order.SLOrder != null ? order.SLOrder.Price : 0);
-			double takeProfit = type == 10071 ? price : (order.TPOrder != null ? order.TPOrder.Price : 0);
+			double stopLoss = type == Const.VALUE_SLTP_STOP ? price : (order.SLOrder != null ? order.SLOrder.Price : 0);
+			double takeProfit = type == Const.VALUE_SLTP_LIMIT ? price : (order.TPOrder != null ? order.TPOrder.Price : 0);
 			ModifyOrderArgs modifyArgs = new ModifyOrderArgs(order, order.Instrument, order.BuySell, order.Amount, type, order.TimeInForce,
 				takeProfit, stopLoss, order, DateTime.UtcNow, args.CallBack);
 			modifyArgs.QuiteMode = args.QuiteMode;

@@ -103,7 +103,7 @@ namespace Trading
             double price = 0;
             if (order != null && order.Instrument != null)
             {
-                price = order.BuySell == 10000 ? order.Instrument.Ask : order.Instrument.Bid;
+                price = order.BuySell == Const.VALUE_BUY ? order.Instrument.Ask : order.Instrument.Bid;
             }
             values[9] = price;
             fValues[9] = order != null ? Instrument.FormatValue(price, order.Instrument) : "";

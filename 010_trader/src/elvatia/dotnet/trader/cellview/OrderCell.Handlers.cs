@@ -27,7 +27,7 @@ namespace Trading
 		/// <summary>
 		/// Side of the trade the cell builds: the button pressed or focused last
 		/// </summary>
-		private int operation = 10000;
+		private int operation = core.Const.VALUE_BUY;
 
 		private void InitializeComponent()
 		{
@@ -105,11 +105,11 @@ namespace Trading
 		{
 			if (sender == buttonSell)
 			{
-				operation = 10001;
+				operation = core.Const.VALUE_SELL;
 			}
 			else if (sender == buttonBuy)
 			{
-				operation = 10000;
+				operation = core.Const.VALUE_BUY;
 			}
 			if (!Selected && !ExternalUsing)
 			{
@@ -119,13 +119,13 @@ namespace Trading
 
 		private void ButtonSell_Click(object sender, EventArgs e)
 		{
-			operation = 10001;
+			operation = core.Const.VALUE_SELL;
 			Trade();
 		}
 
 		private void ButtonBuy_Click(object sender, EventArgs e)
 		{
-			operation = 10000;
+			operation = core.Const.VALUE_BUY;
 			Trade();
 		}
 
@@ -158,7 +158,7 @@ namespace Trading
 			{
 				return position.OrderPrice;
 			}
-			return side == 10000 ? instrument.Ask : instrument.Bid;
+			return side == core.Const.VALUE_BUY ? instrument.Ask : instrument.Bid;
 		}
 
 		/// <summary>
@@ -201,8 +201,8 @@ namespace Trading
 				return;
 			}
 			InstrumentItem position = (InstrumentItem)Item;
-			position.OrderType = comboOrderType.SelectedIndex == 0 ? 10031 : 10030;
-			if (position.OrderType == 10030 && !(position.OrderPrice > 0))
+			position.OrderType = comboOrderType.SelectedIndex == 0 ? core.Const.VALUE_MARKET : core.Const.VALUE_LIMIT;
+			if (position.OrderType == core.Const.VALUE_LIMIT && !(position.OrderPrice > 0))
 			{
 				position.OrderPrice = Instrument.Bid;
 			}

@@ -161,8 +161,8 @@ namespace Trading
 
 			comboOrderType.DropDownStyle = ComboBoxStyle.DropDownList;
 			comboOrderType.SelectedIndexChanged += ComboOrderType_SelectedIndexChanged;
-			comboOrderType.Items.AddRange(new object[]{Const.OrderTypeName(10031),
-											   Const.OrderTypeName(10030)});
+			comboOrderType.Items.AddRange(new object[]{Const.OrderTypeName(Const.VALUE_MARKET),
+											   Const.OrderTypeName(Const.VALUE_LIMIT)});
 			comboOrderType.SelectedIndex = 0;
 			comboOrderType.KeyDown += NumericQuantity_KeyDown;
 			
@@ -341,11 +341,11 @@ namespace Trading
 					
 					int na = position.OrderType;
 
-                    if (na == 10031)
+                    if (na == Const.VALUE_MARKET)
 					{
 						comboOrderType.SelectedIndex = 0;
 					}
-					else if (na == 10030)
+					else if (na == Const.VALUE_LIMIT)
 					{
 						comboOrderType.SelectedIndex = 1;
 					}
@@ -433,8 +433,8 @@ namespace Trading
 										position.Quantity,
 										position.Account,
 										null,
-										10008,
-										10030,
+										Const.VALUE_GTC,
+										Const.VALUE_LIMIT,
 										"", position.SLOffset, position.TPOffset, 0);
 		}
 

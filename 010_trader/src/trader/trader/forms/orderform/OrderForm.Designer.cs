@@ -35,9 +35,9 @@ internal partial class OrderForm {
     this.label6.SetBounds(268, 20 + 6 * 26, 80, 20);
     this.groupBox1.Controls.Add(this.label6);
     this.comboBox1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-    this.comboBox1.Items.AddRange(new object[] { core.Const.OrderTypeName(10030), core.Const.OrderTypeName(10073) });
+    this.comboBox1.Items.AddRange(new object[] { core.Const.OrderTypeName(core.Const.VALUE_LIMIT), core.Const.OrderTypeName(core.Const.VALUE_STOP) });
     this.comboBox2.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-    this.comboBox2.Items.AddRange(new object[] { core.Const.TIFName(10008), core.Const.TIFName(10011), core.Const.TIFName(10012) });
+    this.comboBox2.Items.AddRange(new object[] { core.Const.TIFName(core.Const.VALUE_GTC), core.Const.TIFName(core.Const.VALUE_DAY), core.Const.TIFName(core.Const.VALUE_GTX) });
     this.numeric2.Maximum = 100000000m;
     this.dateTimePicker1.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
     this.dateTimePicker1.CustomFormat = "dd.MM.yyyy HH:mm";
@@ -134,7 +134,7 @@ internal partial class OrderForm {
     core.data.Instrument current = this.instrument;
     core.data.Order shown = this.order;
     if (current == null || shown == null) return;
-    double price = shown.BuySell == 10000 ? current.Ask : current.Bid;
+    double price = shown.BuySell == core.Const.VALUE_BUY ? current.Ask : current.Bid;
     this.label6.Text = core.data.Instrument.FormatValue(price, current);
   }
 

@@ -38,7 +38,7 @@ namespace Trading {
           position.UnitVolume
         });
         positionsListBox.Items.Add(text);
-        if (position.BuySell == 10000) {
+        if (position.BuySell == core.Const.VALUE_BUY) {
           totalAmount += position.UnitVolume;
         } else {
           totalAmount -= position.UnitVolume;
@@ -504,7 +504,7 @@ namespace Trading {
       orderNumberValueLabel.Text = order.OrderNumber;
       double marketRate = order.Price;
       if (order is core.data.Position) {
-        marketRate = order.BuySell == 10000 ? order.Instrument.Bid : order.Instrument.Ask;
+        marketRate = order.BuySell == core.Const.VALUE_BUY ? order.Instrument.Bid : order.Instrument.Ask;
       }
       double price = order.Price;
       double pipSize = order.Instrument.PointSize;
@@ -523,7 +523,7 @@ namespace Trading {
       handleRateChange = false;
       handlePipsChange = false;
       switch (type) {
-      case 10072:
+      case core.Const.VALUE_SLTP_STOP:
         if (order.SLOrder != null) {
           initialRate = order.SLOrder.Price;
           utils.Utils.SetNumericValue(rateNumeric, initialRate);
@@ -534,7 +534,7 @@ namespace Trading {
           utils.Utils.SetNumericValue(pipsNumeric, Math.Round((marketRate - order.Price) / pipSize));
         }
         break;
-      case 10071:
+      case core.Const.VALUE_SLTP_LIMIT:
         if (order.TPOrder != null) {
           initialRate = order.TPOrder.Price;
           utils.Utils.SetNumericValue(rateNumeric, initialRate);

@@ -96,7 +96,7 @@ namespace Trading {
     }
 
     private void LocalizeTitle(int type, string locale) {
-      string id = type == 10072 ? StringTable.GetText014() : StringTable.GetText016();
+      string id = type == core.Const.VALUE_SLTP_STOP ? StringTable.GetText014() : StringTable.GetText016();
       Text = utils.resources.ResourceConverter.GetString(id, new object[0]).TrimEnd('.');
       marketCaptionLabel.Text = utils.resources.ResourceConverter.GetString(StringTable.GetText400(), new object[0]) + StringTable.GetText339();
       // the reset button shows the rate it returns to
@@ -108,9 +108,9 @@ namespace Trading {
     /// </summary>
     private void UpdateMarketRate(object sender, EventArgs e) {
       core.data.Instrument instrument = order.Instrument;
-      double market = order.BuySell == 10000 ? instrument.Bid : instrument.Ask;
+      double market = order.BuySell == core.Const.VALUE_BUY ? instrument.Bid : instrument.Ask;
       marketValueLabel.Text = core.data.Instrument.FormatValue(market, instrument);
-      bool below = (order.BuySell == 10000) == (stopType == 10072);
+      bool below = (order.BuySell == core.Const.VALUE_BUY) == (stopType == core.Const.VALUE_SLTP_STOP);
       rateHintLabel.Text = (below ? "< " : "> ") + marketValueLabel.Text;
     }
 
@@ -156,7 +156,7 @@ namespace Trading {
     /// Sends the new stop
     /// </summary>
     private void OnApplyClick(object sender, EventArgs e) {
-      core.data.Order stopOrder = stopType == 10072 ? order.SLOrder : order.TPOrder;
+      core.data.Order stopOrder = stopType == core.Const.VALUE_SLTP_STOP ? order.SLOrder : order.TPOrder;
       core.interfaces.SetSLTPOrderArgs args = new core.interfaces.SetSLTPOrderArgs(order, stopOrder, (double)rateNumeric.Value, stopType, false, null);
       guicore.GuiCore.DoAction(this, ObjectWrapper.SetSltpActionId, args);
       Close();

@@ -139,7 +139,7 @@ namespace Trading
 			if (m_position != null && m_position.Instrument != null && m_position.Instrument.PointSize > 0)
 			{
 				pips = (m_position.CurPriceClose - m_position.Price) / m_position.Instrument.PointSize;
-				if (m_position.BuySell != 10000)
+				if (m_position.BuySell != Const.VALUE_BUY)
 					pips = -pips;
 				pips = Math.Round(pips, 1);
 			}

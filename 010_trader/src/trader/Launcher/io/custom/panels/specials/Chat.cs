@@ -44,25 +44,25 @@ namespace Trading
 			InitializeComponent();
 			
 			m_orderTypeCombo1.Items.Clear();
-			m_orderTypeCombo1.Items.Add( Const.OrderTypeName(10031));
-			m_orderTypeCombo1.Items.Add( Const.OrderTypeName(10030));
-			m_orderTypeCombo1.Items.Add( Const.OrderTypeName(10073));
+			m_orderTypeCombo1.Items.Add( Const.OrderTypeName(Const.VALUE_MARKET));
+			m_orderTypeCombo1.Items.Add( Const.OrderTypeName(Const.VALUE_LIMIT));
+			m_orderTypeCombo1.Items.Add( Const.OrderTypeName(Const.VALUE_STOP));
 			m_orderTypeCombo1.SelectedIndex = 1;
 
 			m_orderTypeCombo2.Items.Clear();
-			m_orderTypeCombo2.Items.Add( Const.OrderTypeName(10031));
-			m_orderTypeCombo2.Items.Add( Const.OrderTypeName(10030));
-			m_orderTypeCombo2.Items.Add( Const.OrderTypeName(10073));
+			m_orderTypeCombo2.Items.Add( Const.OrderTypeName(Const.VALUE_MARKET));
+			m_orderTypeCombo2.Items.Add( Const.OrderTypeName(Const.VALUE_LIMIT));
+			m_orderTypeCombo2.Items.Add( Const.OrderTypeName(Const.VALUE_STOP));
 			m_orderTypeCombo2.SelectedIndex = 1;
 
 			m_tifCombo1.Items.Clear();
-			m_tifCombo1.Items.Add( Const.TIFName(10008));
-			m_tifCombo1.Items.Add( Const.TIFName(10011));
+			m_tifCombo1.Items.Add( Const.TIFName(Const.VALUE_GTC));
+			m_tifCombo1.Items.Add( Const.TIFName(Const.VALUE_DAY));
 			m_tifCombo1.SelectedIndex = 0;
 
 			m_tifCombo2.Items.Clear();
-			m_tifCombo2.Items.Add( Const.TIFName(10008));
-			m_tifCombo2.Items.Add( Const.TIFName(10011));
+			m_tifCombo2.Items.Add( Const.TIFName(Const.VALUE_GTC));
+			m_tifCombo2.Items.Add( Const.TIFName(Const.VALUE_DAY));
 			m_tifCombo2.SelectedIndex = 0;
 		}
 

@@ -137,7 +137,7 @@ namespace Trading
 			ComboBox tifCombo = sell ? m_tifCombo1 : m_tifCombo2;
 			ComboBox priceCombo = sell ? m_combo1 : m_combo2;
 			PFNumeric quantity = sell ? m_numeric1 : m_numeric2;
-			int operation = sell ? 10001 : 10000;
+			int operation = sell ? Const.VALUE_SELL : Const.VALUE_BUY;
 			double amount = (double)quantity.Value;
 			if (m_controlPoint != null && !m_controlPoint.Settings.ShowLots)
 			{
@@ -145,7 +145,7 @@ namespace Trading
 			}
 			int orderType = Const.OrderTypeName((string)typeCombo.SelectedItem);
 			ParamEventArgs args;
-			if (orderType == 10031)
+			if (orderType == Const.VALUE_MARKET)
 			{
 				args = new MarketOrderArgs(m_instrument, operation, sell ? m_instrument.Bid : m_instrument.Ask, amount, 0, 0, m_account, null);
 			}
