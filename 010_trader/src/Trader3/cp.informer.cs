@@ -351,94 +351,94 @@ namespace plugin
         {
             get
             {
-                return (string[])_host.Locales;
+                return _host.Locales;
             }
         }
         public string[] GetAvailableStrings(string locale)
         {
-            return (string[])_host.GetAvailableStrings(locale);
+            return _host.GetAvailableStrings(locale);
         }
         public string GetString(string stringId, string locale, params object[] args)
         {
-            return (string)_host.GetString(stringId, locale, args);
+            return _host.GetString(stringId, locale, args);
         }
         public string[] AvailableResources
         {
             get
             {
-                return (string[])_host.AvailableResources;
+                return _host.AvailableResources;
             }
         }
         public object GetResource(string stringId)
         {
-            return (object)_host.GetResource(stringId);
+            return _host.GetResource(stringId);
         }
         public string[] AvailableEnabled
         {
             get
             {
-                return (string[])_host.AvailableEnabled;
+                return _host.AvailableEnabled;
             }
         }
         public BoolState GetEnabled(string stringId)
         {
-            return (BoolState)_host.GetEnabled(stringId);
+            return _host.GetEnabled(stringId);
         }
         public string[] AvailableActions
         {
             get
             {
-                return (string[])_host.AvailableActions;
+                return _host.AvailableActions;
             }
         }
         public ActionResult DoAction(object sender, string actionId, EventArgs args)
         {
-            return (ActionResult)_host.DoAction(sender, actionId, args);
+            return _host.DoAction(sender, actionId, args);
         }
         public int Priority
         {
             get
             {
-                return (int)_host.Priority;
+                return _host.Priority;
             }
         }
         public string PluginDescription
         {
             get
             {
-                return (string)_host.PluginDescription;
+                return _host.PluginDescription;
             }
         }
         public IWorkSpace WorkSpace
         {
             get
             {
-                return (IWorkSpace)_host.WorkSpace;
+                return _host.WorkSpace;
             }
         }
         public SessionSettings Settings
         {
             get
             {
-                return (SessionSettings)_host.Settings;
+                return _host.Settings;
             }
         }
         public IDataCacheAccessControl ControlPoint
         {
             get
             {
-                return (IDataCacheAccessControl)_host.ControlPoint;
+                return _host.ControlPoint;
             }
         }
         public bool Init(IDataCacheAccessControl controlPoint, IWorkSpace workSpace)
         {
-            return (bool)_host.Init((object)controlPoint, (object)(controlPoint != null ? controlPoint.Settings : null), (object)workSpace);
+            return _host.Init(controlPoint, controlPoint != null ? controlPoint.Settings : null, workSpace);
         }
         public Type[] SettingTypes
         {
             get
             {
-                return (Type[])_host.SettingTypes;
+                return _host.SettingTypes;
             }
         }
         public void Dispose()

@@ -165,7 +165,7 @@ namespace Trading
             {
                 if (newName == null)
                 {
-                    actionPanel.SetAccountAndInstrument((core.data.Account)null, (core.data.Instrument)null);
+                    actionPanel.SetAccountAndInstrument(null, null);
                     return;
                 }
                 newName = core.utils.Helper.RemoveVendorName(newName);

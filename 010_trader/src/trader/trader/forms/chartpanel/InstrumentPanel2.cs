@@ -27,7 +27,7 @@ internal partial class InstrumentPanel2 : guicore.controls.panels.ApplicationPan
   }
   public override string MenuName {
     get {
-      if (this.Instrument != null) return base.MenuName + StringTable.GetText031() + ((string)this.Instrument.ToString()) + StringTable.GetText031() + core.data.Periods.GetPeriodName(this.mainPeriod, this.basePeriod);
+      if (this.Instrument != null) return base.MenuName + StringTable.GetText031() + this.Instrument.ToString() + StringTable.GetText031() + core.data.Periods.GetPeriodName(this.mainPeriod, this.basePeriod);
       return "";
     }
   }
@@ -48,7 +48,7 @@ internal partial class InstrumentPanel2 : guicore.controls.panels.ApplicationPan
     base.OnDisconnectFromCore();
   }
   protected override void OnClosed(System.EventArgs e) {
-    this.Instrument = (core.data.Instrument)null;
+    this.Instrument = null;
     this.barTable.Dispose();
     this.quoteTable.Dispose();
     base.OnClosed(e);

@@ -49,7 +49,7 @@ internal partial class OrderForm : controls.element.StyledForm, interfaces.ILoca
   internal OrderForm(core.data.Order order, core.SessionSettings settings, interfaces.IWorkSpace workSpace) : this() {
     this.settings = settings;
     this.workSpace = workSpace;
-    if (this.workSpace != null) workSpace.AddForm((interfaces.ILocalizable)this);
+    if (this.workSpace != null) workSpace.AddForm(this);
     this.invoker = new utils.DynamicInvoker(1, -1, false);
     this.dataCache = order.DataCache;
     this.SetOrder(order);
@@ -59,15 +59,15 @@ internal partial class OrderForm : controls.element.StyledForm, interfaces.ILoca
     this.invoker.Tick += new System.EventHandler(this.OnTimerTick);
   }
   protected override void OnClosed(System.EventArgs e) {
-    this.SetInstrument((core.data.Instrument)null);
-    this.SetOrder((core.data.Order)null);
+    this.SetInstrument(null);
+    this.SetOrder(null);
     this.invoker.Dispose();
-    if (this.workSpace != null) this.workSpace.RemoveForm((interfaces.ILocalizable)this);
+    if (this.workSpace != null) this.workSpace.RemoveForm(this);
     base.OnClosed(e);
   }
   protected override void Dispose(bool disposing) {
     if (disposing) {
-      if (this.workSpace != null) this.workSpace.RemoveForm((interfaces.ILocalizable)this);
+      if (this.workSpace != null) this.workSpace.RemoveForm(this);
       if (this.components != null) this.components.Dispose();
     }
     base.Dispose(disposing);
