@@ -55,31 +55,31 @@ namespace Trading
 
 			List<string> actions = new List<string>(mActionHandlers.Keys);
 			actions.Add(ColumnSettingsMap.GetMenuActionId);
-			mObject4 = actions.ToArray();
-			mObject5 = new List<string>(mMenuStates.Keys).ToArray();
+			mActionIds = actions.ToArray();
+			mEnabledIds = new List<string>(mMenuStates.Keys).ToArray();
 		}
 
 		internal bool Init(object controlPoint, object settings, object workSpace)
 		{
-			mObject1 = controlPoint;
-			mObject2 = settings;
-			mObject3 = workSpace;
+			mControlPoint = controlPoint;
+			mSettings = settings;
+			mWorkSpace = workSpace;
 			return controlPoint != null;
 		}
 
 		internal IDataCacheAccessControl ControlPoint
 		{
-			get { return (IDataCacheAccessControl)mObject1; }
+			get { return (IDataCacheAccessControl)mControlPoint; }
 		}
 
 		internal SessionSettings Settings
 		{
-			get { return (SessionSettings)mObject2; }
+			get { return (SessionSettings)mSettings; }
 		}
 
 		internal IWorkSpace WorkSpace
 		{
-			get { return (IWorkSpace)mObject3; }
+			get { return (IWorkSpace)mWorkSpace; }
 		}
 
 		internal IPlugin Plugin
@@ -131,7 +131,7 @@ namespace Trading
 
 		internal string[] AvailableEnabled
 		{
-			get { return (string[])mObject5; }
+			get { return (string[])mEnabledIds; }
 		}
 
 		internal BoolState GetEnabled(string stringId)
@@ -146,7 +146,7 @@ namespace Trading
 
 		internal string[] AvailableActions
 		{
-			get { return (string[])mObject4; }
+			get { return (string[])mActionIds; }
 		}
 
 		internal ActionResult DoAction(object sender, string actionId, EventArgs args)
@@ -196,9 +196,9 @@ namespace Trading
 				mActionHandlers.Clear();
 			}
 			mMenuStates.Clear();
-			mObject1 = null;
-			mObject2 = null;
-			mObject3 = null;
+			mControlPoint = null;
+			mSettings = null;
+			mWorkSpace = null;
 		}
 	}
 }

@@ -9,11 +9,11 @@ namespace Trading
 
 	partial class PluginHost
 	{
-		private object mObject1;
-		private object mObject2;
-		private object mObject3;
-		private object mObject4;
-		private object mObject5;
+		private object mControlPoint;
+		private object mSettings;
+		private object mWorkSpace;
+		private object mActionIds;
+		private object mEnabledIds;
 		private IPlugin mPlugin;
 		private ColumnSettingsMap mColumnSettings;
 		private ObjectWrapper mWrapper;
