@@ -14,94 +14,94 @@ namespace plugin
 	{
 		public string[] Locales
 		{
-			get { return iplugin.Locales; }
+			get { return host.Locales; }
 		}
 
 		public string[] GetAvailableStrings(string locale)
 		{
-			return iplugin.GetAvailableStrings(locale);
+			return host.GetAvailableStrings(locale);
 		}
 
 		public string GetString(string stringId, string locale, params object[] args)
 		{
-			return iplugin.GetString(stringId, locale, args);
+			return host.GetString(stringId, locale, args);
 		}
 
 		public string[] AvailableResources
 		{
-			get { return iplugin.AvailableResources; }
+			get { return host.AvailableResources; }
 		}
 
 		public object GetResource(string stringId)
 		{
-			return iplugin.GetResource(stringId);
+			return host.GetResource(stringId);
 		}
 
 		public string[] AvailableEnabled
 		{
-			get { return iplugin.AvailableEnabled; }
+			get { return host.AvailableEnabled; }
 		}
 
 		public utils.resources.BoolState GetEnabled(string stringId)
 		{
-			return iplugin.GetEnabled(stringId);
+			return host.GetEnabled(stringId);
 		}
 
 		public string[] AvailableActions
 		{
-			get { return iplugin.AvailableActions; }
+			get { return host.AvailableActions; }
 		}
 
 		public ActionResult DoAction(object sender, string actionId, EventArgs args)
 		{
-			return iplugin.DoAction(actionId, args);
+			return host.DoAction(actionId, args);
 		}
 
 		public int Priority
 		{
-			get { return iplugin.Priority; }
+			get { return host.Priority; }
 		}
 
 		public string PluginDescription
 		{
-			get { return iplugin.PluginDescription; }
+			get { return host.PluginDescription; }
 		}
 
 		public IWorkSpace WorkSpace
 		{
-			get { return iplugin.WorkSpace; }
+			get { return host.WorkSpace; }
 		}
 
 		public core.SessionSettings Settings
 		{
-			get { return iplugin.Settings; }
+			get { return host.Settings; }
 		}
 
 		public IDataCacheAccessControl ControlPoint
 		{
-			get { return iplugin.ControlPoint; }
+			get { return host.ControlPoint; }
 		}
 
 		public bool Init(IDataCacheAccessControl controlPoint, IWorkSpace workSpace)
 		{
-			return iplugin.Init(controlPoint, workSpace);
+			return host.Init(controlPoint, workSpace);
 		}
 
 		public Type[] SettingTypes
 		{
-			get { return iplugin.SettingTypes; }
+			get { return host.SettingTypes; }
 		}
 
 		public void Dispose()
 		{
-			iplugin.Dispose();
+			host.Dispose();
 		}
 
 		public Plugin()
 		{
-			iplugin = new ReportEvents.PluginHost(this);
+			host = new ReportEvents.PluginHost(this);
 		}
 
-		private ReportEvents.PluginHost iplugin;
+		private ReportEvents.PluginHost host;
 	}
 }
