@@ -64,14 +64,14 @@ namespace Trading
 	internal partial class EventItem : guicore.dataview.BaseItem
 	{
 		private core.data.Event mEvent;
-		private static PortfolioTableDescriptor mItem = new PortfolioTableDescriptor();
+		private static PortfolioTableDescriptor mDescriptor = new PortfolioTableDescriptor();
 		//
 		/// <summary>
 		/// Описание позиции
 		/// </summary>
 		public override guicore.controls.element.ITableItemDescriptor TableItemDescriptor
 		{
-			get { return mItem; }
+			get { return mDescriptor; }
 		}
 		/// <summary>
 		/// Объект аналогичный описанию

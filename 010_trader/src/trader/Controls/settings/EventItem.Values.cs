@@ -10,7 +10,7 @@ namespace Trading
 	{
 		internal static guicore.controls.element.ITableItemDescriptor Descriptor
 		{
-			get { return mItem; }
+			get { return mDescriptor; }
 		}
 		private DateTime LocalTime
 		{
