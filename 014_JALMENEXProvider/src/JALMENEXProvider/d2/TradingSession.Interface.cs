@@ -93,21 +93,21 @@ namespace App.Encryption
                     }
                     else if (current.Code == 1)
                     {
-                        HandleLogon(current);
+                        HandleQuote(current);
                     }
                     else if (current.Code == 255)
                     {
-                        if (rdpConnectObject == null) Connect();
+                        if (rdpConnectObject == null) LogOn();
                     }
                     else if (current.Code == 301)
                     {
-                        current = SendRequest(current);
-                        if (current != null) SendMessage(current);
+                        current = AssignChatSession(current);
+                        if (current != null) DeliverMessage(current);
                     }
                     else if (current.Code == 15)
                     {
-                        SendMessage(new PingMessage(this, StringResources.DecodeLogoutText()));
-                        SendMessage(new PingMessage(this, StringResources.DecodeText003()));
+                        DeliverMessage(new PingMessage(this, StringResources.DecodeLogoutText()));
+                        DeliverMessage(new PingMessage(this, StringResources.DecodeText003()));
                         Disconnect();
                     }
                     else if (current.Code == 254)
@@ -116,7 +116,7 @@ namespace App.Encryption
                     }
                     else
                     {
-                        SendMessage(current);
+                        DeliverMessage(current);
                     }
                 }
                 return;

@@ -94,7 +94,7 @@ namespace App.Encryption
                 {
                     rdpServerInterface.Close();
                     connection.FailReason = error;
-                    SendMessage(new PingMessage(this, error));
+                    DeliverMessage(new PingMessage(this, error));
                     return false;
                 }
                 settings.SetServerTime(logon.ServerTime);
@@ -107,12 +107,12 @@ namespace App.Encryption
                 workerThread.Name = sessionName;
                 workerThread.Start();
             }
-            SendMessage(new PingMessage(this, StringResources.DecodeConnectedText()));
+            DeliverMessage(new PingMessage(this, StringResources.DecodeConnectedText()));
             return true;
         }
 
         // the server greets a new connection: log on with the pending settings
-        private void Connect()
+        private void LogOn()
         {
             ConnectionSettings settings = pendingSettings;
             if (settings != null)
@@ -132,7 +132,7 @@ namespace App.Encryption
             if (connected && rdpServerInterface.Write(MessageCodes.CodeLogout, "")) OnExchanged(MessageType.Output);
             rdpServerInterface.Close();
             CancelRequests(StringResources.DecodeNotConnectedText());
-            if (loggedOn) SendMessage(new PingMessage(this, StringResources.DecodeText003()));
+            if (loggedOn) DeliverMessage(new PingMessage(this, StringResources.DecodeText003()));
         }
 
         // the server reset the session, or the connection is lost: the core reconnects
@@ -142,7 +142,7 @@ namespace App.Encryption
             stopEvent.Set();
             rdpServerInterface.Close();
             CancelRequests(StringResources.DecodeLostText());
-            if (loggedOn) SendMessage(new PingMessage(this, StringResources.DecodeLostText()));
+            if (loggedOn) DeliverMessage(new PingMessage(this, StringResources.DecodeLostText()));
             loggedOn = false;
         }
 
@@ -194,14 +194,14 @@ namespace App.Encryption
         }
 
         // code 1 is the core's quote code: quotes go to the quote event
-        private void HandleLogon(Message quote)
+        private void HandleQuote(Message quote)
         {
             NewMessageDelegate handler = messageReceived;
             if (handler != null) handler(sessionName, quote);
         }
 
         // hands a message to the core
-        private void SendMessage(Message current)
+        private void DeliverMessage(Message current)
         {
             PingMessage ping = current as PingMessage;
             if (ping != null && ping.Status == StringResources.DecodeText003()) loggedOn = false;
@@ -210,7 +210,7 @@ namespace App.Encryption
         }
 
         // a chat message gets the id of its conversation
-        private Message SendRequest(Message current)
+        private Message AssignChatSession(Message current)
         {
             TextMessage text = current as TextMessage;
             if (text != null) text.SessionId = TextMessage.GetSessionId(text, sessionName);
