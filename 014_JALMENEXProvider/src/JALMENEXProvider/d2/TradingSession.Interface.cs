@@ -126,12 +126,12 @@ namespace App.Encryption
 
         public void Subscribe(object sender, List<SubscribeArgs> args)
         {
-            if (rdpConnectObject != null) SendRequest(sender, args, ResourceNames.ResourceText05);
+            if (rdpConnectObject != null) SendSubscription(sender, args, ResourceNames.ResourceText05);
         }
 
         public void Unsubscribe(object sender, List<SubscribeArgs> args)
         {
-            if (rdpConnectObject != null) SendRequest(sender, args, ResourceNames.ResourceText06);
+            if (rdpConnectObject != null) SendSubscription(sender, args, ResourceNames.ResourceText06);
         }
 
         public void AskForInstrument(object sender, InstrumentArgs args)
@@ -145,13 +145,13 @@ namespace App.Encryption
             if (settings != null)
             {
                 if (args is ChangePasswordArg)
-                    response = SendRequest(settings, (ChangePasswordArg)args);
+                    response = ChangePassword(settings, (ChangePasswordArg)args);
                 else if (args is GetNewsContentArgs)
-                    response = SendRequest(settings, (GetNewsContentArgs)args);
+                    response = GetNewsContent(settings, (GetNewsContentArgs)args);
                 else if (args is SendTextMessageArgs)
-                    response = SendRequest(settings, (SendTextMessageArgs)args);
+                    response = SendTextMessage(settings, (SendTextMessageArgs)args);
                 else if (args is GetEventsArgs)
-                    response = SendRequest(settings, (GetEventsArgs)args);
+                    response = GetEvents(settings, (GetEventsArgs)args);
                 else
                     response = new interfaces.ResponseEventArgs(2, StringResources.DecodeUnsupportedText());
             }
@@ -216,13 +216,13 @@ namespace App.Encryption
             if (settings != null && manager != null)
             {
                 if (args is CancelOrderByAccountArgs || args is CancelOrderByInstrumentArgs)
-                    return SendRequest(settings, manager, (CancelOrderArgs)args);
+                    return CancelOrders(settings, manager, (CancelOrderArgs)args);
                 if (args is CancelOrderArgs)
                 {
                     CancelOrderArgs cancelArgs = (CancelOrderArgs)args;
                     if (cancelArgs.OrderList != null && cancelArgs.OrderList.Count == 1 && cancelArgs.OrderList[0] is Position)
-                        return SendRequest(settings, cancelArgs);
-                    return SendRequest(settings, manager, cancelArgs.OrderList);
+                        return CancelPosition(settings, cancelArgs);
+                    return CancelOrders(settings, manager, cancelArgs.OrderList);
                 }
                 return new interfaces.ResponseEventArgs(2, StringResources.DecodeText005());
             }
@@ -238,7 +238,7 @@ namespace App.Encryption
                 ModifyOrderArgs modifyArgs = args as ModifyOrderArgs;
                 if (modifyArgs != null)
                 {
-                    if (modifyArgs.Order is Position) return SendMessage(settings, args);
+                    if (modifyArgs.Order is Position) return SetPositionStops(settings, args);
                     return ExecuteReplaceOrder(settings, manager, args);
                 }
                 return new interfaces.ResponseEventArgs(2, StringResources.DecodeText005());
@@ -253,15 +253,15 @@ namespace App.Encryption
             if (settings != null && manager != null)
             {
                 if (args is ClosePositionByAccountArgs || args is ClosePositionByInstrumentArgs)
-                    return SendRequest(settings, manager, (ClosePositionListArgs)args);
+                    return ClosePositions(settings, manager, (ClosePositionListArgs)args);
                 if (args is ClosePositionListArgs)
                 {
                     ClosePositionListArgs listArgs = (ClosePositionListArgs)args;
-                    if (listArgs.Mutual) return SendMessage(settings, manager, listArgs.PositionList);
-                    return SendRequest(settings, manager, listArgs.PositionList);
+                    if (listArgs.Mutual) return CloseMutual(settings, manager, listArgs.PositionList);
+                    return ClosePositions(settings, manager, listArgs.PositionList);
                 }
                 if (args is ClosePositionArgs)
-                    return SendRequest(settings, manager, (ClosePositionArgs)args);
+                    return ClosePosition(settings, manager, (ClosePositionArgs)args);
                 return new interfaces.ResponseEventArgs(2, StringResources.DecodeText005());
             }
             return new interfaces.ResponseEventArgs(5, "");

@@ -312,7 +312,7 @@ namespace App.Encryption
 
         #region requests
 
-        private void SendRequest(object sender, List<SubscribeArgs> args, string command)
+        private void SendSubscription(object sender, List<SubscribeArgs> args, string command)
         {
             List<string> symbols = new List<string>();
             foreach (SubscribeArgs item in args)
@@ -324,7 +324,7 @@ namespace App.Encryption
             request.Execute();
         }
 
-        private interfaces.ResponseEventArgs SendRequest(ConnectionSettings settings, ChangePasswordArg args)
+        private interfaces.ResponseEventArgs ChangePassword(ConnectionSettings settings, ChangePasswordArg args)
         {
             interfaces.ResponseEventArgs response = Request(ResourceNames.ResourceText13, settings.Timeout, args.OldPassword, args.NewPassword);
             if (response.Code == 0) settings.Password = args.NewPassword;
@@ -332,19 +332,19 @@ namespace App.Encryption
         }
 
         // the answer's text is the content
-        private interfaces.ResponseEventArgs SendRequest(ConnectionSettings settings, GetNewsContentArgs args)
+        private interfaces.ResponseEventArgs GetNewsContent(ConnectionSettings settings, GetNewsContentArgs args)
         {
             return Request(ResourceNames.ResourceText14, settings.Timeout, args.NewsId);
         }
 
-        private interfaces.ResponseEventArgs SendRequest(ConnectionSettings settings, SendTextMessageArgs args)
+        private interfaces.ResponseEventArgs SendTextMessage(ConnectionSettings settings, SendTextMessageArgs args)
         {
             args.Responce = Request(ResourceNames.ResourceText15, settings.Timeout, args.Recepient, args.TextMessage);
             return args.Responce;
         }
 
         // the events come as report messages
-        private interfaces.ResponseEventArgs SendRequest(ConnectionSettings settings, GetEventsArgs args)
+        private interfaces.ResponseEventArgs GetEvents(ConnectionSettings settings, GetEventsArgs args)
         {
             return Request(ResourceNames.ResourceText16, settings.Timeout, args.BeginDateTime, args.EndDateTime);
         }
@@ -374,7 +374,7 @@ namespace App.Encryption
         }
 
         // a position's stop loss (stop price) and take profit (limit price)
-        private interfaces.ResponseEventArgs SendMessage(ConnectionSettings settings, interfaces.ParamEventArgs args)
+        private interfaces.ResponseEventArgs SetPositionStops(ConnectionSettings settings, interfaces.ParamEventArgs args)
         {
             ModifyOrderArgs modify = (ModifyOrderArgs)args;
             BasicRequest request = Subject(accessDataCache, ResourceNames.ResourceText18, modify.Order);
@@ -382,20 +382,20 @@ namespace App.Encryption
             return request.Execute();
         }
 
-        private interfaces.ResponseEventArgs SendRequest(ConnectionSettings settings, SubscriptionManager manager, CancelOrderArgs args)
+        private interfaces.ResponseEventArgs CancelOrders(ConnectionSettings settings, SubscriptionManager manager, CancelOrderArgs args)
         {
-            return SendRequest(settings, manager, args.OrderList);
+            return CancelOrders(settings, manager, args.OrderList);
         }
 
         // a position to cancel is closed
-        private interfaces.ResponseEventArgs SendRequest(ConnectionSettings settings, CancelOrderArgs args)
+        private interfaces.ResponseEventArgs CancelPosition(ConnectionSettings settings, CancelOrderArgs args)
         {
             Position position = (Position)args.OrderList[0];
             return new ClosePositionRequest(position, position.Amount, settings, accessDataCache).Execute();
         }
 
         // the orders one by one: the answer of the first that fails, else of the last
-        private interfaces.ResponseEventArgs SendRequest(ConnectionSettings settings, SubscriptionManager manager, List<Order> orders)
+        private interfaces.ResponseEventArgs CancelOrders(ConnectionSettings settings, SubscriptionManager manager, List<Order> orders)
         {
             interfaces.ResponseEventArgs response = new interfaces.ResponseEventArgs(2, StringResources.DecodeText005());
             foreach (Order order in orders)
@@ -406,13 +406,13 @@ namespace App.Encryption
             return response;
         }
 
-        private interfaces.ResponseEventArgs SendRequest(ConnectionSettings settings, SubscriptionManager manager, ClosePositionListArgs args)
+        private interfaces.ResponseEventArgs ClosePositions(ConnectionSettings settings, SubscriptionManager manager, ClosePositionListArgs args)
         {
-            return args.Mutual ? SendMessage(settings, manager, args.PositionList) : SendRequest(settings, manager, args.PositionList);
+            return args.Mutual ? CloseMutual(settings, manager, args.PositionList) : ClosePositions(settings, manager, args.PositionList);
         }
 
         // offsetting positions closed together at one price
-        private interfaces.ResponseEventArgs SendMessage(ConnectionSettings settings, SubscriptionManager manager, List<Position> positions)
+        private interfaces.ResponseEventArgs CloseMutual(ConnectionSettings settings, SubscriptionManager manager, List<Position> positions)
         {
             if (positions.Count == 0) return new interfaces.ResponseEventArgs(2, StringResources.DecodeText005());
             object[] ids = new object[positions.Count];
@@ -420,7 +420,7 @@ namespace App.Encryption
             return Request(ResourceNames.ResourceText12, settings.Timeout, ids);
         }
 
-        private interfaces.ResponseEventArgs SendRequest(ConnectionSettings settings, SubscriptionManager manager, List<Position> positions)
+        private interfaces.ResponseEventArgs ClosePositions(ConnectionSettings settings, SubscriptionManager manager, List<Position> positions)
         {
             interfaces.ResponseEventArgs response = new interfaces.ResponseEventArgs(2, StringResources.DecodeText005());
             foreach (Position position in positions)
@@ -431,7 +431,7 @@ namespace App.Encryption
             return response;
         }
 
-        private interfaces.ResponseEventArgs SendRequest(ConnectionSettings settings, SubscriptionManager manager, ClosePositionArgs args)
+        private interfaces.ResponseEventArgs ClosePosition(ConnectionSettings settings, SubscriptionManager manager, ClosePositionArgs args)
         {
             double amount = double.IsNaN(args.Amount) ? args.Position.Amount : args.Amount;
             return new ClosePositionRequest(args.Position, amount, args.Price, args.DateTime, settings, manager).Execute();
