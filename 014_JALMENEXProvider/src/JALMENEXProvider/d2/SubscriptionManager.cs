@@ -10,9 +10,9 @@ namespace App.Encryption
         IStringTransform
     {
         #region public interface
-        internal SubscriptionManager(TradingSession rdpConnectObject)
+        internal SubscriptionManager(TradingSession session)
         {
-            connection= rdpConnectObject;
+            connection= session;
             connection.MessageArrived += DecodeMessage;
         }
 

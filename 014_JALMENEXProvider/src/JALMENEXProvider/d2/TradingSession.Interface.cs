@@ -21,8 +21,8 @@ namespace App.Encryption
 
         private string sessionName;
         private interfaces.IDataCacheAccessControl dataCacheControl;
-        private ConnectionSettings rdpConnectObject;
-        private FrameReader rdpServerInterface;
+        private ConnectionSettings connectedSettings;
+        private FrameReader frameReader;
         private int reconnectCount;
         private Thread workerThread;
         private bool dataReceived;
@@ -30,7 +30,7 @@ namespace App.Encryption
         private ConnectionSettings pendingSettings;
         private PingMessage pingMessage;
         private ManualResetEvent stopEvent;
-        private SubscriptionManager accessDataCache;
+        private SubscriptionManager subscriptionManager;
         private DecoderContext decoderContext;
         private bool stopping;
         private int requestCounter;
@@ -50,11 +50,11 @@ namespace App.Encryption
 
         public override void Dispose()
         {
-            lock (rdpServerInterface)
+            lock (frameReader)
             {
-                rdpConnectObject = null;
-                accessDataCache.Dispose();
-                if (rdpServerInterface != null) rdpServerInterface.Dispose();
+                connectedSettings = null;
+                subscriptionManager.Dispose();
+                if (frameReader != null) frameReader.Dispose();
             }
             base.Dispose();
         }
@@ -65,9 +65,9 @@ namespace App.Encryption
         {
             get
             {
-                lock (rdpServerInterface)
+                lock (frameReader)
                 {
-                    return rdpConnectObject != null;
+                    return connectedSettings != null;
                 }
             }
         }
@@ -97,7 +97,7 @@ namespace App.Encryption
                     }
                     else if (current.Code == 255)
                     {
-                        if (rdpConnectObject == null) LogOn();
+                        if (connectedSettings == null) LogOn();
                     }
                     else if (current.Code == 301)
                     {
@@ -126,12 +126,12 @@ namespace App.Encryption
 
         public void Subscribe(object sender, List<SubscribeArgs> args)
         {
-            if (rdpConnectObject != null) SendSubscription(sender, args, ResourceNames.ResourceText05);
+            if (connectedSettings != null) SendSubscription(sender, args, ResourceNames.ResourceText05);
         }
 
         public void Unsubscribe(object sender, List<SubscribeArgs> args)
         {
-            if (rdpConnectObject != null) SendSubscription(sender, args, ResourceNames.ResourceText06);
+            if (connectedSettings != null) SendSubscription(sender, args, ResourceNames.ResourceText06);
         }
 
         public void AskForInstrument(object sender, InstrumentArgs args)
@@ -141,7 +141,7 @@ namespace App.Encryption
         public interfaces.ResponseEventArgs SetAction(object sender, interfaces.ParamEventArgs args)
         {
             interfaces.ResponseEventArgs response = null;
-            ConnectionSettings settings = rdpConnectObject;
+            ConnectionSettings settings = connectedSettings;
             if (settings != null)
             {
                 if (args is ChangePasswordArg)
@@ -166,7 +166,7 @@ namespace App.Encryption
         {
             get
             {
-                ConnectionSettings settings = rdpConnectObject;
+                ConnectionSettings settings = connectedSettings;
                 if (settings != null) return settings.ToServerTime(DateTime.UtcNow);
                 return DateTime.MinValue;
             }
@@ -203,16 +203,16 @@ namespace App.Encryption
 
         public interfaces.ResponseEventArgs PlaceOrder(object sender, interfaces.ParamEventArgs args)
         {
-            ConnectionSettings settings = rdpConnectObject;
-            SubscriptionManager manager = accessDataCache;
+            ConnectionSettings settings = connectedSettings;
+            SubscriptionManager manager = subscriptionManager;
             if (settings != null && manager != null) return ExecutePlaceOrder(settings, manager, args);
             return new interfaces.ResponseEventArgs(5, "");
         }
 
         public interfaces.ResponseEventArgs CancelOrder(object sender, interfaces.ParamEventArgs args)
         {
-            ConnectionSettings settings = rdpConnectObject;
-            SubscriptionManager manager = accessDataCache;
+            ConnectionSettings settings = connectedSettings;
+            SubscriptionManager manager = subscriptionManager;
             if (settings != null && manager != null)
             {
                 if (args is CancelOrderByAccountArgs || args is CancelOrderByInstrumentArgs)
@@ -231,8 +231,8 @@ namespace App.Encryption
 
         public interfaces.ResponseEventArgs ReplaceOrder(object sender, interfaces.ParamEventArgs args)
         {
-            ConnectionSettings settings = rdpConnectObject;
-            SubscriptionManager manager = accessDataCache;
+            ConnectionSettings settings = connectedSettings;
+            SubscriptionManager manager = subscriptionManager;
             if (settings != null && manager != null)
             {
                 ModifyOrderArgs modifyArgs = args as ModifyOrderArgs;
@@ -248,8 +248,8 @@ namespace App.Encryption
 
         public interfaces.ResponseEventArgs ClosePosition(object sender, interfaces.ParamEventArgs args)
         {
-            SubscriptionManager manager = accessDataCache;
-            ConnectionSettings settings = rdpConnectObject;
+            SubscriptionManager manager = subscriptionManager;
+            ConnectionSettings settings = connectedSettings;
             if (settings != null && manager != null)
             {
                 if (args is ClosePositionByAccountArgs || args is ClosePositionByInstrumentArgs)

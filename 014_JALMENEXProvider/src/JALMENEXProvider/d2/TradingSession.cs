@@ -26,8 +26,8 @@ namespace App.Encryption
             pendingOrders = new Hashtable();
             stopEvent = new ManualResetEvent(true);
             decoderContext = new DecoderContext();
-            rdpServerInterface = new FrameReader(this);
-            accessDataCache = new SubscriptionManager(this);
+            frameReader = new FrameReader(this);
+            subscriptionManager = new SubscriptionManager(this);
         }
 
         #region ISingleStream under the core's names
@@ -81,25 +81,25 @@ namespace App.Encryption
                 stopping = false;
                 PendingState logon = new PendingState();
                 decoderContext.AddPending(StringResources.DecodeLoginKey(), logon);
-                string error = rdpServerInterface.Open(settings.EndPoint, settings.Secure, settings.Timeout);
+                string error = frameReader.Open(settings.EndPoint, settings.Secure, settings.Timeout);
                 DateTime end = DateTime.UtcNow.AddMilliseconds(settings.Timeout);
                 while (error == null && !logon.Wait(CURRENT_DATA_REQUEST_MSEC))
                 {
-                    if (!rdpServerInterface.Connected) error = StringResources.DecodeLostText();
+                    if (!frameReader.Connected) error = StringResources.DecodeLostText();
                     else if (DateTime.UtcNow > end) error = StringResources.DecodeTimeoutText();
                 }
                 decoderContext.TakePending(StringResources.DecodeLoginKey());
                 if (error == null && logon.Code != 0) error = logon.Text;
                 if (error != null)
                 {
-                    rdpServerInterface.Close();
+                    frameReader.Close();
                     connection.FailReason = error;
                     DeliverMessage(new PingMessage(this, error));
                     return false;
                 }
                 settings.SetServerTime(logon.ServerTime);
                 lastReceiveTime = heartbeatSent = DateTime.UtcNow;
-                lock (rdpServerInterface) rdpConnectObject = settings;
+                lock (frameReader) connectedSettings = settings;
                 loggedOn = true;
                 stopEvent.Reset();
                 workerThread = new Thread(Work);
@@ -122,15 +122,15 @@ namespace App.Encryption
         public void Disconnect()
         {
             bool connected;
-            lock (rdpServerInterface)
+            lock (frameReader)
             {
-                connected = rdpConnectObject != null;
-                rdpConnectObject = null;
+                connected = connectedSettings != null;
+                connectedSettings = null;
             }
             stopping = true;
             stopEvent.Set();
-            if (connected && rdpServerInterface.Write(MessageCodes.CodeLogout, "")) OnExchanged(MessageType.Output);
-            rdpServerInterface.Close();
+            if (connected && frameReader.Write(MessageCodes.CodeLogout, "")) OnExchanged(MessageType.Output);
+            frameReader.Close();
             CancelRequests(StringResources.DecodeNotConnectedText());
             if (loggedOn) DeliverMessage(new PingMessage(this, StringResources.DecodeText003()));
         }
@@ -138,9 +138,9 @@ namespace App.Encryption
         // the server reset the session, or the connection is lost: the core reconnects
         private void HandleReset()
         {
-            lock (rdpServerInterface) rdpConnectObject = null;
+            lock (frameReader) connectedSettings = null;
             stopEvent.Set();
-            rdpServerInterface.Close();
+            frameReader.Close();
             CancelRequests(StringResources.DecodeLostText());
             if (loggedOn) DeliverMessage(new PingMessage(this, StringResources.DecodeLostText()));
             loggedOn = false;
@@ -156,7 +156,7 @@ namespace App.Encryption
         {
             while (!stopEvent.WaitOne(CURRENT_DATA_REQUEST_MSEC))
             {
-                ConnectionSettings settings = rdpConnectObject;
+                ConnectionSettings settings = connectedSettings;
                 if (settings == null) return;
                 DateTime now = DateTime.UtcNow;
                 if (dataReceived)
@@ -164,7 +164,7 @@ namespace App.Encryption
                     dataReceived = false;
                     lastReceiveTime = now;
                 }
-                if (!rdpServerInterface.Connected || (now - lastReceiveTime).TotalMilliseconds > settings.Timeout)
+                if (!frameReader.Connected || (now - lastReceiveTime).TotalMilliseconds > settings.Timeout)
                 {
                     HandleReset();
                     return;
@@ -172,7 +172,7 @@ namespace App.Encryption
                 if ((now - heartbeatSent).TotalMilliseconds >= settings.Timeout / 10)
                 {
                     heartbeatSent = now;
-                    if (rdpServerInterface.Write(MessageCodes.CodeHeartbeat, "")) OnExchanged(MessageType.Output);
+                    if (frameReader.Write(MessageCodes.CodeHeartbeat, "")) OnExchanged(MessageType.Output);
                 }
             }
         }
@@ -234,7 +234,7 @@ namespace App.Encryption
             all[0] = command;
             all[1] = requestId;
             Array.Copy(fields, 0, all, 2, fields.Length);
-            bool written = rdpServerInterface.Write(MessageCodes.CodeCode3, FormatCache.Join(all));
+            bool written = frameReader.Write(MessageCodes.CodeCode3, FormatCache.Join(all));
             if (written) OnExchanged(MessageType.Output);
             return written;
         }
@@ -243,11 +243,11 @@ namespace App.Encryption
         internal interfaces.ResponseEventArgs Request(string command, int timeout, params object[] fields)
         {
             int requestId = Interlocked.Increment(ref requestCounter);
-            PendingCall call = new PendingCall(accessDataCache);
+            PendingCall call = new PendingCall(subscriptionManager);
             decoderContext.AddPending(requestId, call);
             try
             {
-                if (rdpConnectObject == null || !Write(command, requestId, fields))
+                if (connectedSettings == null || !Write(command, requestId, fields))
                     return new interfaces.ResponseEventArgs(5, StringResources.DecodeNotConnectedText());
                 return call.Wait(timeout);
             }
@@ -262,7 +262,7 @@ namespace App.Encryption
         {
             int requestId = Interlocked.Increment(ref requestCounter);
             decoderContext.AddResult(requestId, request);
-            if (rdpConnectObject != null && Write(command, requestId, fields)) return true;
+            if (connectedSettings != null && Write(command, requestId, fields)) return true;
             decoderContext.TakeResult(requestId);
             return false;
         }
@@ -274,13 +274,13 @@ namespace App.Encryption
         public void GetHistory(object sender, List<GetHistoryArgs> list)
         {
             foreach (GetHistoryArgs args in list)
-                new HistoryRequestState(args, rdpConnectObject).Start(this);
+                new HistoryRequestState(args, connectedSettings).Start(this);
         }
 
         public interfaces.ResponseEventArgs GetReport(object sender, interfaces.ParamEventArgs args)
         {
             GetReportArgs reportArgs = args as GetReportArgs;
-            ConnectionSettings settings = rdpConnectObject;
+            ConnectionSettings settings = connectedSettings;
             if (settings == null) return new interfaces.ResponseEventArgs(5, StringResources.DecodeNotConnectedText());
             if (reportArgs == null) return new interfaces.ResponseEventArgs(2, StringResources.DecodeText005());
             List<object> fields = new List<object>();
@@ -318,7 +318,7 @@ namespace App.Encryption
             foreach (SubscribeArgs item in args)
                 if (item.Instrument != null && !symbols.Contains(item.Instrument.Name)) symbols.Add(item.Instrument.Name);
             if (symbols.Count == 0) return;
-            SymbolRequest request = new SymbolRequest(symbols[0], Const.VALUE_NO_OPERATION, -1, args[0].Instrument, accessDataCache);
+            SymbolRequest request = new SymbolRequest(symbols[0], Const.VALUE_NO_OPERATION, -1, args[0].Instrument, subscriptionManager);
             request.Command = command;
             request.Set(symbols);
             request.Execute();
@@ -377,7 +377,7 @@ namespace App.Encryption
         private interfaces.ResponseEventArgs SetPositionStops(ConnectionSettings settings, interfaces.ParamEventArgs args)
         {
             ModifyOrderArgs modify = (ModifyOrderArgs)args;
-            BasicRequest request = Subject(accessDataCache, ResourceNames.ResourceText18, modify.Order);
+            BasicRequest request = Subject(subscriptionManager, ResourceNames.ResourceText18, modify.Order);
             request.Set(double.NaN, modify.LimitPrice, modify.StopPrice);
             return request.Execute();
         }
@@ -391,7 +391,7 @@ namespace App.Encryption
         private interfaces.ResponseEventArgs CancelPosition(ConnectionSettings settings, CancelOrderArgs args)
         {
             Position position = (Position)args.OrderList[0];
-            return new ClosePositionRequest(position, position.Amount, settings, accessDataCache).Execute();
+            return new ClosePositionRequest(position, position.Amount, settings, subscriptionManager).Execute();
         }
 
         // the orders one by one: the answer of the first that fails, else of the last
