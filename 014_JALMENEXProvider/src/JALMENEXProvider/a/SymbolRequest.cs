@@ -10,8 +10,8 @@ namespace App.Encryption
     {
         #region public interface
 
-        internal SymbolRequest(string symbol, int providerId, int subjId, Instrument instrument, SubscriptionManager manager)
-            : base(symbol, providerId, subjId, instrument, manager)
+        internal SymbolRequest(string symbol, int operation, int subjId, Instrument instrument, SubscriptionManager manager)
+            : base(symbol, operation, subjId, instrument, manager)
         {
         }
 

@@ -8,8 +8,8 @@ namespace App.Encryption
     {
         #region public interface
 
-        internal BasicRequest(string symbol, int providerId, int subjId, Instrument instrument, SubscriptionManager manager)
-            : base(symbol, providerId, subjId, instrument, manager)
+        internal BasicRequest(string symbol, int operation, int subjId, Instrument instrument, SubscriptionManager manager)
+            : base(symbol, operation, subjId, instrument, manager)
         {
         }
         #endregion

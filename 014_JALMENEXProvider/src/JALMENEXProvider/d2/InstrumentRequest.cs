@@ -22,10 +22,10 @@ namespace App.Encryption
 
         #region public interface
 
-        internal InstrumentRequest(string symbol, int providerId, int subjId, Instrument instrument, SubscriptionManager manager)
+        internal InstrumentRequest(string symbol, int operation, int subjId, Instrument instrument, SubscriptionManager manager)
         {
             this.symbol = symbol;
-            this.providerId = providerId;
+            this.operation = operation;
             this.subjId = subjId;
             this.manager = manager;
             this.instrument = instrument;
@@ -80,7 +80,7 @@ namespace App.Encryption
         // the operation (Const.VALUE_BUY/VALUE_SELL; VALUE_NO_OPERATION if none)
         protected int Operation
         {
-            get { return providerId; }
+            get { return operation; }
         }
 
         // sends the request word and the fields through the manager; keeps the server's answer
@@ -107,7 +107,7 @@ namespace App.Encryption
         private int retryCount;
         private double amount;
         private double limitPrice;
-        private int providerId;
+        private int operation;
         private SubscriptionManager manager;
         private int resultCode;
         private int orderId = -1;

@@ -11,8 +11,8 @@ namespace App.Encryption
 
         #region public interface
 
-        internal OrderRequest(string symbol, int providerId, int subjId, Instrument instrument, SubscriptionManager manager)
-            : base(symbol, providerId, subjId, instrument, manager)
+        internal OrderRequest(string symbol, int operation, int subjId, Instrument instrument, SubscriptionManager manager)
+            : base(symbol, operation, subjId, instrument, manager)
         {
         }
         #endregion

@@ -6,8 +6,8 @@ namespace App.Encryption
     {
         #region public interface
 
-        internal QuoteRequest(string symbol, int providerId, int subjId, Instrument instrument, SubscriptionManager manager)
-            : base(symbol, providerId, subjId, instrument, manager)
+        internal QuoteRequest(string symbol, int operation, int subjId, Instrument instrument, SubscriptionManager manager)
+            : base(symbol, operation, subjId, instrument, manager)
         {
         }
         #endregion

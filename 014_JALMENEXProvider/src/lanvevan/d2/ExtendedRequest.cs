@@ -14,8 +14,8 @@ namespace App.Encryption
 
         #region public interface
 
-        internal ExtendedRequest(string symbol, int providerId, int subjId, Instrument instrument, SubscriptionManager manager)
-            : base(symbol, providerId, subjId, instrument, manager)
+        internal ExtendedRequest(string symbol, int operation, int subjId, Instrument instrument, SubscriptionManager manager)
+            : base(symbol, operation, subjId, instrument, manager)
         {
         }
         #endregion
