@@ -6,8 +6,8 @@ namespace App.Encryption
     {
         #region public interface
 
-        internal ExecutionReport(int providerId)
-            : base(providerId)
+        internal ExecutionReport(int code)
+            : base(code)
         {
         }
         #endregion
