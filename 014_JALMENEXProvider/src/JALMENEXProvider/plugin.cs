@@ -25,9 +25,9 @@ namespace plugin
             get {return (string[])resourcesObject.LocaleList;}
         }
         public string[] GetAvailableStrings( string locale) 
-        {return (string[])resourcesObject.Process(locale);}
+        {return (string[])resourcesObject.GetAvailableStrings(locale);}
         public string GetString( string stringId, string locale, params object[] args) 
-        {return (string)resourcesObject.Process(stringId, locale);}
+        {return (string)resourcesObject.GetString(stringId, locale);}
         public string[] AvailableResources
         {
             get {return (string[])resourcesObject.ResourceKeys;}
@@ -48,7 +48,7 @@ namespace plugin
         }
         public ActionResult DoAction(object sender,  string actionId, EventArgs args)
         {
-            return (ActionResult)resourcesObject.Process(actionId, args);
+            return (ActionResult)resourcesObject.DoAction(actionId, args);
         }
 
         public int Priority
@@ -72,7 +72,7 @@ namespace plugin
 
         public bool Init(interfaces.IDataCacheAccessControl controlPoint, interfaces.IWorkSpace workSpace)
         {
-            return resourcesObject.Process(controlPoint, (controlPoint != null ? controlPoint.Settings : null), workSpace);
+            return resourcesObject.Init(controlPoint, (controlPoint != null ? controlPoint.Settings : null), workSpace);
         }
 
         public Type[] SettingTypes

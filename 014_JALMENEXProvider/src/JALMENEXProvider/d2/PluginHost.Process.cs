@@ -82,12 +82,12 @@ namespace App.Encryption
             }
         }
 
-        internal object Process(string locale)
+        internal object GetAvailableStrings(string locale)
         {
             return new List<string>(Strings.Keys).ToArray();
         }
 
-        internal object Process(string stringId, string locale)
+        internal object GetString(string stringId, string locale)
         {
             string text;
             return stringId != null && Strings.TryGetValue(stringId, out text) ? text : null;
@@ -104,7 +104,7 @@ namespace App.Encryption
             return BoolState.Undefined;
         }
 
-        internal bool Process(interfaces.IDataCacheAccessControl controlPoint, SessionSettings settings, interfaces.IWorkSpace workSpace)
+        internal bool Init(interfaces.IDataCacheAccessControl controlPoint, SessionSettings settings, interfaces.IWorkSpace workSpace)
         {
             this.controlPoint = controlPoint;
             this.settings = settings;
@@ -113,7 +113,7 @@ namespace App.Encryption
             return true;
         }
 
-        internal object Process(string actionId, EventArgs args)
+        internal object DoAction(string actionId, EventArgs args)
         {
             if (actionId == StringResources.DecodeConnectionAction())
             {
