@@ -17,75 +17,75 @@ namespace plugin
         #region  public interface
         public Plugin()
         {
-            resourcesObject = new PluginHost();
+            host = new PluginHost();
         }
 
         public string[] Locales
         {
-            get {return (string[])resourcesObject.LocaleList;}
+            get {return (string[])host.LocaleList;}
         }
         public string[] GetAvailableStrings( string locale) 
-        {return (string[])resourcesObject.GetAvailableStrings(locale);}
+        {return (string[])host.GetAvailableStrings(locale);}
         public string GetString( string stringId, string locale, params object[] args) 
-        {return (string)resourcesObject.GetString(stringId, locale);}
+        {return (string)host.GetString(stringId, locale);}
         public string[] AvailableResources
         {
-            get {return (string[])resourcesObject.ResourceKeys;}
+            get {return (string[])host.ResourceKeys;}
         }
         public object GetResource(string stringId)
         {
-            return resourcesObject.FindResource(stringId);
+            return host.FindResource(stringId);
         }
         public string[] AvailableEnabled
         {
-            get {return (string[])resourcesObject.EnabledKeys;}
+            get {return (string[])host.EnabledKeys;}
         }
         public BoolState GetEnabled(string stringId)
-        {return (BoolState)resourcesObject.FindEnabled(stringId);}
+        {return (BoolState)host.FindEnabled(stringId);}
         public string[] AvailableActions
         {
-            get {return (string[])resourcesObject.ActionKeys;}
+            get {return (string[])host.ActionKeys;}
         }
         public ActionResult DoAction(object sender,  string actionId, EventArgs args)
         {
-            return (ActionResult)resourcesObject.DoAction(actionId, args);
+            return (ActionResult)host.DoAction(actionId, args);
         }
 
         public int Priority
-        {get{return (int)resourcesObject.PriorityValue;}}
+        {get{return (int)host.PriorityValue;}}
 
         public string PluginDescription
-        {get{return (string)resourcesObject.Description;}}
+        {get{return (string)host.Description;}}
 
         public interfaces.IWorkSpace WorkSpace
-        {get{return (interfaces.IWorkSpace)resourcesObject.WorkSpaceObject;}}
+        {get{return (interfaces.IWorkSpace)host.WorkSpaceObject;}}
 
         public SessionSettings Settings
         {
-            get { return (SessionSettings)resourcesObject.SettingsObject; }
+            get { return (SessionSettings)host.SettingsObject; }
         }
 
         public interfaces.IDataCacheAccessControl ControlPoint
         {
-            get { return (interfaces.IDataCacheAccessControl)resourcesObject.ControlPointObject; }
+            get { return (interfaces.IDataCacheAccessControl)host.ControlPointObject; }
         }
 
         public bool Init(interfaces.IDataCacheAccessControl controlPoint, interfaces.IWorkSpace workSpace)
         {
-            return resourcesObject.Init(controlPoint, (controlPoint != null ? controlPoint.Settings : null), workSpace);
+            return host.Init(controlPoint, (controlPoint != null ? controlPoint.Settings : null), workSpace);
         }
 
         public Type[] SettingTypes
         {
-            get { return (Type[])resourcesObject.SettingTypeList; }
+            get { return (Type[])host.SettingTypeList; }
         }
 
         public void Dispose()
         {
-            resourcesObject.Release();
+            host.Release();
         }
         #endregion
 
-        private PluginHost resourcesObject;
+        private PluginHost host;
     }
 }
