@@ -19,7 +19,7 @@ namespace App.Encryption
         }
 
         // the session went offline: the requests still waiting end
-        private void DecodeMessage(string vendorName, Message message)
+        private void OnMessageArrived(string vendorName, Message message)
         {
             PingMessage ping = message as PingMessage;
             if (ping != null && ping.Status == StringResources.DecodeText003()) connection.CancelRequests(ping.Status);

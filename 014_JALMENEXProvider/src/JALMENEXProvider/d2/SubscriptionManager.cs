@@ -13,14 +13,14 @@ namespace App.Encryption
         internal SubscriptionManager(TradingSession session)
         {
             connection= session;
-            connection.MessageArrived += DecodeMessage;
+            connection.MessageArrived += OnMessageArrived;
         }
 
         public void Dispose()
         {
-            DecodeMessage("",
+            OnMessageArrived("",
                 new PingMessage(connection, StringResources.DecodeText003()));
-            if (connection != null) connection.MessageArrived -= DecodeMessage;
+            if (connection != null) connection.MessageArrived -= OnMessageArrived;
         }
         #endregion
 
