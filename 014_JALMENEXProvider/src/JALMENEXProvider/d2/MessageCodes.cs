@@ -11,7 +11,7 @@ namespace App.Encryption
         internal const int CodeCode19 = 19;
         internal const int CodeCode30 = 30;
         internal const int CodeCode20 = 20;
-        internal const int CodeCode3 = 3;
+        internal const int CodeText = 3;
         internal const int CodeCode37 = 37;
         public const int CodeCode32 = 32;
         internal const int CodeCode37B = 33;

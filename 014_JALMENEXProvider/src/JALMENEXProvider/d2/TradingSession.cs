@@ -234,7 +234,7 @@ namespace App.Encryption
             all[0] = command;
             all[1] = requestId;
             Array.Copy(fields, 0, all, 2, fields.Length);
-            bool written = frameReader.Write(MessageCodes.CodeCode3, FormatCache.Join(all));
+            bool written = frameReader.Write(MessageCodes.CodeText, FormatCache.Join(all));
             if (written) OnExchanged(MessageType.Output);
             return written;
         }
