@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using core.messages;
 
 namespace App.Encryption
 {
@@ -12,27 +13,27 @@ namespace App.Encryption
 
         internal DecoderContext()
         {
-            decoders[255] = new CodeDecoder(255, this);
-            decoders[10] = new CodeDecoder(10, this);
-            decoders[15] = new CodeDecoder(15, this);
-            decoders[254] = new CodeDecoder(254, this);
-            decoders[1] = new AuthDecoder(this);
-            decoders[31] = new EventDecoder(this);
-            decoders[2] = new NullDecoder(this);
-            decoders[14] = new StubDecoder(this);
-            decoders[41] = new ExchangeDecoder(this);
-            decoders[27] = new TickDecoder(this);
-            decoders[26] = new ControlDecoder(this);
-            decoders[17] = new NoticeDecoder(this);
-            decoders[18] = new BinaryDecoder(this);
-            decoders[24] = new SizedDecoder(this);
-            decoders[23] = new LogonDecoder(this);
-            decoders[35] = new HistoryDecoder(this);
-            decoders[28] = new ErrorDecoder(this);
-            decoders[3] = new DecoderRegistry(this);
+            decoders[Message.CODE_PING] = new CodeDecoder(Message.CODE_PING, this);
+            decoders[MessageCodes.CodeHeartbeat] = new CodeDecoder(MessageCodes.CodeHeartbeat, this);
+            decoders[Message.CODE_SESSIONEND] = new CodeDecoder(Message.CODE_SESSIONEND, this);
+            decoders[MessageCodes.CodeLogout] = new CodeDecoder(MessageCodes.CodeLogout, this);
+            decoders[Message.CODE_QUOTE] = new AuthDecoder(this);
+            decoders[Message.CODE_INSTRUMENT_TYPE] = new EventDecoder(this);
+            decoders[Message.CODE_INSTRUMENT] = new NullDecoder(this);
+            decoders[Message.CODE_USERSTATUS] = new StubDecoder(this);
+            decoders[Message.CODE_USER_GROUP] = new ExchangeDecoder(this);
+            decoders[Message.CODE_OPENORDER] = new TickDecoder(this);
+            decoders[Message.CODE_REMOVEORDER] = new ControlDecoder(this);
+            decoders[Message.CODE_OPENPOSITION] = new NoticeDecoder(this);
+            decoders[Message.CODE_CLOSEPOSITION] = new BinaryDecoder(this);
+            decoders[Message.CODE_REFUSE_ORDER_EXECUTE] = new SizedDecoder(this);
+            decoders[Message.CODE_REFUSE_ORDER_CREATE] = new LogonDecoder(this);
+            decoders[Message.CODE_REFUSE_ORDER_REMOVE] = new HistoryDecoder(this);
+            decoders[Message.CODE_BALANCE] = new ErrorDecoder(this);
+            decoders[MessageCodes.CodeText] = new DecoderRegistry(this);
             decoders[20] = new FixedLengthDecoder(this);
             decoders[19] = new ExtendedDecoder(this);
-            decoders[44] = new StatusDecoder(this);
+            decoders[Message.CODE_ACCOUNTSTATUS] = new StatusDecoder(this);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace App.Encryption
         {
             string[] f = Fields(messageBuffer);
             if (f == null) return null;
-            ExecutionReport message = new ExecutionReport(35);
+            ExecutionReport message = new ExecutionReport(Message.CODE_REFUSE_ORDER_REMOVE);
             if (f[0] != "") message.OrderId = f[0];
             message.Comment = f[1];
             message.ExecutionText = f[1];

@@ -87,30 +87,30 @@ namespace App.Encryption
                 for (int index = 0; index < messages.Length; index++)
                 {
                     Message current = messages[index];
-                    if (current.Code == 10)
+                    if (current.Code == MessageCodes.CodeHeartbeat)
                     {
                         HandleHeartbeat();
                     }
-                    else if (current.Code == 1)
+                    else if (current.Code == Message.CODE_QUOTE)
                     {
                         HandleQuote(current);
                     }
-                    else if (current.Code == 255)
+                    else if (current.Code == Message.CODE_PING)
                     {
                         if (connectedSettings == null) LogOn();
                     }
-                    else if (current.Code == 301)
+                    else if (current.Code == Message.CODE_XML_MESSAGE)
                     {
                         current = AssignChatSession(current);
                         if (current != null) DeliverMessage(current);
                     }
-                    else if (current.Code == 15)
+                    else if (current.Code == Message.CODE_SESSIONEND)
                     {
                         DeliverMessage(new PingMessage(this, StringResources.DecodeLogoutText()));
                         DeliverMessage(new PingMessage(this, StringResources.DecodeText003()));
                         Disconnect();
                     }
-                    else if (current.Code == 254)
+                    else if (current.Code == MessageCodes.CodeLogout)
                     {
                         HandleReset();
                     }
