@@ -30,7 +30,7 @@ namespace App.Encryption
         protected System.IO.Stream Stream;
         private utils.IBufferedProcessor processor;
         private bool connected;
-        private utils.net.ConnectState con;
+        private utils.net.ConnectState connectState;
         private readonly object syncRcv;
         private int receiveBufferSize;
         private byte[] receiveBuffer;

@@ -26,7 +26,7 @@ namespace App.Encryption
             syncSnd = new object();
             receiveBufferSize = RECEIVE_BUFFER_SIZE;
             sendBuffer = new byte[WriteBufferSize];
-            con = ConnectState.Disconnected;
+            connectState = ConnectState.Disconnected;
         }
 
         // "host:port" (a leading "scheme://" is ignored); null if it is not such an address
@@ -76,7 +76,7 @@ namespace App.Encryption
             {
                 DropSocket();
                 disposed = false;
-                con = ConnectState.Connecting;
+                connectState = ConnectState.Connecting;
                 try
                 {
                     TcpClient tcp = new TcpClient(endPoint.AddressFamily);
@@ -84,7 +84,7 @@ namespace App.Encryption
                     if (!result.AsyncWaitHandle.WaitOne(timeout))
                     {
                         tcp.Close();
-                        con = ConnectState.Disconnected;
+                        connectState = ConnectState.Disconnected;
                         return StringResources.DecodeTimeoutText();
                     }
                     tcp.EndConnect(result);
@@ -105,7 +105,7 @@ namespace App.Encryption
                 }
                 catch (Exception e)
                 {
-                    con = ConnectState.Disconnected;
+                    connectState = ConnectState.Disconnected;
                     return e.Message;
                 }
                 // each connection reads into buffers of its own: a receive thread of a dropped socket may still be ending
@@ -113,7 +113,7 @@ namespace App.Encryption
                 byte[] bytes = receiveBuffer = new byte[receiveBufferSize];
                 Stream opened = Stream;
                 connected = true;
-                con = ConnectState.Connected;
+                connectState = ConnectState.Connected;
                 receiving = true;
                 receiveThread = new Thread(() => Receive(opened, data, bytes));
                 receiveThread.IsBackground = true;
@@ -188,7 +188,7 @@ namespace App.Encryption
             if (Stream == stream)
             {
                 connected = false;
-                con = ConnectState.Disconnected;
+                connectState = ConnectState.Disconnected;
             }
         }
 
@@ -196,7 +196,7 @@ namespace App.Encryption
         {
             receiving = false;
             connected = false;
-            con = ConnectState.Disconnected;
+            connectState = ConnectState.Disconnected;
             Stream stream = Stream;
             TcpClient tcp = client;
             Stream = null;
