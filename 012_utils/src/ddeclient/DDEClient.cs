@@ -23,9 +23,9 @@ namespace utils.dde
 		private uint instanceId;
 		private MessageLoop messageLoop;
 		private DynamicInvoker invoker;
-		private string MakeKey(string a, string b)
+		private string MakeKey(string service, string topic)
 		{
-			return a + Checksums.StringTable.ReadKeySeparator() + b;
+			return service + Checksums.StringTable.ReadKeySeparator() + topic;
 		}
 		public TopicDescriptor Add(string service, string topic)
 		{
@@ -101,18 +101,18 @@ namespace utils.dde
 				}
 			}
 		}
-		private IntPtr OnDdeCallback(uint a, uint b, IntPtr e, IntPtr f, IntPtr h, IntPtr m, uint n, uint o)
+		private IntPtr OnDdeCallback(uint uType, uint uFmt, IntPtr hConv, IntPtr hsz1, IntPtr hsz2, IntPtr hData, uint dwData1, uint dwData2)
 		{
-			switch (a)
+			switch (uType)
 			{
 			case 16400u:
 			{
 				StringBuilder stringBuilder = new StringBuilder(256);
-				i.DdeNative.DdeQueryString(instanceId, h, stringBuilder, (uint)stringBuilder.Capacity, 1004);
-				n = i.DdeNative.DdeGetData(m, null, 0u, 0u);
-				byte[] array = new byte[n];
-				n = i.DdeNative.DdeGetData(m, array, (uint)array.Length, 0u);
-				TopicDescriptor topicDescriptor = (TopicDescriptor)topicsByConversation[e];
+				i.DdeNative.DdeQueryString(instanceId, hsz2, stringBuilder, (uint)stringBuilder.Capacity, 1004);
+				dwData1 = i.DdeNative.DdeGetData(hData, null, 0u, 0u);
+				byte[] array = new byte[dwData1];
+				dwData1 = i.DdeNative.DdeGetData(hData, array, (uint)array.Length, 0u);
+				TopicDescriptor topicDescriptor = (TopicDescriptor)topicsByConversation[hConv];
 				ItemDescriptor itemDescriptor = (topicDescriptor != null) ? topicDescriptor[stringBuilder.ToString()] : null;
 				if (itemDescriptor != null && itemDescriptor.SetDataIfChanged(array))
 				{
@@ -124,45 +124,45 @@ namespace utils.dde
 				return IntPtr.Zero;
 			}
 		}
-		private void DoPokeItems(TopicDescriptor a, Dictionary<string, byte[]> b, uint e)
+		private void DoPokeItems(TopicDescriptor topic, Dictionary<string, byte[]> data, uint format)
 		{
-			foreach (string current in b.Keys)
+			foreach (string current in data.Keys)
 			{
-				DoPokeItem(a, current, b[current], e);
+				DoPokeItem(topic, current, data[current], format);
 			}
 		}
-		private void DoOpenItems(ItemDescriptor[] a)
+		private void DoOpenItems(ItemDescriptor[] itemList)
 		{
-			ItemDescriptor[] array = a;
+			ItemDescriptor[] array = itemList;
 			for (int i = 0; i < array.Length; i++)
 			{
 				ItemDescriptor a2 = array[i];
 				DoOpenItem(a2);
 			}
 		}
-		private void DoCloseItems(ItemDescriptor[] a)
+		private void DoCloseItems(ItemDescriptor[] itemList)
 		{
-			ItemDescriptor[] array = a;
+			ItemDescriptor[] array = itemList;
 			for (int i = 0; i < array.Length; i++)
 			{
 				ItemDescriptor a2 = array[i];
 				DoCloseItem(a2);
 			}
 		}
-		private void DoOpenTopic(TopicDescriptor a)
+		private void DoOpenTopic(TopicDescriptor topic)
 		{
-			string s = a.Service;
-			string s2 = a.Topic;
+			string s = topic.Service;
+			string s2 = topic.Topic;
 			IntPtr intPtr = i.DdeNative.DdeCreateStringHandle(instanceId, s, 1004);
 			IntPtr intPtr2 = i.DdeNative.DdeCreateStringHandle(instanceId, s2, 1004);
 			try
 			{
 				IntPtr intPtr3 = i.DdeNative.DdeConnect(instanceId, intPtr, intPtr2, IntPtr.Zero);
-				a.ConversationHandle = intPtr3;
+				topic.ConversationHandle = intPtr3;
 				if (intPtr3 != IntPtr.Zero)
 				{
-					topicsByConversation[intPtr3] = a;
-					ItemDescriptor[] items = a.Items;
+					topicsByConversation[intPtr3] = topic;
+					ItemDescriptor[] items = topic.Items;
 					if (items != null)
 					{
 						DoOpenItems(items);
@@ -175,18 +175,18 @@ namespace utils.dde
 				i.DdeNative.DdeFreeStringHandle(instanceId, intPtr2);
 			}
 		}
-		private void DoOpenTopics(TopicDescriptor[] a)
+		private void DoOpenTopics(TopicDescriptor[] topicList)
 		{
-			TopicDescriptor[] array = a;
+			TopicDescriptor[] array = topicList;
 			for (int i = 0; i < array.Length; i++)
 			{
 				TopicDescriptor a2 = array[i];
 				DoOpenTopic(a2);
 			}
 		}
-		private void DoCloseTopics(TopicDescriptor[] a)
+		private void DoCloseTopics(TopicDescriptor[] topicList)
 		{
-			TopicDescriptor[] array = a;
+			TopicDescriptor[] array = topicList;
 			for (int i = 0; i < array.Length; i++)
 			{
 				TopicDescriptor a2 = array[i];
@@ -334,15 +334,15 @@ namespace utils.dde
 				messageLoop.Dispose();
 			}
 		}
-		private void InvokeOnLoop(Delegate a, object[] b)
+		private void InvokeOnLoop(Delegate method, object[] args)
 		{
 			if (invoker != null)
 			{
-				invoker.Invoke(a, b);
+				invoker.Invoke(method, args);
 			}
 			else
 			{
-				messageLoop.Invoke(a, b);
+				messageLoop.Invoke(method, args);
 			}
 		}
 		public DDEClient(string name)
