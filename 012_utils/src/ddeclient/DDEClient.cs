@@ -133,28 +133,22 @@ namespace utils.dde
 		}
 		private void DoOpenItems(ItemDescriptor[] itemList)
 		{
-			ItemDescriptor[] array = itemList;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < itemList.Length; i++)
 			{
-				ItemDescriptor a2 = array[i];
-				DoOpenItem(a2);
+				DoOpenItem(itemList[i]);
 			}
 		}
 		private void DoCloseItems(ItemDescriptor[] itemList)
 		{
-			ItemDescriptor[] array = itemList;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < itemList.Length; i++)
 			{
-				ItemDescriptor a2 = array[i];
-				DoCloseItem(a2);
+				DoCloseItem(itemList[i]);
 			}
 		}
 		private void DoOpenTopic(TopicDescriptor topic)
 		{
-			string s = topic.Service;
-			string s2 = topic.Topic;
-			IntPtr intPtr = i.DdeNative.DdeCreateStringHandle(instanceId, s, 1004);
-			IntPtr intPtr2 = i.DdeNative.DdeCreateStringHandle(instanceId, s2, 1004);
+			IntPtr intPtr = i.DdeNative.DdeCreateStringHandle(instanceId, topic.Service, 1004);
+			IntPtr intPtr2 = i.DdeNative.DdeCreateStringHandle(instanceId, topic.Topic, 1004);
 			try
 			{
 				IntPtr intPtr3 = i.DdeNative.DdeConnect(instanceId, intPtr, intPtr2, IntPtr.Zero);
@@ -177,20 +171,16 @@ namespace utils.dde
 		}
 		private void DoOpenTopics(TopicDescriptor[] topicList)
 		{
-			TopicDescriptor[] array = topicList;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < topicList.Length; i++)
 			{
-				TopicDescriptor a2 = array[i];
-				DoOpenTopic(a2);
+				DoOpenTopic(topicList[i]);
 			}
 		}
 		private void DoCloseTopics(TopicDescriptor[] topicList)
 		{
-			TopicDescriptor[] array = topicList;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < topicList.Length; i++)
 			{
-				TopicDescriptor a2 = array[i];
-				DoCloseTopic(a2);
+				DoCloseTopic(topicList[i]);
 			}
 		}
 		public byte[] RequestData(TopicDescriptor topic, string itemId, uint format)
