@@ -147,15 +147,15 @@ namespace utils.dde
 		}
 		private void DoOpenTopic(TopicDescriptor topic)
 		{
-			IntPtr intPtr = i.DdeNative.DdeCreateStringHandle(instanceId, topic.Service, 1004);
-			IntPtr intPtr2 = i.DdeNative.DdeCreateStringHandle(instanceId, topic.Topic, 1004);
+			IntPtr serviceHandle = i.DdeNative.DdeCreateStringHandle(instanceId, topic.Service, 1004);
+			IntPtr topicHandle = i.DdeNative.DdeCreateStringHandle(instanceId, topic.Topic, 1004);
 			try
 			{
-				IntPtr intPtr3 = i.DdeNative.DdeConnect(instanceId, intPtr, intPtr2, IntPtr.Zero);
-				topic.ConversationHandle = intPtr3;
-				if (intPtr3 != IntPtr.Zero)
+				IntPtr conversation = i.DdeNative.DdeConnect(instanceId, serviceHandle, topicHandle, IntPtr.Zero);
+				topic.ConversationHandle = conversation;
+				if (conversation != IntPtr.Zero)
 				{
-					topicsByConversation[intPtr3] = topic;
+					topicsByConversation[conversation] = topic;
 					ItemDescriptor[] items = topic.Items;
 					if (items != null)
 					{
@@ -165,8 +165,8 @@ namespace utils.dde
 			}
 			finally
 			{
-				i.DdeNative.DdeFreeStringHandle(instanceId, intPtr);
-				i.DdeNative.DdeFreeStringHandle(instanceId, intPtr2);
+				i.DdeNative.DdeFreeStringHandle(instanceId, serviceHandle);
+				i.DdeNative.DdeFreeStringHandle(instanceId, topicHandle);
 			}
 		}
 		private void DoOpenTopics(TopicDescriptor[] topicList)
