@@ -192,7 +192,7 @@ namespace utils.excel
 			this.xlWS       = null;
 		}
 
-		private bool GetType()
+		private bool LaunchExcel()
 		{
 			try
 			{
@@ -580,7 +580,7 @@ namespace utils.excel
 		private bool BuildGrid()
 		{
 			if(!GetActiveInstance())
-				if(!GetType())
+				if(!LaunchExcel())
 					return false;
 				else
 				{
