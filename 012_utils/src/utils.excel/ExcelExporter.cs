@@ -346,7 +346,7 @@ namespace utils.excel
 			return true;
 		}
 		
-		private bool SetVisible2(bool val)
+		private bool SetUserControl(bool val)
 		{
 			try
 			{
@@ -586,7 +586,7 @@ namespace utils.excel
 				{
 					if(!SetVisible(true))
 						return false;
-					if(!SetVisible2(true))
+					if(!SetUserControl(true))
 						return false;
 				} // if connection is unavailable, launch new Excel & bind 
 
@@ -620,7 +620,7 @@ namespace utils.excel
 					return false;
 			}
 			SetVisible(true);
-			SetVisible2(true);
+			SetUserControl(true);
 			if(!DDEConnect(FileName, SheetName))
 				return false;
 
