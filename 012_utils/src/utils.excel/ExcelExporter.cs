@@ -417,7 +417,7 @@ namespace utils.excel
 			{
 				object[] p = new object[1];
 				p[0] = System.Convert.ToChar(c1 + 64) + r1.ToString() + StringTable.RNG_SEP() + System.Convert.ToChar(cn + 64) + rn.ToString();
-				object rg = (object)xlWS.GetType().InvokeMember(StringTable.RANGE(), BindingFlags.GetProperty, null, xlWS, p);
+				object rg = xlWS.GetType().InvokeMember(StringTable.RANGE(), BindingFlags.GetProperty, null, xlWS, p);
 				object[] li = new object[1];
 				li[0] = value;
 				// The borders of the fragment
@@ -442,12 +442,12 @@ namespace utils.excel
 			{
 				object[] p    = new object[1];
 				p[0]          = StringTable.B0() + row.ToString();
-				object rw     = (object)xlWS.GetType().InvokeMember(StringTable.RANGE(), BindingFlags.GetProperty, null, xlWS, p);
-				object row1   = (object)rw.GetType().InvokeMember(StringTable.ENTIRE_ROW(), BindingFlags.GetProperty, null, rw, null);
+				object rw     = xlWS.GetType().InvokeMember(StringTable.RANGE(), BindingFlags.GetProperty, null, xlWS, p);
+				object row1   = rw.GetType().InvokeMember(StringTable.ENTIRE_ROW(), BindingFlags.GetProperty, null, rw, null);
 				row1.GetType().InvokeMember(StringTable.AUTO_FIT(), BindingFlags.InvokeMethod,null, row1, null);
 				p[0]          = row.ToString() + StringTable.RNG_SEP() + row.ToString();
-				object rw1     = (object)xlWS.GetType().InvokeMember(StringTable.RANGE(), BindingFlags.GetProperty, null, xlWS, p);
-				object font    = (object)rw1.GetType().InvokeMember(StringTable.FONT(), BindingFlags.GetProperty, null, rw1, null);
+				object rw1     = xlWS.GetType().InvokeMember(StringTable.RANGE(), BindingFlags.GetProperty, null, xlWS, p);
+				object font    = rw1.GetType().InvokeMember(StringTable.FONT(), BindingFlags.GetProperty, null, rw1, null);
 				p[0]          = false;
 				font.GetType().InvokeMember(StringTable.BOLD(), BindingFlags.SetProperty, null, font, p);
 				font.GetType().InvokeMember(StringTable.ITALIC(), BindingFlags.SetProperty, null, font, p);
@@ -455,7 +455,7 @@ namespace utils.excel
 				font.GetType().InvokeMember(StringTable.UNDERLINE(), BindingFlags.SetProperty, null, font, p);
 				p[0]          = 0;
 				font.GetType().InvokeMember(StringTable.COLOR(), BindingFlags.SetProperty, null, font, p);
-				object interior = (object)rw1.GetType().InvokeMember(StringTable.INTERIOR(), BindingFlags.GetProperty, null, rw1, null);
+				object interior = rw1.GetType().InvokeMember(StringTable.INTERIOR(), BindingFlags.GetProperty, null, rw1, null);
 				p[0]          = -4142;
 				interior.GetType().InvokeMember(StringTable.COLOR(), BindingFlags.SetProperty, null, interior, p);
 				p[0]          = -4131;
@@ -486,8 +486,8 @@ namespace utils.excel
 			{
 				object[] p    = new object[1];
 				p[0]          = StringTable.B0() + row.ToString();
-				object rw     = (object)xlWS.GetType().InvokeMember(StringTable.RANGE(), BindingFlags.GetProperty, null, xlWS, p);
-				object row1   = (object)rw.GetType().InvokeMember(StringTable.ENTIRE_ROW(), BindingFlags.GetProperty, null, rw, null);
+				object rw     = xlWS.GetType().InvokeMember(StringTable.RANGE(), BindingFlags.GetProperty, null, xlWS, p);
+				object row1   = rw.GetType().InvokeMember(StringTable.ENTIRE_ROW(), BindingFlags.GetProperty, null, rw, null);
 				row1.GetType().InvokeMember(StringTable.DEL(), BindingFlags.InvokeMethod,null, row1, null);
 			}
 			catch (Exception exc)
@@ -552,18 +552,18 @@ namespace utils.excel
 			{
 				p = new object[1];
 				p[0] = System.Convert.ToChar(c1 + 64) + r1.ToString() + StringTable.RNG_SEP() + System.Convert.ToChar(cn + 64) + rn.ToString();
-				rg= (object)xlWS.GetType().InvokeMember(StringTable.RANGE(), BindingFlags.GetProperty, null, xlWS, p);
+				rg= xlWS.GetType().InvokeMember(StringTable.RANGE(), BindingFlags.GetProperty, null, xlWS, p);
 				p[0] = -4108;//xlCenter;
 				rg.GetType().InvokeMember(StringTable.HORIZONTAL_ALIGN(), BindingFlags.SetProperty, null, rg, p);
 				p[0] = -4107;
 				rg.GetType().InvokeMember(StringTable.VERTICAL_ALIGN(), BindingFlags.SetProperty, null, rg, p);
 				// Цвет
 				p[0] = 55;
-				ir = (object)rg.GetType().InvokeMember(StringTable.INTERIOR(), BindingFlags.GetProperty, null, rg, null);
+				ir = rg.GetType().InvokeMember(StringTable.INTERIOR(), BindingFlags.GetProperty, null, rg, null);
 				ir.GetType().InvokeMember(StringTable.COLOR(), BindingFlags.SetProperty, null, ir, p);
 				p[0] = 1;
 				ir.GetType().InvokeMember(StringTable.COLOR(), BindingFlags.SetProperty, null, ir, p);
-				ib = (object)rg.GetType().InvokeMember(StringTable.FONT(), BindingFlags.GetProperty, null, rg, null);
+				ib = rg.GetType().InvokeMember(StringTable.FONT(), BindingFlags.GetProperty, null, rg, null);
 				p[0] = true;
 				ib.GetType().InvokeMember(StringTable.BOLD(), BindingFlags.SetProperty, null, ib, p);
 				p[0] = 2;
