@@ -81,9 +81,9 @@ namespace utils
 			int btArrIndex = btArr.Length - 1;
 			for(int i = str.Length - 1; i >= 0; i -= 2)
 				if(i == 0)
-					btArr[btArrIndex--] = csHByte('0', str[0]);
+					btArr[btArrIndex--] = HexToByte('0', str[0]);
 				else
-					btArr[btArrIndex--] = csHByte(str[i-1], str[i]);
+					btArr[btArrIndex--] = HexToByte(str[i-1], str[i]);
 
 			return btArr;
 		}
@@ -94,7 +94,7 @@ namespace utils
 		/// <param name="a"> high range. </param>
 		/// <param name="b"> low range. </param>
 		/// <returns> result byte. </returns>
-		private static byte csHByte(char a, char b)
+		private static byte HexToByte(char a, char b)
 		{
 			byte res = 0;
 
