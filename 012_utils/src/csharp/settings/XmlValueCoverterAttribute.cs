@@ -66,7 +66,7 @@ namespace utils.settings {
 		}
 
 		protected string DeserializeString(byte[] buffer, int offset) {
-			int len = (int)buffer[offset++];
+			int len = buffer[offset++];
 			StringBuilder sb = new StringBuilder(len);
 
 			for (int i = 0; i < len; i++) {
@@ -87,7 +87,7 @@ namespace utils.settings {
 
 		protected int ParseHeader(byte[] byteBuffer, int offset, ref string propName, ref int dataOffset, ref int dataLength) {
 			int len = BitConverter.ToInt32(byteBuffer, offset);
-			int nameLen = (int)byteBuffer[offset + 4];
+			int nameLen = byteBuffer[offset + 4];
 			int nameOffset = offset + 5;
 
 			StringBuilder sb = new StringBuilder(nameLen);
