@@ -62,7 +62,7 @@ namespace plugin
 		}
 		public ActionResult DoAction(object sender, string actionId, EventArgs args)
 		{
-			return (ActionResult)host.DoAction(actionId, args);
+			return host.DoAction(actionId, args);
 		}
 		public int Priority
 		{
