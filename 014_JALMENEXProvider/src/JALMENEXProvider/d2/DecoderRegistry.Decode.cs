@@ -13,7 +13,7 @@ namespace App.Encryption
         {
             string text = Text(messageBuffer);
             TextDecoder decoder;
-            if (!requestProcessors.TryGetValue(FormatCache.Split(text)[0][0], out decoder)) return null;
+            if (!textDecoders.TryGetValue(FormatCache.Split(text)[0][0], out decoder)) return null;
             return decoder.DecodeText(text);
         }
     }

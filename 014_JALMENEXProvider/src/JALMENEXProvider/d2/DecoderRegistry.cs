@@ -11,15 +11,15 @@ namespace App.Encryption
         public DecoderRegistry(DecoderContext parentObject)
             : base(parentObject)
         {
-            requestProcessors.Add(StringResources.DecodeLoginKey(), new LoginTextDecoder(parentObject));
-            requestProcessors.Add(StringResources.DecodeSimpleKey(), new SimpleTextDecoder(parentObject));
-            requestProcessors.Add(StringResources.DecodeParserKey(), new TextParser(parentObject));
-            requestProcessors.Add(StringResources.DecodeText063(), new RejectDecoder(parentObject));
-            requestProcessors.Add(StringResources.DecodeReportKey(), new ReportTextDecoder(parentObject));
-            requestProcessors.Add(StringResources.DecodeParsedKey(), new ParsedTextDecoder(parentObject));
+            textDecoders.Add(StringResources.DecodeLoginKey(), new LoginTextDecoder(parentObject));
+            textDecoders.Add(StringResources.DecodeSimpleKey(), new SimpleTextDecoder(parentObject));
+            textDecoders.Add(StringResources.DecodeParserKey(), new TextParser(parentObject));
+            textDecoders.Add(StringResources.DecodeText063(), new RejectDecoder(parentObject));
+            textDecoders.Add(StringResources.DecodeReportKey(), new ReportTextDecoder(parentObject));
+            textDecoders.Add(StringResources.DecodeParsedKey(), new ParsedTextDecoder(parentObject));
         }
         #endregion
 
-        private Dictionary<string, TextDecoder> requestProcessors = new Dictionary<string, TextDecoder>();
+        private Dictionary<string, TextDecoder> textDecoders = new Dictionary<string, TextDecoder>();
     }
 }
