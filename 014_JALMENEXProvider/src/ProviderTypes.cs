@@ -16,7 +16,7 @@ namespace App.Encryption {
     };
 
     internal interface IStringTransform {
-        string Transform ( string p0 );
+        string Transform ( string text );
     }
 
     internal delegate void HistoryHandler ( object history );

@@ -25,9 +25,9 @@ namespace App.Encryption
             if (ping != null && ping.Status == StringResources.DecodeText003()) connection.CancelRequests(ping.Status);
         }
 
-        public string Transform(string p0)
+        public string Transform(string text)
         {
-            return connection.Transform(p0);
+            return connection.Transform(text);
         }
     }
 }

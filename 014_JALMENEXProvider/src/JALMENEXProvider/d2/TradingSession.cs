@@ -217,9 +217,9 @@ namespace App.Encryption
             return current;
         }
 
-        public string Transform(string p0)
+        public string Transform(string text)
         {
-            return FormatCache.Escape(p0);
+            return FormatCache.Escape(text);
         }
 
         internal void CancelRequests(string text)
