@@ -10,14 +10,14 @@ namespace App.Encryption
         private string period;
         private interfaces.ILoadProgressInfo progressInfo;
         private object result;
-        private MessageHandler handler;
-        private HistoryHandler historyHandler;
+        private MessageHandler failedHandler;
+        private HistoryHandler loadedHandler;
 
-        internal LoadRequest(string symbol, string period, int count, MessageHandler handler, HistoryHandler historyHandler, interfaces.ILoadProgressInfo progressInfo)
+        internal LoadRequest(string symbol, string period, int count, MessageHandler failedHandler, HistoryHandler loadedHandler, interfaces.ILoadProgressInfo progressInfo)
         {
             this.symbol = symbol;
-            this.handler = handler;
-            this.historyHandler = historyHandler;
+            this.failedHandler = failedHandler;
+            this.loadedHandler = loadedHandler;
             this.period = period;
             this.count = count;
             this.progressInfo = progressInfo;
@@ -66,14 +66,14 @@ namespace App.Encryption
         internal void Complete()
         {
             done.Set();
-            if (historyHandler != null) historyHandler(result);
+            if (loadedHandler != null) loadedHandler(result);
         }
 
         internal void Fail(string text)
         {
             error = text ?? "";
             done.Set();
-            if (handler != null) handler(error);
+            if (failedHandler != null) failedHandler(error);
         }
 
         internal bool Wait(int timeout)
