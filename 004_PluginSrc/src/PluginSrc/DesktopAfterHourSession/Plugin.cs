@@ -19,7 +19,7 @@ namespace plugin
 
 			internal static string[] ReadLocales(object engine)
 			{
-				return ((PluginEngine) engine).au;
+				return ((PluginEngine) engine).Locales;
 			}
 
 			internal static object CoreForAvailableStrings(object owner)
@@ -29,7 +29,7 @@ namespace plugin
 
 			internal static string[] ReadAvailableStrings(object engine, string locale)
 			{
-				return ((PluginEngine) engine).y(locale);
+				return ((PluginEngine) engine).GetAvailableStrings(locale);
 			}
 
 			internal static object CoreForString(object owner)
@@ -39,7 +39,7 @@ namespace plugin
 
 			internal static string ReadString(object engine, string stringId, string locale)
 			{
-				return ((PluginEngine) engine).y(stringId, locale);
+				return ((PluginEngine) engine).GetString(stringId, locale);
 			}
 
 			internal static object CoreForResources(object owner)
@@ -49,7 +49,7 @@ namespace plugin
 
 			internal static string[] ReadResources(object engine)
 			{
-				return ((PluginEngine) engine).av;
+				return ((PluginEngine) engine).AvailableResources;
 			}
 
 			internal static object CoreForResource(object owner)
@@ -59,7 +59,7 @@ namespace plugin
 
 			internal static object ReadResource(object engine, string stringId)
 			{
-				return ((PluginEngine) engine).bi(stringId);
+				return ((PluginEngine) engine).GetResource(stringId);
 			}
 
 			internal static object CoreForAvailableEnabled(object owner)
@@ -69,7 +69,7 @@ namespace plugin
 
 			internal static string[] ReadAvailableEnabled(object engine)
 			{
-				return ((PluginEngine) engine).aw;
+				return ((PluginEngine) engine).AvailableEnabled;
 			}
 
 			internal static object CoreForEnabled(object owner)
@@ -79,7 +79,7 @@ namespace plugin
 
 			internal static utils.resources.BoolState ReadEnabled(object engine, string stringId)
 			{
-				return ((PluginEngine) engine).bj(stringId);
+				return ((PluginEngine) engine).GetEnabled(stringId);
 			}
 
 			internal static object CoreForActions(object owner)
@@ -89,7 +89,7 @@ namespace plugin
 
 			internal static string[] ReadActions(object engine)
 			{
-				return ((PluginEngine) engine).bd;
+				return ((PluginEngine) engine).AvailableActions;
 			}
 
 			internal static object CoreForAction(object owner)
@@ -99,7 +99,7 @@ namespace plugin
 
 			internal static object RunAction(object engine, string actionId, object args)
 			{
-				return ((PluginEngine) engine).y(actionId, (System.EventArgs) args);
+				return ((PluginEngine) engine).DoAction(actionId, (System.EventArgs) args);
 			}
 
 			internal static object CoreForPriority(object owner)
@@ -109,7 +109,7 @@ namespace plugin
 
 			internal static int ReadPriority(object engine)
 			{
-				return ((PluginEngine) engine).ax;
+				return ((PluginEngine) engine).Priority;
 			}
 
 			internal static object CoreForDescription(object owner)
@@ -119,7 +119,7 @@ namespace plugin
 
 			internal static string ReadDescription(object engine)
 			{
-				return ((PluginEngine) engine).ay;
+				return ((PluginEngine) engine).PluginDescription;
 			}
 
 			internal static object CoreForWorkSpace(object owner)
@@ -129,7 +129,7 @@ namespace plugin
 
 			internal static object ReadWorkSpace(object engine)
 			{
-				return ((PluginEngine) engine).az;
+				return ((PluginEngine) engine).WorkSpace;
 			}
 
 			internal static object CoreForSettings(object owner)
@@ -139,7 +139,7 @@ namespace plugin
 
 			internal static object ReadSettings(object engine)
 			{
-				return ((PluginEngine) engine).ba;
+				return ((PluginEngine) engine).Settings;
 			}
 
 			internal static object CoreForControlPoint(object owner)
@@ -149,7 +149,7 @@ namespace plugin
 
 			internal static object ReadControlPoint(object engine)
 			{
-				return ((PluginEngine) engine).bb;
+				return ((PluginEngine) engine).ControlPoint;
 			}
 
 			internal static object CoreForInit(object owner)
@@ -159,7 +159,7 @@ namespace plugin
 
 			internal static bool RunInit(object engine, object controlPoint, object workSpace)
 			{
-				return ((PluginEngine) engine).y((interfaces.IDataCacheAccessControl) controlPoint, (interfaces.IWorkSpace) workSpace);
+				return ((PluginEngine) engine).Init((interfaces.IDataCacheAccessControl) controlPoint, (interfaces.IWorkSpace) workSpace);
 			}
 
 			internal static object CoreForSettingTypes(object owner)
@@ -169,7 +169,7 @@ namespace plugin
 
 			internal static Type[] ReadSettingTypes(object engine)
 			{
-				return ((PluginEngine) engine).bc;
+				return ((PluginEngine) engine).SettingTypes;
 			}
 
 			internal static object CoreForDispose(object owner)
@@ -179,7 +179,7 @@ namespace plugin
 
 			internal static void RunDispose(object engine)
 			{
-				((PluginEngine) engine).bh();
+				((PluginEngine) engine).Dispose();
 			}
 
 			internal static string[] GetLocales(object owner)

@@ -19,17 +19,17 @@ namespace Engine
 
 		#region Plug-in members
 
-		internal string[] au
+		internal string[] Locales
 		{
 			get { return new string[] { "en" }; }
 		}
 
-		internal string[] y(string locale)
+		internal string[] GetAvailableStrings(string locale)
 		{
 			return new string[] { (string) EncryptedStrings.Text0(), (string) EncryptedStrings.Text152(), (string) EncryptedStrings.Text36() };
 		}
 
-		internal string y(string stringId, string locale)
+		internal string GetString(string stringId, string locale)
 		{
 			if (stringId == (string) EncryptedStrings.Text0())
 			{
@@ -49,22 +49,22 @@ namespace Engine
 			return null;
 		}
 
-		internal string[] av
+		internal string[] AvailableResources
 		{
 			get { return new string[0]; }
 		}
 
-		internal object bi(string stringId)
+		internal object GetResource(string stringId)
 		{
 			return null;
 		}
 
-		internal string[] aw
+		internal string[] AvailableEnabled
 		{
 			get { return new string[] { (string) EncryptedStrings.Text0(), (string) EncryptedStrings.Text152() }; }
 		}
 
-		internal BoolState bj(string stringId)
+		internal BoolState GetEnabled(string stringId)
 		{
 			if (stringId == (string) EncryptedStrings.Text0())
 			{
@@ -79,12 +79,12 @@ namespace Engine
 			return BoolState.Undefined;
 		}
 
-		internal string[] bd
+		internal string[] AvailableActions
 		{
 			get { return Accessors.GetKeys1(this); }
 		}
 
-		internal object y(string actionId, EventArgs args)
+		internal object DoAction(string actionId, EventArgs args)
 		{
 			string[] actions = Accessors.GetKeys2(this);
 			if (actionId == actions[0])
@@ -110,37 +110,37 @@ namespace Engine
 			return ActionResult.Unprocessed;
 		}
 
-		internal int ax
+		internal int Priority
 		{
 			get { return 0; }
 		}
 
-		internal string ay
+		internal string PluginDescription
 		{
 			get { return (string) EncryptedStrings.Text190(); }
 		}
 
-		internal object az
+		internal object WorkSpace
 		{
 			get { return Accessors.GetWorkSpace1(this); }
 		}
 
-		internal object ba
+		internal object Settings
 		{
 			get { return Accessors.GetSettings(this); }
 		}
 
-		internal object bb
+		internal object ControlPoint
 		{
 			get { return Accessors.GetControlPoint1(this); }
 		}
 
-		internal Type[] bc
+		internal Type[] SettingTypes
 		{
 			get { return new Type[0]; }
 		}
 
-		internal bool y(interfaces.IDataCacheAccessControl controlPoint, interfaces.IWorkSpace workSpace)
+		internal bool Init(interfaces.IDataCacheAccessControl controlPoint, interfaces.IWorkSpace workSpace)
 		{
 			this.controlPoint = controlPoint;
 			this.settings = controlPoint.Settings;
@@ -150,13 +150,13 @@ namespace Engine
 			if (form != null)
 			{
 				// the program saves its settings once the main window has closed, before it disposes the plug-ins
-				form.FormClosed += delegate { bh(); };
+				form.FormClosed += delegate { Dispose(); };
 			}
 
 			return true;
 		}
 
-		internal void bh()
+		internal void Dispose()
 		{
 			if (savedValues != null)
 			{
@@ -229,7 +229,7 @@ namespace Engine
 			string text = savedValues != null
 				? String.Format(ResourceConverter.GetString((string) EncryptedStrings.Text226()), started)
 				: ResourceConverter.GetString("Not running");
-			workSpace.ShowMessage(text, ResourceConverter.GetString(ay), MessageBoxIcon.Information);
+			workSpace.ShowMessage(text, ResourceConverter.GetString(PluginDescription), MessageBoxIcon.Information);
 			return new ActionResult(true);
 		}
 
