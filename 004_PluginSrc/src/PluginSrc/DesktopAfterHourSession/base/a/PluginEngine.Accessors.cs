@@ -177,22 +177,22 @@ namespace Engine
 
 			internal static object RaiseFirst(object engine, object args)
 			{
-				return ((PluginEngine)engine).y((System.EventArgs)args);
+				return ((PluginEngine)engine).StartSession((System.EventArgs)args);
 			}
 
 			internal static object RaiseThird(object engine, object args)
 			{
-				return ((PluginEngine)engine).aa((System.EventArgs)args);
+				return ((PluginEngine)engine).ShowStatus((System.EventArgs)args);
 			}
 
 			internal static object RaiseSecond(object engine, object args)
 			{
-				return ((PluginEngine)engine).z((System.EventArgs)args);
+				return ((PluginEngine)engine).EndSession((System.EventArgs)args);
 			}
 
 			internal static object RaiseFourth(object engine, object args)
 			{
-				return ((PluginEngine)engine).ab((System.EventArgs)args);
+				return ((PluginEngine)engine).AddMenuItems((System.EventArgs)args);
 			}
 			#endregion
 		}

@@ -10,7 +10,7 @@ namespace Engine
 	/// The after-hour session: while it runs the terminal asks to confirm every new order, order change and
 	/// position opening (three terminal settings, each switched by its settings converter, see FirstResource,
 	/// SecondResource, ThirdResource); ending it gives the settings back the values the user had.
-	/// Actions: start (y), end (z), status (aa) and the menu items (ab).
+	/// Actions: start (StartSession), end (EndSession), status (ShowStatus) and the menu items (AddMenuItems).
 	/// </summary>
 	partial class PluginEngine
 	{
@@ -160,7 +160,7 @@ namespace Engine
 		{
 			if (savedValues != null)
 			{
-				z(EventArgs.Empty);
+				EndSession(EventArgs.Empty);
 			}
 		}
 
@@ -180,7 +180,7 @@ namespace Engine
 		/// <summary>
 		/// Starts the session: keeps the user's values of the three settings and gives them their after-hour values.
 		/// </summary>
-		internal object y(EventArgs args)
+		internal object StartSession(EventArgs args)
 		{
 			if (savedValues == null)
 			{
@@ -204,7 +204,7 @@ namespace Engine
 		/// <summary>
 		/// Ends the session: the three settings get back the values the user had.
 		/// </summary>
-		internal object z(EventArgs args)
+		internal object EndSession(EventArgs args)
 		{
 			if (savedValues != null)
 			{
@@ -224,7 +224,7 @@ namespace Engine
 		/// <summary>
 		/// Tells whether the session runs, and since when (server time).
 		/// </summary>
-		internal object aa(EventArgs args)
+		internal object ShowStatus(EventArgs args)
 		{
 			string text = savedValues != null
 				? String.Format(ResourceConverter.GetString((string) EncryptedStrings.Text226()), started)
@@ -236,7 +236,7 @@ namespace Engine
 		/// <summary>
 		/// Puts the session's commands in the main menu.
 		/// </summary>
-		internal object ab(EventArgs args)
+		internal object AddMenuItems(EventArgs args)
 		{
 			AskMenuArgs menuArgs = args as AskMenuArgs;
 			if (menuArgs != null && menuArgs.MenuGroup == interfaces.MenuGroup.MainMenu)
