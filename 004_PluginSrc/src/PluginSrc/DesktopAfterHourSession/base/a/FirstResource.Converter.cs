@@ -4,8 +4,8 @@ using System.Text;
 namespace Engine
 {
 	/// <summary>
-	/// The first settings converter of the after-hour session: the terminal setting it switches (be, "ConfirmOrderCreate")
-	/// and the value that setting takes while the session runs, converted by the setting's own type converter (ae).
+	/// The first settings converter of the after-hour session: the terminal setting it switches (PropertyName, "ConfirmOrderCreate")
+	/// and the value that setting takes while the session runs, converted by the setting's own type converter (SessionValue).
 	/// </summary>
 	partial class FirstResource
 	{
@@ -14,9 +14,9 @@ namespace Engine
 			bytes = Encoding.UTF8.GetBytes(bool.TrueString);
 		}
 
-		internal static readonly string be = (string) EncryptedStrings.Text80();
+		internal static readonly string PropertyName = (string) EncryptedStrings.Text80();
 
-		internal static object ae(TypeConverter converter)
+		internal static object SessionValue(TypeConverter converter)
 		{
 			if (instance == null)
 			{

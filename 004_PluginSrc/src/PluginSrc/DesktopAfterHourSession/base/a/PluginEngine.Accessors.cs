@@ -52,7 +52,7 @@ namespace Engine
 
 			internal static string ThirdText1()
 			{
-				return ThirdResource.bg;
+				return ThirdResource.PropertyName;
 			}
 
 			internal static object GetOwner2(object engine)
@@ -62,12 +62,12 @@ namespace Engine
 
 			internal static string ThirdText2()
 			{
-				return ThirdResource.bg;
+				return ThirdResource.PropertyName;
 			}
 
 			internal static string SecondText1()
 			{
-				return SecondResource.bf;
+				return SecondResource.PropertyName;
 			}
 
 			internal static object GetOwner3(object engine)
@@ -77,12 +77,12 @@ namespace Engine
 
 			internal static string SecondText2()
 			{
-				return SecondResource.bf;
+				return SecondResource.PropertyName;
 			}
 
 			internal static string FirstText1()
 			{
-				return FirstResource.be;
+				return FirstResource.PropertyName;
 			}
 
 			internal static object GetOwner4(object engine)
@@ -92,37 +92,37 @@ namespace Engine
 
 			internal static string FirstText2()
 			{
-				return FirstResource.be;
+				return FirstResource.PropertyName;
 			}
 
 			internal static string ThirdText3()
 			{
-				return ThirdResource.bg;
+				return ThirdResource.PropertyName;
 			}
 
 			internal static string SecondText3()
 			{
-				return SecondResource.bf;
+				return SecondResource.PropertyName;
 			}
 
 			internal static string FirstText3()
 			{
-				return FirstResource.be;
+				return FirstResource.PropertyName;
 			}
 
 			internal static object ConvertThird1(object converter)
 			{
-				return ThirdResource.al((System.ComponentModel.TypeConverter)converter);
+				return ThirdResource.SessionValue((System.ComponentModel.TypeConverter)converter);
 			}
 
 			internal static object ConvertSecond1(object converter)
 			{
-				return SecondResource.ai((System.ComponentModel.TypeConverter)converter);
+				return SecondResource.SessionValue((System.ComponentModel.TypeConverter)converter);
 			}
 
 			internal static object ConvertFirst1(object converter)
 			{
-				return FirstResource.ae((System.ComponentModel.TypeConverter)converter);
+				return FirstResource.SessionValue((System.ComponentModel.TypeConverter)converter);
 			}
 
 			internal static object GetOwner5(object engine)
@@ -132,7 +132,7 @@ namespace Engine
 
 			internal static string ThirdText4()
 			{
-				return ThirdResource.bg;
+				return ThirdResource.PropertyName;
 			}
 
 			internal static object GetWorkSpace2(object engine)
@@ -142,12 +142,12 @@ namespace Engine
 
 			internal static object ConvertThird2(object converter)
 			{
-				return ThirdResource.al((System.ComponentModel.TypeConverter)converter);
+				return ThirdResource.SessionValue((System.ComponentModel.TypeConverter)converter);
 			}
 
 			internal static string SecondText4()
 			{
-				return SecondResource.bf;
+				return SecondResource.PropertyName;
 			}
 
 			internal static object GetWorkSpace3(object engine)
@@ -157,12 +157,12 @@ namespace Engine
 
 			internal static object ConvertSecond2(object converter)
 			{
-				return SecondResource.ai((System.ComponentModel.TypeConverter)converter);
+				return SecondResource.SessionValue((System.ComponentModel.TypeConverter)converter);
 			}
 
 			internal static string FirstText4()
 			{
-				return FirstResource.be;
+				return FirstResource.PropertyName;
 			}
 
 			internal static object GetWorkSpace4(object engine)
@@ -172,7 +172,7 @@ namespace Engine
 
 			internal static object ConvertFirst2(object converter)
 			{
-				return FirstResource.ae((System.ComponentModel.TypeConverter)converter);
+				return FirstResource.SessionValue((System.ComponentModel.TypeConverter)converter);
 			}
 
 			internal static object RaiseFirst(object engine, object args)

@@ -4,8 +4,8 @@ using System.Text;
 namespace Engine
 {
 	/// <summary>
-	/// The second settings converter of the after-hour session: the terminal setting it switches (bf, "ConfirmOrderChange")
-	/// and the value that setting takes while the session runs, converted by the setting's own type converter (ai).
+	/// The second settings converter of the after-hour session: the terminal setting it switches (PropertyName, "ConfirmOrderChange")
+	/// and the value that setting takes while the session runs, converted by the setting's own type converter (SessionValue).
 	/// </summary>
 	partial class SecondResource
 	{
@@ -14,9 +14,9 @@ namespace Engine
 			bytes = Encoding.UTF8.GetBytes(bool.TrueString);
 		}
 
-		internal static readonly string bf = (string) EncryptedStrings.Text116();
+		internal static readonly string PropertyName = (string) EncryptedStrings.Text116();
 
-		internal static object ai(TypeConverter converter)
+		internal static object SessionValue(TypeConverter converter)
 		{
 			if (instance == null)
 			{

@@ -4,8 +4,8 @@ using System.Text;
 namespace Engine
 {
 	/// <summary>
-	/// The third settings converter of the after-hour session: the terminal setting it switches (bg, "ConfirmOpenPosition")
-	/// and the value that setting takes while the session runs, converted by the setting's own type converter (al).
+	/// The third settings converter of the after-hour session: the terminal setting it switches (PropertyName, "ConfirmOpenPosition")
+	/// and the value that setting takes while the session runs, converted by the setting's own type converter (SessionValue).
 	/// </summary>
 	partial class ThirdResource
 	{
@@ -14,9 +14,9 @@ namespace Engine
 			bytes = Encoding.UTF8.GetBytes(bool.TrueString);
 		}
 
-		internal static readonly string bg = (string) EncryptedStrings.Text260();
+		internal static readonly string PropertyName = (string) EncryptedStrings.Text260();
 
-		internal static object al(TypeConverter converter)
+		internal static object SessionValue(TypeConverter converter)
 		{
 			if (instance == null)
 			{
