@@ -273,54 +273,54 @@ namespace plugin
 
 		public string[] GetAvailableStrings(string locale)
 		{
-			return Accessors.GetAvailableStrings((object) this, locale);
+			return Accessors.GetAvailableStrings(this, locale);
 		}
 
 		public string GetString(string stringId, string locale, params object[] args)
 		{
-			return Accessors.GetString((object) this, stringId, locale, args);
+			return Accessors.GetString(this, stringId, locale, args);
 		}
 
 		public object GetResource(string stringId)
 		{
-			return Accessors.GetResource((object) this, stringId);
+			return Accessors.GetResource(this, stringId);
 		}
 
 		public utils.resources.BoolState GetEnabled(string stringId)
 		{
-			return Accessors.GetEnabled((object) this, stringId);
+			return Accessors.GetEnabled(this, stringId);
 		}
 
 		public utils.resources.ActionResult DoAction(object sender, string actionId, System.EventArgs args)
 		{
 
-			return (utils.resources.ActionResult) Accessors.DoAction((object) this, sender, actionId, (object) args);
+			return (utils.resources.ActionResult) Accessors.DoAction(this, sender, actionId, args);
 
 		}
 
-		public Plugin() { engine = new PluginEngine((object) this); }
-		public string[] Locales { get { return Accessors.GetLocales((object) this); } }
-		public string[] AvailableActions { get { return Accessors.GetAvailableActions((object) this); } }
-		public string PluginDescription { get { return Accessors.GetPluginDescription((object) this); } }
-		public core.SessionSettings Settings { get { return (core.SessionSettings) Accessors.GetSettings((object) this); } }
-		public Type[] SettingTypes { get { return Accessors.GetSettingTypes((object) this); } }
-		public string[] AvailableResources { get { return Accessors.GetAvailableResources((object) this); } }
+		public Plugin() { engine = new PluginEngine(this); }
+		public string[] Locales { get { return Accessors.GetLocales(this); } }
+		public string[] AvailableActions { get { return Accessors.GetAvailableActions(this); } }
+		public string PluginDescription { get { return Accessors.GetPluginDescription(this); } }
+		public core.SessionSettings Settings { get { return (core.SessionSettings) Accessors.GetSettings(this); } }
+		public Type[] SettingTypes { get { return Accessors.GetSettingTypes(this); } }
+		public string[] AvailableResources { get { return Accessors.GetAvailableResources(this); } }
 
-		public int Priority { get { return Accessors.GetPriority((object) this); } }
+		public int Priority { get { return Accessors.GetPriority(this); } }
 
-		public interfaces.IWorkSpace WorkSpace { get { return (interfaces.IWorkSpace) Accessors.GetWorkSpace((object) this); } }
+		public interfaces.IWorkSpace WorkSpace { get { return (interfaces.IWorkSpace) Accessors.GetWorkSpace(this); } }
 
-		public interfaces.IDataCacheAccessControl ControlPoint { get { return (interfaces.IDataCacheAccessControl) Accessors.GetControlPoint((object) this); } }
+		public interfaces.IDataCacheAccessControl ControlPoint { get { return (interfaces.IDataCacheAccessControl) Accessors.GetControlPoint(this); } }
 
-		public string[] AvailableEnabled { get { return Accessors.GetAvailableEnabled((object) this); } }
+		public string[] AvailableEnabled { get { return Accessors.GetAvailableEnabled(this); } }
 
 		public bool Init(interfaces.IDataCacheAccessControl controlPoint, interfaces.IWorkSpace workSpace)
 		{
 
-			return Accessors.Init((object) this, (object) controlPoint, (object) workSpace);
+			return Accessors.Init(this, controlPoint, workSpace);
 		}
 
-		public void Dispose() { Accessors.Dispose((object) this); }
+		public void Dispose() { Accessors.Dispose(this); }
 
 		private PluginEngine engine;
 	}
