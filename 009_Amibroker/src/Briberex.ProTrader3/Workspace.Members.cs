@@ -31,7 +31,7 @@ namespace App.Shell
 
 		#region Private methods
 
-		private void j(string message, string caption, MessageBoxIcon icon)
+		private void ShowMessageBox(string message, string caption, MessageBoxIcon icon)
 		{
 			MessageBox.Show(message, caption, MessageBoxButtons.OK, icon);
 		}

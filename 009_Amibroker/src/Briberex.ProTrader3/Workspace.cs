@@ -123,7 +123,7 @@ namespace App.Shell
 		/// <param name="icon">Иконка формы сообщения.</param>
 		public void ShowMessage(string message, string caption, MessageBoxIcon icon)
 		{
-			dynamicInvoker.Invoke(new ShowMessageHandler(this.j), new object[] { message, caption, icon });
+			dynamicInvoker.Invoke(new ShowMessageHandler(this.ShowMessageBox), new object[] { message, caption, icon });
 		}
 
 		/// <summary>
