@@ -14,7 +14,7 @@ namespace App.Converters
 				SettingsBase actionObject = (SettingsBase)Wrapper.GetObject(context.Instance);
 				if (actionObject.ActionOwner != null)
 				{
-					List<string> lst = ObjectNameHelper.GetProviderStateNames(actionObject.ActionOwner);
+					List<string> lst = ObjectNameHelper.GetSoundFiles(actionObject.ActionOwner);
 					if (lst != null)
 					{
 						lst.Sort();

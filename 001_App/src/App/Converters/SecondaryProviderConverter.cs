@@ -14,7 +14,7 @@ namespace App.Converters
 				SettingsBase actionObject = (SettingsBase)Wrapper.GetObject(context.Instance);
 				if (actionObject.ActionOwner != null)
 				{
-					List<string> lst = ObjectNameHelper.GetSecondaryProviderNames(actionObject.ActionOwner);
+					List<string> lst = ObjectNameHelper.GetOrderNumbers(actionObject.ActionOwner);
 					if (lst != null)
 					{
 						lst.Sort();

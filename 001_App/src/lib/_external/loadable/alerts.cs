@@ -364,7 +364,7 @@ namespace App.Converters
 		/// <summary>
 		/// The account numbers of the owner's connections.
 		/// </summary>
-		internal static List<string> GetProviderNames(IBaseDataCacheSource owner)
+		internal static List<string> GetAccountNumbers(IBaseDataCacheSource owner)
 		{
 			List<string> names = new List<string>();
 			foreach(BaseDataCache cache in owner.GetDataCaches())
@@ -383,7 +383,7 @@ namespace App.Converters
 		/// <summary>
 		/// The instrument names of the owner's connections.
 		/// </summary>
-		internal static List<string> GetProviderListNames(IBaseDataCacheSource owner)
+		internal static List<string> GetInstrumentNames(IBaseDataCacheSource owner)
 		{
 			List<string> names = new List<string>();
 			foreach(BaseDataCache cache in owner.GetDataCaches())
@@ -402,7 +402,7 @@ namespace App.Converters
 		/// <summary>
 		/// The numbers of the orders open on the owner's connections (an order can be bound to one of them).
 		/// </summary>
-		internal static List<string> GetSecondaryProviderNames(IBaseDataCacheSource owner)
+		internal static List<string> GetOrderNumbers(IBaseDataCacheSource owner)
 		{
 			List<string> names = new List<string>();
 			foreach(BaseDataCache cache in owner.GetDataCaches())
@@ -421,7 +421,7 @@ namespace App.Converters
 		/// <summary>
 		/// The sound files of the program's sounds folder.
 		/// </summary>
-		internal static List<string> GetProviderStateNames(IBaseDataCacheSource owner)
+		internal static List<string> GetSoundFiles(IBaseDataCacheSource owner)
 		{
 			List<string> names = new List<string>();
 			string folder = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.TextAt1056Len12());
