@@ -12,7 +12,7 @@ namespace App.Converters
 	[SettingsAttribute("aaps", typeof(NamedSettings))]
 	class NamedSettings : SettingsBase
 	{
-		private string statusString;
+		private string soundFile;
 
 		public NamedSettings(IBaseDataCacheSource actionOwner)
 			: base(actionOwner)
@@ -25,7 +25,7 @@ namespace App.Converters
 		{
 			NamedSettings soundObj = new NamedSettings();
 			soundObj.ActionOwner = ActionOwner;
-			soundObj.statusString = this.statusString;
+			soundObj.soundFile = this.soundFile;
 			return soundObj;
 		}
 
@@ -39,19 +39,19 @@ namespace App.Converters
 		[XmlValueCoverter("aaps_1", typeof(string), 1)]
 		public string getSoundFile()
 		{
-			return statusString;
+			return soundFile;
 		}
 		[XmlValueCoverter("aaps_1", typeof(string), 2)]
 		public void setSoundFile(string value)
 		{
-			statusString = value;
+			soundFile = value;
 		}
 
 		internal override void Execute(IWorkSpace workSpace, IDataCacheAccessControl controlPoint, Instrument instrument, string message)
 		{
-			if (!string.IsNullOrEmpty(statusString))
+			if (!string.IsNullOrEmpty(soundFile))
 			{
-				Utils.PlaySound(statusString);
+				Utils.PlaySound(soundFile);
 			}
 		}
 

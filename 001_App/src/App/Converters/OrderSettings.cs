@@ -13,7 +13,7 @@ namespace App.Converters
 	[ClassConverterAttribute("aacp", typeof(OrderSettings))]
 	class OrderSettings : SettingsBase
 	{
-		private string statusString = "";
+		private string account = "";
 
 		public OrderSettings(IBaseDataCacheSource actionOwner)
 			: base(actionOwner)
@@ -25,7 +25,7 @@ namespace App.Converters
 		{
 			OrderSettings posObj = new OrderSettings();
 			posObj.ActionOwner = ActionOwner;
-			posObj.statusString = statusString;
+			posObj.account = account;
 			return posObj;
 		}
 
@@ -39,12 +39,12 @@ namespace App.Converters
 		[XmlValueCoverter("aacp_1", typeof(string), 1)]
 		public string getAccount()
 		{
-			return statusString;
+			return account;
 		}
 		[XmlValueCoverter("aacp_1", typeof(string), 2)]
 		public void setAccount(string value)
 		{
-			statusString = value;
+			account = value;
 		}
 
 		/// <summary>
@@ -55,7 +55,7 @@ namespace App.Converters
 			List<Position> positions = new List<Position>();
 			foreach (Position position in instrument.PositionList)
 			{
-				if (string.IsNullOrEmpty(statusString) || (position.Account != null && position.Account.AcctNumber == statusString))
+				if (string.IsNullOrEmpty(account) || (position.Account != null && position.Account.AcctNumber == account))
 				{
 					positions.Add(position);
 				}

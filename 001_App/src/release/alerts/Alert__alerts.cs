@@ -201,13 +201,13 @@ namespace App.Converters{
 	[SettingsAttribute("aapmo", typeof(IndicatorSettings))] //$NON-NLS-1$
 	[ClassConverter("aapmo", typeof(IndicatorSettings))] //$NON-NLS-1$
 	internal class IndicatorSettings : SettingsBase{
-	    private int duration = 10000;
-		private string timeFrame;
-		private double ask;
+	    private int side = 10000;
+		private string instrumentName;
+		private double amount;
 		private string account;
-		private double bid;
-		private bool bidAvailable;
-		private double last;
+		private double stopLoss;
+		private bool trailingStop;
+		private double takeProfit;
 
 		public IndicatorSettings() : base(null){
 		}
@@ -215,13 +215,13 @@ namespace App.Converters{
 		public override object Clone(){
 			IndicatorSettings s = new IndicatorSettings();
 			s.ActionOwner = ActionOwner;
-			s.timeFrame = timeFrame;
-			s.ask = ask;
+			s.instrumentName = instrumentName;
+			s.amount = amount;
 			s.account = account;
-			s.duration = duration;
-			s.bid = bid;
-			s.last = last;
-			s.bidAvailable = bidAvailable;
+			s.side = side;
+			s.stopLoss = stopLoss;
+			s.takeProfit = takeProfit;
+			s.trailingStop = trailingStop;
 			return s;
 		}
 
@@ -233,32 +233,32 @@ namespace App.Converters{
 		[TypeConverterWrapper(typeof(VariantKeyConverter))]
 		[XmlValueCoverter("aapmo_1", typeof(int), 1)]
 		public int getSide(){
-			return duration;
+			return side;
 		}
 		[XmlValueCoverter("aapmo_1", typeof(int), 2)]
 		public void setSide(int value){
-			duration = value;
+			side = value;
 		}
 
 		[LocalizedDisplayName(2, "aapmo_2")]
 		[XmlValueCoverter("aapmo_2", typeof(double), 1)]
 		public double getAmount(){
-			return ask;
+			return amount;
 		}
 		[XmlValueCoverter("aapmo_2", typeof(double), 2)]
 		public void setAmount(double value){
-			ask = value;
+			amount = value;
 		}
 
 		[LocalizedDisplayName(3, "aapmo_3")]
 		[TypeConverterWrapper(typeof(ProviderListConverter))]
 		[XmlValueCoverter("aapmo_3", typeof(string), 1)]
 		public string getInstrument(){
-			return timeFrame;
+			return instrumentName;
 		}
 		[XmlValueCoverter("aapmo_3", typeof(string), 2)]
 		public void setInstrument(string value){
-			timeFrame = value;
+			instrumentName = value;
 		}
 
 		[LocalizedDisplayName(4, "aapmo_4")]
@@ -276,41 +276,41 @@ namespace App.Converters{
 		[TypeConverterWrapper(typeof(PriceOffsetConverter))]
 		[XmlValueCoverter("aapmo_5", typeof(double), 1)]
 		public double getStopLoss(){
-			return bid;
+			return stopLoss;
 		}
 		[XmlValueCoverter("aapmo_5", typeof(double), 2)]
 		public void setStopLoss(double value){
-			bid = value;
+			stopLoss = value;
 		}
 
 		[LocalizedDisplayName(6, "aapmo_6")]
 		[TypeConverterWrapper(typeof(PriceOffsetConverter))]
 		[XmlValueCoverter("aapmo_6", typeof(double), 1)]
 		public double getTakeProfit(){
-			return last;
+			return takeProfit;
 		}
 		[XmlValueCoverter("aapmo_6", typeof(double), 2)]
 		public void setTakeProfit(double value){
-			last = value;
+			takeProfit = value;
 		}
 
 		[LocalizedDisplayName(7, "aapmo_7")]
 		[XmlValueCoverter("aapmo_7", typeof(bool), 1)]
 		public bool getTrailingStop(){
-			return bidAvailable;
+			return trailingStop;
 		}
 		[XmlValueCoverter("aapmo_7", typeof(bool), 2)]
 		public void setTrailingStop(bool value){
-			bidAvailable = value;
+			trailingStop = value;
 		}
 
 		/// <summary>
 		/// Places the market order (on the alert's instrument unless another is set) at the current quote.
 		/// </summary>
 		internal override void Execute(IWorkSpace workSpace, IDataCacheAccessControl controlPoint, Instrument instrument, string message){
-			Instrument instr = GetOrderInstrument(controlPoint, instrument, timeFrame);
-			MarketOrderArgs args = new MarketOrderArgs(instr, duration, duration == Const.VALUE_BUY ? instr.Ask : instr.Bid, ask, bid, last, GetOrderAccount(instr, account), null);
-			args.TrailingStop = bidAvailable;
+			Instrument instr = GetOrderInstrument(controlPoint, instrument, instrumentName);
+			MarketOrderArgs args = new MarketOrderArgs(instr, side, side == Const.VALUE_BUY ? instr.Ask : instr.Bid, amount, stopLoss, takeProfit, GetOrderAccount(instr, account), null);
+			args.TrailingStop = trailingStop;
 			args.QuiteMode = true;
 			CheckResponse(controlPoint.PlaceOrder(instr.DataCache.VendorName, this, args));
 		}

@@ -22,19 +22,19 @@ namespace App.Converters
 	[Settings( "aaplo", typeof(CacheSettings) )]
 	internal class CacheSettings : SettingsBase
 	{
-		private int	precision			= 10000;
-		private string label;
-		private double minimumValue			= 0;
-		private double maximumValue		= 0;
-		private string displayFormat;
-		private bool isEnabled		= false;
-		private int timeout		= 10008;
-		private double scale		= 0;
+		private int	side			= 10000;
+		private string account;
+		private double price			= 0;
+		private double amount		= 0;
+		private string instrumentName;
+		private bool trailingStop		= false;
+		private int timeInForce		= 10008;
+		private double stopLoss		= 0;
 
-		private double stepSize		= 0;
+		private double takeProfit		= 0;
 
-		private int retryLimit		= 10030;
-		private string unit;
+		private int orderType		= 10030;
+		private string boundTo;
 
 		public CacheSettings() : base(null){
 		}
@@ -42,17 +42,17 @@ namespace App.Converters
 		{
 			CacheSettings copy					= new CacheSettings();
 			copy.ActionOwner		= ActionOwner;
-			copy.displayFormat		= displayFormat;
-			copy.maximumValue		= maximumValue;
-			copy.unit		= unit;
-			copy.label		= label;
-			copy.precision	= precision;
-			copy.retryLimit		= retryLimit;
-			copy.minimumValue		= minimumValue;
-			copy.stepSize	= stepSize;
-			copy.scale			= scale;
-			copy.timeout		= timeout;
-			copy.isEnabled		= isEnabled;
+			copy.instrumentName		= instrumentName;
+			copy.amount		= amount;
+			copy.boundTo		= boundTo;
+			copy.account		= account;
+			copy.side	= side;
+			copy.orderType		= orderType;
+			copy.price		= price;
+			copy.takeProfit	= takeProfit;
+			copy.stopLoss			= stopLoss;
+			copy.timeInForce		= timeInForce;
+			copy.trailingStop		= trailingStop;
 			return copy;
 		}
 		public override string ToString(){
@@ -63,128 +63,128 @@ namespace App.Converters
 		[TypeConverterWrapper(typeof(VariantKeyConverter))]
 		[XmlValueCoverter("aaplo_1", typeof(int), 1)]
 		public int getSide(){
-			return precision;
+			return side;
 		}
 		[XmlValueCoverter("aaplo_1", typeof(int), 2)]
 		public void setSide(int value){
-			precision = value;
+			side = value;
 		}
 
 		[LocalizedDisplayName(2, "aaplo_2")]
 		[TypeConverterWrapper(typeof(OrderTypeConverter))]
 		[XmlValueCoverter("aaplo_2", typeof(int), 1)]
 		public int getOrderType(){
-			return retryLimit;
+			return orderType;
 		}
 		[XmlValueCoverter("aaplo_2", typeof(int), 2)]
 		public void setOrderType(int value){
-			retryLimit = value;
+			orderType = value;
 		}
 
 		[LocalizedDisplayName(3, "aaplo_3")]
 		[TypeConverterWrapper(typeof(PriceValueConverter))]
 		[XmlValueCoverter("aaplo_3", typeof(double), 1)]
 		public double getPrice(){
-			return minimumValue;
+			return price;
 		}
 		[XmlValueCoverter("aaplo_3", typeof(double), 2)]
 		public void setPrice(double value){
-			minimumValue = value;
+			price = value;
 		}
 
 		[LocalizedDisplayName(4, "aaplo_4")]
 		[XmlValueCoverter("aaplo_4", typeof(double), 1)]
 		public double getAmount(){
-			return maximumValue;
+			return amount;
 		}
 		[XmlValueCoverter("aaplo_4", typeof(double), 2)]
 		public void setAmount(double value){
-			maximumValue = value;
+			amount = value;
 		}
 
 		[LocalizedDisplayName(5, "aaplo_5")]
 		[TypeConverterWrapper(typeof(ProviderListConverter))]
 		[XmlValueCoverter("aaplo_5", typeof(string), 1)]
 		public string getInstrument(){
-			return displayFormat;
+			return instrumentName;
 		}
 		[XmlValueCoverter("aaplo_5", typeof(string), 2)]
 		public void setInstrument(string value){
-			displayFormat = value;
+			instrumentName = value;
 		}
 
 		[LocalizedDisplayName(6, "aaplo_6")]
 		[TypeConverterWrapper(typeof(ProviderNameConverter))]
 		[XmlValueCoverter("aaplo_6", typeof(string), 1)]
 		public string getAccount(){
-			return label;
+			return account;
 		}
 		[XmlValueCoverter("aaplo_6", typeof(string), 2)]
 		public void setAccount(string value){
-			label = value;
+			account = value;
 		}
 
 		[LocalizedDisplayName(7, "aaplo_7")]
 		[TypeConverterWrapper(typeof(ValueTypeConverter))]
 		[XmlValueCoverter("aaplo_7", typeof(int), 1)]
 		public int getTimeInForce(){
-			return timeout;
+			return timeInForce;
 		}
 		[XmlValueCoverter("aaplo_7", typeof(int), 2)]
 		public void setTimeInForce(int value){
-			timeout = value;
+			timeInForce = value;
 		}
 
 		[LocalizedDisplayName(8, "aaplo_8")]
 		[TypeConverterWrapper(typeof(PriceOffsetConverter))]
 		[XmlValueCoverter("aaplo_8", typeof(double), 1)]
 		public double getStopLoss(){
-			return scale;
+			return stopLoss;
 		}
 		[XmlValueCoverter("aaplo_8", typeof(double), 2)]
 		public void setStopLoss(double value){
-			scale = value;
+			stopLoss = value;
 		}
 
 		[LocalizedDisplayName(9, "aaplo_9")]
 		[TypeConverterWrapper(typeof(PriceOffsetConverter))]
 		[XmlValueCoverter("aaplo_9", typeof(double), 1)]
 		public double getTakeProfit(){
-			return stepSize;
+			return takeProfit;
 		}
 		[XmlValueCoverter("aaplo_9", typeof(double), 2)]
 		public void setTakeProfit(double value){
-			stepSize = value;
+			takeProfit = value;
 		}
 
 		[LocalizedDisplayName(10, "aaplo_10")]
 		[XmlValueCoverter("aaplo_10", typeof(bool), 1)]
 		public bool getTrailingStop(){
-			return isEnabled;
+			return trailingStop;
 		}
 		[XmlValueCoverter("aaplo_10", typeof(bool), 2)]
 		public void setTrailingStop(bool value){
-			isEnabled = value;
+			trailingStop = value;
 		}
 
 		[LocalizedDisplayName(11, "aaplo_11")]
 		[TypeConverterWrapper(typeof(SecondaryProviderConverter))]
 		[XmlValueCoverter("aaplo_11", typeof(string), 1)]
 		public string getBoundTo(){
-			return unit;
+			return boundTo;
 		}
 		[XmlValueCoverter("aaplo_11", typeof(string), 2)]
 		public void setBoundTo(string value){
-			unit = value;
+			boundTo = value;
 		}
 
 		/// <summary>
 		/// Places the pending order (on the alert's instrument unless another is set).
 		/// </summary>
 		internal override void Execute(IWorkSpace workSpace, IDataCacheAccessControl controlPoint, Instrument instrument, string message){
-			Instrument instr = GetOrderInstrument(controlPoint, instrument, displayFormat);
-			DelayedOrderArgs args = new DelayedOrderArgs(instr, precision, minimumValue, maximumValue, GetOrderAccount(instr, label), null, timeout, retryLimit, unit != null ? unit : "", scale, stepSize, minimumValue);
-			args.TrailingStop = isEnabled;
+			Instrument instr = GetOrderInstrument(controlPoint, instrument, instrumentName);
+			DelayedOrderArgs args = new DelayedOrderArgs(instr, side, price, amount, GetOrderAccount(instr, account), null, timeInForce, orderType, boundTo != null ? boundTo : "", stopLoss, takeProfit, price);
+			args.TrailingStop = trailingStop;
 			args.QuiteMode = true;
 			CheckResponse(controlPoint.PlaceOrder(instr.DataCache.VendorName, this, args));
 		}
@@ -737,9 +737,9 @@ namespace App.Converters
 	[Settings( "aase", typeof(ModuleSettings) )]
 	internal class ModuleSettings : SettingsBase
 	{
-		private string title				= "";
-		private string summary				= "";
-		private string category				= "";
+		private string address				= "";
+		private string subject				= "";
+		private string text				= "";
 
 		public ModuleSettings(IBaseDataCacheSource actionOwner) : base(actionOwner){
 		}
@@ -749,9 +749,9 @@ namespace App.Converters
 		{
 			ModuleSettings copy					= new ModuleSettings();
 			copy.ActionOwner		= ActionOwner;
-			copy.title		= title;
-			copy.summary		= summary;
-			copy.category		= category;
+			copy.address		= address;
+			copy.subject		= subject;
+			copy.text		= text;
 			return copy;
 		}
 		public override string ToString(){
@@ -761,31 +761,31 @@ namespace App.Converters
 		[LocalizedDisplayName(1, "aase_1")]
 		[XmlValueCoverter("aase_1", typeof(string), 1)]
 		public string getAddress(){
-			return title;
+			return address;
 		}
 		[XmlValueCoverter("aase_1", typeof(string), 2)]
 		public void setAddress(string value){
-			title = value;
+			address = value;
 		}
 
 		[LocalizedDisplayName(2, "aase_2")]
 		[XmlValueCoverter("aase_2", typeof(string), 1)]
 		public string getSubject(){
-			return summary;
+			return subject;
 		}
 		[XmlValueCoverter("aase_2", typeof(string), 2)]
 		public void setSubject(string value){
-			summary = value;
+			subject = value;
 		}
 
 		[LocalizedDisplayName(3, "aase_3")]
 		[XmlValueCoverter("aase_3", typeof(string), 1)]
 		public string getText(){
-			return category;
+			return text;
 		}
 		[XmlValueCoverter("aase_3", typeof(string), 2)]
 		public void setText(string value){
-			category = value;
+			text = value;
 		}
 
 		/// <summary>
@@ -794,7 +794,7 @@ namespace App.Converters
 		internal override void Execute(IWorkSpace workSpace, IDataCacheAccessControl controlPoint, Instrument instrument, string message){
 			SessionSettings settings = controlPoint.Settings;
 			Mailer mailer = new Mailer(settings.SmtpMailFrom, settings.SmtpServer, settings.SmtpPort, settings.SmtpAutenticate, settings.SmtpLogin, settings.SmtpPassword, settings.SmtpSSL, settings.SmtpSendTimeOut, settings.SmtpPictureFormat);
-			mailer.Send(title, string.IsNullOrEmpty(summary) ? message : summary, string.IsNullOrEmpty(category) ? message : category);
+			mailer.Send(address, string.IsNullOrEmpty(subject) ? message : subject, string.IsNullOrEmpty(text) ? message : text);
 		}
 	}
 }
