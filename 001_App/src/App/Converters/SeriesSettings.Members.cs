@@ -16,54 +16,54 @@ namespace App.Converters
 		[LocalizedDisplayName(5, "al002_1")]
 		[LocalizedCategory(3, "al002")]
 		[XmlValueCoverter("al002_1", typeof(int), 1)]
-		public int hj()
+		public int LookBack()
 		{
-			return m_period;
+			return lookBack;
 		}
 		[XmlValueCoverter("al002_1", typeof(int), 2)]
-		public void hj(int value)
+		public void LookBack(int value)
 		{
-			m_period = value;
+			lookBack = value;
 		}
 
 		[LocalizedDisplayName(6, "al002_2")]
 		[LocalizedCategory(3, "al002")]
 		[XmlValueCoverter("al002_2", typeof(int), 1)]
-		public int bh()
+		public int SkipBars()
 		{
-			return m_fastPeriod;
+			return skipBars;
 		}
 		[XmlValueCoverter("al002_2", typeof(int), 2)]
-		public void bh(int value)
+		public void SkipBars(int value)
 		{
-			m_fastPeriod = value;
+			skipBars = value;
 		}
 
 		[LocalizedDisplayName(7, "al002_3")]
 		[LocalizedCategory(3, "al002")]
 		[TypeConverterWrapper(typeof(CompareModeConverter))]
 		[XmlValueCoverter("al002_3", typeof(int), 1)]
-		public int bi()
+		public int CompareMode()
 		{
-			return m_slowPeriod;
+			return compareMode;
 		}
 		[XmlValueCoverter("al002_3", typeof(int), 2)]
-		public void bi(int value)
+		public void CompareMode(int value)
 		{
-			m_slowPeriod = value;
+			compareMode = value;
 		}
 
 		[LocalizedDisplayName(8, "al002_4")]
 		[LocalizedCategory(3, "al002")]
 		[XmlValueCoverter("al002_4", typeof(double), 1)]
-		public double bg()
+		public double Difference()
 		{
-			return m_value;
+			return difference;
 		}
 		[XmlValueCoverter("al002_4", typeof(double), 2)]
-		public void bg(double value)
+		public void Difference(double value)
 		{
-			m_value = value;
+			difference = value;
 		}
 
 		[LocalizedDisplayName(9, "al002_5")]

@@ -10,10 +10,10 @@ namespace App.Converters
 	[ClassConverterAttribute("al002", typeof(SeriesSettings))]
 	partial class SeriesSettings : DoubleSeriesSettings, IBaseDataCacheSource
 	{
-		private double m_value;
-		private int m_period;
-		private int m_fastPeriod;
-		private int m_slowPeriod;
+		private double difference;
+		private int lookBack;
+		private int skipBars;
+		private int compareMode;
 		private ICloneable[] actions;
 
 		public SeriesSettings()
@@ -25,10 +25,10 @@ namespace App.Converters
 			SeriesSettings settings = new SeriesSettings();
 			settings.DataProvider = this.DataProvider != null? (SeriesObject)this.DataProvider.Clone(): null;
 			settings.DataProviderSecond = this.DataProviderSecond != null? (SeriesObject)this.DataProviderSecond.Clone(): null;
-			settings.m_period = (this.m_period);
-			settings.m_fastPeriod = (this.m_fastPeriod);
-			settings.m_slowPeriod = (this.m_slowPeriod);
-			settings.m_value = (this.m_value);
+			settings.lookBack = (this.lookBack);
+			settings.skipBars = (this.skipBars);
+			settings.compareMode = (this.compareMode);
+			settings.difference = (this.difference);
 			if (this.GetActions() != null)
 			{
 				ICloneable[] actions = new ICloneable[this.GetActions().Length];

@@ -79,10 +79,10 @@ namespace App.Converters{
 				s.setDataProviderName((SeriesObject)SourceSeries[0].Clone());
 				s.setDataProviderNameSecond((SeriesObject)SourceSeries[1].Clone());
 				s.setSignature(Signature);
-				s.hj(periodsLookBack);
-				s.bh(skipPeriods);
-				s.bi(compareMode);
-				s.bg(percent);
+				s.LookBack(periodsLookBack);
+				s.SkipBars(skipPeriods);
+				s.CompareMode(compareMode);
+				s.Difference(percent);
 				s.SetActions(enumValues);
 				return s;
 			}
@@ -92,10 +92,10 @@ namespace App.Converters{
 					SetDataProvider(0, s.getDataProviderName());
 					SetDataProvider(1, s.getDataProviderNameSecond());
 					Signature = s.getSignature();
-					periodsLookBack = s.hj();
-					skipPeriods = s.bh();
-					compareMode = s.bi();
-					percent = s.bg();
+					periodsLookBack = s.LookBack();
+					skipPeriods = s.SkipBars();
+					compareMode = s.CompareMode();
+					percent = s.Difference();
 					enumValues = s.GetActions();
 					runOnce = true;
 					Recalculate();
