@@ -90,11 +90,11 @@ namespace App.Converters
 					}
 				}
 				
-				t.cq(lastValue);
-				t.cs(compareMode);
-				t.hs(barMode);
-				t.cr(compareValue);
-				t.ct(alerts);
+				t.LastValue(lastValue);
+				t.CompareMode(compareMode);
+				t.BarsBack(barMode);
+				t.Level(compareValue);
+				t.Actions(alerts);
 
 				return t;
 			}
@@ -106,11 +106,11 @@ namespace App.Converters
 				{
 					SetDataProvider(0, (SeriesObject)t.getDataProviderName());
 					Signature = t.getSignature();
-					lastValue = t.cq();
-					compareMode = t.cs();
-					barMode = t.hs();
-					compareValue = t.cr();
-					alerts = t.ct();
+					lastValue = t.LastValue();
+					compareMode = t.CompareMode();
+					barMode = t.BarsBack();
+					compareValue = t.Level();
+					alerts = t.Actions();
 					enabled = true;
 
 					Recalculate();

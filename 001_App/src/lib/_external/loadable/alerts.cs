@@ -222,11 +222,11 @@ namespace App.Converters
 	[ClassConverter( "al001", typeof(SeriesSettings2) )]
 	class SeriesSettings2 : SingleSerieSettings, IBaseDataCacheSource
 	{
+		private double lastValue		= 0;
 		private double level		= 0;
-		private double width		= 0;
-		private int depth		= 0;
-		private int count		= 0;
-		private System.ICloneable[] children;
+		private int compareMode		= 0;
+		private int barsBack		= 0;
+		private System.ICloneable[] actions;
 		public SeriesSettings2()
 		{
 		}
@@ -235,16 +235,16 @@ namespace App.Converters
 		{
 			SeriesSettings2 copy	= new SeriesSettings2();
 			copy.DataProvider = DataProvider!=null?(SeriesObject)((SeriesObject)DataProvider).Clone():null;
+			copy.lastValue     = lastValue;
+			copy.compareMode       = compareMode;
+			copy.barsBack       = barsBack;
 			copy.level     = level;
-			copy.depth       = depth;
-			copy.count       = count;
-			copy.width     = width;
-			if(children!=null){
-				System.ICloneable[]  clonedChildren = new System.ICloneable[children.Length];
+			if(actions!=null){
+				System.ICloneable[]  clonedChildren = new System.ICloneable[actions.Length];
 				for(int index=0; index<clonedChildren.Length; index++){
-					clonedChildren[index]= children[index]!=null?(System.ICloneable)children[index].Clone():null;
+					clonedChildren[index]= actions[index]!=null?(System.ICloneable)actions[index].Clone():null;
 				}
-				copy.children = clonedChildren;
+				copy.actions = clonedChildren;
 			}
 			return copy;
 		}
@@ -253,54 +253,54 @@ namespace App.Converters
 
 		[XmlValueCoverter("al001_1", typeof(double), 1)]
 		[HiddenProperty]
-		public double cq()
+		public double LastValue()
 		{
-			return level;
+			return lastValue;
 		}
 		[XmlValueCoverter("al001_1", typeof(double), 2)]
-		public void cq(double value)
+		public void LastValue(double value)
 		{
-			level = value;
+			lastValue = value;
 		}
 
 		[LocalizedDisplayName(5, "al001_2")]
 		[LocalizedCategory(3, "al001")]
 		[XmlValueCoverter("al001_2", typeof(double), 1)]
-		public double cr()
+		public double Level()
 		{
-			return width;
+			return level;
 		}
 		[XmlValueCoverter("al001_2", typeof(double), 2)]
-		public void cr(double value)
+		public void Level(double value)
 		{
-			width = value;
+			level = value;
 		}
 
 		[LocalizedDisplayName(6, "al001_3")]
 		[LocalizedCategory(3, "al001")]
 		[TypeConverterWrapper(typeof(CompareModeConverter))]
 		[XmlValueCoverter("al001_3", typeof(int), 1)]
-		public int cs()
+		public int CompareMode()
 		{
-			return depth;
+			return compareMode;
 		}
 		[XmlValueCoverter("al001_3", typeof(int), 2)]
-		public void cs(int value)
+		public void CompareMode(int value)
 		{
-			depth = value;
+			compareMode = value;
 		}
 
 		[LocalizedDisplayName(7, "al001_4")]
 		[LocalizedCategory(3, "al001")]
 		[XmlValueCoverter("al001_4", typeof(int), 1)]
-		public int hs()
+		public int BarsBack()
 		{
-			return count;
+			return barsBack;
 		}
 		[XmlValueCoverter("al001_4", typeof(int), 2)]
-		public void hs(int value)
+		public void BarsBack(int value)
 		{
-			count = value;
+			barsBack = value;
 		}
 
 		[LocalizedDisplayName(8, "al001_5")]
@@ -308,15 +308,15 @@ namespace App.Converters
 		[TypeConverterWrapper(typeof(SettingsTypeConverter))]
 		[Editor(typeof(PreferencesEditor), typeof(UITypeEditor))]
 		[ObjectArrayConverter("al001_5", typeof(System.ICloneable), 1)]
-		public System.ICloneable[] ct()
+		public System.ICloneable[] Actions()
 		{
-			return children;
+			return actions;
 		}
 		[ObjectArrayConverter("al001_5", typeof(System.ICloneable), 2)]
-		public void ct(System.ICloneable[] value)
+		public void Actions(System.ICloneable[] value)
 		{
-			children = value;
-			SettingsBase.SetOwner(children, this);
+			actions = value;
+			SettingsBase.SetOwner(actions, this);
 		}
 
 		#endregion

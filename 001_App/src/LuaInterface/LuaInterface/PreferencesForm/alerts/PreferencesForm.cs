@@ -225,7 +225,7 @@ namespace App.Converters
 			SeriesSettings2 settings2 = dataCacheSource as SeriesSettings2;
 			if (settings2 != null)
 			{
-				settings2.ct(Actions);
+				settings2.Actions(Actions);
 			}
 		}
 
