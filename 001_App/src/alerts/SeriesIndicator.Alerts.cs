@@ -24,9 +24,9 @@ namespace App.Converters
 			{
 				int indexDateTime;
 				value = provider.GetLastSeriesValue(seriesIndex, out indexDateTime);
-				if (barMode > 0)
+				if (barsBack > 0)
 				{
-					value = indexDateTime >= barMode ? provider.GetSeriesValue(indexDateTime - barMode, seriesIndex) : double.NaN;
+					value = indexDateTime >= barsBack ? provider.GetSeriesValue(indexDateTime - barsBack, seriesIndex) : double.NaN;
 				}
 				fire = Compare(compareMode, lastValue, value, compareValue, compareValue, 0);
 				if (!double.IsNaN(value))

@@ -16,7 +16,7 @@ namespace App.Converters
 		private double compareValue = 0;	        //Compare value
 
 		private int compareMode;//Compare mode
-		private int barMode;//Bar mode
+		private int barsBack;//Bars back
 		private ICloneable[] alerts;     //Alerts
 
 		private int seriesLength;
@@ -92,7 +92,7 @@ namespace App.Converters
 				
 				t.LastValue(lastValue);
 				t.CompareMode(compareMode);
-				t.BarsBack(barMode);
+				t.BarsBack(barsBack);
 				t.Level(compareValue);
 				t.Actions(alerts);
 
@@ -108,7 +108,7 @@ namespace App.Converters
 					Signature = t.getSignature();
 					lastValue = t.LastValue();
 					compareMode = t.CompareMode();
-					barMode = t.BarsBack();
+					barsBack = t.BarsBack();
 					compareValue = t.Level();
 					alerts = t.Actions();
 					enabled = true;

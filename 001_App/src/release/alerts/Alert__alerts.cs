@@ -15,12 +15,12 @@ namespace App.Converters{
 	using utils.settings;
 
 	internal partial class CustomIndicator : BaseAbstractIndicator{
-		private bool runOnce;
+		private bool enabled;
 		private double percent;
 		private int compareMode;
 		private int periodsLookBack;
 		private int skipPeriods;
-		private ICloneable[] enumValues;
+		private ICloneable[] actions;
 		private int seriesLength;
 
 		public override string Name{
@@ -44,7 +44,7 @@ namespace App.Converters{
 			IDataCacheAccessProvider dp1 = (IDataCacheAccessProvider)SourceSeries[0].DataProvider;
 			IDataCacheAccessProvider dp2 = (IDataCacheAccessProvider)SourceSeries[1].DataProvider;
 			if(dp1 != null && dp2 != null){
-			    if(runOnce){
+			    if(enabled){
 					return dp1 + StringTable.Μ() + Const.CompareModeToString(compareMode) + StringTable.Μ() + 
 						   dp2 + GetSignature();
 				} else{
@@ -66,10 +66,10 @@ namespace App.Converters{
 
 		public override bool Enabled{
 			get{
-				return runOnce;
+				return enabled;
 			}
 			set{
-				runOnce = value;
+				enabled = value;
 			}
 		}
 
@@ -83,7 +83,7 @@ namespace App.Converters{
 				s.SkipBars(skipPeriods);
 				s.CompareMode(compareMode);
 				s.Difference(percent);
-				s.SetActions(enumValues);
+				s.SetActions(actions);
 				return s;
 			}
 			set{
@@ -96,8 +96,8 @@ namespace App.Converters{
 					skipPeriods = s.SkipBars();
 					compareMode = s.CompareMode();
 					percent = s.Difference();
-					enumValues = s.GetActions();
-					runOnce = true;
+					actions = s.GetActions();
+					enabled = true;
 					Recalculate();
 				}
 			}
@@ -121,10 +121,10 @@ namespace App.Converters{
         {
             lock (this)
             {
-                if (runOnce && CheckDataProvider(sender, StringTable.Κ()) == sender)
+                if (enabled && CheckDataProvider(sender, StringTable.Κ()) == sender)
                 {
-                    runOnce = false;
-                    SeparateThread.QueueUserWorkItem(new WaitCallback(methodDelegate), enumValues);
+                    enabled = false;
+                    SeparateThread.QueueUserWorkItem(new WaitCallback(FireAlerts), actions);
                 }
             }
             base.OnNewSeriesData(sender, timePoint);

@@ -12,7 +12,7 @@ namespace App.Converters{
 		/// off (it fires once); otherwise it waits for the next data.
 		/// </summary>
 		/// <param name="state">The actions.</param>
-		private void methodDelegate(object state){
+		private void FireAlerts(object state){
 			IDataCacheAccessProvider dp1 = SourceSeries[0].DataProvider;
 			IDataCacheAccessProvider dp2 = SourceSeries[1].DataProvider;
 			int series1 = SourceSeries[0].getSeriesIndex();
@@ -31,7 +31,7 @@ namespace App.Converters{
 				value1 = GetValue(dp1, series1, index1);
 				value2 = GetValue(dp2, series2, index2);
 				fire = SeriesIndicator.Compare(compareMode, GetValue(dp1, series1, index1 - back), value1, GetValue(dp2, series2, index2 - back), value2, percent);
-				runOnce = !fire;
+				enabled = !fire;
 			}
 			if(fire){
 				string name = dp1.Instrument != null ? dp1.Instrument.Name : dp1.ToString();
