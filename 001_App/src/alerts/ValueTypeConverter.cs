@@ -19,8 +19,8 @@ namespace App.Converters
         {
             get
             {
-                return new object[]{	10008,
-									10011};
+                return new object[]{	Const.VALUE_GTC,
+									Const.VALUE_DAY};
 
             }
         }

@@ -201,7 +201,7 @@ namespace App.Converters{
 	[SettingsAttribute("aapmo", typeof(IndicatorSettings))] //$NON-NLS-1$
 	[ClassConverter("aapmo", typeof(IndicatorSettings))] //$NON-NLS-1$
 	internal class IndicatorSettings : SettingsBase{
-	    private int side = 10000;
+	    private int side = Const.VALUE_BUY;
 		private string instrumentName;
 		private double amount;
 		private string account;

@@ -22,18 +22,18 @@ namespace App.Converters
 	[Settings( "aaplo", typeof(CacheSettings) )]
 	internal class CacheSettings : SettingsBase
 	{
-		private int	side			= 10000;
+		private int	side			= Const.VALUE_BUY;
 		private string account;
 		private double price			= 0;
 		private double amount		= 0;
 		private string instrumentName;
 		private bool trailingStop		= false;
-		private int timeInForce		= 10008;
+		private int timeInForce		= Const.VALUE_GTC;
 		private double stopLoss		= 0;
 
 		private double takeProfit		= 0;
 
-		private int orderType		= 10030;
+		private int orderType		= Const.VALUE_LIMIT;
 		private string boundTo;
 
 		public CacheSettings() : base(null){
@@ -354,7 +354,7 @@ namespace App.Converters
 		{
 			get
 			{
-				return new object[]{ 10000, 10001 };
+				return new object[]{ Const.VALUE_BUY, Const.VALUE_SELL };
 			}
 		}
 	}
