@@ -28,7 +28,7 @@ namespace App.Converters
         public override object Clone()
         {
             ResourceSettings obj = new ResourceSettings();
-            obj.ActionOwner = (IBaseDataCacheSource)ActionOwner;
+            obj.ActionOwner = ActionOwner;
             obj.text = this.text;
             return obj;
         }

@@ -82,7 +82,7 @@ namespace App.Converters
 
 				if (double.IsNaN(lastValue))//Last value must be cached
 				{
-					IDataCacheAccessProvider provider=((IDataCacheAccessProvider)(SourceSeries[0].DataProvider));
+					IDataCacheAccessProvider provider=SourceSeries[0].DataProvider;
 					if(provider!=null)
 					{
 						int indexDateTime;
@@ -104,7 +104,7 @@ namespace App.Converters
 
 				if (t != null)
 				{
-					SetDataProvider(0, (SeriesObject)t.getDataProviderName());
+					SetDataProvider(0, t.getDataProviderName());
 					Signature = t.getSignature();
 					lastValue = t.LastValue();
 					compareMode = t.CompareMode();
@@ -151,7 +151,7 @@ namespace App.Converters
 		{
 			lock (this)
 			{
-				IDataCacheAccessProvider provider = (IDataCacheAccessProvider)CheckDataProvider(sender, StringTable.LoadingSource());
+				IDataCacheAccessProvider provider = CheckDataProvider(sender, StringTable.LoadingSource());
 				int count = provider.SeriesLength;
 
 				//This removes all time lines before repainting everything.

@@ -41,8 +41,8 @@ namespace App.Converters{
         }
 
 		public override string ToString(){
-			IDataCacheAccessProvider dp1 = (IDataCacheAccessProvider)SourceSeries[0].DataProvider;
-			IDataCacheAccessProvider dp2 = (IDataCacheAccessProvider)SourceSeries[1].DataProvider;
+			IDataCacheAccessProvider dp1 = SourceSeries[0].DataProvider;
+			IDataCacheAccessProvider dp2 = SourceSeries[1].DataProvider;
 			if(dp1 != null && dp2 != null){
 			    if(enabled){
 					return dp1 + StringTable.Μ() + Const.CompareModeToString(compareMode) + StringTable.Μ() + 
@@ -133,7 +133,7 @@ namespace App.Converters{
 		public override void OnLoadingAccomplished(IDataCacheAccessProvider sender){
             lock (this)
             {
-                IDataCacheAccessProvider dp = (IDataCacheAccessProvider)CheckDataProvider(sender, StringTable.Ι());
+                IDataCacheAccessProvider dp = CheckDataProvider(sender, StringTable.Ι());
                 int count = dp.SeriesLength;
                 ClearTimeLines(true, true);
                 for (int i = 0; i < count; i++)

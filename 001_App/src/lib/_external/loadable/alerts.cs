@@ -234,7 +234,7 @@ namespace App.Converters
 		public override object Clone()
 		{
 			SeriesSettings2 copy	= new SeriesSettings2();
-			copy.DataProvider = DataProvider!=null?(SeriesObject)((SeriesObject)DataProvider).Clone():null;
+			copy.DataProvider = DataProvider!=null?(SeriesObject)DataProvider.Clone():null;
 			copy.lastValue     = lastValue;
 			copy.compareMode       = compareMode;
 			copy.barsBack       = barsBack;
