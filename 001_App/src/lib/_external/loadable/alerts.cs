@@ -442,7 +442,7 @@ namespace App.Converters
 		private static SessionSettings sessionSettings;
 		private static interfaces.IDataCacheAccessControl dataCacheAccess = null;
 
-		private Type[] providerTypes;
+		private Type[] settingTypes;
 		private object providerValue;
 		private Dictionary<string,string> descriptions   = new Dictionary<string,string>();
 		private Dictionary<string,int> sortIds   = new Dictionary<string,int>();
@@ -460,7 +460,7 @@ namespace App.Converters
 			sortIds[StringTable.IndicatorName()]			=  40;
 			sortIds[StringTable.Φ()]	=  50;
 
-			providerTypes = new Type[] { typeof(SeriesSettings2), typeof(SeriesSettings), typeof(NamedSettings), typeof(TextSettings), typeof(ResourceSettings),
+			settingTypes = new Type[] { typeof(SeriesSettings2), typeof(SeriesSettings), typeof(NamedSettings), typeof(TextSettings), typeof(ResourceSettings),
 				typeof(OrderSettings), typeof(ModuleSettings), typeof(IndicatorSettings), typeof(CacheSettings) };
 
 			// the texts the plug-in answers: settings keys, display names of the settings, names of the actions
@@ -684,7 +684,7 @@ namespace App.Converters
 		{
 			get
 			{
-				return providerTypes;
+				return settingTypes;
 			}
 		}
 
