@@ -9,7 +9,7 @@ namespace Indicators
         internal ScaledPairIndicator(IDataCacheAccessControl accessControl) : base(2, accessControl)
         {
             this.windowSize = 10;
-            this.shift = 0;
+            this.maMethod = 0;
             this.factorA = 1.0;
             this.factorB = 1.0;
             this.firstValues = (IDoubleArray) Helper.CreateArray(typeof(double), this.windowSize, false);
@@ -38,7 +38,7 @@ namespace Indicators
             {
                 List<double> values = args.Bufer;
                 List<double> smoothed = new List<double>(values.Count);
-                SeriesMath.Calculate(values, 0, values.Count, this.windowSize, this.shift, smoothed, null, null);
+                SeriesMath.Calculate(values, 0, values.Count, this.windowSize, this.maMethod, smoothed, null, null);
                 args.Bufer = smoothed;
             }
             finally

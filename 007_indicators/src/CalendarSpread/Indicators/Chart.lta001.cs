@@ -13,7 +13,7 @@ namespace Indicators
     internal partial class ScaledPairIndicator : AbstractIndicator
     {
         private int windowSize;
-        private int shift;
+        private int maMethod;
         private IDoubleArray firstValues;
         private IDoubleArray secondValues;
 
@@ -28,8 +28,8 @@ namespace Indicators
                 local1.setDataProviderName(this.SourceSeries[0].Clone() as SeriesObject);
                 local1.setSignature(this.Signature);
                 local1.WindowSize(this.windowSize);
-                local1.Shift(this.shift);
-                local1.Shift(this.factorA);
+                local1.MaMethod(this.maMethod);
+                local1.FactorA(this.factorA);
                 local1.FactorB(this.factorB);
                 return local1;
             }
@@ -43,7 +43,7 @@ namespace Indicators
                         base.SetDataProvider(0, local1.getDataProviderName());
                         this.Signature = local1.getSignature();
                         this.windowSize = local1.WindowSize();
-                        this.shift = local1.Shift();
+                        this.maMethod = local1.MaMethod();
                         this.factorA = local1.FactorA();
                         this.factorB = local1.FactorB();
                     }
@@ -139,10 +139,10 @@ namespace Indicators
                 if (index >= this.windowSize)
                 {
                     double previous = SeriesMath.Calculate((IDataCacheAccessProvider) this, 0, index - 1);
-                    double value = SeriesMath.Calculate(this.firstValues, this.firstValues.Count - 1, this.windowSize, this.shift, previous);
+                    double value = SeriesMath.Calculate(this.firstValues, this.firstValues.Count - 1, this.windowSize, this.maMethod, previous);
                     this.SetData(index, 0, value);
                     previous = SeriesMath.Calculate((IDataCacheAccessProvider) this, 1, index - 1);
-                    value = SeriesMath.Calculate(this.secondValues, this.secondValues.Count - 1, this.windowSize, this.shift, previous);
+                    value = SeriesMath.Calculate(this.secondValues, this.secondValues.Count - 1, this.windowSize, this.maMethod, previous);
                     this.SetData(index, 1, value);
                 }
                 else
@@ -185,7 +185,7 @@ namespace Indicators
                 args.Bufer = bufer;
                 SeparateThread.QueueUserWorkItem(new WaitCallback(this.SmoothFirstSeries), args);
                 List<double> bufer1 = new List<double>(seriesLength);
-                SeriesMath.Calculate(list, 0, list.Count, this.windowSize, this.shift, bufer1, null, null);
+                SeriesMath.Calculate(list, 0, list.Count, this.windowSize, this.maMethod, bufer1, null, null);
                 args.Complete.WaitOne();
                 List<List<double>> series = new List<List<double>>();
                 series.Add(args.Bufer);

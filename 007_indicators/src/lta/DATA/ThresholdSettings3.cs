@@ -37,10 +37,10 @@ namespace Indicators{
 		[LocalizedDisplayName(11, "ind.maMethod")]
 		[LocalizedCategory(2, "lta001")]
 		[XmlValueCoverter("ind.maMethod", typeof(int), 1)]
-		public int Shift() { return needCount; }
+		public int MaMethod() { return needCount; }
 
 		[XmlValueCoverter("ind.maMethod", typeof(int), 2)]
-		public void Shift(int value) { needCount = value; }
+		public void MaMethod(int value) { needCount = value; }
 
 		[LocalizedDisplayName(12, "ind.upperFactor")]
 		[LocalizedCategory(2, "lta001")]
@@ -48,7 +48,7 @@ namespace Indicators{
 		public double FactorA() { return needVarCountLess; }
 
 		[XmlValueCoverter("ind.upperFactor", typeof(double), 2)]
-		public void Shift(double value) { needVarCountLess = value; }
+		public void FactorA(double value) { needVarCountLess = value; }
 
 		[LocalizedDisplayName(13, "ind.lowerFactor")]
 		[LocalizedCategory(2, "lta001")]
