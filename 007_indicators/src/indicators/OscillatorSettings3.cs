@@ -9,8 +9,8 @@ namespace Indicators {
     [TabPage("dravevan001", "dravevan001")]
     [ClassConverter("dravevan013", typeof(OscillatorSettings3))]
     internal class OscillatorSettings3 : SingleSerieSettings {
-        private int length = 15;
-        private int period = 0;
+        private int period = 15;
+        private int maMethod = 0;
         private double firstFactor;
         private double secondFactor;
 
@@ -21,8 +21,8 @@ namespace Indicators {
             k.Signature = Signature;
             k.secondFactor = secondFactor;
             k.firstFactor = firstFactor;
+            k.maMethod = maMethod;
             k.period = period;
-            k.length = length;
 
             return k;
         }
@@ -30,33 +30,33 @@ namespace Indicators {
         [LocalizedDisplayName(10, "ind.period")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.period", typeof(int), 1)]
-        public int yp() { return length; }
+        public int Period() { return period; }
 
         [XmlValueCoverter("ind.period", typeof(int), 2)]
-        public void yp(int value) { length = value; }
+        public void Period(int value) { period = value; }
 
         [LocalizedDisplayName(11, "ind.maMethod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.maMethod", typeof(int), 1)]
-        public int yo() { return period; }
+        public int MaMethod() { return maMethod; }
 
         [XmlValueCoverter("ind.maMethod", typeof(int), 2)]
-        public void yo(int value) { period = value; }
+        public void MaMethod(int value) { maMethod = value; }
 
         [LocalizedDisplayName(12, "ind.upperFactor")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.upperFactor", typeof(double), 1)]
-        public double yq() { return firstFactor; }
+        public double UpperFactor() { return firstFactor; }
 
         [XmlValueCoverter("ind.upperFactor", typeof(double), 2)]
-        public void yo(double value) { firstFactor = value; }
+        public void UpperFactor(double value) { firstFactor = value; }
 
         [LocalizedDisplayName(13, "ind.lowerFactor")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.lowerFactor", typeof(double), 1)]
-        public double auf() { return secondFactor; }
+        public double LowerFactor() { return secondFactor; }
 
         [XmlValueCoverter("ind.lowerFactor", typeof(double), 2)]
-        public void yq(double value) { secondFactor = value; }
+        public void LowerFactor(double value) { secondFactor = value; }
     }
 }

@@ -123,7 +123,7 @@ namespace Indicators
 {
 	class   BandIndicator2   :   core.components.AbstractIndicator
 	{
-		int   offset   ;
+		int   maMethod   ;
 		public   override  System  .  String   Description
 		{
 			get
@@ -195,10 +195,10 @@ namespace Indicators
 				var res=new   OscillatorSettings3   (   )   ;
 				((interfaces.settings.SingleSettings)res  ).  setDataProviderName   (   (SeriesObject)this  .  SourceSeries [  0  ]  .  Clone(   )   )   ;
 				((interfaces.settings.SingleSettings)res  ).  setSignature   (   Signature   )   ;
-				res  .  yp   (   this  .  period   )   ;
-				res  .  yo   (   this  .  offset   )   ;
-				res  .  yo   (   this  .  upperPercent   )   ;
-				res  .  yq   (   this  .  lowerPercent   )   ;
+				res  .  Period   (   this  .  period   )   ;
+				res  .  MaMethod   (   this  .  maMethod   )   ;
+				res  .  UpperFactor   (   this  .  upperPercent   )   ;
+				res  .  LowerFactor   (   this  .  lowerPercent   )   ;
 				return   res;
 			}
 			set
@@ -210,10 +210,10 @@ namespace Indicators
 					{
 						this  .  SetDataProvider   (   0   ,   (SeriesObject  )w  .  getDataProviderName   (   )   )   ;
 						this  .  Signature   =   w  .  getSignature   (   );
-						period=  w  .yp   (   )   ;
-						offset=  w  .yo   (   )   ;
-						upperPercent=  w  .yq   (   )   ;
-						lowerPercent=  w  .auf   (   )   ;
+						period=  w  .Period   (   )   ;
+						maMethod=  w  .MaMethod   (   )   ;
+						upperPercent=  w  .UpperFactor   (   )   ;
+						lowerPercent=  w  .LowerFactor   (   )   ;
 					}
 					Recalculate   (   )   ;
 				}
@@ -230,7 +230,7 @@ namespace Indicators
 				int   i=sender  .  SeriesLength   -   1   ;
 				int   ssi=SourceSeries [   0   ]  .  getSeriesIndex(   )   ;
 				double   av=  SeriesMath  .  ov   (   (IDataCacheAccessProvider   )this   ,   2   ,   i-1   )   ;
-				double   ds= SeriesMath.ov(   dat   ,   ssi   ,   i   ,   period   ,   offset   ,   av   )   ;
+				double   ds= SeriesMath.ov(   dat   ,   ssi   ,   i   ,   period   ,   maMethod   ,   av   )   ;
 				if   (   i>=period   )
 				{
 					SetData   (   i   ,  1   ,  (1-lowerPercent)*ds   )   ;
@@ -257,7 +257,7 @@ namespace Indicators
 				var   o=new   System  .  Collections  .  Generic  .  List   <   double   >   (   length   )   ;
 				var   p=new   System  .  Collections  .  Generic  .  List   <   double   >   (   length   )   ;
 				var q=new   System  .  Collections  .  Generic  .  List   <   double   >   (   length   )   ;
-				SeriesMath.ov (   tar   ,   i   ,   0   ,   length,   period,   offset,q,openTime,cl   )   ;
+				SeriesMath.ov (   tar   ,   i   ,   0   ,   length,   period,   maMethod,q,openTime,cl   )   ;
 				for   (   int   k=0   ;   k<length   ;   ++   k   )
 				{
 					double   value=q [   k   ]   ;
