@@ -23,10 +23,10 @@ namespace Indicators
                 DataProviderSettings settings = new DataProviderSettings();
                 settings.setDataProviderName((SeriesObject)SourceSeries[0].Clone());
                 settings.setSignature(Signature);
-                settings.aic(high_ma_length);
-                settings.aid(percent);
-                settings.aia(high_series);
-                settings.aib(low_series);
+                settings.Period(high_ma_length);
+                settings.StopPercent(percent);
+                settings.HighSeries(high_series);
+                settings.LowSeries(low_series);
                 return settings;
             }
             set
@@ -38,10 +38,10 @@ namespace Indicators
                     {
                         SetDataProvider(0, settings.getDataProviderName());
                         Signature = settings.getSignature();
-                        high_ma_length = settings.aic();
-                        percent = settings.aid();
-                        high_series = settings.ahz();
-                        low_series = settings.aia();
+                        high_ma_length = settings.Period();
+                        percent = settings.StopPercent();
+                        high_series = settings.HighSeries();
+                        low_series = settings.LowSeries();
                     }
                     Recalculate();
                 }

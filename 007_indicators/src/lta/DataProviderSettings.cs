@@ -39,7 +39,7 @@ namespace Indicators
 
         private int firstSeriesIndex;
         private int secondSeriesIndex;
-        private int extraIndex;
+        private int period;
         private double threshold;
 
         public override object Clone()
@@ -47,7 +47,7 @@ namespace Indicators
             DataProviderSettings r = new DataProviderSettings();
             r.firstSeriesIndex = this.firstSeriesIndex;
             r.secondSeriesIndex = this.secondSeriesIndex;
-            r.extraIndex = this.extraIndex;
+            r.period = this.period;
             r.threshold = this.threshold;
 
             r.DataProvider = this.DataProvider != null ? (SeriesObject)this.DataProvider.Clone() : null;
@@ -58,33 +58,33 @@ namespace Indicators
         [LocalizedDisplayName(10, "ind.period")]
         [LocalizedCategory(2, "lta001")]
         [utils.settings.XmlValueCoverter("ind.period", typeof(int), 1)]
-        public int aic() { return extraIndex; }
+        public int Period() { return period; }
 
         [utils.settings.XmlValueCoverter("ind.period", typeof(int), 2)]
-        public void aic(int value) { extraIndex = value; }
+        public void Period(int value) { period = value; }
 
         [LocalizedDisplayName(11, "ind.stopPercent")]
         [LocalizedCategory(2, "lta001")]
         [utils.settings.XmlValueCoverter("ind.stopPercent", typeof(double), 1)]
-        public double aid() { return threshold; }
+        public double StopPercent() { return threshold; }
 
         [utils.settings.XmlValueCoverter("ind.stopPercent", typeof(double), 2)]
-        public void aid(double value) { threshold = value; }
+        public void StopPercent(double value) { threshold = value; }
 
         [LocalizedDisplayName(12, "ind.highSeries")]
         [LocalizedCategory(2, "lta001")]
         [utils.settings.XmlValueCoverter("ind.highSeries", typeof(int), 1)]
-        public int ahz() { return firstSeriesIndex; }
+        public int HighSeries() { return firstSeriesIndex; }
 
         [utils.settings.XmlValueCoverter("ind.highSeries", typeof(int), 2)]
-        public void aia(int value) { firstSeriesIndex = value; }
+        public void HighSeries(int value) { firstSeriesIndex = value; }
 
         [LocalizedDisplayName(13, "ind.lowSeries")]
         [LocalizedCategory(2, "lta001")]
         [utils.settings.XmlValueCoverter("ind.lowSeries", typeof(int), 1)]
-        public int aia() { return secondSeriesIndex; }
+        public int LowSeries() { return secondSeriesIndex; }
 
         [utils.settings.XmlValueCoverter("ind.lowSeries", typeof(int), 2)]
-        public void aib(int value) { secondSeriesIndex = value; }
+        public void LowSeries(int value) { secondSeriesIndex = value; }
     }
 }
