@@ -12,15 +12,15 @@ namespace Indicators
     [TabPage("lta001", "lta001")]
     class NineValueSettings : SingleSerieSettings
     {
-        private int plot_fill_drum_;
-        private int show_5;
-        private int show_3;
-        private int sma_period_;
-        private int fourth_value_;
-        private int fifth_value_;
-        private int sixth_value_;
-        private int seventh_value_;
-        private int ninth_value_;
+        private int jawMethod;
+        private int jawPeriod;
+        private int jawShift;
+        private int teethMethod;
+        private int teethPeriod;
+        private int teethShift;
+        private int lipsMethod;
+        private int lipsPeriod;
+        private int lipsShift;
 
         public NineValueSettings() : base()
         {
@@ -30,15 +30,15 @@ namespace Indicators
         {
 
             NineValueSettings clone = new NineValueSettings();
-            clone.plot_fill_drum_ = this.plot_fill_drum_;
-            clone.show_3 = this.show_3;
-            clone.show_5 = this.show_5;
-            clone.sma_period_ = this.sma_period_;
-            clone.seventh_value_ = this.seventh_value_;
-            clone.ninth_value_ = this.ninth_value_;
-            clone.fifth_value_ = this.fifth_value_;
-            clone.fourth_value_ = this.fourth_value_;
-            clone.sixth_value_ = this.sixth_value_;
+            clone.jawMethod = this.jawMethod;
+            clone.jawShift = this.jawShift;
+            clone.jawPeriod = this.jawPeriod;
+            clone.teethMethod = this.teethMethod;
+            clone.lipsPeriod = this.lipsPeriod;
+            clone.lipsShift = this.lipsShift;
+            clone.teethShift = this.teethShift;
+            clone.teethPeriod = this.teethPeriod;
+            clone.lipsMethod = this.lipsMethod;
             clone.DataProvider = this.DataProvider != null ? (SeriesObject)this.DataProvider.Clone() : null;
             clone.Signature = this.Signature;
             return clone;
@@ -47,73 +47,73 @@ namespace Indicators
         [LocalizedDisplayName(10, "ind.jawMethod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.jawMethod", typeof(int), 1)]
-        public int vy() { return plot_fill_drum_; }
+        public int JawMethod() { return jawMethod; }
 
         [XmlValueCoverter("ind.jawMethod", typeof(int), 2)]
-        public void vz(int value) { plot_fill_drum_ = value; }
+        public void JawMethod(int value) { jawMethod = value; }
 
         [LocalizedDisplayName(11, "ind.jawPeriod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.jawPeriod", typeof(int), 1)]
-        public int vx() { return show_5; }
+        public int JawPeriod() { return jawPeriod; }
 
         [XmlValueCoverter("ind.jawPeriod", typeof(int), 2)]
-        public void vy(int value) { show_5 = value; }
+        public void JawPeriod(int value) { jawPeriod = value; }
 
         [LocalizedDisplayName(12, "ind.jawShift")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.jawShift", typeof(int), 1)]
-        public int vz() { return show_3; }
+        public int JawShift() { return jawShift; }
 
         [XmlValueCoverter("ind.jawShift", typeof(int), 2)]
-        public void wa(int value) { show_3 = value; }
+        public void JawShift(int value) { jawShift = value; }
 
         [LocalizedDisplayName(13, "ind.teethMethod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.teethMethod", typeof(int), 1)]
-        public int wc() { return sma_period_; }
+        public int TeethMethod() { return teethMethod; }
 
         [XmlValueCoverter("ind.teethMethod", typeof(int), 2)]
-        public void wd(int value) { sma_period_ = value; }
+        public void TeethMethod(int value) { teethMethod = value; }
 
         [LocalizedDisplayName(14, "ind.teethPeriod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.teethPeriod", typeof(int), 1)]
-        public int wa() { return fourth_value_; }
+        public int TeethPeriod() { return teethPeriod; }
 
         [XmlValueCoverter("ind.teethPeriod", typeof(int), 2)]
-        public void wb(int value) { fourth_value_ = value; }
+        public void TeethPeriod(int value) { teethPeriod = value; }
 
         [LocalizedDisplayName(15, "ind.teethShift")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.teethShift", typeof(int), 1)]
-        public int wb() { return fifth_value_; }
+        public int TeethShift() { return teethShift; }
 
         [XmlValueCoverter("ind.teethShift", typeof(int), 2)]
-        public void wc(int value) { fifth_value_ = value; }
+        public void TeethShift(int value) { teethShift = value; }
 
         [LocalizedDisplayName(16, "ind.lipsMethod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.lipsMethod", typeof(int), 1)]
-        public int we() { return sixth_value_; }
+        public int LipsMethod() { return lipsMethod; }
 
         [XmlValueCoverter("ind.lipsMethod", typeof(int), 2)]
-        public void wf(int value) { sixth_value_ = value; }
+        public void LipsMethod(int value) { lipsMethod = value; }
 
         [LocalizedDisplayName(17, "ind.lipsPeriod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.lipsPeriod", typeof(int), 1)]
-        public int wd() { return seventh_value_; }
+        public int LipsPeriod() { return lipsPeriod; }
 
         [XmlValueCoverter("ind.lipsPeriod", typeof(int), 2)]
-        public void we(int value) { seventh_value_ = value; }
+        public void LipsPeriod(int value) { lipsPeriod = value; }
 
         [LocalizedDisplayName(18, "ind.lipsShift")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.lipsShift", typeof(int), 1)]
-        public int wf() { return ninth_value_; }
+        public int LipsShift() { return lipsShift; }
 
         [XmlValueCoverter("ind.lipsShift", typeof(int), 2)]
-        public void wg(int value) { ninth_value_ = value; }
+        public void LipsShift(int value) { lipsShift = value; }
     }
 }

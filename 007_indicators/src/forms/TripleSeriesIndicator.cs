@@ -31,17 +31,17 @@ namespace Indicators
 				NineValueSettings m = new NineValueSettings();
 				m.setDataProviderName((SeriesObject) SourceSeries[0].Clone());
 				m.setSignature(Signature);
-				m.vz(Shift1);
-				m.vy(Period1);
-				m.wa(GetShift(0));
+				m.JawMethod(Shift1);
+				m.JawPeriod(Period1);
+				m.JawShift(GetShift(0));
 
-				m.wd(Shift2);
-				m.wb(Period2);
-				m.wc(GetShift(1));
+				m.TeethMethod(Shift2);
+				m.TeethPeriod(Period2);
+				m.TeethShift(GetShift(1));
 
-				m.wf(Shift3);
-				m.we(Period3);
-				m.wg(GetShift(2));
+				m.LipsMethod(Shift3);
+				m.LipsPeriod(Period3);
+				m.LipsShift(GetShift(2));
 				return m;
 			}
 			set
@@ -53,17 +53,17 @@ namespace Indicators
 					{
 						SetDataProvider(0, (SeriesObject) settings.getDataProviderName());
 						Signature = settings.getSignature();
-						Shift1 = settings.vy();
-						Period1 = settings.vx();
-						SetShift(0, settings.vz());
+						Shift1 = settings.JawMethod();
+						Period1 = settings.JawPeriod();
+						SetShift(0, settings.JawShift());
 
-						Shift2 = settings.wc();
-						Period2 = settings.wa();
-						SetShift(1, settings.wb());
+						Shift2 = settings.TeethMethod();
+						Period2 = settings.TeethPeriod();
+						SetShift(1, settings.TeethShift());
 
-						Shift3 = settings.we();
-						Period3 = settings.wd();
-						SetShift(2, settings.wf());
+						Shift3 = settings.LipsMethod();
+						Period3 = settings.LipsPeriod();
+						SetShift(2, settings.LipsShift());
 					}
 					Recalculate();
 				}
