@@ -28,13 +28,13 @@ namespace Indicators
                 StyleSettings2 s= new StyleSettings2();              
                 s.setDataProviderName((SeriesObject)(SourceSeries[0]).Clone());
                 s.setSignature(this.Signature);
-                s.setMinShortLenght(this.sourceIndicator.Shift1);
+                s.setMinShortLenght(this.sourceIndicator.Method1);
                 s.setMaxShortLenght(this.sourceIndicator.Period1);
                 s.setShortShift(this.sourceIndicator.GetShift(0));              
-                s.setMinLongLenght(this.sourceIndicator.Shift2);
+                s.setMinLongLenght(this.sourceIndicator.Method2);
                 s.setMaxLongLenght(this.sourceIndicator.Period2);
                 s.setLongShift(this.sourceIndicator.GetShift(1));
-                s.setMinMomentumLenght(this.sourceIndicator.Shift3);
+                s.setMinMomentumLenght(this.sourceIndicator.Method3);
                 s.setMaxMomentumLenght(this.sourceIndicator.Period3);
                 s.setMomentumShift(this.sourceIndicator.GetShift(2));
                 s.COLOR_I = colorI;
@@ -53,13 +53,13 @@ namespace Indicators
                     {
                         this.SetDataProvider(0, s.getDataProviderName());
                         this.Signature = s.getSignature();
-                        this.sourceIndicator.Shift1 = s.getMinShortLenght();
+                        this.sourceIndicator.Method1 = s.getMinShortLenght();
                         this.sourceIndicator.Period1 = s.getMaxShortLenght();
                         this.sourceIndicator.SetShift(0, s.getShortShift());
-                        this.sourceIndicator.Shift2 = s.getMinLongLenght();
+                        this.sourceIndicator.Method2 = s.getMinLongLenght();
                         this.sourceIndicator.Period2 = s.getMaxLongLenght();
                         this.sourceIndicator.SetShift(1, s.getLongShift());
-                        this.sourceIndicator.Shift3 = s.getMinMomentumLenght();
+                        this.sourceIndicator.Method3 = s.getMinMomentumLenght();
                         this.sourceIndicator.Period3 = s.getMaxMomentumLenght();
                         this.sourceIndicator.SetShift(2, s.getMomentumShift());
                         this.SetShift(0, Math.Min(s.getShortShift(), s.getLongShift()));

@@ -16,13 +16,13 @@ namespace Indicators
 		/// <summary>Jaw: the first average into the request's buffer.</summary>
 		private void hm(object state)
 		{
-			Average((RecalcArgs)state, Period1, Shift1);
+			Average((RecalcArgs)state, Period1, Method1);
 		}
 
 		/// <summary>Teeth: the second average into the request's buffer.</summary>
 		private void hn(object state)
 		{
-			Average((RecalcArgs)state, Period2, Shift2);
+			Average((RecalcArgs)state, Period2, Method2);
 		}
 
 		private static void Average(RecalcArgs args, int period, int method)

@@ -10,13 +10,13 @@ namespace Indicators
 {
 	internal partial class TripleSeriesIndicator : ExtendedAbstractIndicator
 	{
-		internal int Shift1;
+		internal int Method1;
 		internal int Period1 = 13;
 
-		internal int Shift2;
+		internal int Method2;
 		internal int Period2 = 8;
 
-		internal int Shift3;
+		internal int Method3;
 		internal int Period3 = 5;
 
 		public override bool CheckSettings(ICloneable settings)
@@ -31,15 +31,15 @@ namespace Indicators
 				NineValueSettings m = new NineValueSettings();
 				m.setDataProviderName((SeriesObject) SourceSeries[0].Clone());
 				m.setSignature(Signature);
-				m.JawMethod(Shift1);
+				m.JawMethod(Method1);
 				m.JawPeriod(Period1);
 				m.JawShift(GetShift(0));
 
-				m.TeethMethod(Shift2);
+				m.TeethMethod(Method2);
 				m.TeethPeriod(Period2);
 				m.TeethShift(GetShift(1));
 
-				m.LipsMethod(Shift3);
+				m.LipsMethod(Method3);
 				m.LipsPeriod(Period3);
 				m.LipsShift(GetShift(2));
 				return m;
@@ -53,15 +53,15 @@ namespace Indicators
 					{
 						SetDataProvider(0, (SeriesObject) settings.getDataProviderName());
 						Signature = settings.getSignature();
-						Shift1 = settings.JawMethod();
+						Method1 = settings.JawMethod();
 						Period1 = settings.JawPeriod();
 						SetShift(0, settings.JawShift());
 
-						Shift2 = settings.TeethMethod();
+						Method2 = settings.TeethMethod();
 						Period2 = settings.TeethPeriod();
 						SetShift(1, settings.TeethShift());
 
-						Shift3 = settings.LipsMethod();
+						Method3 = settings.LipsMethod();
 						Period3 = settings.LipsPeriod();
 						SetShift(2, settings.LipsShift());
 					}
@@ -168,17 +168,17 @@ namespace Indicators
 				SeriesObject seriesObject = SourceSeries[0];
 				int num2 = num - 1 + GetShift(0);
 				double value = GetSeriesValue(num2, 0);
-				double data = SeriesMath.ov(seriesObject, num, Period1, Shift1, value);
+				double data = SeriesMath.ov(seriesObject, num, Period1, Method1, value);
 				SetData(num, 0, data);
 
 				int num3 = num - 1 + GetShift(1);
 				double value2 = GetSeriesValue(num3, 1);
-				double data2 = SeriesMath.ov(seriesObject, num, Period2, Shift2, value2);
+				double data2 = SeriesMath.ov(seriesObject, num, Period2, Method2, value2);
 				SetData(num, 1, data2);
 
 				int num4 = num - 1 + GetShift(2);
 				double value3 = GetSeriesValue(num4, 2);
-				double data3 = SeriesMath.ov(seriesObject, num, Period3, Shift3, value3);
+				double data3 = SeriesMath.ov(seriesObject, num, Period3, Method3, value3);
 				SetData(num, 2, data3);
 			}
 			base.OnNewSeriesData(sender, timePoint);
@@ -205,7 +205,7 @@ namespace Indicators
 				SeparateThread.QueueUserWorkItem(hn, recalcArgs2);
 
 				int providerLength = dataCacheAccessProvider.SeriesLength;
-				SeriesMath.ov(dataCacheAccessProvider, SourceSeries[0].getSeriesIndex(), 0, providerLength, Period3, Shift3, list2, date,
+				SeriesMath.ov(dataCacheAccessProvider, SourceSeries[0].getSeriesIndex(), 0, providerLength, Period3, Method3, list2, date,
 				      list);
 				recalcArgs.Complete.WaitOne();
 				recalcArgs2.Complete.WaitOne();
