@@ -12,9 +12,9 @@ namespace Indicators
     [ClassConverter("lta023", typeof(ThreeValueSettings))]
     class ThreeValueSettings : SingleSerieSettings
     {
-        private int moving_average_period_from_;
-        private int moving_average_period_to_;
-        private int moving_average_period_step_;
+        private int period;
+        private int upperLevel;
+        private int lowerLevel;
         public ThreeValueSettings()
             : base()
         {
@@ -25,9 +25,9 @@ namespace Indicators
 
             ThreeValueSettings clone = new ThreeValueSettings();
 
-            clone.moving_average_period_from_ = this.moving_average_period_from_;
-            clone.moving_average_period_to_ = this.moving_average_period_to_;
-            clone.moving_average_period_step_ = this.moving_average_period_step_;
+            clone.period = this.period;
+            clone.upperLevel = this.upperLevel;
+            clone.lowerLevel = this.lowerLevel;
             clone.DataProvider = this.DataProvider != null ? (SeriesObject)this.DataProvider.Clone() : null;
             clone.Signature = this.Signature;
             return clone;
@@ -36,25 +36,25 @@ namespace Indicators
         [LocalizedDisplayName(10, "ind.period")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.period", typeof(int), 1)]
-        public int vj() { return moving_average_period_from_; }
+        public int Period() { return period; }
 
         [XmlValueCoverter("ind.period", typeof(int), 2)]
-        public void vk(int value) { moving_average_period_from_ = value; }
+        public void Period(int value) { period = value; }
 
         [LocalizedDisplayName(11, "ind.upperLevel")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.upperLevel", typeof(int), 1)]
-        public int vl() { return moving_average_period_to_; }
+        public int UpperLevel() { return upperLevel; }
 
         [XmlValueCoverter("ind.upperLevel", typeof(int), 2)]
-        public void vm(int value) { moving_average_period_to_ = value; }
+        public void UpperLevel(int value) { upperLevel = value; }
 
         [LocalizedDisplayName(12, "ind.lowerLevel")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.lowerLevel", typeof(int), 1)]
-        public int vk() { return moving_average_period_step_; }
+        public int LowerLevel() { return lowerLevel; }
 
         [XmlValueCoverter("ind.lowerLevel", typeof(int), 2)]
-        public void vn(int value) { moving_average_period_step_ = value; }
+        public void LowerLevel(int value) { lowerLevel = value; }
     }
 }

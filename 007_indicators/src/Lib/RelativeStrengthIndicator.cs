@@ -190,9 +190,9 @@ namespace Indicators
                 ThreeValueSettings settings = new ThreeValueSettings();
                 settings.setDataProviderName((SeriesObject)base.SourceSeries[0].Clone());
                 settings.setSignature(base.Signature);
-                settings.vk(this.period);
-                settings.vm(this.upperLevel);
-                settings.vn(this.lowerLevel);
+                settings.Period(this.period);
+                settings.UpperLevel(this.upperLevel);
+                settings.LowerLevel(this.lowerLevel);
                 return settings;
             }
             set
@@ -204,9 +204,9 @@ namespace Indicators
                     {
                         base.SetDataProvider(0, settings.getDataProviderName());
                         base.Signature = settings.getSignature();
-                        this.period = settings.vj();
-                        this.upperLevel = settings.vl();
-                        this.lowerLevel = settings.vk();
+                        this.period = settings.Period();
+                        this.upperLevel = settings.UpperLevel();
+                        this.lowerLevel = settings.LowerLevel();
                     }
                     base.Recalculate();
                 }
