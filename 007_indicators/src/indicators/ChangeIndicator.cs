@@ -72,14 +72,14 @@ namespace Indicators {
                     lock (this) {
                         this.SetDataProvider(0, cm2.getDataProviderName());
                         this.Signature = cm2.getSignature();
-                        this.aqg = cm2.abf();
-                        this.aqh = cm2.abg();
-                        this.aqi = cm2.abh();
-                        this.aqj = cm2.abi();
-                        this.aqk = cm2.abj();
-                        this.aql = cm2.abk();
-                        this.aqm = cm2.abm();
-                        this.aqn = cm2.abn();
+                        this.aqg = cm2.FirstPeriod();
+                        this.aqh = cm2.FirstMethod();
+                        this.aqi = cm2.SecondPeriod();
+                        this.aqj = cm2.SecondMethod();
+                        this.aqk = cm2.SignalPeriod();
+                        this.aql = cm2.SignalMethod();
+                        this.aqm = cm2.UpperLevel();
+                        this.aqn = cm2.LowerLevel();
                     }
                     base.Recalculate();
                 }
@@ -89,14 +89,14 @@ namespace Indicators {
                 MultiPeriodSettings cm2 = new MultiPeriodSettings();
                 cm2.setDataProviderName((interfaces.SeriesObject) base.SourceSeries[0].Clone());
                 cm2.setSignature(base.Signature);
-                cm2.abf(this.aqg);
-                cm2.abg(this.aqh);
-                cm2.abh(this.aqi);
-                cm2.abi(this.aqj);
-                cm2.abk(this.aqk);
-                cm2.abl(this.aql);
-                cm2.abm(this.aqm);
-                cm2.abn(this.aqn);
+                cm2.FirstPeriod(this.aqg);
+                cm2.FirstMethod(this.aqh);
+                cm2.SecondPeriod(this.aqi);
+                cm2.SecondMethod(this.aqj);
+                cm2.SignalPeriod(this.aqk);
+                cm2.SignalMethod(this.aql);
+                cm2.UpperLevel(this.aqm);
+                cm2.LowerLevel(this.aqn);
                 return cm2;
             }
         }
