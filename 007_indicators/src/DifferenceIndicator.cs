@@ -198,44 +198,44 @@ namespace Indicators
     [utils.settings.ClassConverterAttribute("lta011", typeof(DifferenceSettings))]
     internal class DifferenceSettings : interfaces.settings.SingleSettings
     {
-        private int middlePeriod;
-        private int slowPeriod;
-        private int fastPeriod = 13;
+        private int upperLevel;
+        private int lowerLevel;
+        private int period = 13;
 
         public override object Clone()
         {
             DifferenceSettings clone = new DifferenceSettings();
             clone.DataProvider = (this.DataProvider != null ? (interfaces.SeriesObject)((interfaces.SeriesObject)this.DataProvider).Clone() : null);
             clone.Signature = this.Signature;
-            clone.fastPeriod = ((DifferenceSettings)this).fastPeriod;
-            clone.middlePeriod = ((DifferenceSettings)this).middlePeriod;
-            clone.slowPeriod = ((DifferenceSettings)this).slowPeriod;
+            clone.period = ((DifferenceSettings)this).period;
+            clone.upperLevel = ((DifferenceSettings)this).upperLevel;
+            clone.lowerLevel = ((DifferenceSettings)this).lowerLevel;
             return clone;
         }
 
         [controls.settings.LocalizedDisplayName(10, "ind.period")]
         [controls.settings.LocalizedCategory(2, "lta001")]
         [utils.settings.XmlValueCoverter("ind.period", typeof(int), 1)]
-        public int ro() { return fastPeriod; }
+        public int Period() { return period; }
 
         [utils.settings.XmlValueCoverter("ind.period", typeof(int), 2)]
-        public void rp(int value) { fastPeriod = value; }
+        public void Period(int value) { period = value; }
 
         [controls.settings.LocalizedDisplayName(11, "ind.upperLevel")]
         [controls.settings.LocalizedCategory(2, "lta001")]
         [utils.settings.XmlValueCoverter("ind.upperLevel", typeof(int), 1)]
-        public int rp() { return middlePeriod; }
+        public int UpperLevel() { return upperLevel; }
 
         [utils.settings.XmlValueCoverter("ind.upperLevel", typeof(int), 2)]
-        public void rq(int value) { middlePeriod = value; }
+        public void UpperLevel(int value) { upperLevel = value; }
 
         [controls.settings.LocalizedDisplayName(12, "ind.lowerLevel")]
         [controls.settings.LocalizedCategory(2, "lta001")]
         [utils.settings.XmlValueCoverter("ind.lowerLevel", typeof(int), 1)]
-        public int rq() { return slowPeriod; }
+        public int LowerLevel() { return lowerLevel; }
 
         [utils.settings.XmlValueCoverter("ind.lowerLevel", typeof(int), 2)]
-        public void rr(int value) { slowPeriod = value; }
+        public void LowerLevel(int value) { lowerLevel = value; }
     }
     /************************************************************************/
 }

@@ -37,9 +37,9 @@ namespace Indicators
                 DifferenceSettings a = new DifferenceSettings();
                 a.setDataProviderName(SourceSeries[0].Clone() as SeriesObject);
                 a.setSignature(Signature);
-                a.rp(aqp);
-                a.rq(aqq);
-                a.rr(aqr);
+                a.Period(aqp);
+                a.UpperLevel(aqq);
+                a.LowerLevel(aqr);
                 return a;
             }
             set
@@ -51,9 +51,9 @@ namespace Indicators
                 {
                     SetDataProvider(0, a.getDataProviderName());
                     Signature = a.getSignature();
-                    aqp = a.ro();
-                    aqq = a.rp();
-                    aqr = a.rq();
+                    aqp = a.Period();
+                    aqq = a.UpperLevel();
+                    aqr = a.LowerLevel();
                 }
                 Recalculate();
             }
