@@ -19,39 +19,39 @@ namespace Indicators
 			s.DataProvider = (DataProvider != null ? (SeriesObject) DataProvider.Clone() : null);
 			s.Signature = Signature;
 			
-			s.speed = speed;
-			s.slowestSMA = slowestSMA;
-			s.fastestSMA = fastestSMA;
+			s.fastPeriod = fastPeriod;
+			s.slowPeriod = slowPeriod;
+			s.efficiencyPeriod = efficiencyPeriod;
 
 			return s;
 		}
 		
 		#endregion
 		
-		private int speed = 2, slowestSMA = 10, fastestSMA = 10;
+		private int fastPeriod = 2, slowPeriod = 10, efficiencyPeriod = 10;
 
 		[LocalizedDisplayName(10, "ind.fastPeriod")]
 		[LocalizedCategory(2, "lta001")]
 		[XmlValueCoverter("ind.fastPeriod", typeof(int), 1)]
-		public int ti() { return speed; }
+		public int FastPeriod() { return fastPeriod; }
 
 		[XmlValueCoverter("ind.fastPeriod", typeof(int), 2)]
-		public void tj(int value) { speed = value; }
+		public void FastPeriod(int value) { fastPeriod = value; }
 
 		[LocalizedDisplayName(11, "ind.slowPeriod")]
 		[LocalizedCategory(2, "lta001")]
 		[XmlValueCoverter("ind.slowPeriod", typeof(int), 1)]
-		public int tj() { return slowestSMA; }
+		public int SlowPeriod() { return slowPeriod; }
 
 		[XmlValueCoverter("ind.slowPeriod", typeof(int), 2)]
-		public void tk(int value) { slowestSMA = value; }
+		public void SlowPeriod(int value) { slowPeriod = value; }
 
 		[LocalizedDisplayName(12, "ind.effPeriod")]
 		[LocalizedCategory(2, "lta001")]
 		[XmlValueCoverter("ind.effPeriod", typeof(int), 1)]
-		public int tk() { return fastestSMA; }
+		public int EfficiencyPeriod() { return efficiencyPeriod; }
 
 		[XmlValueCoverter("ind.effPeriod", typeof(int), 2)]
-		public void tl(int value) { fastestSMA = value; }
+		public void EfficiencyPeriod(int value) { efficiencyPeriod = value; }
 	}
 }

@@ -13,7 +13,7 @@ namespace Indicators{
 	class SmoothingIndicator2: AbstractIndicator {
 
 		public override string ToString() {
-			return  string.Concat( new object[] { TextStore.Ғ(),needCountLess,TextStore.ReadText4448x2(),needCount, GetSignature() } );
+			return  string.Concat( new object[] { TextStore.Ғ(),fastPeriod,TextStore.ReadText4448x2(),slowPeriod, GetSignature() } );
 
 		}
         public override string Description {
@@ -31,9 +31,9 @@ namespace Indicators{
 		public override System.ICloneable Settings {
 			get {
 				Settings settings = new Settings();
-				settings.tj( this.needCountLess );
-				settings.tk( this.needCount );
-				settings.tl( this.needVarCount );
+				settings.FastPeriod( this.fastPeriod );
+				settings.SlowPeriod( this.slowPeriod );
+				settings.EfficiencyPeriod( this.efficiencyPeriod );
 				settings.setDataProviderName( (SeriesObject)SourceSeries[ 0 ].Clone() );
 				settings.setSignature( this.Signature );
 				return settings;
@@ -42,9 +42,9 @@ namespace Indicators{
 				Settings settings = value as Settings;
 				if(settings != null) {
 					lock( this ) {
-						needCountLess = settings.ti();
-						needCount = settings.tj();
-						needVarCount = settings.tk();
+						fastPeriod = settings.FastPeriod();
+						slowPeriod = settings.SlowPeriod();
+						efficiencyPeriod = settings.EfficiencyPeriod();
 	
 						SetDataProvider( 0, settings.getDataProviderName() );
 						Signature = settings.getSignature();
@@ -55,9 +55,9 @@ namespace Indicators{
 		}
 		internal SmoothingIndicator2( IDataCacheAccessControl aDataCache ):base( 1, aDataCache ) {
 		}
-		int needCountLess = 2;	// Не менее, чем
-		int needCount = 30;		// Не менее, чем
-		int needVarCount = 10;	// Не менее, чем
+		int fastPeriod = 2;	// Не менее, чем
+		int slowPeriod = 30;		// Не менее, чем
+		int efficiencyPeriod = 10;	// Не менее, чем
 		/// <summary>
 		/// Анализ новых данных
 		/// </summary>
@@ -65,15 +65,15 @@ namespace Indicators{
 			lock( this ) {
 				CheckDataProvider( sender, TextStore.ReadText2814x30() );
 				int counter = sender.SeriesLength;
-				if(counter >= needVarCount && counter >= needCountLess && counter >= needCount) {
+				if(counter >= efficiencyPeriod && counter >= fastPeriod && counter >= slowPeriod) {
 					counter--;
 					int first = counter - 1;
 					double previous =  SeriesMath.ov( this, 0, ref first );
 					if(  double.IsNaN( previous ) ) {
-						SetData( counter,  SeriesMath.ow( SourceSeries[0], counter, needCount )  );
+						SetData( counter,  SeriesMath.ow( SourceSeries[0], counter, slowPeriod )  );
 					}
 					else {
-						SetData( counter, SeriesMath.ov( SourceSeries[0], counter, needCountLess, needCount, needVarCount, previous ) );
+						SetData( counter, SeriesMath.ov( SourceSeries[0], counter, fastPeriod, slowPeriod, efficiencyPeriod, previous ) );
 
 					}
 				}
@@ -90,7 +90,7 @@ namespace Indicators{
 				List<long> NotEqualsTime = new List<long>( N );
 				List<long> EqualsTime = new List<long>( N );
 				List<double> retv = new List<double>( N );
-				SeriesMath.ov( SourceSeries[0], 0, N, needCountLess, needCount, needVarCount, retv, NotEqualsTime, EqualsTime  );
+				SeriesMath.ov( SourceSeries[0], 0, N, fastPeriod, slowPeriod, efficiencyPeriod, retv, NotEqualsTime, EqualsTime  );
 				SetSeries( retv, NotEqualsTime, EqualsTime );
 			}
 			base.OnLoadingAccomplished( sender );
