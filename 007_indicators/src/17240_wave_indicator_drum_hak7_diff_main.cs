@@ -38,10 +38,10 @@ namespace Indicators {
                 BarRangeSettings settings = new BarRangeSettings();
                 settings.setDataProviderName((SeriesObject)SourceSeries[0].Clone());
                 settings.setSignature(Signature);
-                settings.pv(fast_period_);
-                settings.pw(slow_period_);
-                settings.px(signal_period_);
-                settings.py(smoothing_period_);
+                settings.Period(fast_period_);
+                settings.MaMethod(slow_period_);
+                settings.SignalPeriod(signal_period_);
+                settings.SignalMethod(smoothing_period_);
                 return settings;
             }
             set
@@ -53,10 +53,10 @@ namespace Indicators {
                     {
                         SetDataProvider(0, settings.getDataProviderName());
                         Signature = settings.getSignature();
-                        vc(settings.pu());
-                        slow_period_ = settings.pv();
-                        signal_period_ = settings.pw();
-                        smoothing_period_ = settings.px();
+                        vc(settings.Period());
+                        slow_period_ = settings.MaMethod();
+                        signal_period_ = settings.SignalPeriod();
+                        smoothing_period_ = settings.SignalMethod();
                     }
                     Recalculate();
                 }

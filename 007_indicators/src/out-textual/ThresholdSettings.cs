@@ -91,20 +91,20 @@ namespace Indicators
     [Settings("lta056", typeof(BarRangeSettings))]
     class BarRangeSettings : interfaces.settings.SingleSerieSettings
     {
-        private int step;
-        private int length;
-        private int first_bar;
-        private int last_bar;
+        private int period;
+        private int maMethod;
+        private int signalPeriod;
+        private int signalMethod;
 
         public BarRangeSettings() { }
 
         public override object Clone()
         {
             BarRangeSettings NIL = new BarRangeSettings();
-            NIL.step = step;
-            NIL.length = length;
-            NIL.first_bar = first_bar;
-            NIL.last_bar = last_bar;
+            NIL.period = period;
+            NIL.maMethod = maMethod;
+            NIL.signalPeriod = signalPeriod;
+            NIL.signalMethod = signalMethod;
             NIL.DataProvider = DataProvider == null ? null : (interfaces.SeriesObject) DataProvider.Clone();
             NIL.Signature = Signature;
             return NIL;
@@ -113,34 +113,34 @@ namespace Indicators
         [LocalizedDisplayName(10, "ind.period")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.period", typeof(int), 1)]
-        public int pu() { return step; }
+        public int Period() { return period; }
 
         [XmlValueCoverter("ind.period", typeof(int), 2)]
-        public void pv(int value) { step = value; }
+        public void Period(int value) { period = value; }
 
         [LocalizedDisplayName(11, "ind.maMethod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.maMethod", typeof(int), 1)]
-        public int pv() { return length; }
+        public int MaMethod() { return maMethod; }
 
         [XmlValueCoverter("ind.maMethod", typeof(int), 2)]
-        public void pw(int value) { length = value; }
+        public void MaMethod(int value) { maMethod = value; }
 
         [LocalizedDisplayName(12, "ind.signalPeriod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.signalPeriod", typeof(int), 1)]
-        public int pw() { return first_bar; }
+        public int SignalPeriod() { return signalPeriod; }
 
         [XmlValueCoverter("ind.signalPeriod", typeof(int), 2)]
-        public void px(int value) { first_bar = value; }
+        public void SignalPeriod(int value) { signalPeriod = value; }
 
         [LocalizedDisplayName(13, "ind.signalMethod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.signalMethod", typeof(int), 1)]
-        public int px() { return last_bar; }
+        public int SignalMethod() { return signalMethod; }
 
         [XmlValueCoverter("ind.signalMethod", typeof(int), 2)]
-        public void py(int value) { last_bar = value; }
+        public void SignalMethod(int value) { signalMethod = value; }
     }
 
     [ClassConverter("lta059", typeof(OscillatorSettings))]
