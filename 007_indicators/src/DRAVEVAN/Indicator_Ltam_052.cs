@@ -14,15 +14,15 @@ namespace Indicators
 
 		private int longPeriod = 25;
 		private int shortPeriod = 9;
-		private int barShift = 1;
-		private int arl;
-		private int arm;
+		private int maMethod = 1;
+		private int sumPeriod;
+		private int emaPeriod;
 
 		internal OscillatorIndicator(IDataCacheAccessControl accessControl)
 			: base(2, accessControl)
 		{
-			arl = 25;
-			arm = 9;
+			sumPeriod = 25;
+			emaPeriod = 9;
 		}
 
 		public override void OnNewSeriesData(IDataCacheAccessProvider sender, long timePoint)
@@ -36,16 +36,16 @@ namespace Indicators
 					double value = provider.GetSeriesValue(index, 2) - provider.GetSeriesValue(index, 3);
 					primaryBuffer.LastValue = value;
 					double previousPrimary = SeriesMath.ov(primaryBuffer, primaryBuffer.Count - 2);
-					value = SeriesMath.ov(primaryBuffer, primaryBuffer.Count - 1, arm, barShift, previousPrimary);
+					value = SeriesMath.ov(primaryBuffer, primaryBuffer.Count - 1, emaPeriod, maMethod, previousPrimary);
 					secondaryBuffer.LastValue = value;
 					double previousSecondary = SeriesMath.ov(secondaryBuffer, secondaryBuffer.Count - 2);
-					double divisor = SeriesMath.ov(secondaryBuffer, secondaryBuffer.Count - 1, arm, barShift, previousSecondary);
+					double divisor = SeriesMath.ov(secondaryBuffer, secondaryBuffer.Count - 1, emaPeriod, maMethod, previousSecondary);
 					if (divisor > 0 || divisor < 0)
 						value /= divisor;
 					else
 						value = double.NaN;
 					tertiaryBuffer.LastValue = value;
-					value = SeriesMath.ov(tertiaryBuffer, tertiaryBuffer.Count - 1, arl);
+					value = SeriesMath.ov(tertiaryBuffer, tertiaryBuffer.Count - 1, sumPeriod);
 					SetData(index, value);
 				}
 				else
@@ -73,9 +73,9 @@ namespace Indicators
 				List<long> closeTimes = new List<long>(length);
 				List<double> values = new List<double>(length);
 				List<double> smoothed = new List<double>(length);
-				IDoubleArray newPrimary = (IDoubleArray)Helper.CreateArray(typeof(double), arm, false);
-				IDoubleArray newSecondary = (IDoubleArray)Helper.CreateArray(typeof(double), arm, false);
-				IDoubleArray newTertiary = (IDoubleArray)Helper.CreateArray(typeof(double), arl, false);
+				IDoubleArray newPrimary = (IDoubleArray)Helper.CreateArray(typeof(double), emaPeriod, false);
+				IDoubleArray newSecondary = (IDoubleArray)Helper.CreateArray(typeof(double), emaPeriod, false);
+				IDoubleArray newTertiary = (IDoubleArray)Helper.CreateArray(typeof(double), sumPeriod, false);
 				if (provider.DataType == DataType.Intraday)
 				{
 					for (int i = 0; i < length; i++)
@@ -84,15 +84,15 @@ namespace Indicators
 						closeTimes.Add(provider.GetBarCloseTime(i));
 						values.Add(provider.GetSeriesValue(i, 2) - provider.GetSeriesValue(i, 3));
 					}
-					SeriesMath.ov(values, 0, length, arm, barShift, smoothed, null, null);
-					int start = length - arm;
+					SeriesMath.ov(values, 0, length, emaPeriod, maMethod, smoothed, null, null);
+					int start = length - emaPeriod;
 					for (int i = (start < 0) ? 0 : start; i < length; i++)
 					{
 						newPrimary.Add(values[i]);
 						newSecondary.Add(smoothed[i]);
 					}
 					values.Clear();
-					SeriesMath.ov(smoothed, 0, length, arm, barShift, values, null, null);
+					SeriesMath.ov(smoothed, 0, length, emaPeriod, maMethod, values, null, null);
 					for (int i = 0; i < length; i++)
 					{
 						double dividend = smoothed[i];
@@ -104,8 +104,8 @@ namespace Indicators
 							smoothed[i] = double.NaN;
 					}
 					values.Clear();
-					SeriesMath.ov(smoothed, 0, length, arl, values, null, null);
-					start = length - arl;
+					SeriesMath.ov(smoothed, 0, length, sumPeriod, values, null, null);
+					start = length - sumPeriod;
 					for (int i = (start < 0) ? 0 : start; i < length; i++)
 						newTertiary.Add(smoothed[i]);
 				}
@@ -136,11 +136,11 @@ namespace Indicators
 			return settings is OscillatorSettings;
 		}
 
-		public override System.ICloneable Settings { get { OscillatorSettings result = new OscillatorSettings(); result.setDataProviderName((SeriesObject)SourceSeries[0].Clone()); result.setSignature(Signature); result.qc(arl); result.qe(arm); result.qf(barShift); return result; } set { OscillatorSettings settings = value as OscillatorSettings; if (settings != null) { lock (this) { SetDataProvider(0, (SeriesObject)settings.getDataProviderName()); Signature = settings.getSignature(); arl = settings.qc(); arm = settings.qd(); barShift = settings.qe(); } Recalculate(); } } }
+		public override System.ICloneable Settings { get { OscillatorSettings result = new OscillatorSettings(); result.setDataProviderName((SeriesObject)SourceSeries[0].Clone()); result.setSignature(Signature); result.SumPeriod(sumPeriod); result.EmaPeriod(emaPeriod); result.MaMethod(maMethod); return result; } set { OscillatorSettings settings = value as OscillatorSettings; if (settings != null) { lock (this) { SetDataProvider(0, (SeriesObject)settings.getDataProviderName()); Signature = settings.getSignature(); sumPeriod = settings.SumPeriod(); emaPeriod = settings.EmaPeriod(); maMethod = settings.MaMethod(); } Recalculate(); } } }
 
 		public override string ToString()
 		{
-			return TextStore.Χ() + arl + GetSignature();
+			return TextStore.Χ() + sumPeriod + GetSignature();
 		}
 
 		public override string Description { get { return TextStore.Φ(); } }

@@ -148,18 +148,18 @@ namespace Indicators
     [Settings("lta059", typeof(OscillatorSettings))]
     class OscillatorSettings : interfaces.settings.SingleSettings
     {
-        private int shift;
-        private int step;
-        private int length;
+        private int maMethod;
+        private int emaPeriod;
+        private int sumPeriod;
 
         public OscillatorSettings() { }
 
         public override object Clone()
         {
             OscillatorSettings NIL = new OscillatorSettings();
-            NIL.length = length;
-            NIL.step = step;
-            NIL.shift = shift;
+            NIL.sumPeriod = sumPeriod;
+            NIL.emaPeriod = emaPeriod;
+            NIL.maMethod = maMethod;
             NIL.DataProvider = DataProvider == null ? null : (interfaces.SeriesObject) DataProvider.Clone();
             NIL.Signature = Signature;
             return NIL;
@@ -168,25 +168,25 @@ namespace Indicators
         [LocalizedDisplayName(10, "ind.sumPeriod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.sumPeriod", typeof(int), 1)]
-        public int qc() { return length; }
+        public int SumPeriod() { return sumPeriod; }
 
         [XmlValueCoverter("ind.sumPeriod", typeof(int), 2)]
-        public void qc(int value) { length = value; }
+        public void SumPeriod(int value) { sumPeriod = value; }
 
         [LocalizedDisplayName(11, "ind.emaPeriod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.emaPeriod", typeof(int), 1)]
-        public int qd() { return step; }
+        public int EmaPeriod() { return emaPeriod; }
 
         [XmlValueCoverter("ind.emaPeriod", typeof(int), 2)]
-        public void qe(int value) { step = value; }
+        public void EmaPeriod(int value) { emaPeriod = value; }
 
         [LocalizedDisplayName(12, "ind.maMethod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.maMethod", typeof(int), 1)]
-        public int qe() { return shift; }
+        public int MaMethod() { return maMethod; }
 
         [XmlValueCoverter("ind.maMethod", typeof(int), 2)]
-        public void qf(int value) { shift = value; }
+        public void MaMethod(int value) { maMethod = value; }
     }
 }
