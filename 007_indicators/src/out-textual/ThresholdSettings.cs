@@ -43,8 +43,8 @@ namespace Indicators
     [ClassConverter("lta051", typeof(DualSeriesSettings))]
     class DualSeriesSettings : interfaces.settings.DoubleSeriesSettings
     {
-        private int step;
-        private int length;
+        private int firstShift;
+        private int secondShift;
 
         public override object Clone()
         {
@@ -52,38 +52,38 @@ namespace Indicators
             NIL.DataProvider = DataProvider == null ? null : (interfaces.SeriesObject) DataProvider.Clone();
             NIL.DataProviderSecond = DataProviderSecond == null ? null : (interfaces.SeriesObject) DataProviderSecond.Clone();
             NIL.Signature = Signature;
-            NIL.step = step;
-            NIL.length = length;
-            NIL.compare_threshold = compare_threshold;
+            NIL.firstShift = firstShift;
+            NIL.secondShift = secondShift;
+            NIL.period = period;
             return NIL;
         }
-        private int compare_threshold = 5;
+        private int period = 5;
 
         public DualSeriesSettings() { }
 
         [LocalizedDisplayName(10, "ind.firstShift")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.firstShift", typeof(int), 1)]
-        public int FirstShift() { return step; }
+        public int FirstShift() { return firstShift; }
 
         [XmlValueCoverter("ind.firstShift", typeof(int), 2)]
-        public void FirstShift(int value) { step = value; }
+        public void FirstShift(int value) { firstShift = value; }
 
         [LocalizedDisplayName(11, "ind.secondShift")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.secondShift", typeof(int), 1)]
-        public int SecondShift() { return length; }
+        public int SecondShift() { return secondShift; }
 
         [XmlValueCoverter("ind.secondShift", typeof(int), 2)]
-        public void SecondShift(int value) { length = value; }
+        public void SecondShift(int value) { secondShift = value; }
 
         [LocalizedDisplayName(12, "ind.period")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.period", typeof(int), 1)]
-        public int Period() { return compare_threshold; }
+        public int Period() { return period; }
 
         [XmlValueCoverter("ind.period", typeof(int), 2)]
-        public void SetPeriod(int value) { compare_threshold = value; }
+        public void Period(int value) { period = value; }
     }
 
     [ClassConverter("lta056", typeof(BarRangeSettings))]

@@ -73,7 +73,7 @@ namespace Indicators
                 local1.setSignature(this.Signature);
                 local1.FirstShift(this.firstShift);
                 local1.SecondShift(this.secondShift);
-                local1.SetPeriod(this.period);
+                local1.Period(this.period);
                 return local1;
             }
             set
