@@ -11,9 +11,9 @@ namespace Indicators
   {
 
     private int firstPeriod = 14;
-    private int firstOffset;
+    private int firstMethod;
     private int secondPeriod = 9;
-    private int secondOffset;
+    private int secondMethod;
     private IDoubleArray smoothedSeries;
     private IDoubleArray valueSeries;
 
@@ -29,10 +29,10 @@ namespace Indicators
         var settings = new OscillatorSettings4();
         settings.setDataProviderName((SeriesObject)SourceSeries[0].Clone());
         settings.setSignature(Signature);
-        settings.zx(firstPeriod);
-        settings.zy(firstOffset);
-        settings.aaa(secondPeriod);
-        settings.zw(secondOffset);
+        settings.Period(firstPeriod);
+        settings.MaMethod(firstMethod);
+        settings.SignalPeriod(secondPeriod);
+        settings.SignalMethod(secondMethod);
         return settings;
       }
       set
@@ -44,10 +44,10 @@ namespace Indicators
           {
             SetDataProvider(0, (SeriesObject)settings.getDataProviderName());
             Signature = settings.getSignature();
-            firstPeriod = settings.zw();
-            firstOffset = settings.zx();
-            secondPeriod = settings.zz();
-            secondOffset = settings.aaa();
+            firstPeriod = settings.Period();
+            firstMethod = settings.MaMethod();
+            secondPeriod = settings.SignalPeriod();
+            secondMethod = settings.SignalMethod();
           }
           Recalculate();
         }
@@ -118,10 +118,10 @@ namespace Indicators
         if (lastIndex >= firstPeriod)
         {
           double average = SeriesMath.ov(this, 0, lastIndex - 1);
-          double value = SeriesMath.ov(valueSeries, valueSeries.Count - 1, firstPeriod, firstOffset, average);
+          double value = SeriesMath.ov(valueSeries, valueSeries.Count - 1, firstPeriod, firstMethod, average);
           SetData(lastIndex, 0, value);
           average = SeriesMath.ov(this, 1, lastIndex - 1);
-          value = SeriesMath.ov(this, 0, lastIndex, secondPeriod, secondOffset, average);
+          value = SeriesMath.ov(this, 0, lastIndex, secondPeriod, secondMethod, average);
           SetData(lastIndex, 1, value);
         }
         else
@@ -153,8 +153,8 @@ namespace Indicators
           values.Add(value);
           window.Add(value);
         }
-        SeriesMath.ov(values, 0, values.Count, firstPeriod, firstOffset, firstResult, null, null);
-        SeriesMath.ov(firstResult, 0, values.Count, secondPeriod, secondOffset, secondResult, null, null);
+        SeriesMath.ov(values, 0, values.Count, firstPeriod, firstMethod, firstResult, null, null);
+        SeriesMath.ov(firstResult, 0, values.Count, secondPeriod, secondMethod, secondResult, null, null);
         var series = new List<List<Double>>();
         series.Add(firstResult);
         series.Add(secondResult);

@@ -51,10 +51,10 @@ namespace Indicators
     [ClassConverter("lta049", typeof(OscillatorSettings4))]
     class OscillatorSettings4 : SingleSettings
     {
-        private int selectedAppliedPrice;
-        private int normalizePeriod = 25;
-        private int smallPause = 9;
-        private int bigPause;
+        private int maMethod;
+        private int period = 25;
+        private int signalPeriod = 9;
+        private int signalMethod;
         public OscillatorSettings4()
         {
         }
@@ -64,44 +64,44 @@ namespace Indicators
             OscillatorSettings4 obj = new OscillatorSettings4();
             obj.DataProvider = this.DataProvider != null ? (SeriesObject)this.DataProvider.Clone() : null;
             obj.Signature = this.Signature;
-            obj.normalizePeriod = this.normalizePeriod;
-            obj.selectedAppliedPrice = this.selectedAppliedPrice;
-            obj.smallPause = this.smallPause;
-            obj.bigPause = this.bigPause; 
+            obj.period = this.period;
+            obj.maMethod = this.maMethod;
+            obj.signalPeriod = this.signalPeriod;
+            obj.signalMethod = this.signalMethod; 
             return obj;
         }
 
         [LocalizedDisplayName(10, "ind.period")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.period", typeof(int), 1)]
-        public int zw() { return normalizePeriod; }
+        public int Period() { return period; }
 
         [XmlValueCoverter("ind.period", typeof(int), 2)]
-        public void zx(int value) { normalizePeriod = value; }
+        public void Period(int value) { period = value; }
 
         [LocalizedDisplayName(11, "ind.maMethod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.maMethod", typeof(int), 1)]
-        public int zx() { return selectedAppliedPrice; }
+        public int MaMethod() { return maMethod; }
 
         [XmlValueCoverter("ind.maMethod", typeof(int), 2)]
-        public void zy(int value) { selectedAppliedPrice = value; }
+        public void MaMethod(int value) { maMethod = value; }
 
         [LocalizedDisplayName(12, "ind.signalPeriod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.signalPeriod", typeof(int), 1)]
-        public int zz() { return smallPause; }
+        public int SignalPeriod() { return signalPeriod; }
 
         [XmlValueCoverter("ind.signalPeriod", typeof(int), 2)]
-        public void aaa(int value) { smallPause = value; }
+        public void SignalPeriod(int value) { signalPeriod = value; }
 
         [LocalizedDisplayName(13, "ind.signalMethod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.signalMethod", typeof(int), 1)]
-        public int aaa() { return bigPause; }
+        public int SignalMethod() { return signalMethod; }
 
         [XmlValueCoverter("ind.signalMethod", typeof(int), 2)]
-        public void zw(int value) { bigPause = value; }
+        public void SignalMethod(int value) { signalMethod = value; }
     }
 }
 
