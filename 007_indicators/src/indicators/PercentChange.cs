@@ -151,9 +151,9 @@ namespace Indicators {
 				TripleLengthSettings objSETi = new TripleLengthSettings();
 				objSETi.setDataProviderName(this.SourceSeries[0].Clone() as interfaces.SeriesObject);
 				objSETi.setSignature(Signature);
-				objSETi.aaf(ara);
-				objSETi.aae(aqz);
-				objSETi.aah(arb);
+				objSETi.MaMethod(ara);
+				objSETi.Period(aqz);
+				objSETi.RocPeriod(arb);
 				return objSETi;
 			}
 			set {
@@ -162,9 +162,9 @@ namespace Indicators {
 					lock (this) {
 						base.SetDataProvider(0, objSETi.getDataProviderName());
 						Signature = objSETi.getSignature();
-						ara = objSETi.aaf();
-						aqz = objSETi.aae();
-						arb = objSETi.aag();
+						ara = objSETi.MaMethod();
+						aqz = objSETi.Period();
+						arb = objSETi.RocPeriod();
 					}
 					base.Recalculate();
 				}

@@ -37,10 +37,10 @@ namespace Indicators
         [LocalizedDisplayName(10, "ind.period")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.period", typeof(int), 1)]
-        public int zq() { return normalizePeriod; }
+        public int Period() { return normalizePeriod; }
 
         [XmlValueCoverter("ind.period", typeof(int), 2)]
-        public void zr(int value) { normalizePeriod = value; }
+        public void Period(int value) { normalizePeriod = value; }
     }
 }
 
@@ -112,9 +112,9 @@ namespace Indicators
     [ClassConverter("lta045", typeof(TripleLengthSettings))]
     class TripleLengthSettings : SingleSettings
     {
-        private int millisecondsPast;
-        private int longLength;
-        private int possSelectedObject;
+        private int maMethod;
+        private int period;
+        private int rocPeriod;
 
         public TripleLengthSettings()
         {
@@ -123,9 +123,9 @@ namespace Indicators
         public override object Clone()
         {
             TripleLengthSettings obj = new TripleLengthSettings();
-            obj.possSelectedObject = this.possSelectedObject;
-            obj.millisecondsPast = this.millisecondsPast;
-            obj.longLength = this.longLength;
+            obj.rocPeriod = this.rocPeriod;
+            obj.maMethod = this.maMethod;
+            obj.period = this.period;
             obj.DataProvider = this.DataProvider != null ? (SeriesObject)this.DataProvider.Clone() : null;
             obj.Signature = this.Signature;
             return obj;
@@ -134,26 +134,26 @@ namespace Indicators
         [LocalizedDisplayName(10, "ind.period")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.period", typeof(int), 1)]
-        public int aae() { return longLength; }
+        public int Period() { return period; }
 
         [XmlValueCoverter("ind.period", typeof(int), 2)]
-        public void aae(int value) { longLength = value; }
+        public void Period(int value) { period = value; }
 
         [LocalizedDisplayName(11, "ind.maMethod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.maMethod", typeof(int), 1)]
-        public int aaf() { return millisecondsPast; }
+        public int MaMethod() { return maMethod; }
 
         [XmlValueCoverter("ind.maMethod", typeof(int), 2)]
-        public void aaf(int value) { millisecondsPast = value; }
+        public void MaMethod(int value) { maMethod = value; }
 
         [LocalizedDisplayName(12, "ind.rocPeriod")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.rocPeriod", typeof(int), 1)]
-        public int aag() { return possSelectedObject; }
+        public int RocPeriod() { return rocPeriod; }
 
         [XmlValueCoverter("ind.rocPeriod", typeof(int), 2)]
-        public void aah(int value) { possSelectedObject = value; }
+        public void RocPeriod(int value) { rocPeriod = value; }
     }
 }
 

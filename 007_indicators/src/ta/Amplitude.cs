@@ -12,7 +12,7 @@ namespace Indicators
 				var res=new   PeriodSettings3   (   )   ;
 				((interfaces.settings.SingleSettings)res  ).  setDataProviderName   (   (SeriesObject)this  .  SourceSeries [  0  ]  .  Clone(   )   )   ;
 				((interfaces.settings.SingleSettings)res  ).  setSignature   (   Signature   )   ;
-				res  .  zr   (   this  .  period   )   ;
+				res  .  Period   (   this  .  period   )   ;
 				return   res;
 			}
 			set
@@ -24,7 +24,7 @@ namespace Indicators
 					{
 						this  .  SetDataProvider   (   0   ,   (SeriesObject  )w  .  getDataProviderName   (   )   )   ;
 						this  .  Signature   =   w  .  getSignature   (   );
-						period=  w  .  zq   (   )   ;
+						period=  w  .  Period   (   )   ;
 					}
 					Recalculate   (   )   ;
 				}
