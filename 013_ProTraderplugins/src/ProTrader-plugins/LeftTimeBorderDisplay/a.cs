@@ -25,9 +25,9 @@ namespace Indicators
                 settings.setDataProviderName((SeriesObject)base.SourceSeries[0].Clone());
                 settings.setDataProviderNameSecond((SeriesObject)base.SourceSeries[1].Clone());
                 settings.setSignature(base.Signature);
-                settings.al(roundDigits);
-                settings.ak(firstOffset);
-                settings.am(secondOffset);
+                settings.Digits(roundDigits);
+                settings.FirstOffset(firstOffset);
+                settings.SecondOffset(secondOffset);
                 return settings;
             }
 
@@ -41,9 +41,9 @@ namespace Indicators
                         SetDataProvider(0, settings.getDataProviderName());
                         SetDataProvider(1, settings.getDataProviderNameSecond());
                         Signature = settings.getSignature();
-                        roundDigits = settings.ak();
-                        firstOffset = settings.am();
-                        secondOffset = settings.an();
+                        roundDigits = settings.Digits();
+                        firstOffset = settings.FirstOffset();
+                        secondOffset = settings.SecondOffset();
                     }
 
                     Recalculate();

@@ -10,9 +10,9 @@ namespace Indicators
     [TabPage("lta001", "lta001")]
     internal class DifferenceSettings : DoubleSeriesSettings
     {
-        private int fromLeftDigit_ = 0;
-        private int fromRightDigit_ = 0;
-        private int toRightDigit_ = 0;
+        private int firstOffset = 0;
+        private int secondOffset = 0;
+        private int digits = 0;
 
         public override object Clone()
         {
@@ -24,9 +24,9 @@ namespace Indicators
                                                  ? (SeriesObject)DataProviderSecond.Clone()
                                                  : null;
             newInstance.Signature = Signature;
-            newInstance.fromLeftDigit_ = fromLeftDigit_;
-            newInstance.fromRightDigit_ = fromRightDigit_;
-            newInstance.toRightDigit_ = toRightDigit_;
+            newInstance.firstOffset = firstOffset;
+            newInstance.secondOffset = secondOffset;
+            newInstance.digits = digits;
             newInstance.Signature = Signature;
             return newInstance;
         }
@@ -38,25 +38,25 @@ namespace Indicators
         [LocalizedDisplayName(10, "diff.digits")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("diff.digits", typeof(int), 1)]
-        public int ak() { return toRightDigit_; }
+        public int Digits() { return digits; }
 
         [XmlValueCoverter("diff.digits", typeof(int), 2)]
-        public void al(int value) { toRightDigit_ = value; }
+        public void Digits(int value) { digits = value; }
 
         [LocalizedDisplayName(11, "diff.firstOffset")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("diff.firstOffset", typeof(int), 1)]
-        public int am() { return fromLeftDigit_; }
+        public int FirstOffset() { return firstOffset; }
 
         [XmlValueCoverter("diff.firstOffset", typeof(int), 2)]
-        public void ak(int value) { fromLeftDigit_ = value; }
+        public void FirstOffset(int value) { firstOffset = value; }
 
         [LocalizedDisplayName(12, "diff.secondOffset")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("diff.secondOffset", typeof(int), 1)]
-        public int an() { return fromRightDigit_; }
+        public int SecondOffset() { return secondOffset; }
 
         [XmlValueCoverter("diff.secondOffset", typeof(int), 2)]
-        public void am(int value) { fromRightDigit_ = value; }
+        public void SecondOffset(int value) { secondOffset = value; }
     }
 }
