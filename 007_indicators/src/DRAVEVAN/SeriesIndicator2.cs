@@ -23,8 +23,8 @@ namespace Indicators
                 PairSettings re = new PairSettings();
                 re.setDataProviderName(SourceSeries[0].Clone() as SeriesObject);	//Input data provider
                 re.setSignature(Signature);
-                re.yw(fastATRwilder.aua);
-                re.yu((int)atrCalculationSource);
+                re.Period(fastATRwilder.aua);
+                re.AtrSource((int)atrCalculationSource);
                 return re;
             }
             set
@@ -36,7 +36,7 @@ namespace Indicators
                     {
                         SetDataProvider(0, wsnu.getDataProviderName()); 	//Original data provider
                         Signature = wsnu.getSignature();							//Signature
-                        fastATRwilder.aua = wsnu.yv();
+                        fastATRwilder.aua = wsnu.Period();
                     }
                     Recalculate();
                 }

@@ -10,26 +10,26 @@ namespace Indicators
     [Settings("lta009",typeof(PairSettings))]
     [TabPage("lta001","lta001")]
     class PairSettings : SingleSerieSettings {
-        private int period1;
-        private int period2;
+        private int period;
+        private int atrSource;
 
         public override object Clone() {
             PairSettings settings = new PairSettings();
             settings.DataProvider = (base.DataProvider != null) ? ((SeriesObject)base.DataProvider.Clone()) : null;
             settings.Signature = base.Signature;
-            settings.period2 = this.period2;
-            settings.period1 = this.period1;
+            settings.atrSource = this.atrSource;
+            settings.period = this.period;
             return (System.ICloneable)settings;
         }
 
         [LocalizedDisplayName(10, "ind.period")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.period", typeof(int), 1)]
-        public int yv() { return period1; }
+        public int Period() { return period; }
 
         [XmlValueCoverter("ind.period", typeof(int), 2)]
-        public void yw(int value) { period1 = value; }
+        public void Period(int value) { period = value; }
 
-        public void yu(int value) { period2 = value; }
+        public void AtrSource(int value) { atrSource = value; }
     }
 }
