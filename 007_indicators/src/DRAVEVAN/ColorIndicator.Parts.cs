@@ -7,25 +7,25 @@ namespace Indicators
         /// <summary>
         /// Period of the short average.
         /// </summary>
-        internal int asx
+        internal int ShortPeriod
         {
-            get { return this.shortSeries.aua; }
-            set { this.shortSeries.aua = value; }
+            get { return this.shortSeries.Period; }
+            set { this.shortSeries.Period = value; }
         }
 
         /// <summary>
         /// Period of the long average.
         /// </summary>
-        internal int asy
+        internal int LongPeriod
         {
-            get { return this.longSeries.aua; }
-            set { this.longSeries.aua = value; }
+            get { return this.longSeries.Period; }
+            set { this.longSeries.Period = value; }
         }
 
         /// <summary>
         /// Recalculates the short average (run beside the long one).
         /// </summary>
-        private void adn(object state)
+        private void RecalculateShortSeries(object state)
         {
             RecalcArgs args = (RecalcArgs)state;
             try

@@ -39,8 +39,8 @@ namespace Indicators
                 next.setDataProviderName((SeriesObject)SourceSeries[0].Clone());
                 next.setSignature(this.Signature);
 
-                next.BaseWidth = this.asx;
-                next.BaseLength = this.asy;
+                next.BaseWidth = this.ShortPeriod;
+                next.BaseLength = this.LongPeriod;
                 next.BaseLineColor = this.PositiveCycleColor;
                 next.BaseMarkerColor = this.NegativeCycleColor;
 
@@ -57,8 +57,8 @@ namespace Indicators
                         this.SetDataProvider(0, (SeriesObject)settings.getDataProviderName());
                         this.Signature = settings.getSignature();
 
-                        this.asx = settings.BaseWidth;
-                        this.asy = settings.BaseLength;
+                        this.ShortPeriod = settings.BaseWidth;
+                        this.LongPeriod = settings.BaseLength;
                         this.PositiveCycleColor = settings.BaseLineColor;
                         this.NegativeCycleColor = settings.BaseMarkerColor;
                     }
@@ -95,9 +95,9 @@ namespace Indicators
             return string.Concat(new object[]
                                      {
                                          TextStore.ReadText2540x4(),
-                                         this.asx,
+                                         this.ShortPeriod,
                                          TextStore.ReadText4448x2(),
-                                         this.asy,
+                                         this.LongPeriod,
                                          this.GetSignature()
                                      });
         }
@@ -154,10 +154,10 @@ namespace Indicators
             : base(1, src)
         {
             this.shortSeries = new SeriesIndicator4(src, 0);
-            this.shortSeries.aua = 5;
+            this.shortSeries.Period = 5;
 
             this.longSeries = new SeriesIndicator4(src, 0);
-            this.longSeries.aua = 34;
+            this.longSeries.Period = 34;
 
             this.Colors = (IColorArray)(Helper.CreateArray(typeof(System.Drawing.Color), 300000, false));
         }
@@ -220,7 +220,7 @@ namespace Indicators
                 List<double> signals = new List<double>(count);
 
                 RecalcArgs c2 = new RecalcArgs(sign);
-                SeparateThread.QueueUserWorkItem(new WaitCallback(this.adn), c2);
+                SeparateThread.QueueUserWorkItem(new WaitCallback(this.RecalculateShortSeries), c2);
                 this.longSeries.Recalculate();
 
                 c2.Complete.WaitOne();

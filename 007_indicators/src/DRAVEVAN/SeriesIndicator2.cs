@@ -23,7 +23,7 @@ namespace Indicators
                 PairSettings re = new PairSettings();
                 re.setDataProviderName(SourceSeries[0].Clone() as SeriesObject);	//Input data provider
                 re.setSignature(Signature);
-                re.Period(fastATRwilder.aua);
+                re.Period(fastATRwilder.Period);
                 re.AtrSource((int)atrCalculationSource);
                 return re;
             }
@@ -36,7 +36,7 @@ namespace Indicators
                     {
                         SetDataProvider(0, wsnu.getDataProviderName()); 	//Original data provider
                         Signature = wsnu.getSignature();							//Signature
-                        fastATRwilder.aua = wsnu.Period();
+                        fastATRwilder.Period = wsnu.Period();
                     }
                     Recalculate();
                 }
@@ -117,7 +117,7 @@ namespace Indicators
                     outCloseTime.Add(sourceClose.GetBarCloseTime(i));
 
                     //Copy values
-                    if (i < fastATRwilder.aua) outBuffer.Add(Double.NaN);
+                    if (i < fastATRwilder.Period) outBuffer.Add(Double.NaN);
                     else
                     {
                         double res1 = fastATRwilder.GetSeriesValue(i, 0);
@@ -139,8 +139,8 @@ namespace Indicators
 
         public override string ToString()
         {
-            if (atrCalculationSource == WatermarkKind.bCloseLine) return (TextStore.ReadText1524x16() + fastATRwilder.aua + GetSignature());
-            else return (TextStore.ReadText1274x16() + fastATRwilder.aua + GetSignature());
+            if (atrCalculationSource == WatermarkKind.bCloseLine) return (TextStore.ReadText1524x16() + fastATRwilder.Period + GetSignature());
+            else return (TextStore.ReadText1274x16() + fastATRwilder.Period + GetSignature());
         }
 
         public override string Description
@@ -183,7 +183,7 @@ namespace Indicators
         {
             atrCalculationSource = source;
             fastATRwilder = new SeriesIndicator4(dataCache, 1);
-            fastATRwilder.aua = 5;
+            fastATRwilder.Period = 5;
         }
 
         #endregion

@@ -17,15 +17,15 @@ namespace Indicators{
 	)
 	]
 	internal class LengthSettings2 : SingleSerieSettings {
-		private Int32	TIMEWParam = 50;
-		private Int32	MALIParam;
+		private Int32	period = 50;
+		private Int32	maMethod;
 		public LengthSettings2(){
 		}
 
 		public override object Clone() {
 			LengthSettings2 ret = new LengthSettings2();
-			ret.MALIParam = this.MALIParam;
-			ret.TIMEWParam = this.TIMEWParam;
+			ret.maMethod = this.maMethod;
+			ret.period = this.period;
 			ret.DataProvider = (this.DataProvider != null)? ((SeriesObject)this.DataProvider.Clone()) : null;
 			ret.Signature = this.Signature;
 			return ret;
@@ -34,17 +34,17 @@ namespace Indicators{
 		[LocalizedDisplayName(10, "ind.period")]
 		[LocalizedCategory(2, "lta001")]
 		[XmlValueCoverter("ind.period", typeof(int), 1)]
-		public int afe() { return TIMEWParam; }
+		public int Period() { return period; }
 
 		[XmlValueCoverter("ind.period", typeof(int), 2)]
-		public void afe(int value) { TIMEWParam = value; }
+		public void Period(int value) { period = value; }
 
 		[LocalizedDisplayName(11, "ind.maMethod")]
 		[LocalizedCategory(2, "lta001")]
 		[XmlValueCoverter("ind.maMethod", typeof(int), 1)]
-		public int aff() { return MALIParam; }
+		public int MaMethod() { return maMethod; }
 
 		[XmlValueCoverter("ind.maMethod", typeof(int), 2)]
-		public void aff(int value) { MALIParam = value; }
+		public void MaMethod(int value) { maMethod = value; }
 	}
 }

@@ -10,7 +10,7 @@ namespace Indicators
 	{
 		private int windowLength = 50;
 		private int methodIndex;
-		internal int aua { get { return windowLength; } set { windowLength = value; } }
+		internal int Period { get { return windowLength; } set { windowLength = value; } }
 
 		public override bool CheckSettings(ICloneable settings) {
 			return settings is LengthSettings2;
@@ -19,8 +19,8 @@ namespace Indicators
 		public override ICloneable Settings {
 			get {
 				var conf = new LengthSettings2();
-				conf.afe(this.windowLength);
-				conf.aff(this.methodIndex);
+				conf.Period(this.windowLength);
+				conf.MaMethod(this.methodIndex);
 				conf.setDataProviderName((SeriesObject)SourceSeries[0].Clone());
 				conf.setSignature(this.Signature);
 				return conf;
@@ -29,8 +29,8 @@ namespace Indicators
 				var conf = value as LengthSettings2;
 				if (conf != null) {
 					lock (this) {
-						this.windowLength = conf.afe();
-						this.methodIndex = conf.aff();
+						this.windowLength = conf.Period();
+						this.methodIndex = conf.MaMethod();
 						base.SetDataProvider(0, conf.getDataProviderName());
 						this.Signature = conf.getSignature();
 					}

@@ -112,8 +112,8 @@ namespace Indicators
         private ColorIndicator sourceIndicator;
         private IColorArray nodeColors;
         private int averagePeriod = 5;
-        private int arr { get { return sourceIndicator.asx; } set { sourceIndicator.asx = value; } }
-        private int ars { get { return sourceIndicator.asy; } set { sourceIndicator.asy = value; } }
+        private int arr { get { return sourceIndicator.ShortPeriod; } set { sourceIndicator.ShortPeriod = value; } }
+        private int ars { get { return sourceIndicator.LongPeriod; } set { sourceIndicator.LongPeriod = value; } }
         private int art { get { return averagePeriod; } set { averagePeriod = value; } }
         internal ColorNodeIndicator(IDataCacheAccessControl e)
             : base(1, e)
