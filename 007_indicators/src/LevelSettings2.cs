@@ -14,7 +14,7 @@ namespace Indicators
     class LevelSettings2 : SingleSerieSettings {
         private const int DEFAULT_SMOOTH_PERIOD = 25;
 
-        private int moving_average_period_ = DEFAULT_SMOOTH_PERIOD;
+        private int period = DEFAULT_SMOOTH_PERIOD;
 
         public LevelSettings2() : base()
         {
@@ -25,16 +25,16 @@ namespace Indicators
             LevelSettings2 clone = new LevelSettings2();
             clone.DataProvider = this.DataProvider != null ? (SeriesObject)this.DataProvider.Clone() : null;
             clone.Signature = this.Signature;
-            clone.moving_average_period_ = this.moving_average_period_;
+            clone.period = this.period;
             return clone;
         }
 
         [LocalizedDisplayName(10, "ind.period")]
         [LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.period", typeof(int), 1)]
-        public int ve() { return moving_average_period_; }
+        public int Period() { return period; }
 
         [XmlValueCoverter("ind.period", typeof(int), 2)]
-        public void vf(int value) { moving_average_period_ = value; }
+        public void Period(int value) { period = value; }
     }
 }

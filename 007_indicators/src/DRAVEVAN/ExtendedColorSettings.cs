@@ -9,11 +9,11 @@ namespace Indicators
     [ClassConverter("dravevan026", typeof(ExtendedColorSettings))]
     internal class ExtendedColorSettings : SingleSettings
     {
-        private int fastPeriod;
-        private int slowPeriod;
-        private int signalPeriod;
-        private int smoothingPeriod;
-        private int offsetPeriod;
+        private int period;
+        private int smoothPeriod;
+        private int maMethod;
+        private int upperLevel;
+        private int lowerLevel;
         public ExtendedColorSettings()
             : base()
         {
@@ -24,52 +24,52 @@ namespace Indicators
             ExtendedColorSettings next = new ExtendedColorSettings();
             next.DataProvider = (this.DataProvider != null) ? (SeriesObject)this.DataProvider.Clone() : null;
             next.Signature = this.Signature;
-            next.fastPeriod = this.fastPeriod;
-            next.slowPeriod = this.slowPeriod;
-            next.signalPeriod = this.signalPeriod;
-            next.smoothingPeriod = this.smoothingPeriod;
-            next.offsetPeriod = this.offsetPeriod;
+            next.period = this.period;
+            next.smoothPeriod = this.smoothPeriod;
+            next.maMethod = this.maMethod;
+            next.upperLevel = this.upperLevel;
+            next.lowerLevel = this.lowerLevel;
             return next;
         }
 
         [controls.settings.LocalizedDisplayName(10, "ind.period")]
         [controls.settings.LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.period", typeof(int), 1)]
-        public int adx() { return fastPeriod; }
+        public int Period() { return period; }
 
         [XmlValueCoverter("ind.period", typeof(int), 2)]
-        public void adx(int value) { fastPeriod = value; }
+        public void Period(int value) { period = value; }
 
         [controls.settings.LocalizedDisplayName(11, "ind.smoothPeriod")]
         [controls.settings.LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.smoothPeriod", typeof(int), 1)]
-        public int ady() { return slowPeriod; }
+        public int SmoothPeriod() { return smoothPeriod; }
 
         [XmlValueCoverter("ind.smoothPeriod", typeof(int), 2)]
-        public void ady(int value) { slowPeriod = value; }
+        public void SmoothPeriod(int value) { smoothPeriod = value; }
 
         [controls.settings.LocalizedDisplayName(12, "ind.maMethod")]
         [controls.settings.LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.maMethod", typeof(int), 1)]
-        public int adz() { return signalPeriod; }
+        public int MaMethod() { return maMethod; }
 
         [XmlValueCoverter("ind.maMethod", typeof(int), 2)]
-        public void adz(int value) { signalPeriod = value; }
+        public void MaMethod(int value) { maMethod = value; }
 
         [controls.settings.LocalizedDisplayName(13, "ind.upperLevel")]
         [controls.settings.LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.upperLevel", typeof(int), 1)]
-        public int aea() { return smoothingPeriod; }
+        public int UpperLevel() { return upperLevel; }
 
         [XmlValueCoverter("ind.upperLevel", typeof(int), 2)]
-        public void aea(int value) { smoothingPeriod = value; }
+        public void UpperLevel(int value) { upperLevel = value; }
 
         [controls.settings.LocalizedDisplayName(14, "ind.lowerLevel")]
         [controls.settings.LocalizedCategory(2, "lta001")]
         [XmlValueCoverter("ind.lowerLevel", typeof(int), 1)]
-        public int aeb() { return offsetPeriod; }
+        public int LowerLevel() { return lowerLevel; }
 
         [XmlValueCoverter("ind.lowerLevel", typeof(int), 2)]
-        public void aeb(int value) { offsetPeriod = value; }
+        public void LowerLevel(int value) { lowerLevel = value; }
     }
 }

@@ -182,11 +182,11 @@ namespace Indicators
                 ExtendedColorSettings p = new ExtendedColorSettings();
                 p.setDataProviderName((SeriesObject)SourceSeries[0].Clone());
                 p.setSignature(Signature);
-                p.adx(atw);
-                p.ady(atx);
-                p.adz(aty);
-                p.aea(atu);
-                p.aeb(atv);
+                p.Period(atw);
+                p.SmoothPeriod(atx);
+                p.MaMethod(aty);
+                p.UpperLevel(atu);
+                p.LowerLevel(atv);
                 return p;
             }
             set
@@ -198,11 +198,11 @@ namespace Indicators
                     {
                         SetDataProvider(0, (SeriesObject)p.getDataProviderName());
                         Signature = p.getSignature();
-                        atw = p.adx();
-                        atx = p.ady();
-                        aty = p.adz();
-                        atu = p.aea();
-                        atv = p.aeb();
+                        atw = p.Period();
+                        atx = p.SmoothPeriod();
+                        aty = p.MaMethod();
+                        atu = p.UpperLevel();
+                        atv = p.LowerLevel();
                     }
                     Recalculate();
                 }

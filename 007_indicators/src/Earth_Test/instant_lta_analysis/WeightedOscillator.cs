@@ -72,9 +72,9 @@ namespace Indicators
                 ParameterSettings settings = new ParameterSettings();
                 settings.setDataProviderName((SeriesObject)SourceSeries[0].Clone());
                 settings.setSignature(this.Signature);
-                settings.acj(IndicatorAccessors.era(this));
-                settings.ack(IndicatorAccessors.erb(this));
-                settings.acl(ate);
+                settings.Period(IndicatorAccessors.era(this));
+                settings.UpperLevel(IndicatorAccessors.erb(this));
+                settings.LowerLevel(ate);
                 return settings;
             }
             set
@@ -87,9 +87,9 @@ namespace Indicators
                     {
                         SetDataProvider(0, settings.getDataProviderName());
                         Signature = settings.getSignature();
-                        IndicatorAccessors.eti(this, settings.acj());
-                        IndicatorAccessors.etm(this, settings.ack());
-                        ate = settings.acl();
+                        IndicatorAccessors.eti(this, settings.Period());
+                        IndicatorAccessors.etm(this, settings.UpperLevel());
+                        ate = settings.LowerLevel();
                     }
                     Recalculate();
                 }

@@ -19,7 +19,7 @@ namespace Indicators {
                 PeriodSettings7 settings = new PeriodSettings7();
                 ((SingleSettings)settings).setDataProviderName((SeriesObject)((SeriesObject)this.SourceSeries[0]).Clone());
                 ((SingleSettings)settings).setSignature(this.Signature);
-                settings.akf(this.period);
+                settings.Period(this.period);
                 return settings;
             }
             set {
@@ -28,7 +28,7 @@ namespace Indicators {
                     lock (this) {
                         this.SetDataProvider(0, (SeriesObject)((SingleSettings)settings).getDataProviderName());
                         this.Signature = ((SingleSettings)settings).getSignature();
-                        this.period = settings.ake(); }
+                        this.period = settings.Period(); }
                     this.Recalculate();
                 }
             }

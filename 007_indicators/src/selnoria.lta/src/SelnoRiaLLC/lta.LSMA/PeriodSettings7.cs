@@ -13,7 +13,7 @@ namespace Indicators
     [ClassConverter("lta020", typeof(PeriodSettings7))]
 	class PeriodSettings7 : SingleSettings
 	{
-		int BarsSlicedFSR1;
+		int period;
         /// <summary>Создает эезкмепляр класса и производит его инициализацию.</summary>
         public PeriodSettings7()
         {
@@ -28,16 +28,16 @@ namespace Indicators
 			PeriodSettings7 lSMASettings = new PeriodSettings7 ();
 			lSMASettings.DataProvider = this.DataProvider == null ? null : (interfaces.SeriesObject)this.DataProvider.Clone ();
 			lSMASettings.Signature = this.Signature;
-			lSMASettings.BarsSlicedFSR1 = this.BarsSlicedFSR1;
+			lSMASettings.period = this.period;
 			return lSMASettings;
 		}
 
 		[LocalizedDisplayName(10, "ind.period")]
 		[LocalizedCategory(2, "lta001")]
 		[XmlValueCoverter("ind.period", typeof(int), 1)]
-		public int ake() { return BarsSlicedFSR1; }
+		public int Period() { return period; }
 
 		[XmlValueCoverter("ind.period", typeof(int), 2)]
-		public void akf(int value) { BarsSlicedFSR1 = value; }
+		public void Period(int value) { period = value; }
 	}
 }
