@@ -6,7 +6,7 @@ namespace Indicators {
         /// <summary>
         /// Sets the period of the three averages and makes their windows.
         /// </summary>
-        private void vc(int period)
+        private void SetPeriod(int period)
         {
             fast_period_ = period;
             fast_ema_ = (IDoubleArray)Helper.CreateArray(typeof(double), period + 1, false);

@@ -20,7 +20,7 @@ namespace Indicators {
         internal MacdIndicator(IDataCacheAccessControl control)
             : base(2, control)
         {
-            vc(12);
+            SetPeriod(12);
             IDoubleArray series = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
             series.LastValue = 0d;
             AddSeries(series);
@@ -53,7 +53,7 @@ namespace Indicators {
                     {
                         SetDataProvider(0, settings.getDataProviderName());
                         Signature = settings.getSignature();
-                        vc(settings.Period());
+                        SetPeriod(settings.Period());
                         slow_period_ = settings.MaMethod();
                         signal_period_ = settings.SignalPeriod();
                         smoothing_period_ = settings.SignalMethod();

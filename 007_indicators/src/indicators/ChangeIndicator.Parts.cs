@@ -15,7 +15,7 @@ namespace Indicators {
         /// Smooths the changes of a request twice in place (first and second period); the request's
         /// working array gets the once smoothed values, which the next bars continue from.
         /// </summary>
-        private void jj(object state) {
+        private void SmoothChanges(object state) {
             RecalcRequest request = (RecalcRequest) state;
             try {
                 List<double> values = request.Bufer;
@@ -24,7 +24,7 @@ namespace Indicators {
                 List<double> doubleSmoothed = new List<double>(values.Count);
                 SeriesMath.ov(smoothed, 0, smoothed.Count, this.secondPeriod, this.secondParam, doubleSmoothed, null, null);
                 for (int i = 0; i < smoothed.Count; i++) {
-                    request.aqo.Add(smoothed[i]);
+                    request.WorkingArray.Add(smoothed[i]);
                     values[i] = doubleSmoothed[i];
                 }
             }

@@ -207,12 +207,12 @@ namespace Indicators {
                 }
                 RecalcRequest absRequest = new RecalcRequest();
                 absRequest.Bufer = absChangeList;
-                absRequest.aqo = (IDoubleArray) Helper.CreateArray(typeof(double), this.secondPeriod, false);
-                SeparateThread.QueueUserWorkItem(new WaitCallback(this.jj), absRequest);
+                absRequest.WorkingArray = (IDoubleArray) Helper.CreateArray(typeof(double), this.secondPeriod, false);
+                SeparateThread.QueueUserWorkItem(new WaitCallback(this.SmoothChanges), absRequest);
                 RecalcRequest changeRequest = new RecalcRequest();
                 changeRequest.Bufer = changeList;
-                changeRequest.aqo = (IDoubleArray) Helper.CreateArray(typeof(double), this.secondPeriod, false);
-                this.jj(changeRequest);
+                changeRequest.WorkingArray = (IDoubleArray) Helper.CreateArray(typeof(double), this.secondPeriod, false);
+                this.SmoothChanges(changeRequest);
                 absRequest.Complete.WaitOne();
                 IDoubleArray lastChanges = (IDoubleArray) Helper.CreateArray(typeof(double), 2, false);
                 IDoubleArray lastAbsChanges = (IDoubleArray) Helper.CreateArray(typeof(double), 2, false);
@@ -239,10 +239,10 @@ namespace Indicators {
                 values.Add(second);
                 this.SetSeries(values, openTimes, closeTimes);
                 this.changes = changeArray;
-                this.changesSmoothed = (IDoubleArray) changeRequest.aqo;
+                this.changesSmoothed = (IDoubleArray) changeRequest.WorkingArray;
                 this.changesDoubleSmoothed = lastChanges;
                 this.absChanges = absChangeArray;
-                this.absChangesSmoothed = (IDoubleArray) absRequest.aqo;
+                this.absChangesSmoothed = (IDoubleArray) absRequest.WorkingArray;
                 this.absChangesDoubleSmoothed = lastAbsChanges;
                 this.upperLevelSeries.LastValue = (double) this.upperLevel;
                 this.lowerLevelSeries.LastValue = (double) this.lowerLevel;
@@ -296,7 +296,7 @@ namespace Indicators {
         {
             private IDoubleArray workingArray;
 
-            internal IDoubleArray aqo
+            internal IDoubleArray WorkingArray
             {
                 get { return this.workingArray; }
                 set { this.workingArray = value; }
