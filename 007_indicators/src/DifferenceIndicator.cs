@@ -36,7 +36,7 @@ namespace Indicators
             arn = 3;
             arp = 10;
 
-            diffValues = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
+            diffValues = (IDoubleArray)Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
             diffValues.LastValue = 0;
             AddSeries(diffValues);
         }

@@ -21,7 +21,7 @@ namespace Indicators {
             : base(2, control)
         {
             SetPeriod(12);
-            IDoubleArray series = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
+            IDoubleArray series = (IDoubleArray)Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
             series.LastValue = 0d;
             AddSeries(series);
         }

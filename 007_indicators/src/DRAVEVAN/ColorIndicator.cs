@@ -159,7 +159,7 @@ namespace Indicators
             this.longSeries = new SeriesIndicator4(src, 0);
             this.longSeries.Period = 34;
 
-            this.Colors = (IColorArray)(Helper.CreateArray(typeof(System.Drawing.Color), 300000, false));
+            this.Colors = (IColorArray)(Helper.CreateArray(typeof(System.Drawing.Color), core.Const.MAX_SERIES_CAPACITY, false));
         }
 
         public override void OnNextBar(interfaces.IDataCacheAccessProvider sender)
@@ -225,7 +225,7 @@ namespace Indicators
 
                 c2.Complete.WaitOne();
 
-                IColorArray colors = (IColorArray)(Helper.CreateArray(typeof(System.Drawing.Color), 300000, false));
+                IColorArray colors = (IColorArray)(Helper.CreateArray(typeof(System.Drawing.Color), core.Const.MAX_SERIES_CAPACITY, false));
 
                 for (int i = 0; i < count; i++)
                 {

@@ -194,8 +194,8 @@ namespace Indicators
         internal ColoredNodeIndicator(IDataCacheAccessControl dataControl):base(2, dataControl)
         {
             sourceIndicator = new TripleSeriesIndicator(dataControl);
-            otherindicatorColors =(IColorArray)Helper.CreateArray(typeof(Color), 300000, false);
-            longindicatorColors = (IColorArray)Helper.CreateArray(typeof(Color), 300000, false);
+            otherindicatorColors =(IColorArray)Helper.CreateArray(typeof(Color), core.Const.MAX_SERIES_CAPACITY, false);
+            longindicatorColors = (IColorArray)Helper.CreateArray(typeof(Color), core.Const.MAX_SERIES_CAPACITY, false);
         }
 
        
@@ -273,8 +273,8 @@ namespace Indicators
                 int shiftS = GetShift(0);
                 int shiftL = GetShift(1);
                 
-                IColorArray otherindicatorColors = (IColorArray)Helper.CreateArray(typeof(Color), 300000, false);
-                IColorArray longindicatorColors = (IColorArray)Helper.CreateArray(typeof(Color), 300000, false);
+                IColorArray otherindicatorColors = (IColorArray)Helper.CreateArray(typeof(Color), core.Const.MAX_SERIES_CAPACITY, false);
+                IColorArray longindicatorColors = (IColorArray)Helper.CreateArray(typeof(Color), core.Const.MAX_SERIES_CAPACITY, false);
 
                 for (int i = 0; i < length; i++)
                 {                 

@@ -17,7 +17,7 @@ namespace Indicators
 		internal PercentChangeIndicator(IDataCacheAccessControl accessControl)
 			: base(1, accessControl)
 		{
-			IDoubleArray series = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
+			IDoubleArray series = (IDoubleArray)Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
 			series.LastValue = 0;
 			AddSeries(series);
 		}

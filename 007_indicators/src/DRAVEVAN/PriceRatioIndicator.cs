@@ -15,7 +15,7 @@ namespace Indicators
 
         internal PriceRatioIndicator(IDataCacheAccessControl MyDataCacheAccessControl) : base(1, MyDataCacheAccessControl)
         {
-            IDoubleArray array = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
+            IDoubleArray array = (IDoubleArray)Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
             array.LastValue = 0;
             AddSeries(array);
         }

@@ -96,7 +96,7 @@ namespace Indicators
       : base(2, control)
     {
       aiy(14);
-      smoothedSeries = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
+      smoothedSeries = (IDoubleArray)Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
       smoothedSeries.LastValue = 0;
       AddSeries(smoothedSeries);
     }

@@ -22,10 +22,10 @@ namespace Indicators
 
         internal RelativeStrengthIndicator(IDataCacheAccessControl e) : base(1, e)
         {
-            this.lowerLevelSeries = (IDoubleArray)Helper.CreateArray(typeof(double), 0x493e0, true);
+            this.lowerLevelSeries = (IDoubleArray)Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
             this.lowerLevelSeries.LastValue = this.lowerLevel;
             base.AddSeries(this.lowerLevelSeries);
-            this.upperLevelSeries = (IDoubleArray)Helper.CreateArray(typeof(double), 0x493e0, true);
+            this.upperLevelSeries = (IDoubleArray)Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
             this.upperLevelSeries.LastValue = this.upperLevel;
             base.AddSeries(this.upperLevelSeries);
         }

@@ -122,10 +122,10 @@ namespace Indicators
         /// </summary>
         internal CciIndicator(IDataCacheAccessControl dc) : base(1, dc)
         {
-            lowerBand = Helper.CreateArray(typeof(double), 300000, true) as IDoubleArray;
+            lowerBand = Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true) as IDoubleArray;
             lowerBand.LastValue = -100d;
             AddSeries(lowerBand);
-            upperBand = Helper.CreateArray(typeof(double), 300000, true) as IDoubleArray;
+            upperBand = Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true) as IDoubleArray;
             upperBand.LastValue = 100d;
             AddSeries(upperBand);
         }

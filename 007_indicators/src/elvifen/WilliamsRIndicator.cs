@@ -120,10 +120,10 @@ namespace Indicators
         /// </summary>
         internal WilliamsRIndicator(IDataCacheAccessControl dc) : base(1, dc)
         {
-            upperBand = Helper.CreateArray(typeof(double), 300000, true) as IDoubleArray;
+            upperBand = Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true) as IDoubleArray;
             upperBand.LastValue = -20;
             AddSeries(upperBand);
-            lowerBand = Helper.CreateArray(typeof(double), 300000, true) as IDoubleArray;
+            lowerBand = Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true) as IDoubleArray;
             lowerBand.LastValue = -80;
             AddSeries(lowerBand);
         }

@@ -31,10 +31,10 @@ namespace Indicators {
             this.aqi = 13;
             this.changesDoubleSmoothed = (IDoubleArray) Helper.CreateArray(typeof(double), 2, false);
             this.absChangesDoubleSmoothed = (IDoubleArray) Helper.CreateArray(typeof(double), 2, false);
-            this.lowerLevelSeries = (IDoubleArray) Helper.CreateArray(typeof(double), 0x493e0, true);
+            this.lowerLevelSeries = (IDoubleArray) Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
             this.lowerLevelSeries.LastValue = -25.0;
             this.AddSeries(this.lowerLevelSeries);
-            this.upperLevelSeries = (IDoubleArray) Helper.CreateArray(typeof(double), 0x493e0, true);
+            this.upperLevelSeries = (IDoubleArray) Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
             this.upperLevelSeries.LastValue = 25.0;
             this.AddSeries(this.upperLevelSeries);
         }

@@ -148,7 +148,7 @@ namespace Indicators
 
 		internal MovingIndicator(IDataCacheAccessControl dataCacheAccess) : base(2, dataCacheAccess)
 		{
-			IDoubleArray vector = (IDoubleArray) Helper.CreateArray(typeof(double), 300000, true);
+			IDoubleArray vector = (IDoubleArray) Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
 			vector.LastValue = 0.0;
 
 			AddSeries(vector);

@@ -14,7 +14,7 @@ namespace Indicators {
 			: base(1, objDataCacheAccessControl) {
 			this.aqz = 10;
 			this.arb = 10;
-			percentSeries = (core.utils.IDoubleArray)core.utils.Helper.CreateArray(typeof(System.Double), 300000, true);
+			percentSeries = (core.utils.IDoubleArray)core.utils.Helper.CreateArray(typeof(System.Double), core.Const.MAX_SERIES_CAPACITY, true);
 			percentSeries.LastValue = 0.0;
 			base.AddSeries(percentSeries);
 		}

@@ -50,7 +50,7 @@ namespace Indicators{
 		private Int32	MALIParam = 1;
 
 		internal RollingBufferIndicator(IDataCacheAccessControl dcac):base(1,dcac){
-			Pivots = Helper.CreateArray(typeof(Double),300000,false) as IDoubleArray;
+			Pivots = Helper.CreateArray(typeof(Double),Const.MAX_SERIES_CAPACITY,false) as IDoubleArray;
 		}
 
 		public override void OnNextBar(IDataCacheAccessProvider sender){

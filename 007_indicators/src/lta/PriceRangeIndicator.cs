@@ -41,11 +41,11 @@ namespace Indicators
 
         internal PriceRangeIndicator(IDataCacheAccessControl cache) : base(2, cache)
         {
-            lowerLevelSeries = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
+            lowerLevelSeries = (IDoubleArray)Helper.CreateArray(typeof(double), Const.MAX_SERIES_CAPACITY, true);
             lowerLevelSeries.LastValue = lowerLevel;
             AddSeries(lowerLevelSeries);
 
-            upperLevelSeries = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
+            upperLevelSeries = (IDoubleArray)Helper.CreateArray(typeof(double), Const.MAX_SERIES_CAPACITY, true);
             upperLevelSeries.LastValue = upperLevel;
             AddSeries(upperLevelSeries);
         }

@@ -152,7 +152,7 @@ namespace Indicators
         internal MovingAverageIndicator(interfaces.IDataCacheAccessControl data_cache_access_control) 
             : base(1, data_cache_access_control)
         {
-            IDoubleArray values = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
+            IDoubleArray values = (IDoubleArray)Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
             values.LastValue = 0;
             AddSeries(values);
             Configure(8);

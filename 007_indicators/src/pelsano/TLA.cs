@@ -277,7 +277,7 @@ namespace Indicators
         {
             smallPause = 10; 
 
-            priceArray = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
+            priceArray = (IDoubleArray)Helper.CreateArray(typeof(double), Const.MAX_SERIES_CAPACITY, true);
             priceArray.LastValue = 0;
             AddSeries(priceArray);
         }

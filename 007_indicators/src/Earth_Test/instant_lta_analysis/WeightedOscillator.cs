@@ -51,12 +51,12 @@ namespace Indicators
         internal WeightedOscillator(IDataCacheAccessControl storage)
             : base(1, storage)
         {
-            gainSeries = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, false);
-            lossSeries = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, false);
-            lowerSeries        = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
+            gainSeries = (IDoubleArray)Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, false);
+            lossSeries = (IDoubleArray)Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, false);
+            lowerSeries        = (IDoubleArray)Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
             lowerSeries.LastValue = 0.3;
             AddSeries(lowerSeries);
-            upperSeries          = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
+            upperSeries          = (IDoubleArray)Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
             upperSeries.LastValue = 0.7;
             AddSeries(upperSeries);
         }

@@ -119,7 +119,7 @@ namespace Indicators
             : base(1, e)
         {
             sourceIndicator = new ColorIndicator(e);
-            nodeColors = (IColorArray)Helper.CreateArray(typeof(Color), 300000, false);
+            nodeColors = (IColorArray)Helper.CreateArray(typeof(Color), core.Const.MAX_SERIES_CAPACITY, false);
         }
 
         public override void OnNextBar(IDataCacheAccessProvider sender)
@@ -166,7 +166,7 @@ namespace Indicators
                 sourceIndicator.OnLoadingStart(sender);
                 sourceIndicator.OnLoadingAccomplished(sender);
                 SeriesMath.MovingAverages(sourceIndicator, 0, 0, length, averagePeriod, values, opentimes, closetimes);
-                IColorArray newColors = (IColorArray)Helper.CreateArray(typeof(Color), 300000, false);
+                IColorArray newColors = (IColorArray)Helper.CreateArray(typeof(Color), core.Const.MAX_SERIES_CAPACITY, false);
                 for (int i = 0; i < length; i++)
                 {
                     double val = sourceIndicator.GetSeriesValue(i, 0);

@@ -87,7 +87,7 @@ internal partial class SpreadIndicator :AbstractIndicator {
 	private double priorSlow = double.NaN;
 
 	internal SpreadIndicator(IDataCacheAccessControl control) : base(1, control) { 
-		IDoubleArray data=(IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
+		IDoubleArray data=(IDoubleArray)Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
 		data.LastValue =0;
 		
 		AddSeries(data);

@@ -19,7 +19,7 @@ namespace Indicators {
         IColorArray     nodeColors;
 
         internal TrendColorIndicator(IDataCacheAccessControl accessControl):base(1, accessControl){
-            nodeColors      =(IColorArray)Helper.CreateArray(typeof(System.Drawing.Color),300000,false);
+            nodeColors      =(IColorArray)Helper.CreateArray(typeof(System.Drawing.Color),core.Const.MAX_SERIES_CAPACITY,false);
             
         }
 
@@ -126,7 +126,7 @@ namespace Indicators {
                 var            ti = new List<long>(length);
                 var          toT = new List<long>(length);
                 var  mc_lineData = new List<double>(length);
-                var mc_nodeColors= (IColorArray)Helper.CreateArray(typeof(System.Drawing.Color),300000,false);
+                var mc_nodeColors= (IColorArray)Helper.CreateArray(typeof(System.Drawing.Color),core.Const.MAX_SERIES_CAPACITY,false);
                 for (var index = 0; index < length; index++) {
                     ti.Add(provider.GetBarOpenTime( index));
                     toT.Add(provider.GetBarCloseTime( index));

@@ -117,7 +117,7 @@ namespace Indicators
             : base(1, sourceDataCache)
         {
             param1 = 20;
-            series = (core.utils.IDoubleArray)core.utils.Helper.CreateArray(typeof(double), 300000, true);
+            series = (core.utils.IDoubleArray)core.utils.Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
             series.LastValue = 0.0;
             AddSeries(series);
         }

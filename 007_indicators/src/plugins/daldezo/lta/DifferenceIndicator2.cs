@@ -101,7 +101,7 @@ namespace Indicators
 
 		internal DifferenceIndicator2(IDataCacheAccessControl cache):base(1,cache)
 		{
-			IDoubleArray arr=(IDoubleArray)Helper.CreateArray(typeof(double),300000, true );
+			IDoubleArray arr=(IDoubleArray)Helper.CreateArray(typeof(double),core.Const.MAX_SERIES_CAPACITY, true );
 			arr.LastValue=0;
             AddSeries(arr);
 		}

@@ -133,15 +133,15 @@ namespace Indicators
 		internal RelativeStrengthIndex(IDataCacheAccessControl _dataProvider)
 			: base(1 /*seriesCount*/, _dataProvider)
 		{
-			primaryLevelBottomArray = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
+			primaryLevelBottomArray = (IDoubleArray)Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
 			primaryLevelBottomArray.LastValue = 30;
 			AddSeries(primaryLevelBottomArray);
 
-			primaryLevelTopArray = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
+			primaryLevelTopArray = (IDoubleArray)Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
 			primaryLevelTopArray.LastValue = 70;
 			AddSeries(primaryLevelTopArray);
 
-			middleLevelArray = (IDoubleArray)Helper.CreateArray(typeof(double), 300000, true);
+			middleLevelArray = (IDoubleArray)Helper.CreateArray(typeof(double), core.Const.MAX_SERIES_CAPACITY, true);
 			middleLevelArray.LastValue = 0;
 			AddSeries(middleLevelArray);
 		}

@@ -120,9 +120,9 @@ namespace Indicators
 
 		internal DirectionalIndicator( IDataCacheAccessControl ii ) : base( 3, ii )
 		{
-			DIPlus		= (IDoubleArray)Helper.CreateArray( typeof( double ),300000, false );
-			DIMinus		= (IDoubleArray)Helper.CreateArray( typeof( double ),300000, false );
-			ADX			= (IDoubleArray)Helper.CreateArray( typeof( double ),300000, false );
+			DIPlus		= (IDoubleArray)Helper.CreateArray( typeof( double ),core.Const.MAX_SERIES_CAPACITY, false );
+			DIMinus		= (IDoubleArray)Helper.CreateArray( typeof( double ),core.Const.MAX_SERIES_CAPACITY, false );
+			ADX			= (IDoubleArray)Helper.CreateArray( typeof( double ),core.Const.MAX_SERIES_CAPACITY, false );
 		}
 
 		public override void OnNextBar(IDataCacheAccessProvider sender)

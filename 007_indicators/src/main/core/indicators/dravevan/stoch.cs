@@ -123,13 +123,13 @@ namespace Indicators
         internal LevelBandsIndicator(interfaces.IDataCacheAccessControl aControl)
             : base(2, aControl)
         {
-            lowSeries = (core.utils.IDoubleArray)core.utils.Helper.CreateArray(typeof(System.Double), 300000, true);
+            lowSeries = (core.utils.IDoubleArray)core.utils.Helper.CreateArray(typeof(System.Double), core.Const.MAX_SERIES_CAPACITY, true);
             lowSeries.LastValue = 30;
             AddSeries(lowSeries);
-            midSeries = (core.utils.IDoubleArray)core.utils.Helper.CreateArray(typeof(System.Double), 300000, true);
+            midSeries = (core.utils.IDoubleArray)core.utils.Helper.CreateArray(typeof(System.Double), core.Const.MAX_SERIES_CAPACITY, true);
             midSeries.LastValue = 50;
             AddSeries(midSeries);
-            highSeries = (core.utils.IDoubleArray)core.utils.Helper.CreateArray(typeof(System.Double), 300000, true);
+            highSeries = (core.utils.IDoubleArray)core.utils.Helper.CreateArray(typeof(System.Double), core.Const.MAX_SERIES_CAPACITY, true);
             highSeries.LastValue = 70;
             AddSeries(highSeries);
         }

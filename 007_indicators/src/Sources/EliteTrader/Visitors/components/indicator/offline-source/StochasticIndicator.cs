@@ -127,11 +127,11 @@ namespace Indicators {
       numeratorValues = (IDoubleArray)Helper.CreateArray(typeof(Double), 3, false);
       rangeValues = (IDoubleArray)Helper.CreateArray(typeof(Double), 3, false);
 
-      lowerLevelSeries = (IDoubleArray)Helper.CreateArray(typeof(Double), 300000, true);
+      lowerLevelSeries = (IDoubleArray)Helper.CreateArray(typeof(Double), core.Const.MAX_SERIES_CAPACITY, true);
       lowerLevelSeries.LastValue = overSoldLevel;
       AddSeries(lowerLevelSeries);
       
-      upperLevelSeries = (IDoubleArray)Helper.CreateArray(typeof(Double), 300000, true);
+      upperLevelSeries = (IDoubleArray)Helper.CreateArray(typeof(Double), core.Const.MAX_SERIES_CAPACITY, true);
       upperLevelSeries.LastValue = overBoughtLevel;
       AddSeries(upperLevelSeries);
     }

@@ -68,7 +68,7 @@ namespace Indicators
         internal SeriesIndicator(interfaces.IDataCacheAccessControl accessControl)
             : base(1, accessControl)
         {
-            m_Resistance = (core.utils.IDoubleArray)core.utils.Helper.CreateArray(typeof(double), 300000, false);
+            m_Resistance = (core.utils.IDoubleArray)core.utils.Helper.CreateArray(typeof(double), Const.MAX_SERIES_CAPACITY, false);
         }
         /// <summary>
         /// Используется при поступлении новой котировки (обновлении текущей)
