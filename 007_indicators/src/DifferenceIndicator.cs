@@ -74,7 +74,7 @@ namespace Indicators
                     /****************************************************************/
                     lock (this)
                     {
-                        SetDataProvider(0, (SeriesObject)indicatorSettings.getDataProviderName());
+                        SetDataProvider(0, indicatorSettings.getDataProviderName());
                         this.Signature = ((IndicatorSettings2)indicatorSettings).getSignature();
 
                         ((DifferenceIndicator)this).arn = indicatorSettings.A;
@@ -205,11 +205,11 @@ namespace Indicators
         public override object Clone()
         {
             DifferenceSettings clone = new DifferenceSettings();
-            clone.DataProvider = (this.DataProvider != null ? (interfaces.SeriesObject)((interfaces.SeriesObject)this.DataProvider).Clone() : null);
+            clone.DataProvider = (this.DataProvider != null ? (interfaces.SeriesObject)this.DataProvider.Clone() : null);
             clone.Signature = this.Signature;
-            clone.period = ((DifferenceSettings)this).period;
-            clone.upperLevel = ((DifferenceSettings)this).upperLevel;
-            clone.lowerLevel = ((DifferenceSettings)this).lowerLevel;
+            clone.period = this.period;
+            clone.upperLevel = this.upperLevel;
+            clone.lowerLevel = this.lowerLevel;
             return clone;
         }
 

@@ -194,7 +194,7 @@ namespace Indicators {
                 ThresholdSettings4 pars = value as ThresholdSettings4;
                 if (pars != null) {
                     lock (this) {
-                        SetDataProvider(0, (SeriesObject)pars.getDataProviderName());
+                        SetDataProvider(0, pars.getDataProviderName());
                         Signature = pars.getSignature();
                         slowSmoothing = pars.gc();
                         fastSmoothing = pars.gd();

@@ -54,7 +54,7 @@ namespace Indicators
                 {
                     lock (this)
                     {
-                        this.SetDataProvider(0, (SeriesObject)settings.getDataProviderName());
+                        this.SetDataProvider(0, settings.getDataProviderName());
                         this.Signature = settings.getSignature();
 
                         this.ShortPeriod = settings.BaseWidth;

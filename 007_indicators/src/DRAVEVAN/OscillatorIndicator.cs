@@ -136,7 +136,7 @@ namespace Indicators
 			return settings is OscillatorSettings;
 		}
 
-		public override System.ICloneable Settings { get { OscillatorSettings result = new OscillatorSettings(); result.setDataProviderName((SeriesObject)SourceSeries[0].Clone()); result.setSignature(Signature); result.SumPeriod(sumPeriod); result.EmaPeriod(emaPeriod); result.MaMethod(maMethod); return result; } set { OscillatorSettings settings = value as OscillatorSettings; if (settings != null) { lock (this) { SetDataProvider(0, (SeriesObject)settings.getDataProviderName()); Signature = settings.getSignature(); sumPeriod = settings.SumPeriod(); emaPeriod = settings.EmaPeriod(); maMethod = settings.MaMethod(); } Recalculate(); } } }
+		public override System.ICloneable Settings { get { OscillatorSettings result = new OscillatorSettings(); result.setDataProviderName((SeriesObject)SourceSeries[0].Clone()); result.setSignature(Signature); result.SumPeriod(sumPeriod); result.EmaPeriod(emaPeriod); result.MaMethod(maMethod); return result; } set { OscillatorSettings settings = value as OscillatorSettings; if (settings != null) { lock (this) { SetDataProvider(0, settings.getDataProviderName()); Signature = settings.getSignature(); sumPeriod = settings.SumPeriod(); emaPeriod = settings.EmaPeriod(); maMethod = settings.MaMethod(); } Recalculate(); } } }
 
 		public override string ToString()
 		{

@@ -70,7 +70,7 @@ namespace Indicators
 			return settings is LevelSettings2;
 		}
 
-		public override System.ICloneable Settings { get { LevelSettings2 result = new LevelSettings2(); result.setDataProviderName((SeriesObject)SourceSeries[0].Clone()); result.setSignature(Signature); result.Period(periodLength); return result; } set { LevelSettings2 settings = value as LevelSettings2; if (settings != null) { lock (this) { periodLength = settings.Period(); SetDataProvider(0, (SeriesObject)settings.getDataProviderName()); Signature = settings.getSignature(); } Recalculate(); } } }
+		public override System.ICloneable Settings { get { LevelSettings2 result = new LevelSettings2(); result.setDataProviderName((SeriesObject)SourceSeries[0].Clone()); result.setSignature(Signature); result.Period(periodLength); return result; } set { LevelSettings2 settings = value as LevelSettings2; if (settings != null) { lock (this) { periodLength = settings.Period(); SetDataProvider(0, settings.getDataProviderName()); Signature = settings.getSignature(); } Recalculate(); } } }
 
 		public override string ToString()
 		{

@@ -42,7 +42,7 @@ namespace Indicators
         {
           lock (this)
           {
-            SetDataProvider(0, (SeriesObject)settings.getDataProviderName());
+            SetDataProvider(0, settings.getDataProviderName());
             Signature = settings.getSignature();
             firstPeriod = settings.Period();
             firstMethod = settings.MaMethod();

@@ -51,7 +51,7 @@ namespace Indicators
 				{
 					lock (this)
 					{
-						SetDataProvider(0, (SeriesObject) settings.getDataProviderName());
+						SetDataProvider(0, settings.getDataProviderName());
 						Signature = settings.getSignature();
 						Method1 = settings.JawMethod();
 						Period1 = settings.JawPeriod();

@@ -239,10 +239,10 @@ namespace Indicators {
                 values.Add(second);
                 this.SetSeries(values, openTimes, closeTimes);
                 this.changes = changeArray;
-                this.changesSmoothed = (IDoubleArray) changeRequest.WorkingArray;
+                this.changesSmoothed = changeRequest.WorkingArray;
                 this.changesDoubleSmoothed = lastChanges;
                 this.absChanges = absChangeArray;
-                this.absChangesSmoothed = (IDoubleArray) absRequest.WorkingArray;
+                this.absChangesSmoothed = absRequest.WorkingArray;
                 this.absChangesDoubleSmoothed = lastAbsChanges;
                 this.upperLevelSeries.LastValue = (double) this.upperLevel;
                 this.lowerLevelSeries.LastValue = (double) this.lowerLevel;

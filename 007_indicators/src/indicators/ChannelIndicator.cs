@@ -27,7 +27,7 @@ namespace Indicators{
 				IndicatorSettings3 temp = value as IndicatorSettings3;
 				if (temp != null){
 					lock (this){
-						this.SetDataProvider(0,(SeriesObject)temp.getDataProviderName());
+						this.SetDataProvider(0,temp.getDataProviderName());
 						Signature = temp.getSignature();
 						MALIParam = temp.hr();
 						TIMEWParam = temp.hq();

@@ -40,7 +40,7 @@ namespace Indicators
 
 				lock (this)
 				{
-					SetDataProvider(0, (SeriesObject) s.getDataProviderName());
+					SetDataProvider(0, s.getDataProviderName());
 					Signature = s.getSignature();
 					period = s.Period;
 				}

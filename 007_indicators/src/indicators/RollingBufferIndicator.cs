@@ -36,7 +36,7 @@ namespace Indicators{
 				SingleValueSettings3 temp = value as SingleValueSettings3;
 				if (temp != null){
 					lock (this){
-						this.SetDataProvider(0,(SeriesObject)temp.getDataProviderName());
+						this.SetDataProvider(0,temp.getDataProviderName());
 						Signature = temp.getSignature();
 						MALIParam = temp.aas();
 						TIMEWParam = temp.aar();

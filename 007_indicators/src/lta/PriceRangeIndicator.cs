@@ -196,7 +196,7 @@ namespace Indicators
                 {
                     lock (this)
                     {
-                        SetDataProvider(0, (SeriesObject)p.getDataProviderName());
+                        SetDataProvider(0, p.getDataProviderName());
                         Signature = p.getSignature();
                         atw = p.Period();
                         atx = p.SmoothPeriod();

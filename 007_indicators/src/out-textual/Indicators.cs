@@ -86,7 +86,7 @@ namespace Indicators
                 {
                     lock (this)
                     {
-                        SetDataProvider(0, (interfaces.SeriesObject)settings.getDataProviderName());
+                        SetDataProvider(0, settings.getDataProviderName());
 
                         this.Signature = settings.getSignature();
 

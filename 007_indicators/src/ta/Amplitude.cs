@@ -10,8 +10,8 @@ namespace Indicators
 			get
 			{
 				var res=new   PeriodSettings3   (   )   ;
-				((interfaces.settings.SingleSettings)res  ).  setDataProviderName   (   (SeriesObject)this  .  SourceSeries [  0  ]  .  Clone(   )   )   ;
-				((interfaces.settings.SingleSettings)res  ).  setSignature   (   Signature   )   ;
+				res  .  setDataProviderName   (   (SeriesObject)this  .  SourceSeries [  0  ]  .  Clone(   )   )   ;
+				res  .  setSignature   (   Signature   )   ;
 				res  .  Period   (   this  .  period   )   ;
 				return   res;
 			}
@@ -22,7 +22,7 @@ namespace Indicators
 				{
 					lock   (   this   )
 					{
-						this  .  SetDataProvider   (   0   ,   (SeriesObject  )w  .  getDataProviderName   (   )   )   ;
+						this  .  SetDataProvider   (   0   ,   w  .  getDataProviderName   (   )   )   ;
 						this  .  Signature   =   w  .  getSignature   (   );
 						period=  w  .  Period   (   )   ;
 					}
@@ -193,8 +193,8 @@ namespace Indicators
 			get
 			{
 				var res=new   OscillatorSettings3   (   )   ;
-				((interfaces.settings.SingleSettings)res  ).  setDataProviderName   (   (SeriesObject)this  .  SourceSeries [  0  ]  .  Clone(   )   )   ;
-				((interfaces.settings.SingleSettings)res  ).  setSignature   (   Signature   )   ;
+				res  .  setDataProviderName   (   (SeriesObject)this  .  SourceSeries [  0  ]  .  Clone(   )   )   ;
+				res  .  setSignature   (   Signature   )   ;
 				res  .  Period   (   this  .  period   )   ;
 				res  .  MaMethod   (   this  .  maMethod   )   ;
 				res  .  UpperFactor   (   this  .  upperPercent   )   ;
@@ -208,7 +208,7 @@ namespace Indicators
 				{
 					lock   (   this   )
 					{
-						this  .  SetDataProvider   (   0   ,   (SeriesObject  )w  .  getDataProviderName   (   )   )   ;
+						this  .  SetDataProvider   (   0   ,   w  .  getDataProviderName   (   )   )   ;
 						this  .  Signature   =   w  .  getSignature   (   );
 						period=  w  .Period   (   )   ;
 						maMethod=  w  .MaMethod   (   )   ;

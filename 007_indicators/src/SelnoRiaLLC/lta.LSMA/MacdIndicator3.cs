@@ -83,7 +83,7 @@ namespace Indicators
 				{
 					lock (this)
 					{
-						SetDataProvider (0, (SeriesObject)settings.getDataProviderName ());
+						SetDataProvider (0, settings.getDataProviderName ());
 						Signature = settings.getSignature ();
 						FastPeriod = settings.GetFastPeriod ();
 						SlowPeriod = settings.GetSlowPeriod ();

@@ -17,8 +17,8 @@ namespace Indicators {
         public override System.ICloneable Settings {
             get {
                 PeriodSettings7 settings = new PeriodSettings7();
-                ((SingleSettings)settings).setDataProviderName((SeriesObject)((SeriesObject)this.SourceSeries[0]).Clone());
-                ((SingleSettings)settings).setSignature(this.Signature);
+                settings.setDataProviderName((SeriesObject)this.SourceSeries[0].Clone());
+                settings.setSignature(this.Signature);
                 settings.Period(this.period);
                 return settings;
             }
@@ -26,8 +26,8 @@ namespace Indicators {
                 PeriodSettings7 settings = value as PeriodSettings7;
                 if (settings != null) {
                     lock (this) {
-                        this.SetDataProvider(0, (SeriesObject)((SingleSettings)settings).getDataProviderName());
-                        this.Signature = ((SingleSettings)settings).getSignature();
+                        this.SetDataProvider(0, settings.getDataProviderName());
+                        this.Signature = settings.getSignature();
                         this.period = settings.Period(); }
                     this.Recalculate();
                 }

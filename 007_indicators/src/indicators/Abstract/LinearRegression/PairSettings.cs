@@ -19,7 +19,7 @@ namespace Indicators
             settings.Signature = base.Signature;
             settings.atrSource = this.atrSource;
             settings.period = this.period;
-            return (System.ICloneable)settings;
+            return settings;
         }
 
         [LocalizedDisplayName(10, "ind.period")]

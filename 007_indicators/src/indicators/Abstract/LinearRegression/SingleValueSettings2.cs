@@ -19,7 +19,7 @@ namespace Indicators
             settings.period = this.period;
             settings.DataProvider = (base.DataProvider != null) ? ((SeriesObject)base.DataProvider.Clone()) : null;
             settings.Signature = base.Signature;
-            return (System.ICloneable)settings;
+            return settings;
         }
 
         [LocalizedDisplayName(10, "ind.period")]

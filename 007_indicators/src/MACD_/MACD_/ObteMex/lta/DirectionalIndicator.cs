@@ -43,7 +43,7 @@ namespace Indicators
 				{
 					lock(this)	
 					{
-						SetDataProvider( 0, (SeriesObject)settings.getDataProviderName( ) );
+						SetDataProvider( 0, settings.getDataProviderName( ) );
 						Signature		= settings.getSignature();
 						iDI				= settings.getDI( );
 						iADX			= settings.getADX( );						

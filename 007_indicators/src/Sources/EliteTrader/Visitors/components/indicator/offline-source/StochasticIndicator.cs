@@ -43,7 +43,7 @@ namespace Indicators {
         MultiPeriodSettings2 periodSettings = (value as MultiPeriodSettings2);
         if (periodSettings != null) {
           lock (this) {
-            SetDataProvider(0,(SeriesObject)periodSettings.getDataProviderName());
+            SetDataProvider(0,periodSettings.getDataProviderName());
             this.Signature = periodSettings.getSignature();
             
             period1 = periodSettings.getPeriod1();

@@ -31,7 +31,7 @@ namespace Indicators
                 {
                     lock (this)
                     {
-                        this.SetDataProvider(0, (SeriesObject)s.getDataProviderName());
+                        this.SetDataProvider(0, s.getDataProviderName());
                         this.Signature = s.getSignature();
                         m_LevelType = s.LevelType;
                         m_LevelCount = s.LevelCount;
