@@ -1,10 +1,15 @@
 extern alias charting;
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing.Design;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using controls.settings;
 using utils.resources;
 using utils.settings;
 using Xunit;
@@ -16,6 +21,7 @@ using PricePoint = charting::App.Charting.PricePoint;
 using SeriesOptions = charting::App.Charting.SeriesOptions;
 using TrendLineSettings = charting::App.Charting.TrendLineSettings;
 using ChartingPlugin = charting::plugin.Plugin;
+using ColorSwatchSettings = charting::App.Charting.ColorSwatchSettings;
 
 namespace ProTrader.Tests.Charting
 {
@@ -153,6 +159,38 @@ namespace ProTrader.Tests.Charting
 				chart.SelectWidget(line);
 				chart.RemovePane(pane);
 				Assert.False(chart.DoCommand("ChartDelete"));
+			}
+		}
+
+		/// <summary>The marker's settings paint its picture in the marker's colour at every paint, not only when the colour changes.</summary>
+		[Fact]
+		public void MarkerPictureIsPaintedInTheMarkersColourAtEveryPaint()
+		{
+			ColorSwatchSettings marker = new ColorSwatchSettings();
+			marker.SetColor(Color.Blue);
+			using (PropertiesEditor grid = new PropertiesEditor())
+			{
+				grid.Settings = marker;
+				Stack<GridItem> items = new Stack<GridItem>();
+				items.Push(grid.SelectedGridItem.Parent);
+				GridItem item;
+				do
+				{
+					item = items.Pop();
+					foreach (GridItem child in item.GridItems)
+						items.Push(child);
+				}
+				while (item.GridItemType != GridItemType.Property || item.Label != "MarkerImage");
+				UITypeEditor editor = (UITypeEditor)item.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
+				for (int paint = 0; paint < 2; paint++)
+				{
+					using (Bitmap swatch = new Bitmap(40, 20))
+					using (Graphics g = Graphics.FromImage(swatch))
+					{
+						editor.PaintValue(new PaintValueEventArgs((ITypeDescriptorContext)item, item.Value, g, new Rectangle(0, 0, 40, 20)));
+						Assert.Contains(Color.Blue.ToArgb(), Enumerable.Range(0, 800).Select(i => swatch.GetPixel(i % 40, i / 40).ToArgb()));
+					}
+				}
 			}
 		}
 

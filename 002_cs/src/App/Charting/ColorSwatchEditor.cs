@@ -65,8 +65,8 @@ namespace App.Charting
 			if (lastColor != color)
 			{
 				lastColor = color;
-				ChartDefaults.SetTransparentColor(bitmap, color);
 			}
+			ChartDefaults.SetTransparentColor(bitmap, color);
 
 			int x, y;
 
