@@ -14,6 +14,14 @@ namespace ProTrader.Tests.Utils
 			Assert.Equal(1.3, global::utils.Utils.Ratio(1.3, 0.1, true), 9);
 		}
 
+		/// <summary>The GUID of a password is its hash: an empty password has one, and a password repeated in a longer one gives another.</summary>
+		[Fact]
+		public void PasswordsGiveTheGuidOfTheirHash()
+		{
+			Assert.NotEqual(global::utils.Utils.GetGuid("ab"), global::utils.Utils.GetGuid("abab"));
+			Assert.NotEqual(Guid.Empty, global::utils.Utils.GetGuid(""));
+		}
+
 		/// <summary>A queued call that throws does not stop the invoker's later calls (WinForms reports the exception of a timer tick).</summary>
 		[Fact]
 		public void AFailingCallDoesNotStopTheInvokersLaterCalls()

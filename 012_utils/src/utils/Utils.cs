@@ -128,12 +128,7 @@ namespace utils {
 		}
 
 		public static Guid GetGuid( string password ) {
-			byte[] md5Bytes = new Byte[16];
-			int byteIdx = 0;
-			for ( int i = 0; i < 16; i++ ) {
-				md5Bytes[i] = (byte)password[byteIdx];
-				byteIdx = ( byteIdx < password.Length - 1 ) ? ( byteIdx + 1 ) : 0;
-			}
+			byte[] md5Bytes = System.Security.Cryptography.MD5.Create().ComputeHash( Encoding.UTF8.GetBytes( password ) );
 			return new Guid(
 				BitConverter.ToInt32( md5Bytes, 0 ), 
 				BitConverter.ToInt16( md5Bytes, 4 ), 
