@@ -156,6 +156,14 @@ namespace Excel
 			sheet.Delete(r1, c1, r2, c2);
 		}
 
+		/// <summary>
+		/// Inserts blank cells in place of the range; its cells and those below move down (for EntireRow: the rows).
+		/// </summary>
+		public void Insert()
+		{
+			sheet.Insert(r1, c1, r2, c2);
+		}
+
 		internal object Get(string format)
 		{
 			return sheet.GetFormat(r1, c1, format);

@@ -126,6 +126,25 @@ namespace Excel
 		}
 
 		/// <summary>
+		/// Inserts blank cells in place of the range; the cells from its top row down in its columns move down.
+		/// </summary>
+		internal void Insert(int r1, int c1, int r2, int c2)
+		{
+			lock (Application.Sync)
+			{
+				Dictionary<long, Cell> moved = new Dictionary<long, Cell>();
+				foreach (Cell cell in cells.Values)
+				{
+					if (cell.Column >= c1 && cell.Column <= c2 && cell.Row >= r1)
+						cell.Row += r2 - r1 + 1;
+					moved.Add(Key(cell.Row, cell.Column), cell);
+				}
+				cells = moved;
+			}
+			saveTimer.Change(SaveDelay, Timeout.Infinite);
+		}
+
+		/// <summary>
 		/// Writes the sheet's values as CSV to its file.
 		/// </summary>
 		internal void Save()

@@ -30,9 +30,12 @@ namespace ProTrader.Tests.UtilsServices
 				while (!"1.25".Equals(sheet["B3"].Value) && wait.ElapsedMilliseconds < 5000)
 					Thread.Sleep(20);
 				Assert.Equal(true, sheet["A1"].Font.Bold);
+				Assert.True(exporter.InsertRow(2));
+				Assert.Null(sheet["A2"].Value);
+				Assert.Equal("EURUSD", sheet["A3"].Value);
 				excel.Quit();
 				Assert.False(exporter.Connected);
-				Assert.Equal("Symbol,Price\r\nEURUSD,1.1\r\n\"GBP,USD\",1.25\r\n", File.ReadAllText(Path.Combine(folder, "Book1", "Trades.csv")));
+				Assert.Equal("Symbol,Price\r\n,\r\nEURUSD,1.1\r\n\"GBP,USD\",1.25\r\n", File.ReadAllText(Path.Combine(folder, "Book1", "Trades.csv")));
 			}
 			finally
 			{

@@ -61,6 +61,7 @@ namespace Checksums
 		internal static string ENTIRE_ROW() { return "EntireRow"; }
 		internal static string AUTO_FIT() { return "AutoFit"; }
 		internal static string DEL() { return "Delete"; }
+		internal static string INSERT() { return "Insert"; }
 		internal static string FONT() { return "Font"; }
 		internal static string BOLD() { return "Bold"; }
 		internal static string ITALIC() { return "Italic"; }

@@ -480,6 +480,23 @@ namespace utils.excel
 			return true;
 		}
 		
+		private bool InsertSheetRow(int row)
+		{
+			try
+			{
+				object[] p    = new object[1];
+				p[0]          = StringTable.B0() + row.ToString();
+				object rw     = xlWS.GetType().InvokeMember(StringTable.RANGE(), BindingFlags.GetProperty, null, xlWS, p);
+				object row1   = rw.GetType().InvokeMember(StringTable.ENTIRE_ROW(), BindingFlags.GetProperty, null, rw, null);
+				row1.GetType().InvokeMember(StringTable.INSERT(), BindingFlags.InvokeMethod,null, row1, null);
+			}
+			catch (Exception exc)
+			{
+				return false;
+			}
+			return true;
+		}
+
 		private bool DeleteSheetRow(int row)
 		{
 			try
@@ -735,7 +752,7 @@ namespace utils.excel
 		/// <returns> True if operation succeeded, else false.</returns>
 		public bool InsertRow(int row)
 		{
-			return AutoFitRow(row);
+			return InsertSheetRow(row) && AutoFitRow(row);
 		}
 		
 		/// <summary>
